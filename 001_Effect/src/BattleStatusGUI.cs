@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Status panel. init looks up only the HP label, so mpValue keeps whatever it was assigned in the
+/// inspector.
+/// </summary>
+public class BattleStatusGUI : MonoBehaviour  {
+
+	const string hpValueTag = "1_HP/Value";
+	const string mpValueTag = "2_MP/Value";
+
+	public SpriteText hpValue;
+	public SpriteText mpValue;
+
+	public UIProgressBar atbBar;
+	public UIProgressBar magicBar;
+	
+	// initailze Active status
+	public void init()
+	{
+		Debug.Log("*** SET ACTIVE STATUS UI:" + gameObject.name);
+
+		// The HP label comes from the child path, and init clears its text.
+		hpValue = gameObject.transform.FindChild(hpValueTag).gameObject.GetComponent<SpriteText>();
+		hpValue.Text = string.Empty;
+	}
+}

@@ -1,0 +1,2 @@
+// CommittedDelegate
+public delegate void CommittedDelegate(string line);

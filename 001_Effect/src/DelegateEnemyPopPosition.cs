@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// DelegateEnemyPopPosition
+public delegate Vector3 DelegateEnemyPopPosition(ushort grigno);

@@ -1,0 +1,2 @@
+// DestroyEventHandler
+public delegate void DestroyEventHandler();

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// DownloadCompleteCallbackDelegate
+public delegate void DownloadCompleteCallbackDelegate(WWW download);

@@ -1,0 +1,4 @@
+using System;
+
+// DownloadErrorCallbackDelegate
+public delegate void DownloadErrorCallbackDelegate(Exception e);

@@ -1,0 +1,11 @@
+using System.Collections;
+
+using UnityEngine;
+
+using Solleren.Characters;
+
+namespace Effect.Function
+{
+	// DoEvent
+	public delegate IEnumerator DoEvent(SkillShell objMehaviour, Transform ObjTransform, NPCCharacter Attacker, NPCCharacter Defender);
+}

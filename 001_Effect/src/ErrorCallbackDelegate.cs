@@ -1,0 +1,4 @@
+using System;
+
+// ErrorCallbackDelegate
+public delegate void ErrorCallbackDelegate(Exception e);

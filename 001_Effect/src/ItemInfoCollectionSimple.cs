@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the inspector-assigned widgets of the compact item info panel.
+/// </summary>
+public class ItemInfoCollectionSimple : MonoBehaviour {
+
+	public EZUIButton m_IconBoy;
+	public EZUIButton m_IconGirl;
+	public SpriteText m_ItemName;
+	public SpriteText m_ItemRefine;
+	public SpriteText m_ItemType;
+}

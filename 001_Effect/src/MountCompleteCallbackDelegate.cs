@@ -1,0 +1,2 @@
+// MountCompleteCallbackDelegate
+public delegate void MountCompleteCallbackDelegate(string assetBundleName);

@@ -1,0 +1,20 @@
+namespace Oblefen.Defines
+{
+	// MODEL_COMBINEPART
+	public enum MODEL_COMBINEPART
+	{
+		/// <summary>
+		/// Order matches the MODEL_ and ROOT_ constants in AVATORMESHDEF; LENGTH is 9.
+		/// </summary>
+		MODEL_SUIT,
+		MODEL_FACE,
+		MODEL_HAIR,
+		MODEL_WEAPONRIGHT,
+		MODEL_WEAPONRIGHTEX,
+		MODEL_WEAPONLEFT,
+		MODEL_WEAPONLEFTEX,
+		MODEL_SHILEDRIGHT,
+		MODEL_SHILEDLEFT,
+		LENGTH
+	}
+}

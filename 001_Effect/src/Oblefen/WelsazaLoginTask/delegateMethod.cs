@@ -1,0 +1,5 @@
+namespace Oblefen.WelsazaLoginTask
+{
+	// delegateMethod
+	internal delegate void delegateMethod();
+}

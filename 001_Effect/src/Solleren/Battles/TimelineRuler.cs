@@ -1,0 +1,9 @@
+namespace Solleren.Battles
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class TimelineRuler
+    {
+    }
+}

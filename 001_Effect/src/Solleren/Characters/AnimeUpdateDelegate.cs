@@ -1,0 +1,5 @@
+namespace Solleren.Characters
+{
+	// AnimeUpdateDelegate
+	public delegate void AnimeUpdateDelegate();
+}

@@ -1,0 +1,5 @@
+namespace Solleren.Characters
+{
+	// DelegateNPCLoadEnd
+	public delegate void DelegateNPCLoadEnd(NPCCharacter npc);
+}

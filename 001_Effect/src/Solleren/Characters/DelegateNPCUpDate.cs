@@ -1,0 +1,5 @@
+namespace Solleren.Characters
+{
+	// DelegateNPCUpDate
+	public delegate void DelegateNPCUpDate(NPCCharacter npc);
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Solleren.Characters
+{
+	// Delegate_MovementUpData
+	public delegate Vector3 Delegate_MovementUpData(float time);
+}

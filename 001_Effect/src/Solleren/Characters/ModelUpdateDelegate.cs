@@ -1,0 +1,5 @@
+namespace Solleren.Characters
+{
+	// ModelUpdateDelegate
+	public delegate void ModelUpdateDelegate(float time);
+}

@@ -1,0 +1,13 @@
+namespace Solleren.Characters
+{
+	// NPC_TYPE
+	public enum NPC_TYPE
+	{
+		/// <summary>
+		/// NPC is 0, so a default value counts as a plain NPC.
+		/// </summary>
+		NPC,
+		AVATAR,
+		PET
+	}
+}

@@ -1,0 +1,5 @@
+namespace Solleren.FadeTasks
+{
+	// DelegateEndFadeComplete
+	public delegate void DelegateEndFadeComplete(object fadeobject);
+}

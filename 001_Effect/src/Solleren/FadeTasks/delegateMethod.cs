@@ -1,0 +1,5 @@
+namespace Solleren.FadeTasks
+{
+	// delegateMethod
+	internal delegate void delegateMethod();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Solleren.FieldTasks
+{
+	// DelegateArrowAnimation
+	internal delegate void DelegateArrowAnimation(Vector3 playerpos);
+}

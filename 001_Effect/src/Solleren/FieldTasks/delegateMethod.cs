@@ -1,0 +1,5 @@
+namespace Solleren.FieldTasks
+{
+	// delegateMethod
+	internal delegate void delegateMethod();
+}

@@ -1,0 +1,5 @@
+namespace Solleren.Filament.Server
+{
+	// EnemyAI_Movement
+	public delegate void EnemyAI_Movement(float now);
+}

@@ -1,0 +1,7 @@
+using Solleren.GUI;
+
+namespace Solleren.GUI.VirtualPad
+{
+	// MoveVectorDelegate
+	public delegate void MoveVectorDelegate(VirtualPadInput.VirtualPadInputData touch);
+}

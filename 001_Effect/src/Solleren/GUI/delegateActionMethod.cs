@@ -1,0 +1,5 @@
+namespace Solleren.GUI
+{
+	// delegateActionMethod
+	public delegate void delegateActionMethod();
+}

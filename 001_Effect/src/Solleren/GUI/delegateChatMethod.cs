@@ -1,0 +1,5 @@
+namespace Solleren.GUI
+{
+	// delegateChatMethod
+	public delegate void delegateChatMethod();
+}

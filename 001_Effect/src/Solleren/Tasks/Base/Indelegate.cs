@@ -1,0 +1,5 @@
+namespace Solleren.Tasks.Base
+{
+	// Indelegate
+	public delegate void Indelegate();
+}

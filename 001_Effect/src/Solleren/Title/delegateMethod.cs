@@ -1,0 +1,5 @@
+namespace Solleren.Title
+{
+	// delegateMethod
+	internal delegate void delegateMethod();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace Solleren.Utils
+{
+	// BoundsCondition
+	public delegate float BoundsCondition(float init, Renderer renderer);
+}

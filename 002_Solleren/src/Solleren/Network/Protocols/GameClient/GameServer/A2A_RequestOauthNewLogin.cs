@@ -1,0 +1,55 @@
+using System;
+
+namespace Solleren.Network.Protocols.GameClient.GameServer
+{
+    /**
+     * A2A_RequestOauthNewLogin
+     */
+    /// <summary>
+    /// A2A_RequestOauthNewLogin
+    /// </summary>
+    public class A2A_RequestOauthNewLogin : ProtocolBase
+    {
+        /// <summary>
+        /// AskerEndPoint is written before the login type byte and read back in that order.
+        /// </summary>
+        public uint AskerEndPoint;
+        public byte cRequestLoginType;
+        public A2A_RequestOauthNewLogin()
+        {
+            ID = ProtocolID.A2A_RequestOauthNewLogin;
+        }
+
+        public override void DefaultPack(bool packID)
+        {
+            BinaryPacker packer = new BinaryPacker();
+            if (packID)
+                packer.PackU32((uint)ID);
+            PackMembers(ref packer);
+            Data = packer.GetBuffer();
+        }
+
+        public override void PackMembers(ref BinaryPacker packer)
+        {
+            base.PackMembers(ref packer);
+            packer.Pack_uint32(AskerEndPoint);
+            packer.Pack_byte(cRequestLoginType);
+	    }
+
+        public override void DefaultUnpack(byte[] UnpackData, bool unpackID)
+        {
+            BinaryUnpacker unpacker = new BinaryUnpacker(UnpackData);
+            if (unpackID)
+                ID = (ProtocolID)unpacker.GetU32();
+            UnpackMembers(ref unpacker);
+            UnpackedIndex = unpacker.Index;
+        }
+
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
+        {
+            base.UnpackMembers(ref Unpacker);
+            AskerEndPoint = Unpacker.Get_uint32();
+            cRequestLoginType = Unpacker.Get_byte();
+	    }
+    }
+}

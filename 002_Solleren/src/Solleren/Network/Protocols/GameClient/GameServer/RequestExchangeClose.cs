@@ -1,0 +1,50 @@
+namespace Solleren.Network.Protocols.GameClient.GameServer
+{
+	using Solleren.Network.Protocols;
+	using Ionic.Zlib;
+	using System;
+	using System.Runtime.CompilerServices;
+
+	/// <summary>
+	/// Closes a trade; with no fields, only the message ID is sent.
+	/// </summary>
+	public class RequestExchangeClose : ProtocolBase
+	{
+		public RequestExchangeClose()
+		{
+			base.ID = ProtocolID.RequestExchangeClose;
+		}
+
+		public override void DefaultPack(bool packID)
+		{
+			BinaryPacker packer = new BinaryPacker();
+			if (packID)
+			{
+				packer.PackU32((uint) this.ID);
+			}
+			this.PackMembers(ref packer);
+			base.Data = packer.GetBuffer();
+		}
+
+		public override void DefaultUnpack(byte[] UnpackData, bool unpackID)
+		{
+			BinaryUnpacker unpacker = new BinaryUnpacker(UnpackData);
+			if (unpackID)
+			{
+				base.ID = (ProtocolID) unpacker.GetU32();
+			}
+			this.UnpackMembers(ref unpacker);
+			base.UnpackedIndex = unpacker.Index;
+		}
+
+		public override void PackMembers(ref BinaryPacker packer)
+		{
+			base.PackMembers(ref packer);
+		}
+
+		public override void UnpackMembers(ref BinaryUnpacker Unpacker)
+		{
+			base.UnpackMembers(ref Unpacker);
+		}
+	}
+}

@@ -1,0 +1,54 @@
+namespace Solleren.Network.Protocols.GameClient.GameServer
+{
+	using Solleren.Network.Protocols;
+	using Ionic.Zlib;
+	using System;
+	using System.Runtime.CompilerServices;
+
+	/// <summary>
+	/// Asks for the quest list of one quest ID.
+	/// </summary>
+	public class RequestQuestListEx : ProtocolBase
+	{
+		public uint uQuestID;
+
+		public RequestQuestListEx()
+		{
+			base.ID = ProtocolID.RequestQuestListEx;
+		}
+
+		public override void DefaultPack(bool packID)
+		{
+			BinaryPacker packer = new BinaryPacker();
+			if (packID)
+			{
+				packer.PackU32((uint) this.ID);
+			}
+			this.PackMembers(ref packer);
+			base.Data = packer.GetBuffer();
+		}
+
+		public override void DefaultUnpack(byte[] UnpackData, bool unpackID)
+		{
+			BinaryUnpacker unpacker = new BinaryUnpacker(UnpackData);
+			if (unpackID)
+			{
+				base.ID = (ProtocolID) unpacker.GetU32();
+			}
+			this.UnpackMembers(ref unpacker);
+			base.UnpackedIndex = unpacker.Index;
+		}
+
+		public override void PackMembers(ref BinaryPacker packer)
+		{
+			base.PackMembers(ref packer);
+			packer.Pack_uint32(this.uQuestID);
+		}
+
+		public override void UnpackMembers(ref BinaryUnpacker Unpacker)
+		{
+			base.UnpackMembers(ref Unpacker);
+			this.uQuestID = Unpacker.Get_uint32();
+		}
+	}
+}

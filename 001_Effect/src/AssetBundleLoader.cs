@@ -12,7 +12,6 @@ using Solleren.NetworkTasks;
 using Solleren.Title;
 using Solleren.Utils;
 using Solleren.FieldTasks;
-using Solleren.InformationGet;
 
 /// <summary>
 /// Streams queued packages one at a time: a package is either taken from the local cache or
@@ -119,7 +118,7 @@ public class AssetBundleLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns false for an unknown path or one that is not in STATE_NOLOADING, so a package
+    /// Returns false for an unknown path or one that is not in STATE_NOTLOADING, so a package
     /// already queued or loaded is never queued twice.
     /// </summary>
     public bool RequestLoadAssetBundleStream(string ReqResourcePath)
@@ -127,7 +126,7 @@ public class AssetBundleLoader : MonoBehaviour
         AssetBundleInfo resourceInfo  = null;
         
         if( DataLoadManager.SystemAssetBundleInfoPool.TryGetValue(ReqResourcePath, out resourceInfo) &&
-            resourceInfo.State == AssetBundleInfo.ASSTATE.STATE_NOLOADING)
+            resourceInfo.State == AssetBundleInfo.ASSTATE.STATE_NOTLOADING)
         {
             ABStreamQueue.Enqueue(resourceInfo);
             m_UpdateStateSlider.gameObject.SetActive(true);
@@ -285,7 +284,7 @@ public class AssetBundleLoader : MonoBehaviour
     {
         // After an error currentDownload is cleared but the package stays at the head of the queue
         // in STATE_LOADING. The loop never starts it again, because it only starts packages in
-        // STATE_NOLOADING.
+        // STATE_NOTLOADING.
         Destroy(CurrentMountObject);
 
         GData.debugMsg = e.Message;
@@ -395,7 +394,7 @@ public class AssetBundleLoader : MonoBehaviour
             {
                 AssetBundleInfo ABInfo = ABStreamQueue.Peek();
 
-                if (ABInfo.State == AssetBundleInfo.ASSTATE.STATE_NOLOADING)
+                if (ABInfo.State == AssetBundleInfo.ASSTATE.STATE_NOTLOADING)
                 {
                     TotalDownloadSize += ABInfo.Size;
 
@@ -489,12 +488,12 @@ public class AssetBundleLoader : MonoBehaviour
         if (GData.PlayerParams.cAlign == 1)
         {
             CMD.uMapID = 42;
-            CMD.cTag = (sbyte)101;
+            CMD.cTag = 101;
         }
         else if (GData.PlayerParams.cAlign == 2)
         {
             CMD.uMapID = 56;
-            CMD.cTag = (sbyte)102;
+            CMD.cTag = 102;
         }
         NetworkTask.PostPacket(CMD);
         

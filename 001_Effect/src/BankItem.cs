@@ -76,7 +76,7 @@ public class BankItem : MonoBehaviour
 
                 m_Item.SetItemDBData(ItemDBData);
                 m_Item.SetItemData(itemData);
-                int nGender             = (int)_GENDER_.GENDER_NEUTRAL;
+                int nGender             = (int)_ITEMDATA_.GENDER.BOTH;
                 int nType               = 0;
                 int nID                 = 0;
                 int nCountMax           = 0;
@@ -100,7 +100,7 @@ public class BankItem : MonoBehaviour
                 }
                 // With two or more icons and a gender-neutral item, the icon is chosen by the
                 // player's gender index.
-                if (itemData.uIcons != null && itemData.uIcons.Length >= 2 && nGender == (int)_GENDER_.GENDER_NEUTRAL)
+                if (itemData.uIcons != null && itemData.uIcons.Length >= 2 && nGender == (int)_ITEMDATA_.GENDER.BOTH)
                 {
                     uIcon = itemData.uIcons[(int)GData.PlayerParams.Gender];
                 }
@@ -156,10 +156,10 @@ public class BankItem : MonoBehaviour
         switch ((_STORAGE_TYPE_)bankWnd.m_SelectedItem.m_Item.GetItemDBData().cStorageType)
         {
             case _STORAGE_TYPE_.ST_PACK:
-                type            = (byte)BANK_TYPE.BT_DEPOSIT;
+                type            = (byte)RequestBankActive.BANKCOMMAND.STORAGE_IN;
                 break;
             case _STORAGE_TYPE_.ST_BANK:
-                type            = (byte)BANK_TYPE.BT_WITHDRAW;
+                type            = (byte)RequestBankActive.BANKCOMMAND.TAKEN_OUT;
                 break;
             default:
                 return;

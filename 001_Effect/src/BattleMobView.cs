@@ -1,8 +1,6 @@
 using UnityEngine;
 using Solleren.Characters;
 using Solleren.Tasks.Base;
-using Solleren.Actions.Base;
-using Solleren.Battles.Base;
 
 /// <summary>
 /// Scene view for a battle monster that follows its CharacterModel and fades out before destroying

@@ -7,12 +7,8 @@ using Solleren.NetworkTasks;
 using Solleren.FieldTasks;
 using Solleren.Characters;
 using Solleren.Tasks.Base;
-using Solleren.Components;
-using Solleren.SollerenComponents.UI;
-using Solleren.SollerenComponents.Misc;
 using System;
-using AssemblyCSharp;
-using Solleren.SollerenComponents;
+using GameData = Oblefen.GameData;
 
 /// <summary>튜토리얼 창 스크립트</summary>
 public partial class BeginnerTutorial : MonoBehaviour
@@ -143,7 +139,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 	/// in Tutorial: 2 is equipment, 3 is items, 4 is stat points and 5 is skills. Because
 	/// m_bPassSendStep is set, each stage calls TutorialComplete instead of sending its step.
 	/// </summary>
-	public void NewTutorial( byte num, uint[] param, bool bFree )
+	public void NewTutorial( byte num, uint[] param = null, bool bFree = false )
 	{
         m_bEffectFin = false;
 		m_bPassSendStep = true;
@@ -1011,6 +1007,21 @@ public partial class BeginnerTutorial : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// Fight steps 3 and 8 (bFirst tells which): once the dialogue is over the block window is lifted
+	/// so the player can fight, and the step is reported; the server judges the fight itself.
+	/// </summary>
+	IEnumerator Stage_Battle( bool bFirst )
+	{
+		while( m_bTalkFin == false )
+		{
+			yield return null;
+		}
+
+		m_BlockWnd.gameObject.SetActive(false);
+		SendStepFin( (byte)( bFirst ? 3 : 8 ) );
+	}
+
 	IEnumerator Stage_MoveToMonsterArea()
 	{
 		while( m_bTalkFin == false )
@@ -1211,7 +1222,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 				for( int n = 0; n < 8 && ! result; n ++ )
 				{
 					ulong dwValue;
-					if( GData.QuickKey.GetQuickKey( n, out dwValue ) == DB_QUICK_KEY_DATA.Type.ITEM && dwValue == givedItmeID[givedItemNumber] )
+					if( GData.QuickKey.GetQuickKey( n, out dwValue ) == DB_QUICK_KEY_DATA.Type.ITEM_PROTO && dwValue == givedItmeID[givedItemNumber] )
 						result = true;
 				}
 				

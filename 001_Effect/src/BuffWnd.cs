@@ -73,8 +73,8 @@ public class BuffWnd : MonoBehaviour {
         // Times are scaled by 1024 before the int cast so gaps under a second still order, e.g.
         // 10.5 vs 10.25 gives 10752 - 10496 = 256.
         Comparison<NPCCharacter.Buff> comparer = delegate(NPCCharacter.Buff x, NPCCharacter.Buff y) {
-            uint xFlagImportant = x.magicdata.uFlag & (uint)Magic_Flag.Magic_Important;
-            uint yFlagImportant = y.magicdata.uFlag & (uint)Magic_Flag.Magic_Important;
+            uint xFlagImportant = x.magicdata.uFlag & (uint)MAGIC_FLAG.Magic_Important;
+            uint yFlagImportant = y.magicdata.uFlag & (uint)MAGIC_FLAG.Magic_Important;
             if (xFlagImportant > yFlagImportant)
                 return -1;
             if (xFlagImportant < yFlagImportant)
@@ -98,7 +98,7 @@ public class BuffWnd : MonoBehaviour {
         foreach(NPCCharacter.Buff buff in buffs) {
             // Hidden buffs get no row, so the list can be shorter than buffs.Length, while
             // LargeValue below still counts every buff.
-            if ((buff.magicdata.uFlag & (uint)Magic_Flag.Magic_NoShow) != 0)
+            if ((buff.magicdata.uFlag & (uint)MAGIC_FLAG.Magic_NoShow) != 0)
                 continue;
             UIListItemContainer i = (UIListItemContainer)Instantiate(m_Container);
             i.gameObject.SetActive(true);

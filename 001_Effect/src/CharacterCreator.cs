@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Oblefen.GameData;
 using Solleren.Characters;
 using Solleren.Roots;
-using Solleren.Hud;
 
 /// <summary>
 /// キャラクタのプレハブを生成するクラス

@@ -21,7 +21,11 @@ public class ChatControllerScript : MonoBehaviour
         Group = 3,
         Secret = 4,
         Boardcast = 5,
-        System = 6
+        System = 6,
+        /// <summary>
+        /// The player's own whisper, shown as "To name:"; LOGCMD_CHAT.CHATTYPE.PRIVATECHATSELF.
+        /// </summary>
+        Tell = 11
     }
 
     /// <summary>

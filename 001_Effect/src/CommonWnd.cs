@@ -2,8 +2,8 @@ using UnityEngine;
 using System;
 using Solleren;
 using Solleren.NetworkTasks;
+using CheckVersion = Solleren.CheckVersion;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.ALL_DEFINE;
 
 using Oblefen.GameData;
 
@@ -13,9 +13,32 @@ using Oblefen.GameData;
 /// </summary>
 public class CommonWnd : MonoBehaviour
 {
+    /// <summary>
+    /// What the dialog asks (m_cType): OnOK and OnCancel answer or send by it. The invitation
+    /// answers 1 to 3 are ALL_DEFINE.fromGG; MainStatus closes 2, 5, 21 and 22 with the menus.
+    /// </summary>
+    public enum REQUEST_TYPE : byte
+    {
+        REQUEST_TYPE_GUILD_INV = 1,
+        REQUEST_YPE_CHAT_INV = 2,
+        REQUEST_YPE_TRADE_INV = 3,
+        REQUEST_YPE_TAMERINVITE = 4,
+        REQUEST_YPE_CREATEGUILD = 5,
+        REQUEST_TYPE_BUSSINESSCLOSE = 6,
+        REQUEST_TYPE_PLAYERTRADE = 7,
+        REQUEST_TYPE_CACHE_PASSWORD = 8,
+        REQUEST_TYPE_CACHE_PASSWORD_TRADE = 9,
+        REQUEST_TYPE_UNHAND = 10,
+        REQUEST_TYPE_UNTAMERINVITE = 11,
+        REQUEST_TYPE_FRIEND = 20,
+        REQUEST_TYPE_FRIENDADD = 21,
+        REQUEST_TYPE_FRIENDDEL = 22,
+        REQUEST_TYPE_USECDKEY = 24,
+    }
+
     public SpriteText m_Text;
     public UITextField m_Field;
-    public Solleren.Network.ProtocolBase m_protocol;
+    public Solleren.Network.Protocols.ProtocolBase m_protocol;
 
     public SpriteText m_CommonTitle;
     public SpriteText m_CommonTitleEng;
@@ -245,7 +268,7 @@ public class CommonWnd : MonoBehaviour
             {//送出對方Player名稱
                 // Each of these branches checks the packet type before casting, so a mismatched
                 // m_protocol is left unsent.
-                if (m_protocol.ID == CMD_RequestTargetActionByName.ID)
+                if (m_protocol.ID == Solleren.Network.Protocols.ProtocolID.CMD_RequestTargetActionByName)
                     if (m_Field.Text.Length > 0)
                 {
                     ((CMD_RequestTargetActionByName)m_protocol).pTargetName = m_Field.Text;
@@ -257,7 +280,7 @@ public class CommonWnd : MonoBehaviour
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_FRIENDADD:
             {//送出對方Player名稱 2012 10 12
-                if (m_protocol.ID == RequestFriendRelationActive.ID && !m_Field.Text.Equals(string.Empty))
+                if (m_protocol.ID == Solleren.Network.Protocols.ProtocolID.RequestFriendRelationActive && !m_Field.Text.Equals(string.Empty))
                 {
                     ((RequestFriendRelationActive)m_protocol).cActiveType = (byte)FRIEND_OPERATOR_TYPE.OPT_ADD;
                     ((RequestFriendRelationActive)m_protocol).pRequestName = m_Field.Text;
@@ -269,7 +292,7 @@ public class CommonWnd : MonoBehaviour
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_FRIENDDEL:
             {//送出對方Player名稱 20121012
-                if (m_protocol.ID == RequestFriendRelationActive.ID && !m_Field.Text.Equals(string.Empty))
+                if (m_protocol.ID == Solleren.Network.Protocols.ProtocolID.RequestFriendRelationActive && !m_Field.Text.Equals(string.Empty))
                 {
                     ((RequestFriendRelationActive)m_protocol).cActiveType = (byte)FRIEND_OPERATOR_TYPE.OPT_DEL;
                     ((RequestFriendRelationActive)m_protocol).pRequestName = m_Field.Text;
@@ -280,7 +303,7 @@ public class CommonWnd : MonoBehaviour
 
             case REQUEST_TYPE.REQUEST_TYPE_USECDKEY:
             {
-                if (m_protocol.ID == C2M_DrawVItem.ID && !m_Field.Text.Equals(string.Empty))
+                if (m_protocol.ID == Solleren.Network.Protocols.ProtocolID.C2M_DrawVItem && !m_Field.Text.Equals(string.Empty))
                 {
                     //確定拔擴充珠的執行
                     ((C2M_DrawVItem)m_protocol).pVItemID = m_Field.Text;

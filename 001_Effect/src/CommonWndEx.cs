@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.ALL_DEFINE;
 using Oblefen.Utilities;
 
 /// <summary>

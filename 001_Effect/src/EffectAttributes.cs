@@ -493,7 +493,7 @@ public class EffectAttributes : MonoBehaviour {
         }
 
         if (m_AddScale != Vector3.one) {
-            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_BILLBOARD) != 0 && this.animation != null) {
+            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_SCALEBYCAMERA) != 0 && this.animation != null) {
                 if (this.animation.isPlaying) {
                     // Billboards are scaled by the orthographic size divided by 3.5, so the
                     // on-screen size stays steady as the camera zooms. While an animation plays,
@@ -516,17 +516,17 @@ public class EffectAttributes : MonoBehaviour {
             m_AddChildRotationAngle = Vector3.zero;
         }
 
-        if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_FACE_CAMERA) != 0) {
+        if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKINGAT) != 0) {
             transform.localRotation = gameMainCamera.camera.transform.rotation;
         }
 
-		if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_ROTATION) != 0 )
+		if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION) != 0 )
 		{
-			if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_ROTATION_SELF) != 0)
+			if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHSELF) != 0)
 			{
 				transform.Rotate(m_ActionDatas.m_SelfAxis, m_ActionDatas.m_fSelfAngle * m_ActionDatas.m_fSelfRotationSpeed,Space.World);
 			}
-			if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_ROTATION_AROUND) != 0)
+			if((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHTARGET) != 0)
 			{
 				if(m_ActionDatas.m_WatchAt != null)
 				{
@@ -545,15 +545,15 @@ public class EffectAttributes : MonoBehaviour {
         }
 
         //BEHAVIOUR处理
-        if ((m_uBehaviourFlag & (uint)(EFFECTBEHAVIOUR.SP_SELF_BEHAVIOUR)) != 0) {
-            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_T_T) != 0 && m_ActionDatas.m_WatchAt != null) {
+        if ((m_uBehaviourFlag & (uint)(EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE)) != 0) {
+            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_OBJECT) != 0 && m_ActionDatas.m_WatchAt != null) {
                 // Lerp progress is speed * elapsed / distance, so m_fMoveSpeed is units per
                 // second. Lerp clamps at 1, so the object stays on the target once it arrives.
                 transform.position = Vector3.Lerp(m_ActionDatas.m_MoveStart, m_ActionDatas.m_WatchAt.position + m_ActionDatas.m_PositionOffset, m_ActionDatas.m_fMoveSpeed * (Time.time - m_fNowTime) / Vector3.Distance(m_ActionDatas.m_MoveStart, m_ActionDatas.m_WatchAt.position + m_ActionDatas.m_PositionOffset));
-                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_MOVE_FACETO) != 0) {
+                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO) != 0) {
                     transform.LookAt(m_ActionDatas.m_WatchAt.position + m_ActionDatas.m_PositionOffset);
                 }
-            } else if (m_ActionDatas.m_MoveAcc != Vector3.zero && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_P_LINE) != 0) {
+            } else if (m_ActionDatas.m_MoveAcc != Vector3.zero && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS) != 0) {
                 Vector3 Speed = (m_ActionDatas.m_MovePosition - m_ActionDatas.m_MoveStart);
                 float flyTime = m_ActionDatas.m_fMoveSpeed;
                 float flyDurTime = Time.time - m_fNowTime;
@@ -583,33 +583,33 @@ public class EffectAttributes : MonoBehaviour {
                 transform.position = m_ActionDatas.m_MoveStart + deltaPos; // 抛物线 
                 if (shadow != null) shadow.transform.parent = transform;
 
-                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_MOVE_FACETO) != 0) {
+                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO) != 0) {
                     // Instantaneous velocity of the same parabola (v0 + acc*t), used as the facing
                     // direction so the object points along its arc.
                     Vector3 face =  (Speed) / flyTime - m_ActionDatas.m_MoveAcc * flyTime / 2.0f + m_ActionDatas.m_MoveAcc * flyDurTime;
                     transform.LookAt(transform.position + face);
                 }
-            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_P_LINE) != 0) {
+            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS) != 0) {
                 float distance = Vector3.Distance(m_ActionDatas.m_MoveStart, m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset);
                 // A zero distance counts as arrival straight away, which avoids a division by
                 // zero.
                 float moveProgress = distance == 0 ? 1 : (float)m_ActionDatas.m_fMoveSpeed * (Time.time - m_fNowTime) / distance;
                 transform.position = Vector3.Lerp(m_ActionDatas.m_MoveStart, m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset, moveProgress);
-                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_MOVE_FACETO) != 0) {
+                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO) != 0) {
                     transform.LookAt(m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset);
                 }
                 // If nothing listens for a collision, the line flag is cleared on arrival so the
                 // object stops being driven and plays as a normal animation.
                 if (moveProgress >= 1.0f && CollideEvent == null) {
 					// 如果没有任何事件接收碰撞，则消除位移属性，用普通动画表现，延迟消除动画节点
-                    m_uBehaviourFlag &= ~((uint)EFFECTBEHAVIOUR.SP_M_P_LINE);
+                    m_uBehaviourFlag &= ~((uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS);
                 }
-            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_DIRECT) != 0) {
+            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_DIR) != 0) {
                 transform.position = m_ActionDatas.m_MoveStart + m_ActionDatas.m_MoveDirect * m_ActionDatas.m_fMoveSpeed * (Time.time - m_fNowTime);
-                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_MOVE_FACETO) != 0) {
+                if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO) != 0) {
                     transform.LookAt(transform.position + m_ActionDatas.m_MoveDirect);
                 }
-            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_P_CURVE) != 0) {
+            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_SHM) != 0) {
                 float horzine_speed = m_ActionDatas.m_MoveAcc.x;        // 水平速度
                 float vertical_speed = m_ActionDatas.m_MoveAcc.y;       // 垂直速度
 
@@ -619,7 +619,7 @@ public class EffectAttributes : MonoBehaviour {
                     // final value and the curve flag is cleared, so this branch runs one last time
                     // and stops.
                     step = ((float)m_ActionDatas.m_fMoveSpeed / horzine_speed) * 2 * Mathf.PI;
-                    m_uBehaviourFlag &= ~((uint)EFFECTBEHAVIOUR.SP_M_P_CURVE);
+                    m_uBehaviourFlag &= ~((uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_SHM);
                 } else {
                     step = ((Time.time - m_fNowTime) / horzine_speed) * 2 * Mathf.PI;
                 }
@@ -710,12 +710,12 @@ public class EffectAttributes : MonoBehaviour {
 	/// </summary>
 	void FixedUpdate() {
         // 碰撞处理
-        if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_BEHAVIOUR) != 0 && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_SELF_ROTATION) == 0) {
-            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_T_T) != 0 && m_ActionDatas.m_WatchAt != null) {
+        if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE) != 0 && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION) == 0) {
+            if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_OBJECT) != 0 && m_ActionDatas.m_WatchAt != null) {
                 if (m_ActionDatas.m_fCollideRange != 0 && Vector3.Distance(transform.position, m_ActionDatas.m_WatchAt.position + m_ActionDatas.m_PositionOffset) <= m_ActionDatas.m_fCollideRange) {
                     m_bCollide = true;
                 }
-            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_P_LINE) != 0) {
+            } else if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS) != 0) {
                 if (m_ActionDatas.m_fCollideRange != 0 && Vector3.Distance(transform.position, m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset) <= m_ActionDatas.m_fCollideRange) {
                     m_bCollide = true;
                 }
@@ -731,9 +731,9 @@ public class EffectAttributes : MonoBehaviour {
                 // though m_bCollide stays true.
                 CollideEvent = null;
             }
-            // With SP_M_L_D set, the object is destroyed on collision whether or not an event
-            // fired.
-            if (gameObject != null && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_M_L_D) != 0) {
+            // With SP_BEHAVIOUR_DESTROYSELF set, the object is destroyed on collision whether or not
+            // an event fired.
+            if (gameObject != null && (m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_DESTROYSELF) != 0) {
                 Destroy(gameObject);
             }
         }

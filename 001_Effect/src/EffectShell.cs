@@ -2,10 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Solleren;
-using Solleren.Collision;
 using Solleren.Characters;
 using Oblefen;
 using Effect.Function;
+using GameData = Oblefen.GameData;
 /// <summary>
 /// Hosts one effect script and destroys itself when its owner is gone, or when the script has
 /// started and no child objects remain.

@@ -144,20 +144,20 @@ public class EquipmentAvatarPreviewRoom : MonoBehaviour
 	/// </summary>
 	void AnimaReset()
 	{
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.IDLE] = "wk";
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.FIREPOSE] = "fp";
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.DOGEZO] = "dg";
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.MUSIC] = "mu";
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.DANCE] = "ds";
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.JUMP] = "mf";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.WALK] = "wk";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.IDLE] = "fp";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.HURT] = "dg";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.MU] = "mu";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.DEAD] = "ds";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.MF] = "mf";
 		// Empty names make SetCurrentTo return without playing anything.
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.ATTACK] = string.Empty;
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.DEAD] = string.Empty;
-		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.SURPRISE] = "cp";
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.ATTACK01] = string.Empty;
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.ATTACK02] = string.Empty;
+		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.CP] = "cp";
 		playAnimeList [(int)Solleren.Characters.PLAY_ANIME.SIT] = "st";
-		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.PHYSICAL1] = "w02at00009";				// 대검
-		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.SPELL1] = "w02at00005";					// 오른손 지팡이
-		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.ATTACK4] = "w03at00006";				// 활
+		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.RESERVE_4] = "w02at00009";				// 대검
+		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.RESERVE_7] = "w02at00005";					// 오른손 지팡이
+		playAnimeList[(int)Solleren.Characters.PLAY_ANIME.RESERVE_19] = "w03at00006";				// 활
 	}
 	
 	

@@ -3,10 +3,7 @@ using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.GameServer.GameClient;
 using Solleren.NetworkTasks;
-using Solleren.NetworkProcess;
-using Solleren.NetworkProcess.ClientReceiver;
 using Solleren.Tasks.Base;
 using Solleren.FieldTasks;
 

@@ -3,8 +3,6 @@ using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 using Solleren.NetworkTasks;
-using Solleren.NetworkProcess;
-using Solleren.NetworkProcess.ClientReceiver;
 using Solleren.Tasks.Base;
 using Solleren.FieldTasks;
 

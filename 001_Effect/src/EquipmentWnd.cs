@@ -348,7 +348,7 @@ public class EquipmentWnd : MonoBehaviour
         }
 
         // Item type strings are read at type + 16 and added after any quality text.
-        pItemInfoCollection.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData(m_SelectedItem.m_Item.GetItemType() + 16).pString;
+        pItemInfoCollection.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)(m_SelectedItem.m_Item.GetItemType() + 16)).pString;
 
         int iSex = 2, iRace = 0, iGradeLimit = 0, iToGradeLimit = 0;
         _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref iGradeLimit, ref iSex, ref iRace, ref iToGradeLimit);

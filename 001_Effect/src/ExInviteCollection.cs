@@ -205,7 +205,7 @@ public class ExInviteCollection : MonoBehaviour
                 // types are removed without a reply.
                 switch ((PRT_RequestPushExInvite.EXINVITETYPE)m_AllExInviteReceived[nCurrentDataIndex].cInviteType)
                 {                             
-                    case PRT_RequestPushExInvite.EXINVITETYPE.PARTY:
+                    case PRT_RequestPushExInvite.EXINVITETYPE.EXTYPE_ASKGOTOLEADER:
                         {
                            NetworkTask.PostPacket(new CMD_ResponsePushExInvite()
                             {

@@ -31,7 +31,7 @@ public class ExchangeNeedItemTargetContainer : MonoBehaviour
         if (TargetNPCData == null)
             return;
 
-        if (TargetNPCData.cType == _OBJECTDATA_.Type.Monster)
+        if (TargetNPCData.cType == _OBJECTDATA_.Type.MONSTER)
         {
             m_bIsMonster = true;
         }

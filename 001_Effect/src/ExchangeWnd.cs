@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.GameServer.GameClient;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.Structure;
 using Solleren.FieldTasks;
@@ -90,9 +89,9 @@ public class ExchangeWnd : MonoBehaviour
         {
             pItem = m_SelectedItem.m_Item.GetItemData();
 
-            itemInfo.m_IconDrop.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & ITEM_FLAG.NOT_DROP) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O);   // ドロップ可/不可
-            itemInfo.m_IconStorage.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & ITEM_FLAG.NOT_STORAGE) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O); // 保管可/不可
-            itemInfo.m_IconTrade.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & ITEM_FLAG.NOT_TRADE) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O); // 譲渡可/不可
+            itemInfo.m_IconDrop.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & _ITEMDATA_.FLAG_NO_DELETE) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O);   // ドロップ可/不可
+            itemInfo.m_IconStorage.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & _ITEMDATA_.FLAG_NO_STORED) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O); // 保管可/不可
+            itemInfo.m_IconTrade.SetIcon((m_SelectedItem.m_Item.GetItemFlag() & _ITEMDATA_.FLAG_NO_TRADE) != 0 ? (uint)ICON_INDEX.OX_X : (uint)ICON_INDEX.OX_O); // 譲渡可/不可
             if (m_SelectedItem.m_Item.GetItemProtoName() == "")
                 itemInfo.m_ItemName.Text = m_SelectedItem.m_Item.GetItemName();
             else
@@ -100,7 +99,7 @@ public class ExchangeWnd : MonoBehaviour
             if (m_SelectedItem.m_Item.GetItemQuality() > 0)
                 itemInfo.m_ItemType.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemQuality()).pString;
             itemInfo.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemType() + _STRINGDATA_._INDEX.ITEM_TYPE_WEAPON).pString;  // こっちが物の種類    
-            int nSex = ((int)_ITEMDATA_.SEX_LIMIT.BOTH);
+            int nSex = ((int)_ITEMDATA_.GENDER.BOTH);
             int nClassLimitFlag = 0;
             int nLevelLimit = 0;
             int nNationLimit = 0;
@@ -110,17 +109,17 @@ public class ExchangeWnd : MonoBehaviour
             m_ItemInfo.m_EquipmentCommentsContainer.Text = ItemWnd.GetAttrWithText(pItem, null);
             itemInfo.m_ItemLevel.Text = "LV " + nLevelLimit;
             itemInfo.m_ItemWeight.Text = m_SelectedItem.m_Item.GetItemWeight().ToString();
-            if (nSex == (int)_ITEMDATA_.SEX_LIMIT.BOTH)
+            if (nSex == (int)_ITEMDATA_.GENDER.BOTH)
             {   // 男女可
                 itemInfo.m_IconBoy.SetIcon((uint)ICON_INDEX.SEX_BOY);
                 itemInfo.m_IconGirl.SetIcon((uint)ICON_INDEX.SEX_GIRL);
             }
-            else if (nSex == (int)_ITEMDATA_.SEX_LIMIT.MALE)
+            else if (nSex == (int)_ITEMDATA_.GENDER.MALE)
             {
                 itemInfo.m_IconBoy.SetIcon((uint)ICON_INDEX.SEX_BOY);
                 itemInfo.m_IconGirl.SetIcon(16);
             }
-            else if (nSex == (int)_ITEMDATA_.SEX_LIMIT.FEMAIL)
+            else if (nSex == (int)_ITEMDATA_.GENDER.FEMALE)
             {
                 itemInfo.m_IconBoy.SetIcon(16);
                 itemInfo.m_IconGirl.SetIcon((uint)ICON_INDEX.SEX_GIRL);
@@ -147,7 +146,7 @@ public class ExchangeWnd : MonoBehaviour
                 m_NeedItems[i].gameObject.SetActive(true);
                 m_MatrialItemID[i] = pNeedItemData.id;
 
-                nSex = ((int)_ITEMDATA_.SEX_LIMIT.BOTH);
+                nSex = ((int)_ITEMDATA_.GENDER.BOTH);
                 nClassLimitFlag = 0;
                 nLevelLimit = 0;
                 nNationLimit = 0;            
@@ -156,7 +155,7 @@ public class ExchangeWnd : MonoBehaviour
                 {
                     // An item with two or more icons and no sex limit is indexed by the player's
                     // gender. In every other case the first icon is used.
-                    if (pNeedItemData.uIcons.Length >= 2 && nSex == (int)_ITEMDATA_.SEX_LIMIT.BOTH)
+                    if (pNeedItemData.uIcons.Length >= 2 && nSex == (int)_ITEMDATA_.GENDER.BOTH)
                     {
                         uiconIndex = pNeedItemData.uIcons[(int)GData.PlayerParams.Gender]; // dual image items
                     }

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Solleren.Characters;
 using Solleren.Tasks.Base;
-using Oblefen.StringTable;
 using Oblefen.GameData;
-using Solleren.DataProcess;
 
 /// <summary>
 /// Field monster view. Touching the player sends a field task message carrying this monster's id.

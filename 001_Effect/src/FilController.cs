@@ -1,13 +1,11 @@
 using Effect.Function;
 using Oblefen.GameData;
 using Solleren;
-using Solleren.Models;
 using Solleren.Roots;
 using Solleren.Characters;
-using Solleren.SelectedObjects;
 using Solleren.FieldTasks;
-using Solleren.CharacterData;
 using Solleren.GUI;
+using VirtualPad = Solleren.GUI.VirtualPad;
 using System.Collections;
 using UnityEngine;
 
@@ -167,8 +165,8 @@ public class FilController : MonoBehaviour {
 			{
 				// && binds tighter than ||, so each line is its own target and NPC pair. If none
 				// matches, the current tip is left as it is.
-				if(m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.OPPONENT && m_NPC.MonsterData==null
-				|| m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ME && m_NPC.MonsterData!=null
+				if(m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ENEMY && m_NPC.MonsterData==null
+				|| m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.SELF && m_NPC.MonsterData!=null
 				|| m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.PET && m_NPC.type==NPC_TYPE.PET)
 				{
 					m_TouchTip = TouchTipType.SkillTip;

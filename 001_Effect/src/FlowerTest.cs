@@ -1,5 +1,4 @@
 using UnityEngine;
-using BindDataType;
 
 public class FlowerTest : MonoBehaviour
 {

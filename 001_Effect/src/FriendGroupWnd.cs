@@ -6,13 +6,10 @@ using System.Collections.Generic;
 
 
 using Solleren.Network;
-using Solleren.Network.Model.Relation;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 
-using Solleren.UITools;
-using Solleren.Unit;
 using Oblefen.GameData;
 
 /// <summary>

@@ -6,18 +6,11 @@ using Solleren.FieldTasks;
 using Solleren.Characters;
 using Solleren.Data;
 using Solleren.GUI;
-using Solleren.NPCAI;
-using Solleren.Network.Packets;
-using Solleren.Network.Packets.GameServer;
-using MessageID = Solleren.Tasks.Base.MessageID;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Oblefen;
-using Effect.Common;
 using Effect.Data;
-using Effect.Field;
 using Effect.Function;
-using Effect.Parameter;
 
 
 	public static class GData

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Solleren.Utils;
-using Solleren.Utils.GUIHelper;
 using Solleren.Tasks.Base;
 
 /// <summary>

@@ -7,8 +7,6 @@ using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols;
 using Solleren.Network;
-using Solleren.Items;
-using Solleren.Skills;
 
 /// <summary>
 /// Shows a tooltip for the GUI element under the pointer, moving through the states one per frame:

@@ -107,11 +107,11 @@ public class GameMainObject : MonoBehaviour
     /// </summary>
     void Start()
     {
-        // The AppDriver plugin is started only for the two AppDriver statistics modes; the CELL
+        // The AppDriver plugin is started only for the two AppDriver statistics modes; the sandbox
         // variant passes true.
-        if (UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER || UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVERCELL)
+        if (UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER || UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER_SANDBOX)
         {
-            OblefenAppDriver.Initialize(UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVERCELL ? true : false);
+            OblefenAppDriver.Initialize(UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER_SANDBOX ? true : false);
         }
 
         // Replaces the prefab reference with a live copy, so the later Destroy removes the
@@ -289,7 +289,7 @@ public class GameMainObject : MonoBehaviour
     /// </summary>
     private void AwakeAfterMounted()
     {
-        GameData.Instance.LoadDataFromXML();
+        GameData.Instance.LoadDataFromXML(1);
 
         // Shader.Find returns null if a shader is not in the build, so these properties may be
         // null.
@@ -689,7 +689,7 @@ public class GameMainObject : MonoBehaviour
             GData.AddTask(new FieldTask(50, this));
         }
 
-        GData.PostMessage(TaskType.FieldTask, (int)FieldTask.FieldEvent.EV_GAME_START, null);
+        GData.PostMessage(TaskType.FieldTask, FieldTask.Message_Enter, null);
 
         if (!GData.TryGetTask(TaskType.BackgroundTask))
         {
@@ -778,7 +778,7 @@ public class GameMainObject : MonoBehaviour
     public void OnDestroy()
     {
         GData.UnmountAll();
-        GData.dataLoadManager.DestroyAllCache();
+        GData.dataLoadManager.DestroyAllCache(-1.0f);
         Resources.UnloadUnusedAssets();
         if (m_ErrorWnd != null)
         {

@@ -388,7 +388,7 @@ public class GroupWnd : MonoBehaviour
     {
         // With a pet-target spell selected, a tap casts it on the pet and clears the selection;
         // otherwise it toggles the pet window on MainStatus.
-        if (m_Field != null && m_Field.FocusMagic != null && m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.MGTARGET_PET)
+        if (m_Field != null && m_Field.FocusMagic != null && m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.PET)
         {
             Solleren.Network.Protocols.GameClient.GameServer.RequestCastTarget param =
                 new Solleren.Network.Protocols.GameClient.GameServer.RequestCastTarget();

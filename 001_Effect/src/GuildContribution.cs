@@ -3,10 +3,7 @@ using Oblefen.GameData;
 using Solleren;
 using Solleren.Network;
 using Solleren.FieldTasks;
-using Solleren.GraphicsTasks;
 using Solleren.NetworkTasks;
-using Solleren.Objects;
-using Oblefen.NetProtocol;
 using Solleren.Network.Protocols.GameClient.GameServer;
 
 /// <summary>

@@ -3,7 +3,6 @@ using Solleren;
 using Solleren.Network;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Oblefen.GameData;
-using Solleren.Network.Protocols.Basic;
 using Solleren.NetworkTasks;
 
 public class GuildMember : MonoBehaviour {

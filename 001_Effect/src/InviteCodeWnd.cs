@@ -4,23 +4,10 @@ using System.Collections;
 using UnityEngine;
 using Solleren.FieldTasks;
 using Solleren.NetworkTasks;
-using Solleren.MainTasks;
-using Solleren.Tasks.RPGTasks;
 using Solleren.Tasks.Base;
-using Solleren.LevelTasks;
-using Solleren.Effect;
-using Solleren.EffectSystems;
-using Solleren.GameInitial;
-using Solleren.EffectModuleTasks;
-using Solleren.GameLogicTasks;
 using Oblefen.GameData;
-using Solleren.Actor;
 using Solleren.Network;
-using EasyDriven.Runtime;
-using EasyDriven.Common;
-using ICr.Security;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.ALL_DEFINE;
 
 /// <summary>
 /// Invite code window: shows the player's code and a list of reward tiers keyed by invite count,
@@ -28,6 +15,29 @@ using Solleren.Network.Protocols.ALL_DEFINE;
 /// </summary>
 public class InviteCodeWnd : MonoBehaviour
 {	
+	/// <summary>
+	/// Pages of the invite code window at the title (InviteCodeTitle.ShowPage): 1 takes the code,
+	/// 4 asks to skip and 5 waits for the server; the others answer the server's RETURN.
+	/// </summary>
+	public enum PAGE : byte
+	{
+		INPUT_CODE = 1,
+		INVITED = 2,
+		MAX = 3,
+		WRONG_CODE = 6,
+	}
+
+	/// <summary>
+	/// Server answer to an entered code (E2C_InputInviteCode.cReturn): 0 no such account, 1 the code
+	/// is registered, 2 no more invites on it.
+	/// </summary>
+	public enum RETURN : byte
+	{
+		WRONG_CODE = 0,
+		INVITED = 1,
+		MAX = 2,
+	}
+
 	public GameObject[] m_Page;
 	public UITextField m_CodeField;
 	public List<uint> m_GiftCountList = new List<uint>();

@@ -5,7 +5,6 @@ using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
-using Solleren.Network.Protocols.GameServer.GameClient;
 
 /// <summary>
 /// One package slot. It shows an item and sends drag, use and delete actions to the ItemWnd found
@@ -84,7 +83,7 @@ public class ItemButton : MonoBehaviour
                 return;
             m_Item.SetItemData(pItemData);                  // アイテムDataを登録
 
-            int sex = ((int)_ITEMDATA_.SEX_LIMIT.BOTH);
+            int sex = ((int)_ITEMDATA_.GENDER.BOTH);
             int classLimitFlag = 0;
             int levelLimit = 0;
             int nationLimit = 0;
@@ -94,7 +93,7 @@ public class ItemButton : MonoBehaviour
             {
                 m_Text_Count.Text = m_Item.GetItemCount().ToString();
             }
-            if (pItemData.uIcons != null && pItemData.uIcons.Length >= 2 && sex == (int)_ITEMDATA_.SEX_LIMIT.BOTH)
+            if (pItemData.uIcons != null && pItemData.uIcons.Length >= 2 && sex == (int)_ITEMDATA_.GENDER.BOTH)
             {   // alternative of different image male and female
                 uimgArrayNumber = pItemData.uIcons[(int)GData.PlayerParams.Gender];
             }
@@ -176,7 +175,7 @@ public class ItemButton : MonoBehaviour
         if (m_Item.GetMaxCount() == 1)
             itemWnd.m_QuickWndSet.SetDrag(m_Icon, m_Item.GetItemData().pName, m_Item.GetItemUniqueID());
         else
-            itemWnd.m_QuickWndSet.SetDrag(m_Icon, m_Item.GetItemData().pName, DB_QUICK_KEY_DATA.Type.ITEM_ID, m_Item.GetItemID());
+            itemWnd.m_QuickWndSet.SetDrag(m_Icon, m_Item.GetItemData().pName, DB_QUICK_KEY_DATA.Type.ITEM_PROTO, m_Item.GetItemID());
 
         if (bNeedPic)
         {
@@ -253,7 +252,7 @@ public class ItemButton : MonoBehaviour
         else if ((_ITEMDATA_.IsWeapon(itemType) || _ITEMDATA_.IsEquipment(itemType))
             && (!_ITEMDATA_.IsJobLimitedEquipment(itemType) || (_ITEMDATA_.WeaponJobFlagTransform(itemType) & OwnerJob.uFlag) != 0))   // BowArrow同時計算
         {   // 武器or防具
-            requestData.cCommand = (byte)ITEM_COMMAND.WEAR;
+            requestData.cCommand = (byte)RequestItemCommand.COMMAND.COMMAND_USE;
             requestData.nSlot = m_Item.GetItemSlot();
             requestData.nParam1 = GData.ITEM_WEAR_INDEX_ERROR;
             requestData.nParam2 = GData.ITEM_WEAR_INDEX_ERROR;
@@ -262,7 +261,7 @@ public class ItemButton : MonoBehaviour
                     itemType == (byte)ITEM_TYPE.PET || itemType == (byte)ITEM_TYPE.PET_PAPER || itemType == (byte)ITEM_TYPE.PET_STONE ||
                     itemType == (byte)ITEM_TYPE.FUEL || itemType == (byte)ITEM_TYPE.POWER || itemType == (byte)ITEM_TYPE.ARROW)
         {   // 残りアイテム群
-            requestData.cCommand = (byte)ITEM_COMMAND.WEAR;
+            requestData.cCommand = (byte)RequestItemCommand.COMMAND.COMMAND_USE;
             requestData.nSlot = m_Item.GetItemSlot();
             requestData.nParam1 = GData.ITEM_WEAR_INDEX_ERROR;
             requestData.nParam2 = GData.ITEM_WEAR_INDEX_ERROR;
@@ -325,7 +324,7 @@ public class ItemButton : MonoBehaviour
             return;
 
         RequestItemCommand requestData = new RequestItemCommand();
-        requestData.cCommand = (byte)ITEM_COMMAND.DELETE;
+        requestData.cCommand = (byte)RequestItemCommand.COMMAND.COMMAND_DELETE;
         requestData.nSlot = itemWnd.m_SelectedItem.m_Item.GetItemSlot();
         requestData.nParam1 = ((int)ITEM_DROP_TYPE.SLOT);
         requestData.nParam2 = nDecrease;

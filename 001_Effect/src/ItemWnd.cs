@@ -7,6 +7,7 @@ using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 using Solleren.NetworkTasks;
 using Oblefen.GameData;
+using GameData = Oblefen.GameData;
 
 /// <summary>
 /// Inventory window. Five pages of 25 buttons give 125 bag slots. Button index i maps to server
@@ -1058,7 +1059,7 @@ public class ItemWnd : MonoBehaviour
 			{
 				switch(magicdata.cRule)
 				{
-					case (byte)MAGIC_RULE.SINGLE_RECOVER:
+					case _MAGICDATA_.CASTRULE_SINGLERECOVER:
 																	// 取得值
 						uint uResHint1 = 0;
 						uint uResHint2 = 0;
@@ -1143,7 +1144,7 @@ public class ItemWnd : MonoBehaviour
 											,	fPercent.ToString() ) + "\n" );
 						}
 						break;
-					case (byte)MAGIC_RULE.CLEAR_DEBUFF:
+					case _MAGICDATA_.CASTRULE_CLRBUFF:
 						switch(magicdata.GetParam_ClrBuff_ClrRule())
 						{
 							case 0:
@@ -1194,7 +1195,7 @@ public class ItemWnd : MonoBehaviour
 						_MAGICDATA_ subMagicdata = _GAMEDATA_<uint, _MAGICDATA_>.GetData(uAttachBuffMagic);
 						if(subMagicdata != null)
 						{
-							if(subMagicdata.cRule == (byte)MAGIC_RULE.BUFF_TIMER)
+							if(subMagicdata.cRule == _MAGICDATA_.CASTRULE_BUFF)
 							{
 								switch(subMagicdata.GetParam_Buff_Rule())
 								{

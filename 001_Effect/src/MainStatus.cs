@@ -3,16 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Tasks.Base;
-using Solleren.Utilities.SBGUI;
 using Solleren.Network.Protocols;
 using Solleren.NetworkTasks;
-using Solleren.GameData.SQL2CSV;
 using Solleren.GUI.VirtualPad;
 using Solleren.Tasks;
 using Solleren.FieldTasks;
-using Solleren.Tasks.FieldTasks;
 using Oblefen.GameData;
-using Oblefen.Utilities;
 
 /// <summary>
 /// Root status panel. Owns the menu windows it instantiates in Awake, opens them one at a time
@@ -890,6 +886,15 @@ public class MainStatus : MonoBehaviour {
                 m_bBtnOpen[1] = false;
             }
         }
+    }
+
+    /// <summary>
+    /// Bits of the SwitchUI flag.
+    /// </summary>
+    public enum MainUI : byte {
+        Status = 1,
+        Map = 2,
+        Recommend = 8,
     }
 
     /// <summary>

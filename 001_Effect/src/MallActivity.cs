@@ -3,7 +3,6 @@ using UnityEngine;
 using Oblefen.GameData;
 using Solleren.NetworkTasks;
 using Solleren.FieldTasks;
-using Solleren.UIControl;
 using Solleren.Network.Protocols.GameClient.GameServer;
 
 /// <summary>
@@ -63,7 +62,7 @@ public class MallActivity : MonoBehaviour
             Time.time - m_fUpdateTime > MAX_ASKFORMALL_TIME)
         {
             m_MallStoreStatus = MALLSTATUS.ASK_OVERTIME;
-            GData.PushMessage(721, (byte)Oblefen.GameData._MESSAGE_.MSGDEFINE.SYSTEMMESSAGE, 0);
+            GData.PushMessage(721, (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_SYSTEM, 0, null);
             StopAllCoroutines();
         }
         else

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Oblefen.GameData;
-using Solleren.UIControl;
 
 /// <summary>
 /// Purchase confirmation dialog. It shows the selected item, routes OK and Cancel to the calling

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Oblefen.GameData;
-using Solleren.UIControl;
 
 /// <summary>
 /// One row of the shop list. It holds the server record for an item and renders its icon, price and
@@ -104,14 +103,14 @@ public class MallItemContainer : MonoBehaviour {
 		else
 			TheContainter.Text = SellNumber.ToString ();
 
-        Int32 Gender = Convert.ToInt32(_EQUIPMENT_.GENDER.GENDERMAX);       
+        Int32 Gender = Convert.ToInt32(_ITEMDATA_.GENDER.BOTH);       
         Int32 Level = 0;
         Int32 Occupation = 0;
         Int32 Camp = 0;
         _ITEMDATA_.LimitReturn(itemData, ref Level, ref Gender, ref Occupation, ref Camp);
         // Gender-specific icons are used only when the item has no gender limit, picked by the
         // player's gender. An item with one icon uses that icon for everyone.
-        if (itemData.uIcons != null && itemData.uIcons.Length >= 2 && Gender == (Int32)_EQUIPMENT_.GENDER.GENDERMAX )
+        if (itemData.uIcons != null && itemData.uIcons.Length >= 2 && Gender == (Int32)_ITEMDATA_.GENDER.BOTH )
             m_uSelfItemIcon = itemData.uIcons[GData.PlayerParams.Gender];
         else if (itemData.uIcons != null && itemData.uIcons.Length == 1)
             m_uSelfItemIcon = itemData.uIcons[0];

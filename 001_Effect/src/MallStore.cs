@@ -3,17 +3,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Oblefen.GameData;
-using Solleren.Triggers.Actions;
+using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
-using Solleren.CaptionActions;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren;
 using Solleren.Tasks.Base;
 using Solleren.Tasks;
-using Solleren.Effect.Loader;
 using Solleren.Characters;
-using Solleren.Characters.StateMachine;
-using Solleren.Utilities;
 using Solleren.Network;
 using Solleren.NetworkTasks;
 
@@ -653,23 +649,23 @@ public class MallStore : MonoBehaviour
                 // The item type string id is the item type added to ITEMTYPE_BOTH.
                 ClearNowData.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)(m_SelectedItem.m_Item.GetItemType() + (uint)SYSTEMSTRING.ITEMTYPE_BOTH)).pString;
 
-                int iLimit = (int)_ITEMDATA_._ITEMTYPEDEFINE_._GENDER_.ALL;
+                int iLimit = (int)_ITEMDATA_.GENDER.BOTH;
                 int Para1 = 0;
                 int Para2 = 0;
                 int Para3 = 0;
                 _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref Para1, ref iLimit, ref Para2, ref Para3);
-                if (iLimit == (int)_ITEMDATA_._ITEMTYPEDEFINE_._GENDER_.ALL)
+                if (iLimit == (int)_ITEMDATA_.GENDER.BOTH)
                 {
                     ClearNowData.m_IconBoy.SetIcon(1009);
                     ClearNowData.m_IconGirl.SetIcon(1008);
 
                 }
-                else if (iLimit == (int)_ITEMDATA_._ITEMTYPEDEFINE_._GENDER_.MALE)
+                else if (iLimit == (int)_ITEMDATA_.GENDER.MALE)
                 {
                     ClearNowData.m_IconBoy.SetIcon(1009);
                     ClearNowData.m_IconGirl.SetIcon(16);
                 }
-                else if (iLimit == (int)_ITEMDATA_._ITEMTYPEDEFINE_._GENDER_.FEMALE)
+                else if (iLimit == (int)_ITEMDATA_.GENDER.FEMALE)
                 {
                     ClearNowData.m_IconBoy.SetIcon(16);
                     ClearNowData.m_IconGirl.SetIcon(1008);
@@ -682,7 +678,7 @@ public class MallStore : MonoBehaviour
 
                     // With two or more icons and no gender limit, the icon matching the player's
                     // gender is picked by using Gender as the index.
-                    if (m_SelectedItem.m_Item.GetItemData().uIcons.Length >= 2 && iLimit == (int)_ITEMDATA_._ITEMTYPEDEFINE_._GENDER_.ALL)
+                    if (m_SelectedItem.m_Item.GetItemData().uIcons.Length >= 2 && iLimit == (int)_ITEMDATA_.GENDER.BOTH)
                     {
                         SelectedIcons = m_SelectedItem.m_Item.GetItemData().uIcons[(int)GData.PlayerParams.Gender];
 

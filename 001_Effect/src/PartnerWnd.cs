@@ -3,12 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using Solleren;
 using Solleren.Network;
-using Solleren.Network.Protocols.Basic;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Oblefen.NetProtocol;
 using Solleren.FieldTasks;
 using Solleren.NetworkTasks;
-using Solleren.GraphicsTasks;
 using Solleren.Characters;
 using Solleren.Tasks.Base;
 using System.Linq;
@@ -79,9 +76,9 @@ public class PartnerWnd : MonoBehaviour
         // While an ally-targeted spell is focused, clicking the row casts it on this partner
         // instead of opening the menu. Clearing the focus makes the next click toggle the menu
         // again.
-        if (m_Field != null && m_Field.FocusMagic != null && m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ALLY)
+        if (m_Field != null && m_Field.FocusMagic != null && m_Field.FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.FRIEND)
         {
-            CMD_MAGIC_CAST_Target temp = new CMD_MAGIC_CAST_Target
+            RequestCastTarget temp = new RequestCastTarget
                 {
                     magic = m_Field.FocusMagic.id,
                     target = m_PartnerData.uLoginID,

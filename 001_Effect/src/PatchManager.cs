@@ -1,24 +1,9 @@
 using System;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
-using Network;
 using Solleren.Network;
-using Solleren.GameServerIF;
-using Solleren.LocalServerIF;
 using Oblefen.GameData;
-using Oblefen.Graphics;
-using Oblefen.Util.Resource;
-using Oblefen.OS.IO;
-using Oblefen.OS.Thread;
-using Oblefen.Encript;
-using Oblefen.Security;
-using Oblefen.Util;
-using Oblefen.Patch;
-using Solleren.Controller;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Oblefen.Audio;
-using Solleren.Logger;
-using Solleren.AssetBundleManager;
 
 using UnityEngine;
 
@@ -44,6 +29,7 @@ public class PatchManager : MonoBehaviour
 		BOD_TST,
 		UJ,
 		UJ_SERVICE,
+		TEAM,
 	}
 
 	public enum PATCHTYPE
@@ -57,6 +43,7 @@ public class PatchManager : MonoBehaviour
 		APPDIRVER_SANDBOX,	//	appDriver(サンドボックス)
 		APPDIRVER,				//	appDriver
 		CAREWARD,				//	CareWard
+		NONE,
 	}
 	
 	#region ***** FIELD *****

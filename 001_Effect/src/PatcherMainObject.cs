@@ -5,10 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Oblefen.GameData;
 using Oblefen.BlueOdyssey;
-using Oblefen.BlueOdyssey.Action;
-using Oblefen.BlueOdyssey.Resource;
-using Oblefen.BlueOdyssey.SceneXml;
-using Oblefen.BlueOdyssey.DevTool;
 using Solleren.Utils;
 
 [System.Serializable]

@@ -46,7 +46,7 @@ public class QuestListEx : MonoBehaviour
         m_uStageID = uStageID;
         m_cNPCID = cTagID;
 
-        STAGEDATA stageData = GAMEDATA<uint, STAGEDATA>.GetData(m_uStageID);
+        _STAGEDATA_ stageData = _GAMEDATA_<uint, _STAGEDATA_>.GetData(m_uStageID);
 
         if (stageData == null)
         {
@@ -55,18 +55,18 @@ public class QuestListEx : MonoBehaviour
 
         HashSet<uint> hash = null;
 
-        OBJECTDATA objData = OBJECTDATA.GetData(stageData.id, m_cNPCID);
+        _OBJECTDATA_ objData = _OBJECTDATA_.GetData(stageData.id, m_cNPCID);
 
         // No object data or no quest set for this tag leaves every page empty, but the current
         // page is still shown below.
         if (objData != null && stageData.m_Tag2QuestCatch.TryGetValue(m_cNPCID, out hash))
         {
             GameObject obj = null;
-            QUESTDATA questData = null;
+            _QUESTDATA_ questData = null;
 
             foreach (uint questUID in hash)
             {
-                questData = GAMEDATA<uint, QUESTDATA>.GetData(questUID);
+                questData = _GAMEDATA_<uint, _QUESTDATA_>.GetData(questUID);
 
                 //quest button
                 obj = GData.dataLoadManager.LoadObjectWithCopy("QuestListExButton", "Data/GUI/QuestWnd/");

@@ -13,7 +13,7 @@ public class QuestListExButton : MonoBehaviour
     public int m_nParam1;					// 퀘스트 hash
 
     [HideInInspector]
-    public QUESTDATA m_QuestData;
+    public _QUESTDATA_ m_QuestData;
 
     public EZUIButton m_QuestButton;
     public EZUIButton m_QuestText;
@@ -24,7 +24,7 @@ public class QuestListExButton : MonoBehaviour
         // ids.
         if (m_nParam1 > 0)
         {
-            m_QuestData = GAMEDATA<uint, QUESTDATA>.GetData((uint)m_nParam1);
+            m_QuestData = _GAMEDATA_<uint, _QUESTDATA_>.GetData((uint)m_nParam1);
             byte state = 0;
 
             state = QuestButton.GetQuestStateByQuestID((uint)m_nParam1);
@@ -73,7 +73,7 @@ public class QuestListExButton : MonoBehaviour
             {
                 switch (m_QuestData.cGoalType[0])
                 {
-                    case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_EFFECT_USE:
+                    case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_EFFECT_USE:
                         // For effect-use goals the second goal parameter picks the icon: above 0
                         // gives 13, otherwise 17. The same mapping is repeated in OnButtonTap and
                         // both must stay in step.
@@ -86,12 +86,12 @@ public class QuestListExButton : MonoBehaviour
                             m_QuestButton.SetIcon(17);
                         }
                         break;
-                    case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_BOSS_KILL:
+                    case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_BOSS_KILL:
                         m_QuestButton.SetIcon(11);
                         break;
-                    case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_DEVA_KILL:
-                    case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_ITEM_USE:
-                    case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_MOB_MULTI_KILL:
+                    case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_DEVA_KILL:
+                    case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_ITEM_USE:
+                    case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_MOB_MULTI_KILL:
                         m_QuestButton.SetIcon(14);
                         break;
                     default:
@@ -177,7 +177,7 @@ public class QuestListExButton : MonoBehaviour
 
             switch (m_QuestData.cGoalType[0])
             {
-                case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_EFFECT_USE:
+                case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_EFFECT_USE:
                     if (m_QuestData.nGoalParam[0, 1] > 0)
                     {
                         m_QuestListEx.m_QuestInfoIcon.SetIcon(13);
@@ -187,12 +187,12 @@ public class QuestListExButton : MonoBehaviour
                         m_QuestListEx.m_QuestInfoIcon.SetIcon(17);
                     }
                     break;
-                case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_BOSS_KILL:
+                case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_BOSS_KILL:
                     m_QuestListEx.m_QuestInfoIcon.SetIcon(11);
                     break;
-                case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_DEVA_KILL:
-                case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_ITEM_USE:
-                case (byte)QUESTDATA.GOAL_TYPE.GOAL_TYPE_MOB_MULTI_KILL:
+                case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_DEVA_KILL:
+                case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_ITEM_USE:
+                case (byte)_QUESTDATA_.GOAL_TYPE.GOAL_TYPE_MOB_MULTI_KILL:
                     m_QuestListEx.m_QuestInfoIcon.SetIcon(14);
                     break;
                 default:
@@ -205,7 +205,7 @@ public class QuestListExButton : MonoBehaviour
             m_QuestListEx.m_InfoText.Text = m_QuestData.pTakeNarrate;
             m_QuestListEx.m_InfoList.RepositionItems();
 
-            ITEMDATA itemData;
+            _ITEMDATA_ itemData;
 
             // Exactly four reward slots are assumed; uPrizeItem and the three UI arrays need at
             // least four entries.
@@ -213,7 +213,7 @@ public class QuestListExButton : MonoBehaviour
             {
                 if (m_QuestData.uPrizeItem[i] > 0)
                 {
-                    if ((itemData = GAMEDATA<uint, ITEMDATA>.GetData(m_QuestData.uPrizeItem[i])) != null)
+                    if ((itemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(m_QuestData.uPrizeItem[i])) != null)
                     {
                         m_QuestListEx.m_RewardItem[i].SetIcon(itemData.uIcons[0]);
                         m_QuestListEx.m_RewardItemCount[i].Text = m_QuestData.uPrizeItemNum[i].ToString();

@@ -93,7 +93,7 @@ public class QuestWnd : MonoBehaviour
             m_bInit[i] = false;
         }
 
-        m_SubTitle.Text = GAMEDATA<uint, STRINGDATA>.GetData(3022).pString;
+        m_SubTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3022).pString;
 
         ((AutoSpriteControlBase)m_QuestInfoItem).SetInputDelegate(PressMissionInfoWnd);
     }
@@ -109,11 +109,11 @@ public class QuestWnd : MonoBehaviour
             return;
         }
 
-        STAGEDATA stageData = null;
+        _STAGEDATA_ stageData = null;
 
-        foreach (uint uStageID in QUESTDATA.m_QuestCatchStageID[cMapIndex])
+        foreach (uint uStageID in _QUESTDATA_.m_QuestCatchStageID[cMapIndex])
         {
-            stageData = GAMEDATA<uint, STAGEDATA>.GetData(uStageID);
+            stageData = _GAMEDATA_<uint, _STAGEDATA_>.GetData(uStageID);
 
             if (stageData == null)
             {
@@ -128,15 +128,15 @@ public class QuestWnd : MonoBehaviour
                 GameObject container = null;
                 GameObject obj = null;
 
-                OBJECTDATA objData = null;
-                QUESTDATA questData = null;
+                _OBJECTDATA_ objData = null;
+                _QUESTDATA_ questData = null;
 
                 // Marks which container holds the beginner quests with ids 2 and 1, so the
                 // container can be recorded.
                 bool[] bBeginnerQuest = new bool[2];
 
                 //npc icon button
-                objData = OBJECTDATA.GetData(stageData.id, (byte)cTagID);
+                objData = _OBJECTDATA_.GetData(stageData.id, (byte)cTagID);
 
                 container = GData.dataLoadManager.LoadObjectWithCopy("QuestListContainer", "Data/GUI/QuestWnd/");
 
@@ -154,10 +154,10 @@ public class QuestWnd : MonoBehaviour
                     {
                         foreach (uint questUID in hash)
                         {
-                            questData = GAMEDATA<uint, QUESTDATA>.GetData(questUID);
+                            questData = _GAMEDATA_<uint, _QUESTDATA_>.GetData(questUID);
 
                             // 기본 퀘스트, 임무 퀘스트. 세력 미션 제외
-                            if (questData == null || (questData.uFlag & (uint)QUESTDATA.FLAG.CATEGORY_SIEGE) != 0)
+                            if (questData == null || (questData.uFlag & (uint)_QUESTDATA_.FLAG.CATEGORY_SIEGE) != 0)
                             {
                                 continue;
                             }
@@ -175,7 +175,7 @@ public class QuestWnd : MonoBehaviour
                             {
                                 QuestButton customButton = obj.GetComponent<QuestButton>();
 
-                                customButton.m_cType = (byte)QuestButton.TYPE.BUTTON;
+                                customButton.m_cType = (byte)QuestButton.QuestButtonType.Quest;
                                 customButton.m_nParam1 = (int)questUID;
                                 customButton.m_nParam2 = (int)stageData.id;
                                 customButton.m_nParam3 = (int)cTagID;
@@ -221,7 +221,7 @@ public class QuestWnd : MonoBehaviour
 
                         QuestButton tempButton = container.GetComponent<QuestButton>();
 
-                        tempButton.m_cType = (byte)QuestButton.TYPE.LOCATION;
+                        tempButton.m_cType = (byte)QuestButton.QuestButtonType.Map;
                         tempButton.m_nParam2 = (int)stageData.id;
                         tempButton.m_nParam3 = (int)cTagID;
                         tempButton.m_QuestWnd = this;
@@ -370,10 +370,10 @@ public class QuestWnd : MonoBehaviour
             return;
         }
 
-        m_RewardItemInfoTitle.Text = GAMEDATA<uint, STRINGDATA>.GetData(724).pString + GAMEDATA<uint, STRINGDATA>.GetData(725).pString;
+        m_RewardItemInfoTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(724).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(725).pString;
         // Removes the title prefix line from the attribute text, since that text is already shown
         // in the panel title.
-        m_RewardItemInfoContainer.Text = ItemWnd.GetAttrWithText(GAMEDATA<uint, ITEMDATA>.GetData(itemID)).Replace(GAMEDATA<uint, STRINGDATA>.GetData(724).pString + GAMEDATA<uint, STRINGDATA>.GetData(725).pString + "\n", string.Empty);
+        m_RewardItemInfoContainer.Text = ItemWnd.GetAttrWithText(_GAMEDATA_<uint, _ITEMDATA_>.GetData(itemID)).Replace(_GAMEDATA_<uint, _STRINGDATA_>.GetData(724).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(725).pString + "\n", string.Empty);
 
         m_RewardItemInfo.gameObject.SetActive(true);
         // Moves the chosen item 5 units toward the camera from the panel so it draws in front of
@@ -506,12 +506,12 @@ public class QuestWnd : MonoBehaviour
         {
             if (m_QuestInfoList.ScrollPosition <= 0.0f && m_bClickOffQuestInfoList == false)
             {
-                m_SubTitle.Text = GAMEDATA<uint, STRINGDATA>.GetData(3023).pString;
+                m_SubTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3023).pString;
                 m_bClickOnQuestInfoList = true;
             }
             else if (m_QuestInfoList.ScrollPosition >= 1.0f && m_bClickOnQuestInfoList == false)
             {
-                m_SubTitle.Text = GAMEDATA<uint, STRINGDATA>.GetData(3022).pString;
+                m_SubTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3022).pString;
                 m_bClickOffQuestInfoList = true;
             }
         }
@@ -528,7 +528,7 @@ public class QuestWnd : MonoBehaviour
     /// </summary>
     IEnumerator CoShowQuestInfo(uint uQuestID)
     {
-        QUESTDATA questData = GAMEDATA<uint, QUESTDATA>.GetData(uQuestID);
+        _QUESTDATA_ questData = _GAMEDATA_<uint, _QUESTDATA_>.GetData(uQuestID);
 
         if(questData == null)
         {
@@ -537,9 +537,9 @@ public class QuestWnd : MonoBehaviour
 
         byte i = 0;
 
-        while(i < QUESTDATA.m_QuestCatchStageID.Keys.Count)
+        while(i < _QUESTDATA_.m_QuestCatchStageID.Keys.Count)
         {
-            if (QUESTDATA.m_QuestCatchStageID[i].Contains(questData.uSrcMap))
+            if (_QUESTDATA_.m_QuestCatchStageID[i].Contains(questData.uSrcMap))
             {
                 QuestTreePage(i);
                 yield return new WaitForEndOfFrame();

@@ -143,12 +143,12 @@ public class QuickFlower : MonoBehaviour {
 
 	void PrepareCast(_MAGICDATA_ magicdata) {
 		// Passive spells are never cast from the flower.
-		if (magicdata == null || magicdata.cTarget == _MAGICDATA_.Target.Passive) return;
+		if (magicdata == null || magicdata.cTarget == _MAGICDATA_.Target.PASSIVE) return;
 
 		FieldTask theField = (FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
 		if (theField == null || theField.ContorolNPCID == 0) return;
 
-		if (magicdata.cTarget == _MAGICDATA_.Target.Position ||
+		if (magicdata.cTarget == _MAGICDATA_.Target.POS ||
 			magicdata.cTarget == _MAGICDATA_.Target.TargetOrPosition) {
 			// Range type 3 casts at a point one unit beside the controlled character, on the side
 			// opposite the sign of its x scale; other position spells are handed to the field as

@@ -5,12 +5,10 @@ using System.Collections.Generic;
 using Oblefen.GameData;
 using Solleren;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.LoginClient.LoginServer;
 using Solleren.Tasks.Base;
 using Solleren.Network.Protocols.Structure;
 using Solleren.NetworkTasks;
 using Solleren.FieldTasks;
-using Solleren.ItemTasks.Views;
 
 /// <summary>
 /// Quick-slot bar showing one page of five slots. Slot idx on page m_nPage maps to the global quick
@@ -202,7 +200,7 @@ public class QuickWnd : MonoBehaviour {
             {
                 m_bQuickKeyUsable[param] = false;
             }
-            else if (magicdata.cRule == (byte)_MAGICDATA_.Rule.CATCH
+            else if (magicdata.cRule == _MAGICDATA_.CASTRULE_CATCH
                 && ItemWnd.GetItemTotalCount((uint)magicdata.GetParam_Catch_CastItem1()) < Mathf.Abs(magicdata.nCostItemNum)
                 && ItemWnd.GetItemTotalCount((uint)magicdata.GetParam_Catch_CastItem2()) < Mathf.Abs(magicdata.nCostItemNum))
             {
@@ -300,7 +298,7 @@ public class QuickWnd : MonoBehaviour {
         // Enemy-target skills go straight to the locked-on enemy when it is hostile.
         if (FieldTask.m_FocusNPC != null
 			&& FieldTask.m_FocusNPC.m_bEnemy
-            && magicdata.cTarget == _MAGICDATA_.Target.Enemy)
+            && magicdata.cTarget == _MAGICDATA_.Target.ENEMY)
         {
             RequestCastTarget protocol = new RequestCastTarget();
 			protocol.magic = magicdata.id;
@@ -451,7 +449,7 @@ public class QuickWnd : MonoBehaviour {
 				|| _ITEMDATA_.IsEquipment(itemdata.cType)
 				)
 			{
-				order.cCommand = (int)RequestItemCommand.Command.USE;
+				order.cCommand = (int)RequestItemCommand.COMMAND.COMMAND_USE;
 				order.nSlot = item.nSlot;
 				// -1 means no extra parameter.
 				order.nParam1 = -1;
@@ -501,7 +499,7 @@ public class QuickWnd : MonoBehaviour {
                 || _ITEMDATA_.IsEquipment(itemdata.cType)
                 )
             {
-                order.cCommand = (int)RequestItemCommand.Command.USE;
+                order.cCommand = (int)RequestItemCommand.COMMAND.COMMAND_USE;
                 order.nSlot = dbdata.nSlot;
                 order.nParam1 = -1;
                 order.nParam2 = -1;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Solleren.FieldTasks;
 using Oblefen.GameData;
-using Solleren.ItemTasks.Views;
 using Solleren.Network.Protocols.Structure;
 
 /// <summary>

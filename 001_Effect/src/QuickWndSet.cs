@@ -187,7 +187,7 @@ public class QuickWndSet : MonoBehaviour
 		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.NONE:
 			none_func(index, param);
 			break;
-		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC:
+		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP:
 			if(magic_func != null)
 			{
 				byte level;
@@ -208,7 +208,7 @@ public class QuickWndSet : MonoBehaviour
 				none_func(index, param);
 			
 			break;
-		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.PROTO:
+		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.ITEM_PROTO:
 			if(proto_func != null)
 			{
 				Oblefen.GameData._ITEMDATA_ iteminfo = Oblefen.GameData._GAMEDATA_<uint,Oblefen.GameData._ITEMDATA_>.GetData((uint)uData);
@@ -228,7 +228,7 @@ public class QuickWndSet : MonoBehaviour
 				none_func(index, param);
 
 			break;
-		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.UNIQUE:
+		case Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.ITEM_UNIQUE:
 			if(uid_func != null)
 			{
 				Solleren.Network.Protocols.Structure.DB_ITEM_DATA dbdata = ItemWnd.FindItemByUniqueID(uData);
@@ -274,7 +274,7 @@ public class QuickWndSet : MonoBehaviour
 		{
 			if(Oblefen.GameData._ITEMDATA_.IsEquipment(itemdata.cType) && dbdata.GetParam_Equip_Refine() > 0)
 				m_QuickText[param].Text = "+" + dbdata.GetParam_Equip_Refine().ToString();
-			else if(itemdata.cType == (byte)Oblefen.GameData._ITEMDATA_.EType.PET)
+			else if(itemdata.cType == Oblefen.GameData._ITEMDATA_.ITEMTYPE_PET)
 				m_QuickText[param].Text = "LV" + dbdata.GetParam_Pet_Level().ToString();
 			else
 				m_QuickText[param].Text = string.Empty;

@@ -5,9 +5,7 @@ using Solleren.NetworkTasks;
 using Solleren.Tasks.Base;
 using Oblefen.GameData;
 using Solleren.Network;
-using EasyDriven.Runtime;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.ALL_DEFINE;
 
 /// <summary>
 /// Handlers attached to rows and buttons in the relation windows; m_Parent and ParamData are filled
@@ -177,8 +175,8 @@ public class RelationActive : MonoBehaviour
 	protected void OnSecretTalkWndActionOnGoodFriend(FriendGroupWnd.FRIENDDATA ProcessingData, FriendGroupWnd.FRIENDDATA StorageData, byte cActionType)
 	{
 		//判斷是否是該容器
-		if((ProcessingData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.GOODFRIEND]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.PROCESSING])) != 0
-		   || (StorageData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.GOODFRIEND]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.PROCESSING])) != 0)
+		if((ProcessingData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.GOODFRIEND]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND])) != 0
+		   || (StorageData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.GOODFRIEND]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND])) != 0)
 		{
 			return;
 		}
@@ -204,8 +202,8 @@ public class RelationActive : MonoBehaviour
 	protected void OnSecretTalkWndActionOnBlackList(FriendGroupWnd.FRIENDDATA ProcessingData, FriendGroupWnd.FRIENDDATA StorageData, byte cActionType)
 	{		
 		//判斷是否是該容器
-		if((ProcessingData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.BLACKLIST])) != 0
-		   || (StorageData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.BLACKLIST])) != 0)
+		if((ProcessingData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.BLACKLIST])) != 0
+		   || (StorageData.wContainerRank & (FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]|FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.BLACKLIST])) != 0)
 		{
 			return;
 		}
@@ -231,8 +229,8 @@ public class RelationActive : MonoBehaviour
 	protected void OnSecretTalkWndActionOnRemove(FriendGroupWnd.FRIENDDATA ProcessingData, FriendGroupWnd.FRIENDDATA StorageData, byte cActionType)
 	{		
 		//判斷是否是該容器
-		if((ProcessingData.wContainerRank & FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]) != 0
-		   || (StorageData.wContainerRank & FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDDATA.CONTAINERTYPE.UNKNOWN]) != 0)
+		if((ProcessingData.wContainerRank & FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]) != 0
+		   || (StorageData.wContainerRank & FriendGroupWnd.CONTAINERRANK[(byte)FriendGroupWnd.FRIENDRANK.NORELATION]) != 0)
 		{
 			return;
 		}

@@ -1,11 +1,8 @@
 using Oblefen.GameData;
 using Solleren.FieldTasks;
-using Solleren.MainTasks;
 using Solleren.Tasks.Base;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.ALL_DEFINE;
-using EasyDriven.Main;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,4 @@
 using System;
-using Solleren.GameLogicTasks;
-using Solleren.Network.Protocols.ALL_DEFINE;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
 using Oblefen.GameData;
@@ -51,7 +49,7 @@ public class SkillButton : MonoBehaviour
 		_MAGICDATA_ Data = m_Button.m_AppData as _MAGICDATA_;
 		if(Data != null)
 		{
-			m_SkillWnd.m_QuickWndSet.SetDrag(m_Button, Data.pName, DB_QUICK_KEY_DATA.Type.MAGIC, Data.uGroup);
+			m_SkillWnd.m_QuickWndSet.SetDrag(m_Button, Data.pName, DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, Data.uGroup);
 		}
 
 		m_BaseFrame.transform.parent = m_Button.transform;

@@ -346,7 +346,7 @@ public class StoreWnd : MonoBehaviour
 			// text.
 			infoCollection.m_ItemType.Text 
 				+= _GAMEDATA_<uint, _STRINGDATA_>
-					.GetData(m_SelectedItem.m_Item.GetItemType() + 16).pString;	
+					.GetData((uint)(m_SelectedItem.m_Item.GetItemType() + 16)).pString;	
 							
 			int nGender = 2;
 			int nLv = 0;

@@ -3,7 +3,6 @@ using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.Base;
 using Solleren.Network;
 using Oblefen.GameData;
 using Oblefen.OblefenOauth;
@@ -21,6 +20,18 @@ public class SystemWnd : MonoBehaviour {
     private const string PREF_GROUP = "Group";
     private const string PREF_FRIEND = "Friend";
     private const string PREF_GUILD = "Guild";
+
+    /// <summary>
+    /// Chat type of a pushed note (ENPRT_SendNote.cChatType). It is also the note's print type in
+    /// chat, so it follows LOGCMD_CHAT.CHATTYPE: WORLD is BORADCAST and SYSTEM is SYSTEM, and WORLD
+    /// through EVENT are cast to ChatControllerScript.ChatChannel.
+    /// </summary>
+    public enum PUSHMSG_MSGBLOCK_TYPE : byte {
+        PUSHMSG_WORLD   = 5,
+        PUSHMSG_SYSTEM  = 6,
+        PUSHMSG_EVENT   = 7,
+        PUSHMSG_ITEM    = 8,
+    }
 
     public EZUISlider         m_BGMVolume;
     public EZUISlider         m_SoundVolume;
@@ -202,7 +213,7 @@ public class SystemWnd : MonoBehaviour {
         // to change character.
         m_Field.SetLateUpdateHandler((uint)FieldTask.LateUpdateTask.GameToSelect);
         GData.PostMessage(TaskType.NetworkTask,                
-                          (uint)NetworkTask.NetworkMessage.ChangeCharacter, null);
+                          NetworkTask.MessageHandle_Disconnect, null);
     }
 
     void BackMainMenu() {
@@ -211,7 +222,7 @@ public class SystemWnd : MonoBehaviour {
         CMD_Disconnect msg = new CMD_Disconnect();
         NetworkTask.PostPacket( msg );
         GData.SendMessage(TaskType.FieldTask,
-                          (uint)FieldTask.FieldMessage.Disconnect,
+                          FieldTask.Message_preExit,
                           null);
     }    
 

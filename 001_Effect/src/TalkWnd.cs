@@ -1,5 +1,4 @@
 using UnityEngine;
-using BindDataType;
 using System.Collections.Generic;
 using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -70,7 +69,7 @@ public class TalkWnd : MonoBehaviour
             return;
         }
 
-        if (0 == (m_pEvent.uFlag & (uint)eEVENT_FLAG.NO_EXIT))
+        if (0 == (m_pEvent.uFlag & _EVENTDATA_.FLAG_CLOSE_EXIT))
         {
             m_ExitBtn.gameObject.SetActive(true);
         }
@@ -430,7 +429,7 @@ public class TalkWnd : MonoBehaviour
         }
         else
         {
-            NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.OK, });
+            NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Next, });
         }
     }
 
@@ -451,7 +450,7 @@ public class TalkWnd : MonoBehaviour
         (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
         (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
 
-        NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.SELECT1, });
+        NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option1, });
     }
 
     void NextPage2()
@@ -467,7 +466,7 @@ public class TalkWnd : MonoBehaviour
         (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
         (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
 
-        NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.SELECT2, });
+        NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option2, });
     }
 
     void NextPage3()
@@ -483,24 +482,24 @@ public class TalkWnd : MonoBehaviour
         (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
         (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
 
-        NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.SELECT3, });
+        NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option3, });
     }
 
     void NextPage4()
     {
-        NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.SELECT4, });
+        NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option4, });
     }
 
     void NextPage5()
     {
-        NetworkTask.PostPacket(new TalkEvent() { type = (byte)eEVENT_TYPE.SELECT5, });
+        NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option5, });
     }
 
     //처음 맵으로 나가지도 않았으니 E_CANCEL로 날림.
     void Exit()
     {
         TalkEvent packet = new TalkEvent();
-        packet.type = (byte)eEVENT_TYPE.CANCEL;
+        packet.type = (byte)TalkEvent.Type.Exit;
         NetworkTask.PostPacket(packet);
     }
 

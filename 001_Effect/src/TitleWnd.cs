@@ -5,21 +5,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using SharpUnit;
-using XLSXCONVERT;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.GameServer.GameClient;
 using Solleren.Tasks;
 using Solleren.Tasks.Base;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 using Solleren.NetworkTasks;
-using Solleren.Effect;
 using Solleren.Title;
 using Solleren.Characters;
 using Effect.Function;
 using Oblefen.GameData;
 using Oblefen.Utilities;
-using Solleren.Authentication;
 using Oblefen.WelsazaLoginTask;
 using Oblefen.OblefenOauth;
 using Oblefen.IAB;
@@ -217,7 +213,7 @@ public class TitleWnd : MonoBehaviour
 
 	public void SetTitleReady()
 	{
-		GData.PostMessage( TaskType.NetworkTask, (int)CommandList.CheckServerStatus, null );
+		GData.PostMessage( TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null );
 		CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.LOGIN;
 		InAppPurchaseManager IAP = GData.gameMainObject.inAppPurchaseManager;
 		if( IAP != null )
@@ -319,7 +315,7 @@ public class TitleWnd : MonoBehaviour
 		{
 			CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.PAY;
 			DisableButton();
-			GData.PostMessage( TaskType.DummyTitleTask, (int)DummyTitleMessageList.MALLACTIVE, new MessageObject_Dummy_MallActive( C2A_RequestMallStoreStatus.ASKCMD.PAY ) );
+			GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_MallActive, new MessageObject_Dummy_MallActive( C2A_RequestMallStoreStatus.ASKCMD.PAY ) );
 		}
 	}
 
@@ -373,7 +369,7 @@ public class TitleWnd : MonoBehaviour
 				case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
 					{
 						//	Message_Dummy_Login.
-						GData.PostMessage( TaskType.DummyTitleTask, (int)DummyTitleMessageList.LOGIN, new MessageObject_Dummy_Login_Start( 0 , g_uAreaID, m_Account.Text, m_Pwd.Text ) );
+						GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_Login_Start, new MessageObject_Dummy_Login_Start( 0 , g_uAreaID, m_Account.Text, m_Pwd.Text ) );
 					}
 					break;
 				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
@@ -393,7 +389,7 @@ public class TitleWnd : MonoBehaviour
 							uArea = GData.PatchManager.ServerList[(int)g_uAreaID];
 						}
 
-						GData.PostMessage( TaskType.DummyTitleTask, (int)DummyTitleMessageList.LOGIN_START, new MessageObject_Dummy_Oauth_Start( uArea ) );
+						GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_Oauth_Start, new MessageObject_Dummy_Oauth_Start( uArea ) );
 					}
 					break;
 			}

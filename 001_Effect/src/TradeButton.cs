@@ -89,7 +89,7 @@ public class TradeButton : MonoBehaviour
 			m_Item.SetItemData( data );
 			// These are overwritten by LimitReturn; only nSex is read afterwards, to pick the
 			// icon.
-			int nSex = (int)(EQUIP_SEX.EQUIP_SEX_SEC);
+			int nSex = (int)(_ITEMDATA_.GENDER.MALE);
 			int nJob = (int)(EQUIP_JOB.EQUIP_JOB_NOT_TAKE);
 			int nLevel = (int)(0);
 			int nPoint = (int)(0);
@@ -103,7 +103,7 @@ public class TradeButton : MonoBehaviour
 
 			// With two or more icons and a sex of ALL, the player's gender indexes the icon list;
 			// otherwise a single icon is used or the blank one stays.
-			if (data.uIcons != null && data.uIcons.Length >= 2 && nSex == (int)(EQUIP_SEX.EQUIP_SEX_ALL))
+			if (data.uIcons != null && data.uIcons.Length >= 2 && nSex == (int)(_ITEMDATA_.GENDER.BOTH))
 				dwItemIconID = data.uIcons[GData.PlayerParams.Gender];
 			else if(data.uIcons != null && data.uIcons.Length == 1)
 				dwItemIconID = data.uIcons[0];

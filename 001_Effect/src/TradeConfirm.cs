@@ -167,7 +167,7 @@ public class TradeConfirm : MonoBehaviour
     {
         _STRINGDATA_ strSlash = _GAMEDATA_<uint, _STRINGDATA_>.GetData(281);
 
-        if (m_SecectItemData.id == (uint)_GAMEDATA_<TYPE_ID, _TYPEID_>.GetEnumData((int)TYPE_ID.GAME_MONEY))
+        if (m_SecectItemData.id == 256u)
         {
             _STRINGDATA_ strGold = _GAMEDATA_<uint, _STRINGDATA_>.GetData(1960);
 

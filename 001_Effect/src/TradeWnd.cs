@@ -276,7 +276,7 @@ public class TradeWnd : MonoBehaviour {
 			for(int i=0;i<m_ItemInfoWnd.m_GemFrame.Length;i++)
 			{
 				m_ItemInfoWnd.m_GemFrame[i].Text = string.Empty;
-				m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ItemWnd.IMGINDEX.SLOT_FULLFRAME);
+				m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ICON_INDEX.SLOT_CLOSE);
 				m_ItemInfoWnd.m_GemIcon[i].SetIcon(16);
 			}
 
@@ -287,7 +287,7 @@ public class TradeWnd : MonoBehaviour {
 		else
 		{
 			byte icls = m_SelectedItem.m_Item.GetItemType();
-			int gender = (int)_ITEMDATA_.WEAPONGENDER.BOTHGENDER;
+			int gender = (int)_ITEMDATA_.GENDER.BOTH;
 			int ilv = 0;
 			int islot = 0;
 			int iNeedSex = 0;
@@ -296,9 +296,9 @@ public class TradeWnd : MonoBehaviour {
 			// item counts as equipment, which picks the comment panel below.
 			isEquipment = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref ilv, ref gender, ref islot, ref iNeedSex);
 			 
-			comp.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? ItemWnd.IMGINDEX.LOCK_ON : ItemWnd.IMGINDEX.LOCK_OFF));
-			comp.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? ItemWnd.IMGINDEX.LOCK_ON : ItemWnd.IMGINDEX.LOCK_OFF));
-			comp.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? ItemWnd.IMGINDEX.LOCK_ON : ItemWnd.IMGINDEX.LOCK_OFF));
+			comp.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? ICON_INDEX.OX_X : ICON_INDEX.OX_O));
+			comp.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? ICON_INDEX.OX_X : ICON_INDEX.OX_O));
+			comp.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? ICON_INDEX.OX_X : ICON_INDEX.OX_O));
 			
 			if( m_SelectedItem.m_Item.GetItemProtoName() == string.Empty)
 			{
@@ -315,7 +315,7 @@ public class TradeWnd : MonoBehaviour {
 				comp.m_ItemType.Text = Oblefen.GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemQuality()).pString;
 			}
 
-			comp.m_ItemType.Text += Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((uint)((uint)icls + (uint)ItemWnd.IMGINDEX.ITEMCATEGORY_NORMAL)).pString;
+			comp.m_ItemType.Text += Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((uint)((uint)icls + Oblefen.GameData._STRINGDATA_._INDEX.ITEM_TYPE_WEAPON)).pString;
 						
 			if(isEquipment == true)
 			{
@@ -332,7 +332,7 @@ public class TradeWnd : MonoBehaviour {
 				}
 			
 			}
-			else if(m_SelectedItem.m_Item.GetItemData().cType == (sbyte)_ITEMDATA_.ITEM_CLS.PET)
+			else if(m_SelectedItem.m_Item.GetItemData().cType == (sbyte)_ITEMDATA_.ITEMTYPE_PET)
 			{
 				comp.m_ItemRefine.Text = "LV" + m_SelectedItem.m_Item.GetItemDBData().GetParam_Pet_Level();
 				m_ItemInfoWnd.m_EquipmentCommentsContainer.spriteText.color = Color.black;
@@ -360,11 +360,11 @@ public class TradeWnd : MonoBehaviour {
 				{
 					if(i < nSlotNum)
 					{
-						m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ItemWnd.IMGINDEX.SLOT_OPEN);
+						m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ICON_INDEX.SLOT_OPEN);
 					}
 					else
 					{
-						m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ItemWnd.IMGINDEX.SLOT_FULLFRAME);		
+						m_ItemInfoWnd.m_GemFrame[i].SetIcon((uint)ICON_INDEX.SLOT_CLOSE);		
 					}
 				}
 		
@@ -385,7 +385,7 @@ public class TradeWnd : MonoBehaviour {
 					else
 					{
 						m_ItemInfoWnd.m_GemIcon[i].Text = string.Empty;
-						m_ItemInfoWnd.m_GemIcon[i].SetIcon((uint)ItemWnd.IMGINDEX.SLOT_EMPTY);
+						m_ItemInfoWnd.m_GemIcon[i].SetIcon((uint)ICON_INDEX.BLANK);
 					}
 				}
 			}
@@ -397,20 +397,20 @@ public class TradeWnd : MonoBehaviour {
 			comp.m_ItemLevel.Text = "LV " + ilv.ToString();	
 			comp.m_ItemWeight.Text = m_SelectedItem.m_Item.GetItemWeight().ToString();
 		
-			if(gender == (int)_ITEMDATA_.WEAPONGENDER.BOTHGENDER)
+			if(gender == (int)_ITEMDATA_.GENDER.BOTH)
 			{		
-				comp.m_IconBoy.SetIcon((uint)ItemWnd.IMGINDEX.SEX_BOY_ON);
-				comp.m_IconGirl.SetIcon((uint)ItemWnd.IMGINDEX.SEX_GIRL_ON);
+				comp.m_IconBoy.SetIcon((uint)ICON_INDEX.BOY);
+				comp.m_IconGirl.SetIcon((uint)ICON_INDEX.GIRL);
 			}
-			else if(gender == (int)_ITEMDATA_.WEAPONGENDER.MALE)
+			else if(gender == (int)_ITEMDATA_.GENDER.MALE)
 			{
-				comp.m_IconBoy.SetIcon((uint)ItemWnd.IMGINDEX.SEX_BOY_ON);
-				comp.m_IconGirl.SetIcon((uint)ItemWnd.IMGINDEX.SLOT_EMPTY);
+				comp.m_IconBoy.SetIcon((uint)ICON_INDEX.BOY);
+				comp.m_IconGirl.SetIcon((uint)ICON_INDEX.BLANK);
 			}
-			else if(gender == (int)_ITEMDATA_.WEAPONGENDER.FEMALE)
+			else if(gender == (int)_ITEMDATA_.GENDER.FEMALE)
 			{
-				comp.m_IconBoy.SetIcon((uint)ItemWnd.IMGINDEX.SLOT_EMPTY);
-				comp.m_IconGirl.SetIcon((uint)ItemWnd.IMGINDEX.SEX_GIRL_ON);
+				comp.m_IconBoy.SetIcon((uint)ICON_INDEX.BLANK);
+				comp.m_IconGirl.SetIcon((uint)ICON_INDEX.GIRL);
 			}
 			
 			uint uIConIndex = 0;
@@ -418,7 +418,7 @@ public class TradeWnd : MonoBehaviour {
 			// Items with two or more icons and no gender limit pick the icon by the player's
 			// gender index; otherwise a single icon is used, and anything else keeps icon 0.
 			if(m_SelectedItem.m_Item.GetItemData().uIcons.Length >= 2 && 
-				gender == (int)_ITEMDATA_.WEAPONGENDER.BOTHGENDER)
+				gender == (int)_ITEMDATA_.GENDER.BOTH)
 			{
 				uIConIndex = m_SelectedItem.m_Item.GetItemData().uIcons[(int)GData.PlayerParams.Gender];
 			}

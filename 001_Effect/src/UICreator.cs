@@ -1,5 +1,4 @@
 using UnityEngine;
-using Solleren.Utils.GUIHelper;
 using Solleren.NetworkTasks;
 
 public class UICreator : MonoBehaviour {

@@ -5,10 +5,7 @@ using Solleren.Network.Protocols.GameClient;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Tasks;
 using Solleren.Title;
-using Solleren.Title.TitleWnd;
-using Solleren.Network.Exceptions;
 using Solleren.Network.Protocols.Structure;
-using Solleren.WindowProvider;
 using Oblefen.IAB;
 
 /// <summary>

@@ -66,10 +66,10 @@ public class WelsazaWnd : MonoBehaviour
 		disableInvokeMethod();
 		this.CurrentActive = WelsazaActive.WaitForServerEcho;
 		// m_ActiveType must be set before the message is posted, because the login task reads it
-		// when handling MESSAGE_OAUTH_ACTIVE.
+		// when handling Message_Dummy_OauthLogin.
 		WelsazaLoginTask loginTask = (WelsazaLoginTask)GData.GetTask( TaskType.WelsazaLoginTask );
 		loginTask.m_ActiveType = C2A_RequestOauthActive.ActiveType.OAUTHTYPE_LOGIN_FIRST;
-		GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_ACTIVE,
+		GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthLogin,
 			new MessageObject_Dummy_OauthLogin( null, null ) );
 	}
 
@@ -100,7 +100,7 @@ public class WelsazaWnd : MonoBehaviour
 		disableInvokeMethod();
         this.CurrentActive = WelsazaActive.WaitForServerSet;
 
-		GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_ACTIVE,
+		GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthLogin,
 			new MessageObject_Dummy_OauthLogin( OblefenOauth.OblefenOauth.GetLoginToken(), ReceivedCode ) );
 	}
 
@@ -127,7 +127,7 @@ public class WelsazaWnd : MonoBehaviour
 				this.CurrentActive = WelsazaActive.WaitForServerAuth;
 				WelsazaLoginTask welsazaLoginTask = (WelsazaLoginTask)GData.GetTask( TaskType.WelsazaLoginTask );
 				welsazaLoginTask.m_ActiveType = C2A_RequestOauthActive.ActiveType.OAUTHTYPE_LOGIN_OLD;
-				GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_ACTIVE,
+				GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthLogin,
 					new MessageObject_Dummy_OauthLogin( OblefenOauth.OblefenOauth.GetLoginToken(), null ) );
 				break;
 		}
@@ -163,7 +163,7 @@ public class WelsazaWnd : MonoBehaviour
 				WelsazaLoginTask welsazaLoginTask = (WelsazaLoginTask)GData.GetTask( TaskType.WelsazaLoginTask );
 				welsazaLoginTask.m_ActiveType = C2A_RequestOauthActive.ActiveType.OAUTHTYPE_REQUEST_REPORT_URL;
 
-				GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+				GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 					new MessageObject_Dummy_OauthCheck( strToken ) ) ;
 			}
 		}
@@ -307,7 +307,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 			case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-				GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+				GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 					new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 				break;
 
@@ -332,7 +332,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 			case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-				GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+				GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 					new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 				break;
 
@@ -355,7 +355,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 		case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-			GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+			GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 				new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 			break;
 			
@@ -414,7 +414,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 		case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-			GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+			GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 				new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 			break;
 			
@@ -439,7 +439,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 		case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-			GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+			GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 				new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 			break;
 			
@@ -464,7 +464,7 @@ public class WelsazaWnd : MonoBehaviour
 		switch( GData.PatchManager.LoginType )
 		{
 		case C2A_RequestOauthActive.LOGINTYPE.OBLEFEN_OAUTH_FUNCODE:
-			GData.PostMessage( TaskType.WelsazaLoginTask, (int)WelsaZaMessageType.MESSAGE_OAUTH_CHECK,
+			GData.PostMessage( TaskType.WelsazaLoginTask, WelsazaLoginTask.Message_Dummy_OauthCheck,
 				new MessageObject_Dummy_OauthCheck( OblefenOauth.OblefenOauth.GetLoginToken() ) );
 			break;
 			

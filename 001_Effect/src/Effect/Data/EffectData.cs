@@ -1,6 +1,5 @@
 using UnityEngine;
 using Solleren.Tasks.Base;
-using Solleren.Battles.Base;
 using Effect.Data;
 using Solleren.Characters;
 

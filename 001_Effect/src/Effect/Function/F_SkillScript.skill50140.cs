@@ -2,11 +2,9 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using Oblefen.Defines;
-using GData;
 using Oblefen.GameData;
 using Solleren.Data;
 using Solleren.Characters;
-using Solleren.Sound;
 
 namespace Effect.Function
 {

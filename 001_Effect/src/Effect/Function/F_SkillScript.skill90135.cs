@@ -3,11 +3,10 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Oblefen.Defines;
-using GData;
+using static GData;
 using Oblefen.GameData;
 using Solleren.Data;
 using Solleren.Characters;
-using Solleren.Sound;
 
 namespace Effect.Function
 {

@@ -4,6 +4,7 @@ using Oblefen;
 using Oblefen.Defines;
 using Oblefen.GameData;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 namespace Effect.Function
 {

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Effect.Function
 {
-	public partial class SkillScript : MonoBehaviour {
+	public partial class SkillScript {
 
 		//主角9喵三段技
 		protected IEnumerator SkillMagic49959(SkillShell objMehaviour,Solleren.Characters.NPCCharacter Attacker,

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Effect.Function
 {
-	public partial class SkillScript : MonoBehaviour {
+	public partial class SkillScript {
 
 		//怪151喵三段技
 		protected IEnumerator SkillMagic49960(SkillShell objMehaviour,Solleren.Characters.NPCCharacter Attacker,

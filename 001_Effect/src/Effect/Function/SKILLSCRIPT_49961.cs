@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Effect.Function
 {
-	public partial class SkillScript : MonoBehaviour {
+	public partial class SkillScript {
 
 		//怪151喵双连百裂斩
 		protected IEnumerator SkillMagic49961(SkillShell objMehaviour,Solleren.Characters.NPCCharacter Attacker,

@@ -5,10 +5,7 @@ using Oblefen.GameData;
 using Oblefen.Defines;
 
 using Solleren.Characters;
-using Solleren.Monsters;
 using Solleren.FieldTasks;
-using Solleren.Tasks.TaskInterfaces;
-using GameProgress;
 using Effect.Data;
 
 namespace Effect.Function
@@ -125,7 +122,7 @@ namespace Effect.Function
                         SkillShell newShell = (SkillShell)effectCollection;
                         newShell.m_ScriptInfos = TempContainer;
                         GData.dataLoadManager.ResetStringBuilder();
-                        GData.dataLoadManager.m_DataLoadStringBuilder.Append(((MonoBehaviour)Owner.View).name);
+                        GData.dataLoadManager.m_DataLoadStringBuilder.Append(Owner.View.name);
                         GData.dataLoadManager.m_DataLoadStringBuilder.Append(GData.g_ScriptData.SCRIPTTYPES[(int)scriptType]);
                         GData.dataLoadManager.m_DataLoadStringBuilder.Append("_M" + pMagicData.id.ToString());
                         GData.dataLoadManager.m_DataLoadStringBuilder.Append("_E" + pMagicData.uEffect.ToString());
@@ -208,7 +205,7 @@ namespace Effect.Function
             return (task != null && task.ContorolNPCID == Self.Id);
 		}
 
-		public static bool objAddChild(GameObject ObjSelf, GameObject ObjParent, uint AddType)
+		public static bool objAddChild(GameObject ObjSelf, GameObject ObjParent, uint AddType = 3)
 		{
             if(ObjSelf == null)
                 return false;
@@ -445,7 +442,7 @@ namespace Effect.Function
         /// <param name="anim">재생시킬 클립 애니메이션</param>
         /// <param name="Mode">재생 방식</param>
         /// <returns>재생 여부</returns>
-        public static bool objSetAnimation(NPCCharacter Self, PLAY_ANIME anim, WrapMode Mode)
+        public static bool objSetAnimation(NPCCharacter Self, PLAY_ANIME anim, WrapMode Mode = WrapMode.Loop)
         {
             // This defaults to a 0.3 second cross-fade.
             return objSetAnimation(Self, Self.playAnimeList[(int)anim], Mode, 0.3f);
@@ -471,7 +468,7 @@ namespace Effect.Function
         /// <param name="ClipName">재생시킬 클립 애니메이션 이름</param>
         /// <param name="Mode">재생 방식</param>
         /// <returns>재생 여부</returns>
-        public static bool objSetAnimation(NPCCharacter Self, string ClipName, WrapMode Mode)
+        public static bool objSetAnimation(NPCCharacter Self, string ClipName, WrapMode Mode = WrapMode.ClampForever)
         {
             return objSetAnimation(Self, ClipName, Mode, 0.3f);
         }
@@ -778,7 +775,7 @@ namespace Effect.Function
 
         public static GameObject CloneObject(Transform ObjTransform, NPCCharacter Self, Vector3 Position)
         {
-            GameObject CloneObject = CloneObject(ObjTransform, Self.prefabobject, Position);
+            GameObject CloneObject = Script_Functions.CloneObject(ObjTransform, Self.prefabobject, Position);
             CharacterShadowComponent ShadowObjects = CloneObject.GetComponentInChildren<CharacterShadowComponent>();
             if (ShadowObjects != null)
             {
@@ -804,7 +801,7 @@ namespace Effect.Function
 
         public static GameObject CloneObject(Transform ObjTransform, NPCCharacter Self)
         {
-            GameObject CloneObject = CloneObject(ObjTransform, Self.prefabobject);
+            GameObject CloneObject = Script_Functions.CloneObject(ObjTransform, Self.prefabobject);
             CharacterShadowComponent ShadowObjects = CloneObject.GetComponentInChildren<CharacterShadowComponent>();
             if (ShadowObjects != null)
             {
@@ -894,7 +891,7 @@ namespace Effect.Function
 		}
 
         // 상대좌표
-		public static GameObject objCreateObjectRelative(Transform ObjTransform, uint uObjectID, GameObject ObjRef, Vector3 Position, bool IsBaseObWorld)
+		public static GameObject objCreateObjectRelative(Transform ObjTransform, uint uObjectID, GameObject ObjRef, Vector3 Position, bool IsBaseObWorld = false)
 		{
             if (ObjTransform == null)
                 return null;
@@ -1263,7 +1260,7 @@ namespace Effect.Function
 
             LocusTrailSP NewWeaponTrail = TrailObject.GetComponent<LocusTrailSP>();
             // The trail runs between the tag and the end point set along the chosen axis.
-            NewWeaponTrail.SetStartGameObject(target);
+            NewWeaponTrail.SetStartGameObject(target.gameObject);
             NewWeaponTrail.SetEndGameObject(BaseObject);
 
             if (TargetMaterial != null)
@@ -1293,6 +1290,17 @@ namespace Effect.Function
 			return TrailObject;
 		}
 
+        // Without an axis the slash runs along the tag's forward, as most scripts ask for.
+        public static GameObject objAddSwordSlash(NPCCharacter Charater, MODELTAGINDEX_NPC TagPoint, float fStartWidth, float fEndWidth, float fFadeoutTime, bool bAutoDestroy, uint uColor, Material TargetMaterial)
+        {
+            return objAddSwordSlash(Charater, TagPoint, fStartWidth, fEndWidth, fFadeoutTime, bAutoDestroy, uColor, TargetMaterial, Vector3.forward);
+        }
+
+        public static GameObject objAddSwordSlash(NPCCharacter Charater, MODELTAGINDEX_PC TagPoint, float fStartWidth, float fEndWidth, float fFadeoutTime, bool bAutoDestroy, uint uColor, Material TargetMaterial)
+        {
+            return objAddSwordSlash(Charater, TagPoint, fStartWidth, fEndWidth, fFadeoutTime, bAutoDestroy, uColor, TargetMaterial, Vector3.forward);
+        }
+
         public static GameObject objAddSwordSlash(NPCCharacter Charater, MODELTAGINDEX_NPC TagPoint, float fStartWidth, float fEndWidth, float fFadeoutTime, bool bAutoDestroy, uint uColor, Material TargetMaterial, Vector3 Axis)
 		{
             if (Charater == null)
@@ -1300,7 +1308,7 @@ namespace Effect.Function
 
             // This overload accepts only monsters and pets, because their tags come from the NPC
             // tag table.
-            if (Charater.type != NPC_TYPE.MONSTER && Charater.type != NPC_TYPE.PET )
+            if (Charater.type != NPC_TYPE.NPC && Charater.type != NPC_TYPE.PET )
                 return null;
 
             Transform target = Charater.AvatarRoot.GetTransformofDummy(GData.g_AvatorData.NPCTAGPOINT[(int)TagPoint]);
@@ -1552,6 +1560,11 @@ namespace Effect.Function
                 Self.AvatarRoot.SetShader(Self.AvatarRoot.ShaderName.Replace("Flash", string.Empty));
             }
         }
+        // A bare call flashes white at the strength most scripts use.
+        public static void objFlashCos(MonoBehaviour shell, NPCCharacter Self)
+        {
+            objFlashCos(shell, Self, Color.white, 3.0f);
+        }
         public static void objFlashCos(MonoBehaviour shell, NPCCharacter Self, Color color, float intensity, float thetabegin, float thetaend, float time, float delay)
         {
 			FilController fitController = Self.prefabobject.GetComponent<FilController>();
@@ -1572,7 +1585,7 @@ namespace Effect.Function
         /// <param name="intensity"></param>
         /// <param name="count"></param>
         /// <param name="time"></param>
-        public static void objFlashCos(MonoBehaviour shell, NPCCharacter Self, Color color, float intensity, int count, float time, float delay)
+        public static void objFlashCos(MonoBehaviour shell, NPCCharacter Self, Color color, float intensity, int count = 1, float time = 0.2f, float delay = 0.0f)
         {
 			FilController fitController = Self.prefabobject.GetComponent<FilController>();
 			// StartCoroutine fails on an inactive object, so the prefab must be active in the
@@ -1764,7 +1777,7 @@ namespace Effect.Function
         /// <param name="fEnd">클립의 끝 시간 (초)</param>
         /// <param name="bSetLoop">루프할것인당 여부</param>
         /// <returns>저장된 클립의 AnimationClip </returns>
-        public static AnimationClip objAddClipAnim(NPCCharacter Self, string ClipName, string AnimationNewClipName, float fStart, float fEnd, bool bSetLoop)
+        public static AnimationClip objAddClipAnim(NPCCharacter Self, string ClipName, string AnimationNewClipName, float fStart, float fEnd, bool bSetLoop = false)
         {
             if (Self == null)
                 return null;
@@ -1828,7 +1841,7 @@ namespace Effect.Function
         /// <param name="uEnd">클립의 끝 프레임</param>
         /// <param name="bSetLoop">루프할것인당 여부</param>
         /// <returns>저장된 클립의 AnimationClip </returns>
-        public static AnimationClip objAddClipAnim(NPCCharacter Self, string ClipName, string AnimationNewClipName, uint uStart, uint uEnd, bool bSetLoop)
+        public static AnimationClip objAddClipAnim(NPCCharacter Self, string ClipName, string AnimationNewClipName, uint uStart, uint uEnd, bool bSetLoop = false)
         {
             if (Self == null)
                 return null;
@@ -1991,7 +2004,7 @@ namespace Effect.Function
             AnimationClip AnimaMotion;
             // Pets and monsters load clips by prefab id. Avatars load them by suit animation type
             // and sex.
-            if (Self.type == NPC_TYPE.PET || Self.type == NPC_TYPE.MONSTER)
+            if (Self.type == NPC_TYPE.PET || Self.type == NPC_TYPE.NPC)
             {
                 AnimaMotion = GData.dataLoadManager.LoadAnimationClipData(Self.GetCurrentPrefebID(), LocalClipName);
             }
@@ -2067,7 +2080,7 @@ namespace Effect.Function
         /// <param name="SEName">사운드 이름</param>
         /// <param name="Volume">볼륨 레벨</param>
         /// <param name="IsLoop">루프 여부</param>
-		public static uint objPlaySoundEffect(GameObject ObjSelf, string SEName, float Volume, bool IsLoop)
+		public static uint objPlaySoundEffect(GameObject ObjSelf, string SEName, float Volume = 1.0f, bool IsLoop = false)
 		{
 			// The index returned identifies the playing sound for later control.
 			return GData.SoundManager.PlaySEWithType(SEName, ObjSelf.transform.position, Volume, SEPlayer.SETYPE.EFFECT, IsLoop);
@@ -2250,7 +2263,7 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
             // Trace and follow-up are set together. Face-to and destroy-on-arrival are added below
             // only when asked for.
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_TRACE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FOLLOWUP, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_OBJECT | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE, 0);
 
             Transform target = null;
             // Only tag indices below 6 are looked up. Any larger index traces to ObjTarget.
@@ -2263,10 +2276,10 @@ namespace Effect.Function
                 ComBehaviour.m_ActionDatas.m_WatchAt = target;
 
             if (bFaceTo)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
             if (bDestroySelf)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_DESTROY), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_DESTROYSELF), 0);
 
 
             // With no explicit target, the defender itself is chased, and its shadow size is the
@@ -2301,7 +2314,7 @@ namespace Effect.Function
         /// <param name="CollideRange">도착 범위</param>
         /// <param name="bFaceTo">응시 여부</param>
         /// <param name="bDestroySelf">목표까지 도달시 파괴될것인가 여부</param>
-        public static void objSetTraceTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, MODELTAGINDEX_NPC TagPoint, float Speed, float CollideRange, bool bFaceTo, bool bDestroySelf)
+        public static void objSetTraceTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, MODELTAGINDEX_NPC TagPoint, float Speed, float CollideRange = 0.2f, bool bFaceTo = false, bool bDestroySelf = true)
         {
             objSetTraceTo(Attacker, Defenderer, ObjSelf, ObjTarget, TagPoint, Speed, CollideRange, bFaceTo, bDestroySelf, Vector3.zero);
         }
@@ -2334,7 +2347,7 @@ namespace Effect.Function
         /// <param name="Speed">이동속도</param>
         /// <param name="CollideRange">도착판단 범위</param>
         /// <param name="bFaceTo">응시여부</param>
-        public static void objSetMoveTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 TargetPosition, float Speed, float CollideRange, bool bFaceTo)
+        public static void objSetMoveTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 TargetPosition, float Speed, float CollideRange = 0.1f, bool bFaceTo = false)
         {
             if (ObjSelf == null)
                 return;
@@ -2345,11 +2358,11 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
 
-            // The acceleration flag is set, but m_MoveAcc is zeroed below, so the move runs at
+            // The line-move flag is set and m_MoveAcc is zeroed below, so the move runs at
             // constant speed.
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ACCELERATION, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS, 0);
             if (bFaceTo)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
             ComBehaviour.ResteTime();
             // A negative range is clamped to zero.
@@ -2373,7 +2386,7 @@ namespace Effect.Function
         /// <param name="BeginSpeed">출발시 속도</param>
         /// <param name="CollideRange">도착판단 범위</param>
         /// <param name="bFaceTo">응시여부</param>
-        public static void objSetMoveToAcc(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 TargetPosition, float time, Vector3 BeginSpeed, float CollideRange, bool bFaceTo)
+        public static void objSetMoveToAcc(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 TargetPosition, float time, Vector3 BeginSpeed, float CollideRange, bool bFaceTo = false)
         {
             if (ObjSelf == null)
                 return;
@@ -2384,9 +2397,9 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
 
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ACCELERATION, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS, 0);
             if (bFaceTo)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
             ComBehaviour.ResteTime();
             ComBehaviour.m_ActionDatas.m_fCollideRange = CollideRange <= 0.0f ? 0.0f : CollideRange;
@@ -2426,7 +2439,7 @@ namespace Effect.Function
 
             // In sine-wave mode, the acceleration slot carries the cycle in x and the power in y,
             // and the speed slot carries the time.
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SINEWAVE, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SHM, 0);
 
             ComBehaviour.ResteTime();
             ComBehaviour.m_ActionDatas.m_fCollideRange = 0.0f;
@@ -2490,7 +2503,7 @@ namespace Effect.Function
         /// <param name="Direction">방햐</param>
         /// <param name="Speed">이동 속도</param>
         /// <param name="bFaceTo">응시여부</param>
-        public static void objSetMoveDir(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 Direction, float Speed, bool bFaceTo)
+        public static void objSetMoveDir(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 Direction, float Speed, bool bFaceTo = true)
         {
             if (ObjSelf == null)
                 return;
@@ -2501,9 +2514,9 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
 
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_PENDULUM | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ACCELERATION, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_DIR, 0);
             if (bFaceTo)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
             ComBehaviour.m_ActionDatas.m_MoveDirect = Direction;
             ComBehaviour.m_ActionDatas.m_MoveStart = ObjSelf.transform.position;
@@ -2521,7 +2534,7 @@ namespace Effect.Function
         /// <param name="Speed">회전속도</param>
         /// <param name="Angle">회전각</param>
         /// <param name="bLookAt">응시여부</param>
-        public static void objRotationWith(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, Vector3 Axis, float Speed, float Angle, bool bLookAt)
+        public static void objRotationWith(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, Vector3 Axis, float Speed, float Angle, bool bLookAt = false)
         {
             if (ObjSelf == null)
                 return;
@@ -2536,12 +2549,12 @@ namespace Effect.Function
             // The base rotation flag is added only when it is not already set, so an orbit and a
             // spin can both be active on the same object.
             if (!ComBehaviour.GetBehaviourType(Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION))
-                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION2 | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION, 0);
+                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHTARGET | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION, 0);
             else
-                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION2, 0);
+                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHTARGET, 0);
 
             if (bLookAt)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
             // The target is cleared so rotation is not mixed with tracing. ObjTarget only serves
@@ -2565,7 +2578,7 @@ namespace Effect.Function
         /// <param name="Speed">회전속도</param>
         /// <param name="Angle">회전각</param>
         /// <param name="bLookAt">응시여부</param>
-        public static void objRotationWith(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 Axis, float Speed, float Angle, bool bLookAt)
+        public static void objRotationWith(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 Axis, float Speed, float Angle, bool bLookAt = false)
         {
             if (ObjSelf == null)
                 return;
@@ -2577,12 +2590,12 @@ namespace Effect.Function
             // This is the spin-about-own-axis variant of the rotation above, and it shares the
             // base rotation flag.
             if (!ComBehaviour.GetBehaviourType(Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION))
-                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION1 | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION, 0);
+                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHSELF | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION, 0);
             else
-                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ROTATION1, 0);
+                ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_WITHSELF, 0);
 
             if (bLookAt)
-                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKAT), 0);
+                ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
             ComBehaviour.m_ActionDatas.m_Target = null;
@@ -2599,7 +2612,7 @@ namespace Effect.Function
         /// <param name="ObjSelf">대상객체</param>
         /// <param name="TranslateUnit">이동시킬 축</param>
         /// <param name="IsBaseOnWorld">월드 축 기반 여부</param>
-        public static void objTranslateTo(GameObject ObjSelf, Vector3 TranslateUnit, bool IsBaseOnWorld)
+        public static void objTranslateTo(GameObject ObjSelf, Vector3 TranslateUnit, bool IsBaseOnWorld = true)
         {
             if (ObjSelf == null)
                 return;
@@ -2643,7 +2656,7 @@ namespace Effect.Function
         /// <param name="ObjSelf">대상객체</param>
         /// <param name="Position">이동시킬 축</param>
         /// <param name="IsBaseOnWorld">월드 축 기반 여부</param>
-        public static void objSetPos(GameObject ObjSelf, Vector3 Position, bool IsBaseOnWorld)
+        public static void objSetPos(GameObject ObjSelf, Vector3 Position, bool IsBaseOnWorld = true)
         {
             if (ObjSelf == null)
                 return;
@@ -2760,7 +2773,7 @@ namespace Effect.Function
         /// <param name="cEndMixer">종료 mixer</param>
         /// <param name="nInTick">종료시간</param>
         /// <param name="nDelayTick">지연시간</param>
-        public static void objSetMixerFadeOut(MonoBehaviour objMehaviour, GameObject ObjSelf, byte cStartMixer, byte cEndMixer, uint nInTick, uint nDelayTick)
+        public static void objSetMixerFadeOut(MonoBehaviour objMehaviour, GameObject ObjSelf, byte cStartMixer, byte cEndMixer, uint nInTick, uint nDelayTick = 0)
         {
             float nDelayTime = (float)nDelayTick / 60f;
             float nTime = (float)nInTick / 60f;
@@ -2776,7 +2789,7 @@ namespace Effect.Function
         /// <param name="EndSize">종료 scale</param>
         /// <param name="nInTick">종료시간</param>
         /// <param name="nDelayTick">지연시간</param>
-        public static void objSetScaleFade(MonoBehaviour objMehaviour, GameObject ObjSelf, Vector3 StartSize, Vector3 EndSize, uint nInTick, uint nDelayTick)
+        public static void objSetScaleFade(MonoBehaviour objMehaviour, GameObject ObjSelf, Vector3 StartSize, Vector3 EndSize, uint nInTick, uint nDelayTick = 0)
         {
             float nDelayTime = (float)nDelayTick / 60f;
             float nTime = (float)nInTick / 60f;
@@ -2867,11 +2880,11 @@ namespace Effect.Function
 			// The camera-scale flag is set or cleared as asked, while the plain scale flag is
 			// always set.
 			if(LookingAt)
-				ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SCALECAMERA), 0);
+				ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKINGAT), 0);
 			else
-				ComBehaviour.BehaviourModify(0, ((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SCALECAMERA));
+				ComBehaviour.BehaviourModify(0, ((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_LOOKINGAT));
             
-            ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SCALE), 0);
+            ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_SCALEBYCAMERA), 0);
 		}
         /// <summary>
         /// 객체 크기 조정

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using Oblefen;
+using Defines = Oblefen.Defines;
 
 namespace Effect.Function
 {

@@ -4,13 +4,6 @@ using UnityEngine;
 using Oblefen.Defines;
 using Oblefen.GameData;
 using Solleren.Characters;
-using Solleren.Character.Buff;
-using Solleren.Character.Action;
-using Solleren.Messages;
-using Solleren.Message;
-using Solleren.Globals;
-using Solleren.Experts;
-using Solleren.UIs;
 using Effect.Function;
 
 namespace Effect.Function

@@ -5,7 +5,7 @@ using Oblefen.Defines;
 
 using Solleren.Characters;
 
-using GData;
+using static GData;
 
 
 namespace Effect.Function

@@ -3,7 +3,6 @@ using System.Collections;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using Solleren.Characters;
-using Solleren.Utility;
 using Effect.Function;
 
 namespace Effect.Function

@@ -2,17 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using GData;
+using static GData;
 using Solleren;
-using Solleren.NetData;
 using Solleren.Characters;
-using Solleren.Managers;
-using Solleren.Managers.Inst;
-using Oblefen.Controllers;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.Tools;
-using Oblefen.Utilities;
 using Object = UnityEngine.Object;
 
 namespace Effect.Function

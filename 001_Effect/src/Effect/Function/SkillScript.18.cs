@@ -8,7 +8,6 @@ using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
 
-using Effect.GameEffect;
 
 namespace Effect.Function
 {
@@ -16,7 +15,7 @@ namespace Effect.Function
     /// 用来储存技能特效动画的播放、以及表现，
     /// 播放技能效果、碰撞效果、其他表现
     /// </summary>
-    public class SkillScript
+    public partial class SkillScript
     {
         #region "技能表现相关"
 

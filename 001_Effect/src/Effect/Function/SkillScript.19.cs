@@ -1,7 +1,6 @@
 using UnityEngine;
 using Solleren.Characters;
 using Oblefen.Defines;
-using Effect.UMD;
 using System.Collections;
 using System.Collections.Generic;
 using Oblefen.GameData;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Solleren.Characters;
 using Oblefen.GameData;
-using Oblefen.Items;
 using Oblefen.Defines;
 
 namespace Effect.Function

@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Oblefen.Script.Library;
-using Valdador;
-using Valdador.Resource;
 using Solleren.Characters;
-using FYReflectionLoader;
 
 namespace Effect.Function
 {

@@ -3,8 +3,6 @@ using System.Collections;
 using Solleren.Characters;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Solleren.Engine;
-using PjSkill;
 
 namespace Effect.Function
 {
@@ -55,7 +53,7 @@ namespace Effect.Function
 			// acceleration (or has none) and the defender has no positive HIT_BACK attribute; the
 			// same test is repeated before the second bounce.
 			if(m_ActionSHMAcc == Vector3.zero)
-				if(Defender.MonsterData == null ||  Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)Attr.DEF_TYPE.HIT_BACK) <= 0)
+				if(Defender.MonsterData == null ||  Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.RESIST_BUMP) <= 0)
 					Script_Functions.objSetMoveToSHM (Attacker, Defender, Defender.NPCObjectView.gameObject,
 													Defender.GetPosition()+new Vector3(0,s,0),
 													4f*t, 0.6f, 2f*t);
@@ -68,7 +66,7 @@ namespace Effect.Function
 			s = 0.3f;
 			
 			if(m_ActionSHMAcc == Vector3.zero)
-				if(Defender.MonsterData == null ||  Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)Attr.DEF_TYPE.HIT_BACK) <= 0)
+				if(Defender.MonsterData == null ||  Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.RESIST_BUMP) <= 0)
 					Script_Functions.objSetMoveToSHM (Attacker, Defender, Defender.NPCObjectView.gameObject,
 													Defender.GetPosition()+new Vector3(0,s,0),
 													4f*t, 0.6f, 2f*t);

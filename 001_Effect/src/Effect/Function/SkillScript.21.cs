@@ -5,6 +5,7 @@ using Oblefen;
 using Oblefen.Defines;
 using Oblefen.GameData;
 using Solleren.Characters;
+using Random = UnityEngine.Random;
 
 
 

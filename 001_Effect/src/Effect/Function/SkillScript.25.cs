@@ -12,7 +12,7 @@ namespace Effect.Function
     /// animation clips, slash trails and effects with yields. It re-checks IsDead after each long
     /// wait because the attacker can die while the coroutine is suspended.
     /// </summary>
-    public class SkillScript
+    public partial class SkillScript
     {
         /// <summary>
         /// Two slashes, one from each tag point, then a second pair from the same points offset in

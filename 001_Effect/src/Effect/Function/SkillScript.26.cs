@@ -8,7 +8,7 @@ namespace Effect.Function
 	/// coroutine creates its effect objects under objMehaviour.transform, so stopping or destroying
 	/// that behaviour ends any sequence still waiting.
 	/// </summary>
-	public class SkillScript
+	public partial class SkillScript
 	{
 		/// <summary>
 		/// Hit step for skill 40020: five effect objects spawn at one jittered point on the

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Oblefen.GameData;
 using Solleren.Characters;
 using Oblefen.Defines;
-using Effect.Script;
 
 namespace Effect.Function
 {

@@ -2,13 +2,11 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Effect.Render;
 using Effect.Function;
 using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using Oblefen;
-using Assets;
 
 
 namespace Effect.Function

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using GData;
+using static GData;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using Solleren.Characters;
-using Solleren.Func;
 
 namespace Effect.Function
 {

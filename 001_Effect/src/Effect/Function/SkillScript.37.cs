@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using DataType;
-using DraraVio.Packet;
 
 using Solleren.Characters;
 

@@ -6,7 +6,7 @@ using Oblefen.GameData;
 using Solleren.Characters;
 
 using Oblefen;
-using GL;
+using Random = UnityEngine.Random;
 
 namespace Effect.Function
 {
@@ -14,7 +14,7 @@ namespace Effect.Function
 	/// Each skill id has a pair of coroutines: SkillMagic plays the attacker's side and SkillHit
 	/// plays the reaction on the defender for one hit.
 	/// </summary>
-	public class SkillScript
+	public partial class SkillScript
 	{
 		protected System.Collections.IEnumerator SkillMagic49954( SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, Vector3 hitPosition, float fAnimRate, _MAGICDATA_ pMagicData )
 		{
@@ -187,7 +187,7 @@ namespace Effect.Function
 			
 			// The slash material must be loaded before objAddSwordSlash, which takes it as an
 			// argument.
-			Material useMaterial 	= GL.GData.dataLoadManager.LoadSlashMaterial( 790030, "790034" );
+			Material useMaterial 	= GData.dataLoadManager.LoadSlashMaterial( 790030, "790034" );
 			GameObject TempObj01 	= Script_Functions.objAddSwordSlash( Attacker, MODELTAGINDEX_NPC.TAGPOINT01, 1.0f, 0.0f, 0.3f, true, 0, useMaterial, Vector3.forward );
 			
 			Script_Functions.objPlaySoundEffect( TempObj01, "swd014" );

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Defines = Oblefen.Defines;
+using GameData = Oblefen.GameData;
 
 namespace Effect.Function
 {

@@ -14,7 +14,7 @@ namespace Effect.Function
 	/// Holds one playback coroutine and one hit coroutine for each of four sword skills. Every wait
 	/// is written as a count of sixtieths of a second.
 	/// </summary>
-	public class SkillScript
+	public partial class SkillScript
 	{
 		//  全段撃
 		protected IEnumerator SkillMagic49986(

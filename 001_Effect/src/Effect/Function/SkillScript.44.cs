@@ -3,11 +3,7 @@ namespace Effect.Function
 	using System.Collections;
 	using UnityEngine;
 	using Solleren.Characters;
-	using Solleren.GameController;
-	using Oblefen.GameController;
 	using Oblefen.GameData;
-	using Oblefen.ConstDatas;
-	using Oblefen.ScriptableObjectDatas;
 	using Oblefen.Defines;
 	
 	public partial class SkillScript

@@ -5,9 +5,9 @@ using System.Collections.Generic;
 using Solleren;
 using Solleren.Characters;
 using Oblefen;
-using Oblefen.Utils;
+using Defines = Oblefen.Defines;
 using Oblefen.GameData;
-using GData;
+using static GData;
 
 namespace Effect.Function
 {

@@ -9,7 +9,7 @@ using Solleren.Network;
 
 namespace Effect.Function
 {
-    public class SkillScript
+    public partial class SkillScript
     {
         protected IEnumerator SkillMagic50069(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, Vector3 hitPosition, float fAnimRate, _MAGICDATA_ pMagicData)
         {

@@ -7,7 +7,7 @@ using Oblefen.GameData;
 
 namespace Effect.Function
 {        
-    public class SkillScript
+    public partial class SkillScript
     {
         /// <summary>
         /// Spawns a short-lived particle at the attacker's hand (for avatars) or hurt tag (for

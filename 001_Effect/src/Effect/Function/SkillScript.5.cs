@@ -5,6 +5,8 @@ namespace Effect.Function
 	using Oblefen;
 	using Oblefen.Defines;
 	using UnityEngine;
+	using Random = UnityEngine.Random;
+	using GameData = Oblefen.GameData;
 
 	public partial class SkillScript
 	{
@@ -85,7 +87,7 @@ namespace Effect.Function
 			Script_Functions.objAddTrailTrack(objMehaviour, ObjTemp2, 0.05f, 0, 0.2f, true, 0xFF00F0FFu, GData.dataLoadManager.LoadSlashMaterial(790010, "790010"));
 
 			// Runs a further volley as its own coroutine, so this method does not wait for it.
-			objMehaviour.StartCoroutine(this.SkillMagic30201(objMehaviour, Attacker, Defender, hitPosition, fAnimRate, pMagicData, 2, 614003, new Vector3(-0.2f, 0.0f, 0.0f), "gsht003"));
+			objMehaviour.StartCoroutine(SkillMagic30201(objMehaviour, Attacker, Defender, hitPosition, fAnimRate, pMagicData, 2, 614003, new Vector3(-0.2f, 0.0f, 0.0f), "gsht003"));
 
 			yield return new WaitForSeconds(time1 - time0);
 			// Remaining stun after the two shots: uStunAttacker in seconds minus (2*time1 -

@@ -3,12 +3,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Oblefen.Library.Event;
 using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.Tools;
-using Solleren.AppDomain;
 
 namespace Effect.Function
 {
@@ -16,7 +13,7 @@ namespace Effect.Function
 	/// Coroutines that play skill visuals and sounds; each method is an iterator, so its steps run
 	/// across frames only when a caller drives it with StartCoroutine.
 	/// </summary>
-	public class SkillScript
+	public partial class SkillScript
 	{
 		// --------------------------------------------------
 		// 성광 B - [사이클 폭발]

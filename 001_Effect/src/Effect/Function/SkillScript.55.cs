@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using Solleren.Characters;
-using Solleren.UILayouts;
 using Oblefen;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.UI.Scene;
 
 namespace Effect.Function
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Solleren.Characters;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Assets.Scripts.Solleren.Skill;
 
 // stone skill 1
 namespace Effect.Function

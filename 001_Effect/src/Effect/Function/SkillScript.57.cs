@@ -6,6 +6,7 @@ using UnityEngine;
 using Oblefen;
 using Oblefen.Defines;
 using Solleren.Characters;
+using GameData = Oblefen.GameData;
 namespace Effect.Function{
     public partial class SkillScript
     {

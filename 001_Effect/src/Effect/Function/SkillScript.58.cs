@@ -1,6 +1,4 @@
 using Solleren.Characters;
-using Solleren.Objects;
-using Solleren.Sound;
 using Effect;
 using Effect.Function;
 using Oblefen;

@@ -3,6 +3,8 @@ using UnityEngine;
 using Solleren.Characters;
 using Oblefen;
 using Oblefen.Defines;
+using Random = UnityEngine.Random;
+using GameData = Oblefen.GameData;
 
 namespace Effect.Function
 {

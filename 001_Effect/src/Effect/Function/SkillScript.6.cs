@@ -8,12 +8,8 @@ using System.Collections;
 using Solleren;
 using Oblefen;
 using Solleren.Characters;
-using Solleren.UIDialog;
-using GData;
-using Solleren.SceneLogic;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Oblefen.Sound;
 
 namespace Effect.Function
 {

@@ -6,11 +6,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using VisibleSoul;
 
 namespace Effect.Function
 {
-	public class SkillScript
+	public partial class SkillScript
 	{
 
 		protected IEnumerator SkillHit1308(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, _MAGICDATA_ pMagicData, int hitIndex)

@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 using Oblefen.GameData;
-using Oblefen.ResAnimation;
-using Oblefen.Define;
 using Solleren.Characters;
 using Oblefen.Defines;
 namespace Effect.Function

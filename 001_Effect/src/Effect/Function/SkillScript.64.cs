@@ -6,7 +6,6 @@ using Solleren;
 using Solleren.Characters;
 using Oblefen;
 using Oblefen.GameData;
-using Oblefen.Game;
 using Oblefen.Defines;
 
 namespace Effect.Function

@@ -3,7 +3,7 @@ namespace Effect.Function
     using Solleren.Characters;
     using UnityEngine;
 
-    public class SkillScript
+    public partial class SkillScript
     {
 
         protected System.Collections.IEnumerator SkillCast1807(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, Vector3 hitPosition, float fAnimRate, Oblefen.GameData._MAGICDATA_ pMagicData)

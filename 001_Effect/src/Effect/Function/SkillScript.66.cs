@@ -14,7 +14,7 @@ namespace Effect.Function {
 	/// (release) and Hit are keyed by the same skill number, and timing comes only from yields
 	/// inside each method.
 	/// </summary>
-	public class SkillScript
+	public partial class SkillScript
     {
 	
         /// <summary>

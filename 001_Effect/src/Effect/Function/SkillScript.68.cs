@@ -6,7 +6,7 @@ using Oblefen.GameData;
 
 namespace Effect.Function 
 {
-    public class SkillScript
+    public partial class SkillScript
     {
         protected IEnumerator SkillMagic50166( SkillShell objMehaviour, Solleren.Characters.NPCCharacter Attacker, Solleren.Characters.NPCCharacter Defender, UnityEngine.Vector3 hitPosition, float fAnimRate, _MAGICDATA_ pMagicData)
         {

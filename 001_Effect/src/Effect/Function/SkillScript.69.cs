@@ -7,13 +7,11 @@ using Oblefen.Defines;
 using Solleren;
 using Solleren.Characters;
 using Solleren.Utils;
-using Solleren.Models;
-using Solleren.Events;
-using Solleren.World;
+using GameData = Oblefen.GameData;
 
 namespace Effect.Function
 {
-	public class SkillScript
+	public partial class SkillScript
 	{
 
 		protected IEnumerator SkillMagic201(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, Vector3 hitPosition, float fAnimRate, GameData._MAGICDATA_ pMagicData)

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using Solleren.Characters;
-using Solleren.Storage;
 using Oblefen.GameData;
-using Solleren.Surface;
 using Oblefen.Defines;
-using Fungo.Asset;
 
 namespace Effect.Function
 {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.Tables;
 using Effect.Function;
 
 namespace Effect.Function {

@@ -53,7 +53,7 @@ namespace Effect.Function {
 
             // Animation skip is turned off here and turned back on at the end, when the idle
             // animation is restored. Removing either call leaves the attacker in the wrong state.
-            Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, (uint)MOD_ATTRIB.MOD_ATTRIB_ENABLE_ANIMATION_SKIP, 0);
+            Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, (uint)EFFECTATTRIBUTES.SP_ATTRIB_INIDLEABLE, 0);
 
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "arm005");
 
@@ -82,7 +82,7 @@ namespace Effect.Function {
             yield return new WaitForSeconds(0.4f);
             // Restores the animation-skip flag that was cleared at the start. This runs only if
             // the coroutine reaches its end.
-            Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, 0, (uint)MOD_ATTRIB.MOD_ATTRIB_ENABLE_ANIMATION_SKIP);
+            Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, 0, (uint)EFFECTATTRIBUTES.SP_ATTRIB_INIDLEABLE);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.2f);
 		}
 
@@ -358,7 +358,7 @@ namespace Effect.Function {
             Script_Functions.objSetScale(Obj11, new Vector3(2f, 2f, 2f));
             Script_Functions.objTranslateTo(Obj11, Camera.mainCamera.gameObject, Vector3.back * 4f);
             // The burst is attached to the defender so it follows the defender after spawning.
-            Script_Functions.objAddChild(Obj11, Defender.NPCObjectView.gameObject, (uint)AddOption.AFTER);
+            Script_Functions.objAddChild(Obj11, Defender.NPCObjectView.gameObject, (uint)CHILDACTIONS.SP_CHILD_MOVE);
 
             yield return new WaitForSeconds(0.1f);
 
@@ -374,7 +374,7 @@ namespace Effect.Function {
 
             GameObject Obj2 = Script_Functions.objCreateObject(objMehaviour.transform, 700318, Position);
             Script_Functions.objTranslateTo(Obj2, Camera.mainCamera.gameObject, Vector3.back * 5.0f);
-            Script_Functions.objAddChild(Obj2, Defender.NPCObjectView.gameObject, (uint)AddOption.AFTER);
+            Script_Functions.objAddChild(Obj2, Defender.NPCObjectView.gameObject, (uint)CHILDACTIONS.SP_CHILD_MOVE);
 
             yield return new WaitForSeconds(0.2f);
 
@@ -389,7 +389,7 @@ namespace Effect.Function {
 
             GameObject Obj12 = Script_Functions.objCreateObject(objMehaviour.transform, 700318, Position);
             Script_Functions.objTranslateTo(Obj12, Camera.mainCamera.gameObject, Vector3.back * 5.0f);
-            Script_Functions.objAddChild(Obj12, Defender.NPCObjectView.gameObject, (uint)AddOption.AFTER);
+            Script_Functions.objAddChild(Obj12, Defender.NPCObjectView.gameObject, (uint)CHILDACTIONS.SP_CHILD_MOVE);
 
             yield return new WaitForSeconds(0.2f);
 
@@ -404,7 +404,7 @@ namespace Effect.Function {
 
             GameObject Obj22 = Script_Functions.objCreateObject(objMehaviour.transform, 700318, Position);
             Script_Functions.objTranslateTo(Obj22, Camera.mainCamera.gameObject, Vector3.back * 5.0f);
-            Script_Functions.objAddChild(Obj22, Defender.NPCObjectView.gameObject, (uint)AddOption.AFTER);
+            Script_Functions.objAddChild(Obj22, Defender.NPCObjectView.gameObject, (uint)CHILDACTIONS.SP_CHILD_MOVE);
 		}
 		
 		protected IEnumerator SkillCast405(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, Vector3 hitPosition, float fAnimRate, _MAGICDATA_ pMagicData)

@@ -1,14 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Script;
-using Solleren.Attribute;
-using Solleren.Item;
-using Solleren.Guts;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using Solleren.Characters;
-using Solleren.NetWork;
 using Effect.Function;
 
 namespace Effect.Function

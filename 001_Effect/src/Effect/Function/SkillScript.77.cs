@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Solleren.Characters;
 using Oblefen;
 using Oblefen.Defines;
+using Oblefen.GameData;
 using Random = UnityEngine.Random;
 using UnityEngine;
 using System;

@@ -2,13 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 using Oblefen.GameData;
-using Grn;
 
 using Solleren.Characters;
-using Solleren.Weathers;
-using Solleren.Miscellaneous;
 
-using Oblefen.GameUI;
 
 namespace Effect.Function
 {

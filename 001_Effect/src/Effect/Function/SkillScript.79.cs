@@ -5,8 +5,6 @@ using UnityEngine;
 using Oblefen.GameData;
 
 using Solleren.Characters;
-using Solleren.Characters.Modules;
-using Solleren.Characters.Modules.Actions;
 
 namespace Effect.Function
 {

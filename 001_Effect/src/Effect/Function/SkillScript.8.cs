@@ -4,6 +4,7 @@ using Oblefen;
 using Oblefen.GameData;
 using Solleren.Characters;
 using Oblefen.Defines;
+using Random = UnityEngine.Random;
 namespace Effect.Function
 {
     /// <summary>

@@ -1,11 +1,7 @@
 using Solleren;
 using Solleren.Characters;
 using Oblefen.Defines;
-using Oblefen.Extension.Collision;
 using Oblefen.GameData;
-using Oblefen.Utility;
-using FY.Engine.Stream;
-using FY.Engine.Stream.Classes;
 using System;
 using System.Collections;
 using UnityEngine;

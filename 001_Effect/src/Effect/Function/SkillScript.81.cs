@@ -1,12 +1,11 @@
 using System.Collections;
 using UnityEngine;
 
-using Renleria;
-using Renleria.Ani;
 using Solleren.Characters;
 using Oblefen;
 using Oblefen.Defines;
 using Oblefen.GameData;
+using Random = UnityEngine.Random;
 
 namespace Effect.Function
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using Solleren.Characters;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Solleren.Battle;
 
 namespace Effect.Function
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Oblefen.GameSystem.Mahjong;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using Solleren.Characters;

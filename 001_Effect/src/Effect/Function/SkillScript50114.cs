@@ -3,13 +3,10 @@ using System.Collections;
 
 using Solleren;
 using Solleren.Characters;
-using Solleren.GameData;
 
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Oblefen.Events;
 
-using Effect.SkillEvents;
 using Effect.Function;
 
 namespace Effect.Function

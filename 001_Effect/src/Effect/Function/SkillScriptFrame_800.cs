@@ -3,13 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using Solleren;
-using Solleren.UI;
 using Solleren.Characters;
-using Solleren.Collision;
-using Solleren.Sequence;
 using Effect.Function;
 using Oblefen;
 using Oblefen.Defines;
+using GameData = Oblefen.GameData;
 
 namespace Effect.Function
 {

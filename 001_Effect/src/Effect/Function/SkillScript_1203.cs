@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Solleren.Characters;
 using Oblefen.Defines;
 using Oblefen.GameData;
-using Assets.Scripts.Solleren.Skill;
 
 namespace Effect.Function
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.Constants;
 namespace Effect.Function
 {
 

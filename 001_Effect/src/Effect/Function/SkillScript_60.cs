@@ -2,7 +2,6 @@ using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
 using UnityEngine;
-using Effect.Unit;
 using System.Collections;
 
 namespace Effect.Function

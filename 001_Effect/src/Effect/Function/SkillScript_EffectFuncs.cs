@@ -3,7 +3,6 @@ using System.Collections;
 using Oblefen;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Effect.Manager;
 using Solleren.Characters;
 
 

@@ -3,6 +3,7 @@ using System.Collections;
 using Solleren.Characters;
 using Oblefen;
 using Oblefen.Defines;
+using GameData = Oblefen.GameData;
 using SharpUnit;
 /***
  *	@date   : 2014-06-26

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Solleren.Characters;
 using Oblefen;
+using GameData = Oblefen.GameData;
 using SharpUnit;
 /***
  *	@date   : 2014-06-26

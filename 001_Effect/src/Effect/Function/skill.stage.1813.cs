@@ -2,11 +2,9 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Oblefen;
-using BT;
 using Solleren.Characters;
-using Solleren.Units;
-using Solleren.Environment;
-using SkillSterms;
+using Random = UnityEngine.Random;
+using GameData = Oblefen.GameData;
 
 namespace Effect.Function
 {

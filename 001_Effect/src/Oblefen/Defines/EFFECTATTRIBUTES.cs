@@ -3,7 +3,7 @@ namespace Oblefen.Defines
 	// EFFECTATTRIBUTES
 	public enum EFFECTATTRIBUTES
 	{
-		SP_ATTRIB_INVISIBLE = 1,
+		SP_ATTRIB_AUTORENDER = 1,
 		/// <summary>
 		/// With no value given, this is 2, keeping every value a distinct bit.
 		/// </summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using Solleren.Network.Protocols;
-using Solleren.Network.Protocols.GameClient.LoginServer;
-using Solleren.Network.Reader;
 using Solleren.Tasks.Base;
 using Solleren.Network;
 using Oblefen.GameData;
@@ -10,8 +8,6 @@ using Oblefen;
 using Oblefen.OblefenOauth;
 using Oblefen.AppDriver;
 using UnityEngine;
-using Oblefen.UserInfomation;
-using Solleren.TitleWindow;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
 using Solleren.Utils;
@@ -119,8 +115,8 @@ namespace Oblefen.WelsazaLoginTask
 		public uint		uRecordStringID;
 		public WelsazaWnd.WelsazaActive CURRENTSTATE{
 			get{
-				// Reports INIT until OnAddTask has created the window.
-				return m_SollerenWelsazaWnd == null ? WelsazaWnd.WelsazaActive.INIT : m_SollerenWelsazaWnd.ACTIVESTATE;
+				// Reports Initialize until OnAddTask has created the window.
+				return m_SollerenWelsazaWnd == null ? WelsazaWnd.WelsazaActive.Initialize : m_SollerenWelsazaWnd.ACTIVESTATE;
 			}
 		}
 
@@ -258,7 +254,7 @@ namespace Oblefen.WelsazaLoginTask
 					case A2C_ResponseWebOauth.PROTOCOL_ID:
 						{
 							A2C_ResponseWebOauth A2C_ResponseLogin = (A2C_ResponseWebOauth)msg.Param;
-							if(A2C_ResponseWebOauth.RESPONSECODE.SUCCESS.Equals((A2C_ResponseWebOauth.RESPONSECODE)A2C_ResponseLogin.nResponseCode)){
+							if(A2C_ResponseWebOauth.RESPONSECODE.ISSUCCESS.Equals((A2C_ResponseWebOauth.RESPONSECODE)A2C_ResponseLogin.nResponseCode)){
 								OblefenOauth.OblefenOauth.OverrideLoginToken(A2C_ResponseLogin.LoginToken);
 								nIsSuccess = 1;
 							}else{

@@ -137,7 +137,7 @@ namespace Solleren.BackgroundTasks
     public override object HandleMessage(Message msg)
     {
       // This logs the ID of every message when debug logging is on.
-      if (GData.PatchManager.m_bDebugLog) Debug.Log("BackgroundCreateTask.HandleMessage:" + msg.ID);
+      if (GData.PatchManager.m_bDebugLog) UnityEngine.Debug.Log("BackgroundCreateTask.HandleMessage:" + msg.ID);
       switch (msg.ID)
       {
           //フィールド生成

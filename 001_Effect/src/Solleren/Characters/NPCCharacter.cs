@@ -8,6 +8,7 @@ namespace Solleren.Characters
     using Solleren.Tasks.Base;
     using Solleren.Network.Protocols;
     using Solleren.Network.Protocols.GameClient;
+    using GameServer = Solleren.Network.Protocols.GameClient.GameServer;
     using Solleren.Network.Protocols.Structure;
     using Oblefen.Defines;
     using global::Effect.Function;
@@ -1206,6 +1207,27 @@ namespace Solleren.Characters
         public void SetCurrentTo(PLAY_ANIME Type, PLAY_ANIME QueuedType, WrapMode Mode, bool TryToStop, uint TransformPrefeb)
         {
             SetCurrentTo(Type, QueuedType, Mode, TryToStop, TransformPrefeb, 0.3f, 0.3f);
+        }
+
+        /// <summary>
+        /// Plays on the character's own model (no transform prefab).
+        /// </summary>
+        public void SetCurrentTo(PLAY_ANIME Type, PLAY_ANIME QueuedType, WrapMode Mode, bool TryToStop)
+        {
+            SetCurrentTo(Type, QueuedType, Mode, TryToStop, 0);
+        }
+
+        public void SetCurrentTo(PLAY_ANIME Type, PLAY_ANIME QueuedType, WrapMode Mode)
+        {
+            SetCurrentTo(Type, QueuedType, Mode, false, 0);
+        }
+
+        /// <summary>
+        /// True while the stun of the last hit (m_fStunHurt, an end time on the game clock) lasts.
+        /// </summary>
+        public bool IsLock()
+        {
+            return m_fStunHurt > GData.gameMainTotalTime;
         }
 
         public void ForceTouch()

@@ -4,8 +4,6 @@ using Solleren.Tasks.Base;
 using Oblefen.GameData;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.Structure;
-using Solleren.Network.Protocols.GameClient.GameOauth;
-using Oblefen.GameData.Server;
 /**
  * @file CheckVersion
  */

@@ -1,10 +1,9 @@
 using System;
 using Oblefen.GameData;
+using SP = Oblefen.GameData._GAMEDATA_.BasicPoint;
 using Solleren.Network;
 using Solleren.Network.Protocols.Structure;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.Structure.Asset;
-using Solleren.Network.Protocols.Interface;
 
 namespace Solleren.Data
 {
@@ -56,7 +55,7 @@ namespace Solleren.Data
       
 		/* 基本ステイタス */
 		public ushort m_uBasicPoint;			//ピローポイント
-		public byte[] m_cBasicPoint = new byte[(int)SP.MAX]; //basic point 基礎ピローポイント数
+		public byte[] m_cBasicPoint = new byte[(int)SP.NUM]; //basic point 基礎ピローポイント数
 		public int m_nMaxHP;					//max hp
 		public int m_nMaxMP;					//max mp
 		public int m_nHP;						//hp
@@ -72,9 +71,9 @@ namespace Solleren.Data
 		public int m_nCritical;					//critical
 		
 		//属性別の耐性値?
-		public int[] m_nElementResist = new int[(int)Element.MAX];
+		public int[] m_nElementResist = new int[_GAMEDATA_.ELEMENT_NUM];
 		
-		public byte[] m_cTotalPoint = new byte[(int)SP.MAX];	//total point 装備込み・ステ画面表示・ステロード
+		public byte[] m_cTotalPoint = new byte[(int)SP.NUM];	//total point 装備込み・ステ画面表示・ステロード
 
 		/* ジョブ */
 		public DB_JOB_DATA[] m_Jobs;			//ジョブ一覧

@@ -19,7 +19,7 @@ namespace Solleren.Data
 		{
 			if (database == null) {
 				string msg = "not database";
-				Debug.LogWarning(msg);
+				UnityEngine.Debug.LogWarning(msg);
 				return false;
 			}
 
@@ -28,7 +28,7 @@ namespace Solleren.Data
 
 			if (dataAsset == null) {
 				string msg = "not EquipInfodata";
-				Debug.LogWarning(msg);
+				UnityEngine.Debug.LogWarning(msg);
 				return false;
 			}
 

@@ -18,7 +18,7 @@ namespace Solleren.Data
 		{
 			if (database == null) {
 				string msg = "not database";
-				Debug.LogWarning(msg);
+				UnityEngine.Debug.LogWarning(msg);
 				return false;
 			}
 			
@@ -27,7 +27,7 @@ namespace Solleren.Data
 
 			if (dataAsset == null) {
 				string msg = "not soundInfodata";
-				Debug.LogWarning(msg);
+				UnityEngine.Debug.LogWarning(msg);
 				return false;
 			}
 

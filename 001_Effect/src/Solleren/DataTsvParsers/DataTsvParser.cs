@@ -61,7 +61,7 @@ public class DataTsvParser {
 		//１行ごとに分割
 		string[] lines = textAsset.text.Split("\n"[0]);
 		for ( int i = 0; i < lines.Length; ++i) {
-			Debug.Log("Load tsv:"+i+": "+lines[i]);
+			UnityEngine.Debug.Log("Load tsv:"+i+": "+lines[i]);
 		}
 	}
 	

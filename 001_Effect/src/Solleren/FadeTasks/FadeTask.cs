@@ -176,7 +176,7 @@ namespace Solleren.FadeTasks
         */
         public override object HandleMessage(Solleren.Tasks.Base.Message msg)
         {
-            if (GData.PatchManager.m_bDebugLog) Debug.Log("FadeTask.HandleMessage:" + msg.ID);
+            if (GData.PatchManager.m_bDebugLog) UnityEngine.Debug.Log("FadeTask.HandleMessage:" + msg.ID);
 
             switch (msg.ID)
             {

@@ -105,17 +105,17 @@ namespace Solleren.FieldTasks
             Vector3 bottom_left = new Vector3(bottom_right.x, 0, top_left.z);
 
             //１～２
-            Debug.DrawLine(top_left, bottom_left);
+            UnityEngine.Debug.DrawLine(top_left, bottom_left);
             //２～３
-            Debug.DrawLine(top_left, top_right);
+            UnityEngine.Debug.DrawLine(top_left, top_right);
             //３～４
-            Debug.DrawLine(top_left, bottom_right);
+            UnityEngine.Debug.DrawLine(top_left, bottom_right);
             //１～４
-            Debug.DrawLine(bottom_right, bottom_left);
+            UnityEngine.Debug.DrawLine(bottom_right, bottom_left);
             //１～５
-            Debug.DrawLine(bottom_right, top_right);
+            UnityEngine.Debug.DrawLine(bottom_right, top_right);
             //２～５
-            Debug.DrawLine(bottom_left, top_right);
+            UnityEngine.Debug.DrawLine(bottom_left, top_right);
 
         }
     }

@@ -1,14 +1,13 @@
 using UnityEngine;
 using System;
 using Solleren.GUI;
+using VirtualPadInput = Solleren.GUI.VirtualPadInput;
 using Solleren.Characters;
-using Solleren.LoginTasks;
 using Solleren.BackgroundTasks;
 using Solleren.Tasks.Base;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
-using Solleren.Network.Protocols.Login_GameServer;
 using Oblefen.GameData;
 
 
@@ -290,7 +289,7 @@ namespace Solleren.FieldTasks
 			lateUpdateHandler = UpdateFieldTask;
 		}
 		private void FieldExitFadeOutComplete(System.Object unusing){
-			Debug.Log("FieldTask:FieldExitFadeOutComplete");
+			UnityEngine.Debug.Log("FieldTask:FieldExitFadeOutComplete");
 			GData.PostMessage(TaskType.FieldTask,Message_FieldCleanUp,null);
 			lateUpdateHandler = preEnter;
 		}
@@ -300,7 +299,7 @@ namespace Solleren.FieldTasks
 		
 		
 		public void Enter(){
-			Debug.Log("FieldTask:Enter");
+			UnityEngine.Debug.Log("FieldTask:Enter");
 		}
 		
 		#region LateUpdate

@@ -3,28 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using Oblefen.Time;
 using Solleren.Network;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
-using Solleren.FieldNetworkTasks;
-using Solleren.UI;
 using Solleren.Characters;
-using Oblefen.Misc;
 using Solleren.FadeTasks;
-using Solleren.QuestDialogTask;
 using Effect.Function;
-using Solleren.GameEffects;
 
 namespace Solleren.FieldTasks
 {
-    using Solleren.Network.Protocols.GameClient.SKT;
     using Solleren.Tasks.Base;
     using Oblefen;
     using Oblefen.GameData;
-    using Oblefen.Misc.Quest;
-    using Oblefen.Scene._3DResRelease;
-    using Oblefen.Unity;
     using Solleren.Network.Protocols.Structure;
     using SharpUnit;
 
@@ -66,7 +56,7 @@ namespace Solleren.FieldTasks
 		{
 			if (GData.PatchManager.m_bDebugLog)
 			{
-				Debug.Log("FieldTask.HandleMessage:" + msg.ID);
+				UnityEngine.Debug.Log("FieldTask.HandleMessage:" + msg.ID);
 			}
 
 			switch (msg.ID)
@@ -376,7 +366,7 @@ namespace Solleren.FieldTasks
 									destination,
 									(float)(m.timeEnd - m.timeBegin) / 1000.0f,
 									GData.gameMainTotalTime,
-									(EMoveFlag)pm.flag);
+									pm.flag);
 						break;
 					}
 
@@ -398,7 +388,7 @@ namespace Solleren.FieldTasks
 						avatar.SetMovement(avatar.Position,
 								destination,
 								(float)(m.timeEnd - m.timeBegin) / 1000.0f,
-								GData.gameMainTotalTime, (EMoveFlag)0);
+								GData.gameMainTotalTime, 0);
 						avatar.Acc = pma.a;
 						break;
 					}

@@ -4,28 +4,15 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 using SharpUnit;
 using System;
 using System.Linq;
-using Holoville;
-using HoloAPI;
 using Solleren.Characters;
 using Effect.Function;
-using VexUIParticle;
-using d3d11;
 using Oblefen.GameData;
-using Oblefen.Resource;
 using System.Collections.Generic;
-using Solleren.Network.Protocols.GameClient.LoadTask;
 using Oblefen.Defines;
 using Solleren.Tasks.Base;
-using Solleren.ProcessTasks;
 using Solleren.NetworkTasks;
-using Solleren.SceneTasks;
 using Oblefen.AppDriver;
-using PatchManager;
-using HutongGames.PlayMaker;
-using Oblefen.Utilities;
-using Oblefen.GameData.Object;
-using Oblefen.Controllers;
-using Solleren.GUIControllers;
+using static PatchManager;
 
 namespace Solleren.FieldTasks
 {

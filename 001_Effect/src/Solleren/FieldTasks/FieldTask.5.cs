@@ -3,8 +3,6 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 using System.Collections.Generic;
 using UnityEngine;
 using Solleren.Network;
-using Solleren.Network.Cryption;
-using Solleren.Configuration;
 using Solleren.Characters;
 using Solleren.Network.Protocols.Structure;
 using Oblefen.Defines;
@@ -12,7 +10,6 @@ using Oblefen.GameData;
 using Solleren.Tasks;
 using Solleren.Tasks.Base;
 using Effect.Function;
-using Crypts;
 
 namespace Solleren.FieldTasks
 {
@@ -280,11 +277,11 @@ namespace Solleren.FieldTasks
 					int state = CheckQuestIsFinish(pQData, true);
 
 					// A result of 0 or no change from before does nothing. Only a newly finished
-					// quest without FLAG_SHOW gets the on-screen completion message.
+					// quest without NO_COMPLETE_EFFECT gets the on-screen completion message.
 					if (state != 0 && state != qitem.Value)
 					{
 						m_StatusObject.m_QuestWnd.Refresh(qitem.Key);
-						if (state == 1 && ((pQData.uFlag & (uint)_QUESTDATA_.QDFlag.FLAG_SHOW) == 0))
+						if (state == 1 && ((pQData.uFlag & (uint)_QUESTDATA_.FLAG.NO_COMPLETE_EFFECT) == 0))
 						{
 							string text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(859).pString +
 										_GAMEDATA_<uint, _STRINGDATA_>.GetData(872).pString +
@@ -302,7 +299,7 @@ namespace Solleren.FieldTasks
 
 		public void HandleMessage_UpdateItemStatus(UpdateItemStatus param)
 		{
-			Debug.Log("ItemUpdate Recive " + param.cStatus + " with Param: " + param.nParam);
+			UnityEngine.Debug.Log("ItemUpdate Recive " + param.cStatus + " with Param: " + param.nParam);
 			switch ((UpdateItemStatus.ITEMSTATUS)param.cStatus)
 			{
 				case UpdateItemStatus.ITEMSTATUS.ITEM_PACKAGE_NUM:

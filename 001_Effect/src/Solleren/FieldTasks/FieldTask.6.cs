@@ -12,15 +12,11 @@ using Oblefen.GameData;
 using Solleren.Characters;
 using Solleren.Network;
 using Solleren.Network.Protocols;
-using Solleren.NetworkTools;
 using Solleren.NetworkTasks;
 using Solleren.Network.Protocols.Structure;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.GameClient.LoginServer;
 using Solleren.Tasks.Base;
 using Solleren.DataTsvParsers;
-using Solleren.DataTsvParsers.DefineParserBase;
-using Solleren.DataTsvParsers.Extend;
 
 
 namespace Solleren.FieldTasks
@@ -306,11 +302,11 @@ namespace Solleren.FieldTasks
 					
 				}
 				
-				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "EventEffectBeginner"+param.bBeginnerEffect, GData.Self.GetPosition() , param.uEventId.ToString());
+				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "EventEffectBeginner"+param.bBeginnerEffect, GData.Self.GetPosition() , param.uEventId.ToString(), null);
 			}
 			else
 			{
-				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "EventEffect"+param.effect, GData.Self.GetPosition() );
+				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "EventEffect"+param.effect, GData.Self.GetPosition(), string.Empty, null);
 			}
 		}
 		
@@ -477,9 +473,9 @@ namespace Solleren.FieldTasks
 			// The completion effect is shown unless the quest carries the NO_COMPLETE_EFFECT flag.
 			// The message text is built by joining several entries from the string table in a
 			// fixed order.
-			if( (data.uFlag & (uint)_QUESTDATA_.QUEST_FLAG.NO_COMPLETE_EFFECT) <= 0)
+			if( (data.uFlag & (uint)_QUESTDATA_.FLAG.NO_COMPLETE_EFFECT) <= 0)
 			{
-				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "SystemMessageEffect" , GData.Self.GetPosition(), _GAMEDATA_<uint, _STRINGDATA_>.GetData( 859 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 872 ).pString + data.pName + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 873 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 871 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 861 ).pString);
+				Script_Functions.CreateScript( GData.Self, SCRIPT_TYPE.EFFECT, "SystemMessageEffect" , GData.Self.GetPosition(), _GAMEDATA_<uint, _STRINGDATA_>.GetData( 859 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 872 ).pString + data.pName + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 873 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 871 ).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData( 861 ).pString, null);
 			}
 		}
 		
@@ -528,7 +524,7 @@ namespace Solleren.FieldTasks
 		/// </summary>
 		void HandleMessage_NpcDelete(uint id)
 		{
-			Debug.Log("MessageObject_NpcDelete");
+			UnityEngine.Debug.Log("MessageObject_NpcDelete");
 			NPCCharacter npc = (NPCCharacter)(NPCObjectList.FindById(id));
 			if(null == npc)
 			{

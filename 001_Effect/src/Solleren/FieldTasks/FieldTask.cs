@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using Solleren.Characters;
 using Solleren.GUI;
+using VirtualPadInput = Solleren.GUI.VirtualPadInput;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
 using Oblefen.GameData;
 using UnityEngine;
-using ControllerList = System.Collections.Generic.List<Solleren.Characters.BasePlayerCharacter.Controller>;
 using Solleren.Tasks.Base;
-using Solleren.FieldTasks.Loader;
-using Solleren.GlobalTasks;
 using Solleren.Network.Protocols;
-using Solleren.Network.Protocols.GameClient.Structure;
 
 namespace Solleren.FieldTasks
 {
@@ -92,6 +89,7 @@ namespace Solleren.FieldTasks
 		public const int Message_PRT_RequestTradeConfirm = 20456;
 		public const int Message_PRT_SollerenWelsazaBundle = 20457;
 		public const int Message_UpdateAp = 20458;
+		public const int Message_PushUpdatePetEx = 20459;
 
 		public const int Message_Encount = 20500;
 		public const int Message_BattleReturned = 20501;
@@ -232,7 +230,7 @@ namespace Solleren.FieldTasks
 			int num = 0;
 
 			// Counts only entries of type AVATAR.
-			foreach(var npc in NPCObjectList)
+			foreach(NPCCharacter npc in NPCObjectList)
 			{
 				if(npc.type == NPC_TYPE.AVATAR)
 					num += 1;
@@ -252,7 +250,7 @@ namespace Solleren.FieldTasks
 					    * MainCamera.camera.projectionMatrix
 						* MainCamera.camera.worldToCameraMatrix;
 
-			foreach(var npc in NPCObjectList)
+			foreach(NPCCharacter npc in NPCObjectList)
 			{
 				if (npc.m_AttachWnd != null)
 				{					
@@ -298,14 +296,14 @@ namespace Solleren.FieldTasks
 				}
 			}
 		
-			foreach(var talkable in m_TalkableList)
+			foreach(TalkableObject talkable in m_TalkableList)
 			{
 				talkable.m_Controller.Simplified = GetDistanceDoubleXZ(GData.Self.GetPosition(),talkable.GetPosition()) >= m_StatusObject.m_SystemWnd.GetSimplifyDistanceDouble();
 				
 				// Talk titles appear only when the title option is on and the object is within the
 				// simplify distance.
 				if(SystemWnd.IsTitleNameMsgEnable())
-				talkable.m_Controller.m_Title = GetDistanceDoubleXZ(GData.Self.GetPosition(),talkable.GetPosition()) <= m_StatusObject.m_SystemWnd.GetSimplifyDistanceDouble() ? TalkableController.TitleType.Talk : TalkableController.TitleType.None;
+				talkable.m_Controller.m_Title = GetDistanceDoubleXZ(GData.Self.GetPosition(),talkable.GetPosition()) <= m_StatusObject.m_SystemWnd.GetSimplifyDistanceDouble() ? TalkableController.TitleType.Name : TalkableController.TitleType.None;
 				else
 				talkable.m_Controller.m_Title = TalkableController.TitleType.None;
 			}
@@ -414,7 +412,7 @@ namespace Solleren.FieldTasks
 			// The pick box gets no extent along world z, so only its x and y size matter.
 			boundsize.z = 0;
 
-			foreach (var npcObject in this.NPCObjectList)
+			foreach (NPCCharacter npcObject in this.NPCObjectList)
 			{
 				// Skips the excluded player, characters with no prefab, hidden characters, any
 				// side excluded by the flags, and dead enemies.
@@ -541,7 +539,7 @@ namespace Solleren.FieldTasks
 		
 		/// <summary>
 		/// Setting the focus magic swaps what the pad's touch does. OTHER and ONESELF_AND_OTHER
-		/// spells pick a character, GROUND spells pick a floor point, and anything else, including
+		/// spells pick a character, POS spells pick a floor point, and anything else, including
 		/// null, goes back to normal movement.
 		/// </summary>
 		public Oblefen.GameData._MAGICDATA_ FocusMagic
@@ -559,7 +557,7 @@ namespace Solleren.FieldTasks
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadCastTarget;
 				}
-				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.GROUND)
+				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.POS)
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadCastPos;
 				}

@@ -5,8 +5,6 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
 using Solleren.NetworkTasks;
 using Oblefen.GameData;
-using Solleren.GameServerMessage;
-using Oblefen.Filament.Server;
 using Effect.Function;
 
 namespace Solleren.FieldTasks

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Solleren.Data;
-using Solleren.Utils.GUIHelper;
 
 namespace Solleren.GUI
 {
@@ -141,7 +140,7 @@ namespace Solleren.GUI
 			if( fastChar.ToString() == "/" ){
 				// Replace removes every "/", not only the first: "/a/b" becomes "ab".
 				string debugData = mess.Replace("/",string.Empty);
-				Debug.Log("DebugCall:" + debugData);
+				UnityEngine.Debug.Log("DebugCall:" + debugData);
 				NetworkTasks.NetworkTask.PostPacket(new Solleren.Network.Protocols.GameClient.GameServer.RequestDebugCommand{
 					command = debugData
 				});

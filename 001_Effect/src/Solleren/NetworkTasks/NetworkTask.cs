@@ -6,7 +6,7 @@ using UnityEngine;
 using Solleren.Tasks;
 using Solleren.Network;
 using Solleren.Network.Protocols;
-using Solleren.Network.Protocols.Utility;
+using Solleren.FieldTasks;
 using Solleren.Debug;
 using Solleren.Debug.Loggers;
 
@@ -92,12 +92,12 @@ namespace Solleren.NetworkTasks
 			case ConnectedResult.Success:
 				ConnectStatus = ConnectStatus.Connected;
 				break;
-			case ConnectedResult.Canceled:
+			case ConnectedResult.Failure:
 				ConnectStatus = ConnectStatus.DisConnected;
 				break;
-			// On timeout the socket is closed here; Canceled leaves it as is and only marks the
+			// On timeout the socket is closed here; Failure leaves it as is and only marks the
 			// status disconnected.
-			case ConnectedResult.Timeout:
+			case ConnectedResult.TimeOut:
 				ConnectStatus = ConnectStatus.FaileConnect;
 				net.CloseConnect();
 				break;
@@ -159,7 +159,7 @@ namespace Solleren.NetworkTasks
             }
 			switch (msg.ID)
 			{
-			case TaskMessage.SendMessageWithID:
+			case Message.GlobalMessage_SendPacket:
 				{
 					ProtocolBase pack = (ProtocolBase)msg.Param;
 					// Sending is allowed only after a connect request has set the per-frame cycle
@@ -259,7 +259,7 @@ namespace Solleren.NetworkTasks
 		{
 			// Posting rather than calling directly means the packet is sent when NetworkTask
 			// handles the message, and only if a connect cycle is running at that time.
-			return GData.PostMessage(TaskType.NetworkTask,TaskMessage.SendMessageWithID,protocolBase);
+			return GData.PostMessage(TaskType.NetworkTask,Message.GlobalMessage_SendPacket,protocolBase);
 		}
 		
 		/// <summary>
@@ -296,7 +296,7 @@ namespace Solleren.NetworkTasks
                                     // The zone id is reduced modulo 65536 before the field lookup,
                                     // so only its low 16 bits select the field data; for example
                                     // zone 70000 looks up field 4464 (70000 - 65536).
-                                    FieldData.Data fd = FieldData.Data.GetData((uint)pak.zone_id % 65536);
+                                    Oblefen.GameData._STAGEDATA_ fd = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STAGEDATA_>.GetData((uint)pak.zone_id % 65536);
                                     if (null != fd)
                                     {
                                         bool bLoadReq = false;
@@ -349,7 +349,7 @@ namespace Solleren.NetworkTasks
 					    GameProtocols.GameClient.GameServer.A2C_ResponseWebOauth pak = new GameProtocols.GameClient.GameServer.A2C_ResponseWebOauth();
 					    pak.Unpack(protocolBase.Data);
 
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,WelsazaLoginTask.MessageHandle_ResponseToken,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,Oblefen.WelsazaLoginTask.WelsazaLoginTask.Message_Protocol,pak);
 					}
 					break;
                 case PRT_ResponseOauthLogin.ID:
@@ -357,7 +357,7 @@ namespace Solleren.NetworkTasks
 					    GameProtocols.GameClient.GameServer.A2C_ResponseOauthLogin pak = new GameProtocols.GameClient.GameServer.A2C_ResponseOauthLogin();
 					    pak.Unpack(protocolBase.Data);
 
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,WelsazaLoginTask.MessageHandle_ResponseOAuthLogin,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,Oblefen.WelsazaLoginTask.WelsazaLoginTask.Message_Protocol,pak);
 					}
 					break;
                 case PRT_RequestOauthCheckActive.ID:
@@ -365,7 +365,7 @@ namespace Solleren.NetworkTasks
 					    GameProtocols.GameClient.GameServer.A2Cr_RequestOauthCheckActive pak = new GameProtocols.GameClient.GameServer.A2Cr_RequestOauthCheckActive();
 					    pak.Unpack(protocolBase.Data);
 
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,WelsazaLoginTask.MessageHandle_RequestCheckActive,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.WelsazaLoginTask,Oblefen.WelsazaLoginTask.WelsazaLoginTask.Message_Protocol,pak);
 					}
 					break;
                 #endregion
@@ -378,13 +378,13 @@ namespace Solleren.NetworkTasks
                 case PRT_E2C_AccountBankMigration.ID:
 					// These title packets are passed on still packed; DummyTitleTask unpacks them
 					// itself.
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 case PRT_E2C_ResponseCardPackItem.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 case PRT_E2C_CharacterCreate.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 // 再ログイン結果
                 case PRT_ResponseRelogin.ID:
@@ -394,27 +394,27 @@ namespace Solleren.NetworkTasks
 
                         // The relogin result goes to FieldTask, unlike the other packets in this
                         // region, which go to the title task.
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseRelogin, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseReLogin, pak);
                     }
                     break;
                 case PRT_E2C_CharacterDelete.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 // task beginner description 
                 case PRT_PBEGINNER_DESC.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 case PRT_E2C_Signup.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 case PRT_E2C_SignupReset.ID:
-					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+					GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					break;
                 case PRT_S2Cr_RequestChatInfo.ID:
-                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, DummyTitleTask.NetReceive, protocolBase);
+                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, Solleren.Title.TitleTask.Message_Protocol, protocolBase);
                     break;
                 case PRT_N2Cr_CabinetInformation.ID:
-                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, DummyTitleTask.NetReceive, protocolBase);
+                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, Solleren.Title.TitleTask.Message_Protocol, protocolBase);
                     break;
 				#endregion
 				
@@ -434,189 +434,189 @@ namespace Solleren.NetworkTasks
                     {
                         GameProtocols.GameClient.GameServer.PushMove pak = new GameProtocols.GameClient.GameServer.PushMove();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushMove, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_Move, pak);
                     }
                     break;
                 case PRT_S2C_MoveAccurate.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushMoveAcc pak = new GameProtocols.GameClient.GameServer.PushMoveAcc();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushMoveAcc, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_MoveAcc, pak);
                     }
                     break;
                 case PRT_S2C_UpdateHp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateHP pak = new GameProtocols.GameClient.GameServer.PushUpdateHP();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateHP, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateHP, pak);
                     }
                     break;
                 case PRT_S2C_UpdateMp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateMP pak = new GameProtocols.GameClient.GameServer.PushUpdateMP();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateMP, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateMP, pak);
                     }
                     break;
                 case PRT_S2C_UpdateOcp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateOCP pak = new GameProtocols.GameClient.GameServer.PushUpdateOCP();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateOCP, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateOCP, pak);
                     }
                     break;
                 case PRT_S2C_UpdateLoyalty.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateLoyalty pak = new GameProtocols.GameClient.GameServer.PushUpdateLoyalty();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateLoyalty, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateLoyalty, pak);
                     }
                     break;
                 case PRT_S2C_UpdateBasicPoint.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateBasicPoint pak = new GameProtocols.GameClient.GameServer.PushUpdateBasicPoint();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateBasicPoint, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateBasicPoint, pak);
                     }
                     break;
                 case PRT_S2C_UpdateLevel.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateLevel pak = new GameProtocols.GameClient.GameServer.PushUpdateLevel();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateLevel, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateLevel, pak);
                     }
                     break;
                 case PRT_S2C_UpdateExp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateExp pak = new GameProtocols.GameClient.GameServer.PushUpdateExp();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateExp, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateExp, pak);
                     }
                     break;
                 case PRT_S2C_UpdateAp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateAp pak = new GameProtocols.GameClient.GameServer.PushUpdateAp();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateAP, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateAp, pak);
                     }
                     break;
                 case PRT_S2C_UpdateJobPoint.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateJobPoint pak = new GameProtocols.GameClient.GameServer.PushUpdateJobPoint();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateJobPoint, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateJobPoint, pak);
                     }
                     break;
                 case PRT_S2C_UpdateJobLevel.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateJobLevel pak = new GameProtocols.GameClient.GameServer.PushUpdateJobLevel();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateJobLevel, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateJobLevel, pak);
                     }
                     break;
                 case PRT_S2C_UpdateJob.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateJob pak = new GameProtocols.GameClient.GameServer.PushUpdateJob();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateJob, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateJob, pak);
                     }
                     break;
                 case PRT_S2C_UpdateJobSlot.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateJobSlot pak = new GameProtocols.GameClient.GameServer.PushUpdateJobSlot();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateJobSlot, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateJobSlot, pak);
                     }
                     break;
                 case PRT_S2C_UpdateMagicLevel.ID:
                     {
                         GameProtocols.GameClient.GameServer.UpdateMagicLevel pak = new GameProtocols.GameClient.GameServer.UpdateMagicLevel();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_UpdateMagicLevel, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateMagicLevel, pak);
                     }
                     break;
                 case PRT_S2C_UpdateEquipment.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateEquipment pak = new GameProtocols.GameClient.GameServer.PushUpdateEquipment();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateEquipment, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushUpdateEquipment, pak);
                     }
                     break;
                 case PRT_S2C_UpdateJobExp.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateJobExp pak = new GameProtocols.GameClient.GameServer.PushUpdateJobExp();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateJobExp, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateJobExp, pak);
                     }
                     break;
                 case PRT_S2C_UpdateRebornMap.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateRebornMap pak = new GameProtocols.GameClient.GameServer.PushUpdateRebornMap();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateRebornMap, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateRebornMap, pak);
                     }
                     break;
                 case PRT_S2C_UpdateMonsterLibrary.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdateMonsterLibrary pak = new GameProtocols.GameClient.GameServer.PushUpdateMonsterLibrary();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdateMonsterLibrary, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateMonsterLibrary, pak);
                     }
                     break;
                 case PRT_S2C_BeginnerStepFin.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseBeginnerStepFin pak = new GameProtocols.GameClient.GameServer.ResponseBeginnerStepFin();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseBeginnerStepFin, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseBeginnerStepFin, pak);
                     }
                     break;
                 case PRT_S2C_SelfEx.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushSelfEx pak = new GameProtocols.GameClient.GameServer.PushSelfEx();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushSelfEx, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushSelfEx, pak);
                     }
                     break;
                 case PRT_S2C_CharacterPop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterPop pak = new GameProtocols.GameClient.GameServer.PushCharacterPop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterPop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PopNPC, pak);
                     }
                     break;
                 case PRT_S2C_CharacterMonsterPop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterMonsterPop pak = new GameProtocols.GameClient.GameServer.PushCharacterMonsterPop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterMonsterPop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PopNPCMonster, pak);
                     }
                     break;
                 case PRT_S2C_CharacterPetPop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterPetPop pak = new GameProtocols.GameClient.GameServer.PushCharacterPetPop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterPetPop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PopPet, pak);
                     }
                     break;
                 case PRT_S2C_CharacterSelfPetPop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterSelfPetPop pak = new GameProtocols.GameClient.GameServer.PushCharacterSelfPetPop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterSelfPetPop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PopSelfPet, pak);
                     }
                     break;
                 case PRT_S2C_CharacterSelfPetDepop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterSelfPetDepop pak = new GameProtocols.GameClient.GameServer.PushCharacterSelfPetDepop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterSelfPetDepop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_DepopSelfPet, pak);
                     }
                     break;
                 case PRT_S2C_CharacterDepop.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCharacterDepop pak = new GameProtocols.GameClient.GameServer.PushCharacterDepop();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterDepop, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_DepopNPC, pak);
                     }
                     break;
                 #endregion
@@ -626,35 +626,35 @@ namespace Solleren.NetworkTasks
                         GameProtocols.GameClient.GameServer.PushCreateStatic pak = new GameProtocols.GameClient.GameServer.PushCreateStatic();
                         pak.Unpack(protocolBase.Data);
 
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCreateStatic, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_CreateStatic, pak);
                     }
                     break;
                 case PRT_ThrowChargeTarget.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushChargeTarget pak = new GameProtocols.GameClient.GameServer.PushChargeTarget();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushChargeTarget, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ChargeTarget, pak);
                     }
                     break;
                 case PRT_ThrowChargePos.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushChargePos pak = new GameProtocols.GameClient.GameServer.PushChargePos();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushChargePos, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ChargePos, pak);
                     }
                     break;
                 case PRT_ThrowCastTarget.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCastTarget pak = new GameProtocols.GameClient.GameServer.PushCastTarget();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCastTarget, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_CastTarget, pak);
                     }
                     break;
                 case PRT_ThrowCastPos.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCastPos pak = new GameProtocols.GameClient.GameServer.PushCastPos();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCastPos, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_CastPos, pak);
                     }
                     break;
                 case PRT_ThrowHitTarget.ID:
@@ -662,7 +662,7 @@ namespace Solleren.NetworkTasks
                         GameProtocols.GameClient.GameServer.PushHitTarget pak = new GameProtocols.GameClient.GameServer.PushHitTarget();
                         pak.Unpack(protocolBase.Data);
 
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushHitTarget, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_HitTarget, pak);
                     }
                     break;
                 case PRT_CreateTalkable.ID:
@@ -670,63 +670,63 @@ namespace Solleren.NetworkTasks
                         GameProtocols.GameClient.GameServer.PushCreateTalkable pak = new GameProtocols.GameClient.GameServer.PushCreateTalkable();
                         pak.Unpack(protocolBase.Data);
 
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCreateTalkable, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_CreateTalkable, pak);
                     }
                     break;
                 case PRT_S2C_Talk.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushTalk pak = new GameProtocols.GameClient.GameServer.PushTalk();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushTalk, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushTalk, pak);
                     }
                     break;
                 case PRT_S2C_Buff.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushBuff pak = new GameProtocols.GameClient.GameServer.PushBuff();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushBuff, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushBuff, pak);
                     }
                     break;
                 case PRT_S2C_Cooldown.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushCooldown pak = new GameProtocols.GameClient.GameServer.PushCooldown();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCooldown, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushCooldown, pak);
                     }
                     break;
                 case PRT_S2C_ChangeJob.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushChangeJob pak = new GameProtocols.GameClient.GameServer.PushChangeJob();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushChangeJob, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushChangeJob, pak);
                     }
                     break;
                 case PRT_S2C_Emot.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushEmot pak = new GameProtocols.GameClient.GameServer.PushEmot();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushEmot, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushEmot, pak);
                     }
                     break;
                 case PRT_S2C_UISwitch.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUISwitch pak = new GameProtocols.GameClient.GameServer.PushUISwitch();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUISwitch, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushUISwitch, pak);
                     }
                     break;
                 case PRT_S2C_PlayPhoto.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushPlayPhoto pak = new GameProtocols.GameClient.GameServer.PushPlayPhoto();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushPlayPhoto, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushPlayPhoto, pak);
                     }
                     break;
                 case PRT_S2C_Quest.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushQuest pak = new GameProtocols.GameClient.GameServer.PushQuest();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushQuest, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushQuest, pak);
                     }
                     break;
                 #endregion
@@ -735,42 +735,42 @@ namespace Solleren.NetworkTasks
                     {
                         GameProtocols.GameClient.GameServer.PushQuestListEx pak = new GameProtocols.GameClient.GameServer.PushQuestListEx();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushQuestListEx, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushQuestListEx, pak);
                     }
                     break;
                 case PRT_M2Cc_PushItems.ID:
                     {
                         GameProtocols.GameClient.GameServer.M2Cc_PushItems pak = new GameProtocols.GameClient.GameServer.M2Cc_PushItems();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushItems, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_M2Cc_PushItems, pak);
                     }
                     break;
                 case PRT_UpdateItemStatus.ID:
                     {
                         GameProtocols.GameClient.GameServer.UpdateItemStatus pak = new GameProtocols.GameClient.GameServer.UpdateItemStatus();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_UpdateItemStatus, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateItemStatus, pak);
                     }
                     break;
                 case PRT_S2C_UpdateBasicPoints.ID:
                     {
                         GameProtocols.GameClient.GameServer.UpdateBasicPoints pak = new GameProtocols.GameClient.GameServer.UpdateBasicPoints();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_UpdateBasicPoints, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_UpdateBasicPoints, pak);
                     }
                     break;
                 case PRT_S2C_UpdatePetEx.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushUpdatePetEx pak = new GameProtocols.GameClient.GameServer.PushUpdatePetEx();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushUpdatePetEx, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushUpdatePetEx, pak);
                     }
                     break;
                 case PRT_S2C_Effect.ID:
                     {
                         GameProtocols.GameClient.GameServer.PushEffect pak = new GameProtocols.GameClient.GameServer.PushEffect();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushEffect, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushEffect, pak);
                     }
                     break;
                 #endregion
@@ -779,21 +779,21 @@ namespace Solleren.NetworkTasks
                     {
                         GameProtocols.GameClient.GameServer.PRT_ResponseTradeStart pak = new GameProtocols.GameClient.GameServer.PRT_ResponseTradeStart();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseTradeStart, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_ResponseTradeStart, pak);
                     }
                     break;
                 case PRT_RequestPushTradeData.ID:
                     {
                         GameProtocols.GameClient.GameServer.PRT_RequestPushTradeData pak = new GameProtocols.GameClient.GameServer.PRT_RequestPushTradeData();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_RequestPushTradeData, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_RequestPushTradeData, pak);
                     }
                     break;
                 case PRT_RequestTradeConfirm.ID:
                     {
                         GameProtocols.GameClient.GameServer.PRT_RequestTradeConfirm pak = new GameProtocols.GameClient.GameServer.PRT_RequestTradeConfirm();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_RequestTradeConfirm, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_RequestTradeConfirm, pak);
                     }
                     break;
                 #endregion
@@ -802,49 +802,49 @@ namespace Solleren.NetworkTasks
                     {
                         GameProtocols.GameClient.GameServer.PushQuestEffect pak = new GameProtocols.GameClient.GameServer.PushQuestEffect();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushQuestEffect, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PushQuestEffect, pak);
                     }
                     break;
                 case PRT_S2C_ShopOpen.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseShopOpen pak = new GameProtocols.GameClient.GameServer.ResponseShopOpen();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseShopOpen, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseShopOpen, pak);
                     }
                     break;
                 case PRT_S2C_BuyShopItem.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseBuyShopItem pak = new GameProtocols.GameClient.GameServer.ResponseBuyShopItem();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseBuyShopItem, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseBuyShopItem, pak);
                     }
                     break;
                 case PRT_S2C_ExchangeOpen.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseExchangeOpen pak = new GameProtocols.GameClient.GameServer.ResponseExchangeOpen();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseExchangeOpen, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseExchangeOpen, pak);
                     }
                     break;
                 case PRT_S2C_Exchange.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseExchange pak = new GameProtocols.GameClient.GameServer.ResponseExchange();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseExchange, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseExchange, pak);
                     }
                     break;
                 case PRT_S2C_BankOpen.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseBankOpen pak = new GameProtocols.GameClient.GameServer.ResponseBankOpen();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseBankOpen, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_ResponseBankOpen, pak);
                     }
                     break;
                 case PRT_S2C_OpenCreateGuild.ID:
                     {
                         GameProtocols.GameClient.GameServer.PRT_OpenCreateGuild pak = new GameProtocols.GameClient.GameServer.PRT_OpenCreateGuild();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PRT_OpenCreateGuild, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_OpenCreateGuild, pak);
                     }
                     break;
                 #endregion
@@ -853,7 +853,7 @@ namespace Solleren.NetworkTasks
                     {
                         GameProtocols.GameClient.GameServer.PRT_ChangeMap pak = new GameProtocols.GameClient.GameServer.PRT_ChangeMap();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ChangeMap, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_ChangeMap, pak);
                     }
                     break;
                 case PRT_Disconnect.ID:
@@ -869,7 +869,7 @@ namespace Solleren.NetworkTasks
                         GameProtocols.GameClient.GameServer.PRT_RequestTargetAction pak = new GameProtocols.GameClient.GameServer.PRT_RequestTargetAction();
                         pak.Unpack(protocolBase.Data);
 
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushTargetActionRequest, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_RequestTargetAction, pak);
                     }
                     break;
 
@@ -878,14 +878,14 @@ namespace Solleren.NetworkTasks
                         GameProtocols.GameClient.GameServer.PRT_ResponseTargetAction pak = new GameProtocols.GameClient.GameServer.PRT_ResponseTargetAction();
                         pak.Unpack(protocolBase.Data);
 
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushTargetActionResponse, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_ResponseTargetAction, pak);
                     }
                     break;
                 case PRT_PARTNER_DATA.ID:
                     {
                         GameProtocols.GameClient.GameServer.PARTNER_DATA pak = new GameProtocols.GameClient.GameServer.PARTNER_DATA();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushPartnerData, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PARTNER_DATA, pak);
                     }
                     break;
                 case PRT_GroupCommand.ID:
@@ -893,35 +893,35 @@ namespace Solleren.NetworkTasks
 						UnityEngine.Debug.Log("------------------ PRT_GroupCommand ------------------");
                         GameProtocols.GameClient.GameServer.PRT_GroupCommand pak = new GameProtocols.GameClient.GameServer.PRT_GroupCommand();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushGroupCommand, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_GroupCommand, pak);
                     }
                     break;
                 case PRT_MasterCommand.ID:
                     {
                         GameProtocols.GameClient.GameServer.PRT_MasterCommand pak = new GameProtocols.GameClient.GameServer.PRT_MasterCommand();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushMasterCommand, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_MasterCommand, pak);
                     }
                     break;
                 case PRT_ServantCommand.ID:
                     {
                         GameProtocols.GameClient.GameServer.PRT_ServantCommand pak = new GameProtocols.GameClient.GameServer.PRT_ServantCommand();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushServantCommand, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_ServantCommand, pak);
                     }
                     break;
                 case PRT_ResponseChat.ID:
                     {
                         GameProtocols.GameClient.GameServer.ResponseChat pak = new GameProtocols.GameClient.GameServer.ResponseChat();
                         pak.Unpack(protocolBase.Data);
-                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseChat, pak);
+                        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_ResponseChat, pak);
                     }
                     break;
 				case PRT_ResponseNote.ID:
 					{
 						GameProtocols.GameClient.GameServer.ResponseNote pak = new GameProtocols.GameClient.GameServer.ResponseNote();
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_ResponseNote, pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_ResponseNote, pak);
 					}
 					break;
 				case PRT_E2C_SendNoteTitle.ID:
@@ -930,7 +930,7 @@ namespace Solleren.NetworkTasks
 						pak.Unpack(protocolBase.Data);
 						// The packet is unpacked here, but the title task is sent the raw packet,
 						// not the unpacked one.
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					}
 					break;
 				case PRT_E2C_CreateNameCheck.ID:
@@ -939,54 +939,54 @@ namespace Solleren.NetworkTasks
 						pak.Unpack(protocolBase.Data);
 						// As above, the title task gets the raw packet and the unpacked copy goes
 						// unused.
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,DummyTitleTask.NetReceive,protocolBase);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask,Solleren.Title.TitleTask.Message_Protocol,protocolBase);
 					}
 					break;
 				case PRT_FRIENDLISTDATA.ID:
 					{
 						GameProtocols.GameClient.GameServer.PRT_FRIENDLISTDATA pak = new GameProtocols.GameClient.GameServer.PRT_FRIENDLISTDATA();
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_ReceiveFriendListData,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_FriendListData,pak);
 					}
 					break;
 				case PRT_FRIENDLISTDATAEXTEND.ID:
 					{
 						GameProtocols.GameClient.GameServer.PRT_FRIENDLISTDATAEXTEND pak = new GameProtocols.GameClient.GameServer.PRT_FRIENDLISTDATAEXTEND();
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_ReceiveFriendExtendListData,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_FRIENDLISTDATAEXTEND,pak);
 					}
 					break;
 				case PRT_GuildInfo.ID:
 					{
 						GameProtocols.GameClient.GameServer.PRT_GuildInfo pak = new GameProtocols.GameClient.GameServer.PRT_GuildInfo( );
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_GuildInfo,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_GuildInfo,pak);
 					}
 					break;
 				case PRT_AskForMallStoreStatus.ID:
 					{
 						GameProtocols.GameClient.GameServer.PRT_AskForMallStoreStatus pak = new GameProtocols.GameClient.GameServer.PRT_AskForMallStoreStatus();
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_ResponseMallStoreStatus,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_AskForMallStoreStatus,pak);
 					}
 					break;
 				case PRT_ResponseVirtualMoney.ID:
 					{
 						GameProtocols.GameClient.GameServer.PRT_ResponseVirtualMoney pak = new GameProtocols.GameClient.GameServer.PRT_ResponseVirtualMoney();
 						pak.Unpack(protocolBase.Data);
-						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_ResponseVirtualMoney,pak);
+						GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_PRT_ResponseVirtualMoney,pak);
 					}
 					break;
             case PRT_PRT_RequestPushExInvite.ID:
                 {
                     GameProtocols.GameClient.GameServer.PRT_RequestPushExInvite pak = new GameProtocols.GameClient.GameServer.PRT_RequestPushExInvite();
                     pak.Unpack(protocolBase.Data);
-                    GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PRT_RequestPushExInvite, pak);
+                    GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_PRT_RequestPushExInvite, pak);
                 }
                 break;
 	        case PRT_E2C_InviteStatus.ID:
 	        {
-                GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, DummyTitleTask.NetReceive, protocolBase);
+                GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, Solleren.Title.TitleTask.Message_Protocol, protocolBase);
             }
 	        break;
 	        case PRT_E2C_InputInviteCode.ID:
@@ -995,21 +995,21 @@ namespace Solleren.NetworkTasks
                     pak.Unpack(protocolBase.Data);
 
                     // Again the raw packet is what the title task receives.
-                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, DummyTitleTask.NetReceive, protocolBase);
+                    GData.SendMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, Solleren.Title.TitleTask.Message_Protocol, protocolBase);
                 }
                 break;
             case PRT_M2C_InviteNum.ID:
 		        {
 			        GameProtocols.GameClient.GameServer.M2C_InviteNum pak = new GameProtocols.GameClient.GameServer.M2C_InviteNum( );
 			        pak.Unpack(protocolBase.Data);
-			        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_PRT_M2C_InviteNum,pak);
+			        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_M2C_InviteNum,pak);
 		        }
 		        break;
             case PRT_M2C_ResponseInviteGift.ID:
 		        {
 			        GameProtocols.GameClient.GameServer.M2C_ResponseInviteGift pak = new GameProtocols.GameClient.GameServer.M2C_ResponseInviteGift();
 			        pak.Unpack(protocolBase.Data);
-			        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.MessageHandle_PRT_M2C_ResponseInviteGift,pak);
+			        GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask,FieldTask.Message_M2C_ResponseInviteGift,pak);
 		        }
 		        break;
                 #endregion
@@ -1065,12 +1065,12 @@ namespace Solleren.NetworkTasks
 
             // The same unpacked status goes first as the game status, then as a character pop,
             // then as the player's own id, and these three sends keep that order.
-            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_ResponseCurrentGameStatus, pak);
-            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushCharacterPop, pak);
-            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.MessageHandle_PushSelfEx, pak.characterInfo.id);
+            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_CreateFieldMap, pak);
+            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_SelfAvatarCreate, pak);
+            GData.SendMessage(Solleren.Tasks.Base.TaskType.FieldTask, FieldTask.Message_SetContorol, pak.characterInfo.id);
             // Moving on to the field is posted, not sent, so it runs after the three sends above
             // have been handled.
-            GData.PostMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, DummyTitleTask.GotoFieldTask, null);
+            GData.PostMessage(Solleren.Tasks.Base.TaskType.DummyTitleTask, Solleren.Title.TitleTask.Message_TitleDelete, null);
 
             // Clearing the local has no effect on the objects already handed to FieldTask.
             pak = null;

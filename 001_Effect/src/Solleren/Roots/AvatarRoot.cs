@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using Oblefen.GameData;
 using Oblefen.Defines;
-using AssetLib;
 
 namespace Solleren.Roots
 {
@@ -670,7 +669,7 @@ namespace Solleren.Roots
                         if (i == 7 && !FlipLeftRight) m_AllOutLookEquipmentData[i].transform.Rotate(new Vector3(0, 0, 180));
                         m_AllOutLookEquipmentData[i].SetActive(true);
                     }
-                    else Debug.Log("PC Bones losing : " + TargetName);
+                    else UnityEngine.Debug.Log("PC Bones losing : " + TargetName);
 
                     if (i == 8 && m_WeaponObjectRightEx != null && m_BipsTagTransform.TryGetValue(GData.g_AvatorData.PCBIPSNAME[22], out trans))
                     {
@@ -711,7 +710,7 @@ namespace Solleren.Roots
                         if (JobIndex == 3 && !FlipLeftRight) m_AllOutLookJobEquipmentData[JobIndex].transform.Rotate(new Vector3(0, 0, 180));
                         m_AllOutLookJobEquipmentData[i - 4].SetActive(true);
                     }
-                    else Debug.Log("PC Bones losing : " + TargetName);
+                    else UnityEngine.Debug.Log("PC Bones losing : " + TargetName);
 
                     if (JobIndex == 4 && m_WeaponObjectRightEx != null && m_BipsTagTransform.TryGetValue(GData.g_AvatorData.PCBIPSNAME[22], out trans))
                     {
@@ -1083,7 +1082,7 @@ namespace Solleren.Roots
                     }
 
                     // ---------------------------------------------------
-                    if (CurrentProcessType != MODEL_COMBINEPART.MODEL_BODY && m_BipsTagTransform.TryGetValue(TargetTransformName, out TargetRootTransform))
+                    if (CurrentProcessType != MODEL_COMBINEPART.MODEL_SUIT && m_BipsTagTransform.TryGetValue(TargetTransformName, out TargetRootTransform))
                     {  // not the body combined, attach new combined part to the body part
                         CloneRootTransform.position = TargetRootTransform.position;
                         CloneRootTransform.parent = TargetRootTransform;
@@ -1109,7 +1108,7 @@ namespace Solleren.Roots
                 // over same-named bones from later parts unless a suffix tells them apart.
                 if (!m_BipsTagTransform.ContainsKey(tf.name)) m_BipsTagTransform.Add(tf.name, tf);
                 // Weapon attach points are only created while processing the body.
-                if (CurrentProcessType != MODEL_COMBINEPART.MODEL_BODY) continue;
+                if (CurrentProcessType != MODEL_COMBINEPART.MODEL_SUIT) continue;
                 switch (tf.name)
                 {
                     case "tagrhand":
@@ -1184,7 +1183,7 @@ namespace Solleren.Roots
                 // Attach combine part to the same presentation location
                 Transform temp = null;
                 if (CurrentProcessType != MODEL_COMBINEPART.MODEL_FACE
-                    && CurrentProcessType != MODEL_COMBINEPART.MODEL_BODY
+                    && CurrentProcessType != MODEL_COMBINEPART.MODEL_SUIT
                     && m_BipsTagTransform.TryGetValue(GData.g_AvatorData.TARGETTRANSFORMNAME[i], out temp))
                     m_ExternAvaGameObject[i].transform.position = temp.position;
 

@@ -210,7 +210,7 @@ public class TaskScheduler
 
     /// <summary>
     /// A nonzero target id goes to that single task, and its result is returned; null if no task
-    /// has the id. Otherwise NULL_TASK broadcasts to every task and the result is the last
+    /// has the id. Otherwise Broadcast goes to every task and the result is the last
     /// handler's. Released tasks still in the list are included.
     /// </summary>
     public object PostMessage(Message msg){
@@ -222,7 +222,7 @@ public class TaskScheduler
                 if (msg.TargetTaskId == node.Value.TaskId){
                     return node.Value.HandleMessage(msg);
                 }
-            } else if ((msg.TargetTaskType == TaskType.NULL_TASK) || (msg.TargetTaskType == node.Value.TaskType)){
+            } else if ((msg.TargetTaskType == TaskType.Broadcast) || (msg.TargetTaskType == node.Value.TaskType)){
                 ret = node.Value.HandleMessage(msg);
             }
         }

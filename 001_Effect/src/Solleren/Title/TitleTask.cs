@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network;
+using Solleren.Network.Protocols;
 using Solleren.NetworkTasks;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;

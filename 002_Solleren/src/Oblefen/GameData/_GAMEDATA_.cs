@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace Oblefen.GameData
 {
-public class _GAMEDATA_
+public partial class _GAMEDATA_
 {
 	// 무제한
 	public const int INT_POS_UNLIMITED = 0xffffff;

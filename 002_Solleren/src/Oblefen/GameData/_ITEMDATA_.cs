@@ -87,6 +87,18 @@ namespace Oblefen.GameData {
         /// </summary>
         public const byte ITEMTYPE_LENGH = 47;
 
+        /// <summary>
+        /// Gender limit of an item (the sex limit of LimitReturn), in the player's sex numbering (1
+        /// loads the 10000 base model, 0 the 20000 one); an item open to both with two icons shows
+        /// uIcons[player sex].
+        /// </summary>
+        public enum GENDER : int
+        {
+            FEMALE = 0,
+            MALE = 1,
+            BOTH = 2,
+        }
+
         public const byte ITEMQUALITY_D = 1;
         public const byte ITEMQUALITY_C = 2;
         public const byte ITEMQUALITY_B = 3;
@@ -1177,6 +1189,11 @@ namespace Oblefen.GameData {
             if (cItemType >= (byte)ITEMTYPE_EQUIP_START && cItemType <= (byte)ITEMTYPE_SHIELD)
                 return true;
             return false;
+        }
+
+        public static bool IsPet(byte cItemType)
+        {
+            return cItemType == ITEMTYPE_PET;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace Oblefen.GameData {
 				if (item == null) {
 					continue;
 				}
-				if ((byte)item.cTarget == (byte)SKL._TARGET_.SELF) {
+				if ((byte)item.cTarget == (byte)_MAGICDATA_.Target.SELF) {
 					uPassiveMagic.Add(magicgroup);
 				} else {
 					uCastableMagic.Add(magicgroup);
@@ -84,7 +84,7 @@ namespace Oblefen.GameData {
 				if (item == null) {
 					continue;
 				}
-				if ((byte)item.cTarget == (byte)SKL._TARGET_.SELF) {
+				if ((byte)item.cTarget == (byte)_MAGICDATA_.Target.SELF) {
 					uPassiveMagic.Add(magicgroup);
 				} else {
 					uCastableMagic.Add(magicgroup);

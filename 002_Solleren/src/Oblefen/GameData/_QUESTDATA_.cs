@@ -43,6 +43,28 @@ namespace Oblefen.GameData
             HUNTING_GROUP,
             OWNER_ITEM,
         };
+
+        /// <summary>
+        /// Goal kinds the quest list gives their own icons; they follow QuestGoalType.
+        /// </summary>
+        public enum GOAL_TYPE : byte
+        {
+            GOAL_TYPE_EFFECT_USE = (byte)QuestGoalType.OWNER_ITEM + 1,
+            GOAL_TYPE_BOSS_KILL,
+            GOAL_TYPE_DEVA_KILL,
+            GOAL_TYPE_ITEM_USE,
+            GOAL_TYPE_MOB_MULTI_KILL,
+        };
+
+        /// <summary>
+        /// Bits of uFlag beside the FLAG_ constants: siege quests stay out of the quest tree, and a
+        /// quest with NO_COMPLETE_EFFECT finishes without the on-screen completion message.
+        /// </summary>
+        public enum FLAG : uint
+        {
+            CATEGORY_SIEGE = 0x00000100,
+            NO_COMPLETE_EFFECT = 0x00000200,
+        };
         #endregion
 
         /// <summary>

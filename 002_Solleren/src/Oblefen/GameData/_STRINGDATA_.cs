@@ -8,6 +8,15 @@ namespace Oblefen.GameData {
 		#endregion
 		
 		#region CUSTOMIZED
+		/// <summary>
+		/// Ids of entries read by name.
+		/// </summary>
+		public static class _INDEX {
+			public const uint ITEM_TYPE_WEAPON = 16;		// first item type name, read at + item type
+			public const uint COMMON_UI_OBJECT = 724;
+			public const uint COMMON_ABOUT_INFO = 725;
+			public const uint PET_REBORN_POPUP = 744;
+		}
 		#endregion
 			
 		#region SINGLETON

@@ -8,7 +8,7 @@ namespace Oblefen.IAB
     /// </summary>
     public enum MANAGERTYPE
     {
-        inapp = 0, subs
+        inapp = 0, subs, POINTMALL
     }
 
     /// <summary>

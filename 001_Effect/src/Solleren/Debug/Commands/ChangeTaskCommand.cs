@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 
-using Solleren.Tasks.Controller.Game;
-using Solleren.Info;
 
 namespace Solleren.Debug.Commands
 {

@@ -1,7 +1,5 @@
 using System;
 using Solleren.Debug.Commands.Helpers;
-using Solleren.Tasks.Controller.Game;
-using Solleren.Info;
 using UnityEngine;
 
 namespace Solleren.Debug.Commands

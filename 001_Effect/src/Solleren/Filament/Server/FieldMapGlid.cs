@@ -1,4 +1,3 @@
-using Solleren.Filament.Content;
 using System;
 using System.Net.Sockets;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Solleren.Network.Protocols;
-using Solleren.Network.Structure;
 using Oblefen.GameData;
 using UnityEngine;
 

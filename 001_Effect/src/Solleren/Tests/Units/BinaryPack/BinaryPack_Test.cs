@@ -1,5 +1,5 @@
 using SharpUnit;
-using Solleren.Network;
+using Solleren.Network.Protocols;
 
 namespace Solleren.Tests.Units.BinaryPack
 {

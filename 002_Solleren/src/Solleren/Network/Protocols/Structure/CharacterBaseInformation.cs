@@ -96,7 +96,7 @@ namespace Solleren.Network.Protocols.Structure
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -148,7 +148,7 @@ namespace Solleren.Network.Protocols.Structure
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 

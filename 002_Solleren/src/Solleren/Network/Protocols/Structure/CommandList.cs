@@ -1,6 +1,4 @@
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.GroupControlServer;
-using Solleren.Network.Protocols.InstanceServer;
 
 namespace Solleren.Network.Protocols.Structure
 {

@@ -76,6 +76,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
     /// </summary>
     public class A2C_ResponseOauthLogin : ProtocolBase
     {
+        public const ProtocolID PROTOCOL_ID = ProtocolID.A2C_ResponseOauthLogin;
         /// <summary>
         /// Client-facing form of the response without ClientEndPoint; the token comes first here.
         /// </summary>

@@ -1,5 +1,4 @@
 using System;
-using Solleren.Network.Dispatcher;
 
 namespace Solleren.Network.Protocols.GameClient.GameServer
 {
@@ -8,6 +7,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
     /// </summary>
     public class A2C_ResponseWebOauth : ProtocolBase
     {
+        public const ProtocolID PROTOCOL_ID = ProtocolID.A2C_ResponseWebOauth;
         /// <summary>
         /// Defaults to empty so packing never meets a null token.
         /// </summary>

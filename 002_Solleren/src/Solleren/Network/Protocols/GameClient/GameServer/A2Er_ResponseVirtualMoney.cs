@@ -1,5 +1,4 @@
 using System;
-using Solleren.Network.Dispatcher;
 
 namespace Solleren.Network.Protocols.GameClient.GameServer
 {

@@ -18,6 +18,15 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 			ASKFORBUYITEM, 
 			ASKFORCONFIRM,
 			READY, 
+			NONE,
+			ACTIVE,
+			LOGIN,
+			PAY,
+			BUYITEM,
+			ANDROID_CONFIRM_RECEIPT,
+			REQUEST_STORESTATUS,
+			REQUEST_BUYPOINT,
+			REQUEST_CONFIRM,
 		}
 
 		/// <summary>

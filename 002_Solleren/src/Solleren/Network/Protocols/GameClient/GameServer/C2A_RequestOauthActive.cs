@@ -13,21 +13,36 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         /// </summary>
         public enum ActiveType
         {
-            DONOTHING       = 0,
+            NONE            = 0,
 
-            NEWLOGIN        = 1,
-            OLDLOGIN        = 2,
+            OAUTHTYPE_LOGIN_FIRST = 1,
+            OAUTHTYPE_LOGIN_OLD = 2,
 
-            NORMALSET       = 3,
-            FACEBOOKSET     = 4,
-            TWITTERSET      = 5,
+            OAUTHTYPE_LINK_ACCOUNT_NORMAL = 3,
+            OAUTHTYPE_LINK_ACCOUNT_FACEBOOK = 4,
+            OAUTHTYPE_LINK_ACCOUNT_TWITTER = 5,
 
-            NORMALBUNDLE    = 6,
-            FACEBOOKBUNDLE  = 7,
-            TWITTERBUNDLE   = 8,
+            OAUTHTYPE_LINK_BUNDLE_NORMAL = 6,
+            OAUTHTYPE_LINK_BUNDLE_FACEBOOK = 7,
+            OAUTHTYPE_LINK_BUNDLE_TWITTER = 8,
 
-            REPORT          = 9,
+            OAUTHTYPE_REQUEST_REPORT_URL = 9,
             LENGTH          = 10,
+            LOGIN_WITH_PHONE,
+            LOGIN_WITH_PHONE_NAVER,
+            LOGIN_WITH_PHONE_HK,
+            LOGIN_WITH_REGISTERATE_PHONENO,
+            LOGIN_WITH_REGISTERATE_NAVER,
+            LOGIN_WITH_REGISTERATE_HK,
+            LOGIN_WITH_REGISTERATE_TAIWAN,
+            LOGIN_WITH_REGISTERATE_GLOBAL,
+            LOGIN_WITH_REGISTERATE_WEB_PAGE,
+            gree,
+            facebook,
+            twitter,
+            greeDevice,
+            facebookDevice,
+            twitterDevice,
         };
         
         /// <summary>
@@ -39,7 +54,30 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        FY_ONE_TOUCH		= 1,
 	        UJ_ONE_TOUCH		= 2,
 
-	        SOLLEREN_ONE_TOUCH    = 3		// 通行證登入
+	        SOLLEREN_ONE_TOUCH    = 3,		// 通行證登入
+	        TOKEN,
+	        OAUTH,
+	        GUEST,
+	        FACEBOOK,
+	        TWITTER,
+	        GOOGLE,
+	        CERT,
+	        CHINA_PHONE_NO,
+	        TAIWAN_PHONE_NO,
+	        SAMHO,
+	        USER_LOGIN_REWRITE,
+	        DEVELOP_SELECT,
+	        FACEBOOK_LOGIN,
+	        GUEST_LOGIN,
+	        OAUTH_LOGIN,
+	        STEP2_LOGIN,
+	        LOGIN_TYPE_OAUTH,
+	        GET_RESOURCE_CAC,
+	        GET_RESOURCE_GREE_1ST,
+	        GET_RESOURCE_GREE_2ND,
+	        OBLEFEN_OAUTH_FUNCODE,
+	        OBLEFEN_OAUTH_GUEST,
+	        OBLEFEN_OAUTH_RESULT,
         }; 
         public byte RequestActiveType; 
         public byte RequestLoginType; 

@@ -468,6 +468,17 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 			Option5 = 6, 
 		}
 
+		/// <summary>
+		/// Event codes sent in type that are not talk-window answers.
+		/// </summary>
+		public static class CS
+		{
+			/// <summary>
+			/// Opens the talk of the target the client moves to.
+			/// </summary>
+			public const byte TER_OPEN = 7;
+		}
+
 		public byte type;
         
 		public TalkEvent()

@@ -1,5 +1,4 @@
 using System;
-using Solleren.Network.Dispatcher;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
 

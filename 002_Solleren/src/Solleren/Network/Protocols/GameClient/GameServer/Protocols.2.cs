@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using Ionic.Zlib;
-using SharedByClientServer;
-using SystemSetup;
 namespace Solleren.Network.Protocols.GameClient.GameServer
 {
     public class ENCMD_RequestUpdateFriendDataByName : ENCMD_RequestUpdateFriendData

@@ -1392,6 +1392,10 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             MAGIC_GROUP = 1,
             ITEM_PROTO = 2,
             EMOTION = 3,
+            ACT_RUN_QUEST = 4,
+            ACT_SUMMON_PET = 5,
+            ACT_USE_MAGIC = 6,
+            GAME_SETTING = 7,
             /// <summary>
             /// This is a flag-sized value, well above the small kinds. GetQuickKey treats any upper
             /// half above it as a unique item whose ID fills the whole word.

@@ -1,6 +1,5 @@
 using System;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.Interfaces;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 namespace Solleren.Network.Protocols.GameClient.GameServer
@@ -46,6 +45,43 @@ public class PushSelfEx:ProtocolBase
 	public const uint ELEMENT_DAMAGE_5 = 0x08000000;
 	public const uint ELEMENT_DAMAGE_6 = 0x10000000;
 	public const uint EXPENSIVESELL = 0x20000000;
+
+	/// <summary>
+	/// The adjust_flag bits under the names the field code reads them by.
+	/// </summary>
+	public enum ADJUST_FLAG : uint
+	{
+		TOTAL_STR = PushSelfEx.STR,
+		TOTAL_VIT = PushSelfEx.VIT,
+		TOTAL_INT = PushSelfEx.INT,
+		TOTAL_FAI = PushSelfEx.FAI,
+		TOTAL_DEX = PushSelfEx.DEX,
+		TOTAL_AGI = PushSelfEx.AGI,
+		MAX_HP = PushSelfEx.MAX_HP,
+		MAX_MP = PushSelfEx.MAX_MP,
+		ATTACK = PushSelfEx.ATTACK,
+		DEFEND = PushSelfEx.DEFEND,
+		MAGIC_ATTACK = PushSelfEx.MAGIC_ATTACK,
+		MAGIC_DEFEND = PushSelfEx.MAGIC_DEFEND,
+		HIT = PushSelfEx.HIT,
+		DODGE = PushSelfEx.DODGE,
+		CRITICAL = PushSelfEx.CRITICAL,
+		RESIST_1 = PushSelfEx.ELEMENT_RESIST_1,
+		RESIST_2 = PushSelfEx.ELEMENT_RESIST_2,
+		RESIST_3 = PushSelfEx.ELEMENT_RESIST_3,
+		RESIST_4 = PushSelfEx.ELEMENT_RESIST_4,
+		RESIST_5 = PushSelfEx.ELEMENT_RESIST_5,
+		RESIST_6 = PushSelfEx.ELEMENT_RESIST_6,
+		MAX_WEIGHT = PushSelfEx.MAX_WEIGHT,
+		CANT_BE_ATTACKED = PushSelfEx.UNUSE,
+		DAMAGE_1 = PushSelfEx.ELEMENT_DAMAGE_1,
+		DAMAGE_2 = PushSelfEx.ELEMENT_DAMAGE_2,
+		DAMAGE_3 = PushSelfEx.ELEMENT_DAMAGE_3,
+		DAMAGE_4 = PushSelfEx.ELEMENT_DAMAGE_4,
+		DAMAGE_5 = PushSelfEx.ELEMENT_DAMAGE_5,
+		DAMAGE_6 = PushSelfEx.ELEMENT_DAMAGE_6,
+		EXPENSIVESELLRATE = PushSelfEx.EXPENSIVESELL,
+	}
 
 	////////////////////////////////////////////////////////members
 	public uint adjust_flag;

@@ -1,6 +1,5 @@
 using System;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.Interfaces;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
 namespace Solleren.Network.Protocols.GameClient.GameServer

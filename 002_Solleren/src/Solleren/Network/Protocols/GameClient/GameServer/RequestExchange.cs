@@ -1,5 +1,4 @@
 using System;
-using Solleren.Framework.Serialization;
 
 namespace Solleren.Network.Protocols.GameClient.GameServer
 {

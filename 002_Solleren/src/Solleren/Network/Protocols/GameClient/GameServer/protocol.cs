@@ -35,7 +35,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -58,7 +58,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -91,7 +91,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -112,7 +112,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -143,7 +143,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -164,7 +164,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -197,7 +197,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -219,7 +219,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -252,7 +252,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -274,7 +274,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -322,7 +322,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -349,7 +349,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -386,7 +386,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -405,7 +405,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -455,7 +455,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -485,7 +485,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -530,7 +530,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         /// <summary>
         /// Adds no fields; the base writes every guild field in its own order.
         /// </summary>
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -548,7 +548,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
         }
@@ -575,7 +575,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -596,7 +596,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -627,7 +627,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -650,7 +650,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -684,7 +684,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -703,7 +703,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -731,7 +731,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
         }
@@ -748,7 +748,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
         }
@@ -795,7 +795,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -817,7 +817,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -853,7 +853,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             // The base must be called before uFromLoginID is written, so the inherited fields keep
             // their offsets.
@@ -874,7 +874,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -904,7 +904,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -926,7 +926,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -978,7 +978,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -999,7 +999,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1034,7 +1034,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -1057,7 +1057,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1099,7 +1099,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -1125,7 +1125,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1159,7 +1159,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -1181,7 +1181,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1208,7 +1208,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -1228,7 +1228,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1268,7 +1268,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             base.PackMembers(ref packer);
 
@@ -1290,7 +1290,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 
@@ -1324,7 +1324,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.Data = packer.GetBuffer();
         }
 
-        public override void PackMembers(ref Structure.BinaryPacker packer)
+        public override void PackMembers(ref BinaryPacker packer)
         {
             // The base must be packed first; uFromLoginID comes after the variable-length array,
             // so its offset depends on how many targets there are.
@@ -1345,7 +1345,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             this.UnpackedIndex = unpacker.Index;
         }
 
-        public override void UnpackMembers(ref Structure.BinaryUnpacker Unpacker)
+        public override void UnpackMembers(ref BinaryUnpacker Unpacker)
         {
             base.UnpackMembers(ref Unpacker);
 

@@ -1,0 +1,37 @@
+using Oblefen.GameData;
+
+/// <summary>
+/// Item types (_ITEMDATA_.cType) as the item windows name them, given the values of the type
+/// table in _ITEMDATA_. CLOTHES..VENTRICULUS bound the equipment types. MONEY is not a type but
+/// the money item id (256) that the bag totals and trade compare item ids with. The types the
+/// table has no row for (ARROW, CONSUMING, FUEL, POWER, PET_SKILL, PET_STONE) lie past
+/// _ITEMDATA_.ITEMTYPE_LENGH, so no loaded item has them.
+/// </summary>
+public enum ITEM_TYPE
+{
+	CLOTHES				= _ITEMDATA_.ITEMTYPE_EQUIP_START,
+	BOW					= _ITEMDATA_.ITEMTYPE_BOW,
+	VENTRICULUS			= _ITEMDATA_.ITEMTYPE_EQUIP_END,
+	MEDICAGE_HP			= _ITEMDATA_.ITEMTYPE_MEDICINE,
+	WARP				= _ITEMDATA_.ITEMTYPE_SCOLL,
+	RECOVER				= _ITEMDATA_.ITEMTYPE_PANACEAS,
+	GEM					= _ITEMDATA_.ITEMTYPE_GEM,
+	REINFORCE			= _ITEMDATA_.ITEMTYPE_REINFORCE,
+	STONE				= _ITEMDATA_.ITEMTYPE_REINFORCE,
+	CHAREDIT			= _ITEMDATA_.ITEMTYPE_HAIR,
+	GAME				= _ITEMDATA_.ITEMTYPE_SPECIAL,
+	MEDICAGE_MP_OR_SP	= _ITEMDATA_.ITEMTYPE_AUTOMMEDICINE,
+	PET					= _ITEMDATA_.ITEMTYPE_PET,
+	PET_SCROLL			= _ITEMDATA_.ITEMTYPE_PET,
+	PET_PAPER			= _ITEMDATA_.ITEMTYPE_PET,
+	PET_FOODSTUFFS		= _ITEMDATA_.ITEMTYPE_REPLETION,
+	EGG					= _ITEMDATA_.ITEMTYPE_PRESENTBOX,
+	ARROW				= _ITEMDATA_.ITEMTYPE_LENGH,
+	CONSUMING,
+	FUEL,
+	POWER,
+	PET_SKILL,
+	PET_STONE,
+
+	MONEY				= 256,
+}

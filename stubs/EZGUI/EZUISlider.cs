@@ -1,0 +1,95 @@
+// Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
+// holds Value (0..1); a change moves the knob and calls the value-changed delegates. Dragging the
+// knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
+using UnityEngine;
+
+public class EZUISlider : AutoSpriteControlBase
+{
+	public float defaultValue;
+	protected float m_value;
+	protected bool m_started;
+	protected UIScrollKnob knob;
+
+	public virtual void Start()
+	{
+		if (m_started)
+			return;
+		m_started = true;
+
+		GameObject knobObject = new GameObject(name + " - Knob");
+		knobObject.transform.parent = transform;
+		knobObject.transform.localPosition = Vector3.zero;
+		knob = knobObject.AddComponent<UIScrollKnob>();
+		knob.SetSlider(this);
+
+		m_value = Mathf.Clamp01(defaultValue);
+		knob.SetPosition(m_value);
+	}
+
+	protected virtual void OnEnable()
+	{
+	}
+
+	public virtual float Value
+	{
+		get { return m_value; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == m_value)
+				return;
+			m_value = v;
+			UpdateValue();
+		}
+	}
+
+	public UIScrollKnob GetKnob()
+	{
+		return knob;
+	}
+
+	/// <summary>Moves the knob to the value and reports the change.</summary>
+	protected void UpdateValue()
+	{
+		if (knob != null)
+			knob.SetPosition(m_value);
+		CallChangeDelegate();
+	}
+
+	public virtual void ScrollKnobMoved(UIScrollKnob knob, float val)
+	{
+		Value = val;
+	}
+}
+
+/// <summary>The part of a slider that the pointer drags; it lies at Value along the slider's width,
+/// centred on the slider.</summary>
+public class UIScrollKnob : EZUIButton
+{
+	protected EZUISlider m_slider;
+
+	public void SetSlider(EZUISlider s)
+	{
+		m_slider = s;
+	}
+
+	public void SetPosition(float val)
+	{
+		if (m_slider == null)
+			return;
+		Vector3 pos = transform.localPosition;
+		transform.localPosition = new Vector3((val - 0.5f) * m_slider.width, pos.y, pos.z);
+	}
+
+	public override void OnInput(ref POINTER_INFO ptr)
+	{
+		base.OnInput(ref ptr);
+		if (ptr.evt != POINTER_INFO.INPUT_EVENT.DRAG || m_slider == null || m_slider.width <= 0)
+			return;
+		float dist;
+		if (!m_slider.GetDragPlane().Raycast(ptr.ray, out dist))
+			return;
+		Vector3 local = m_slider.transform.InverseTransformPoint(ptr.ray.origin + ptr.ray.direction * dist);
+		m_slider.ScrollKnobMoved(this, Mathf.Clamp01(local.x / m_slider.width + 0.5f));
+	}
+}

@@ -1,0 +1,50 @@
+// Stand-in for the widget library's text field (UITextField). Keyboard text arrives through
+// SetInputText, which reports the change; Commit (the return key) calls the commit delegate.
+// A tap gives the field the keyboard focus. Nothing draws.
+
+public class UITextField : AutoSpriteControlBase, IKeyFocusable
+{
+	/// <summary>Longest text the field takes; 0 takes any length.</summary>
+	public int maxLength;
+	protected EZKeyboardCommitDelegate commitDelegate;
+
+	public string Content
+	{
+		get { return Text; }
+	}
+
+	public void SetCommitDelegate(EZKeyboardCommitDelegate del)
+	{
+		commitDelegate = del;
+	}
+
+	/// <summary>The text typed into the field; returns the text the field now holds.</summary>
+	public string SetInputText(string inputText)
+	{
+		if (inputText == null)
+			inputText = "";
+		if (maxLength > 0 && inputText.Length > maxLength)
+			inputText = inputText.Substring(0, maxLength);
+		if (inputText != Text)
+		{
+			Text = inputText;
+			CallChangeDelegate();
+		}
+		return Text;
+	}
+
+	public void Commit()
+	{
+		if (commitDelegate != null)
+			commitDelegate(this);
+	}
+
+	public override void OnInput(ref POINTER_INFO ptr)
+	{
+		if (!controlIsEnabled)
+			return;
+		base.OnInput(ref ptr);
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
+			UIManager.instance.FocusObject = this;
+	}
+}

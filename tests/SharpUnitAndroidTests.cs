@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using Oblefen.IAB;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class SharpUnitAndroidTests
+	{
+		/// <summary>The in-game suite as the game runs it: Unity3D_TestRunner's Start, on a frame.</summary>
+		[Fact]
+		public void InGameSuiteRunsThroughTheTestRunner()
+		{
+			TextWriter console = Console.Out, errors = Console.Error;
+			StringWriter log = new StringWriter();
+			Console.SetOut(log);
+			Console.SetError(log);
+			try
+			{
+				new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
+				PlayerLoop.RunFrame();
+			}
+			finally
+			{
+				Console.SetOut(console);
+				Console.SetError(errors);
+			}
+			string text = log.ToString();
+			Assert.Contains("SharpUnit passed: Solleren.Tests.Units.BinaryPack.BinaryPack_Test.CheckBase", text);
+			Assert.Contains("SharpUnit passed: Solleren.Tests.Units.Logger_Test.NotCallErrorMethodWhenFilteredError", text);
+			Assert.Contains("SharpUnit: ran 66 tests, 0 failed", text);
+		}
+
+		[Fact]
+		public void BillingThroughTheIabWrapperAnswersUnpaid()
+		{
+			Android.Plugins.RegisterAll();
+			OblefenIABTracker.PushProduct("point100", "100", "100P", 1, "inapp");
+
+			Assert.True(OblefenIABTracker.IsContain("point100"));
+			Assert.False(OblefenIABTracker.AskToBuy("point100", "payload", "&"));
+			Assert.True(OblefenIABTracker.IsProcessDataEmpty());
+			Assert.Null(OblefenIABTracker.GetProcessPurchase("payload"));
+		}
+	}
+}

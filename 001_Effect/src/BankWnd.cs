@@ -44,7 +44,7 @@ public class BankWnd : MonoBehaviour
         bool bInBank = false;
         switch((DB_ITEM_DATA.STORAGETYPE)Data.cStorageType)
         {
-        case DB_ITEM_DATA.STORAGETYPE.BANK:
+        case DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE:
             {
                 bInBank = true;
                 // Bank slots below 3 have no grid cell, so TargetItem stays null for them.
@@ -53,7 +53,7 @@ public class BankWnd : MonoBehaviour
                 TargetItem = m_CurrentBankItems[Data.nSlot - 0x03];
                 break;
             }
-        case DB_ITEM_DATA.STORAGETYPE.PACKAGE:
+        case DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE:
             {
                 // Backpack slots start at 26; slot 26 maps to m_CurrentPackageItems[0].
                 if(Data.nSlot < 26)
@@ -109,8 +109,9 @@ public class BankWnd : MonoBehaviour
             // Bank change: keep m_ItemStorage and m_ItemTotalCount in step before redrawing.
             switch (cUpdateType)
             {
-                case PushItem.UPDATETYPE.NEW:
-                case PushItem.UPDATETYPE.UPDATE:
+                case PushItem.UPDATETYPE.DB_UPDATE:
+                case PushItem.UPDATETYPE.CLIENT_UPDATE:
+                case PushItem.UPDATETYPE.ALL_UPDATE:
                     {
                         bool bReduced = false;
                         uint uOldItemCount = 0;
@@ -190,8 +191,9 @@ public class BankWnd : MonoBehaviour
                         }
                     }
                     break;
-                case PushItem.UPDATETYPE.LOST:
-                case PushItem.UPDATETYPE.LOST_NOUPDATE:
+                case PushItem.UPDATETYPE.DB_DELETE:
+                case PushItem.UPDATETYPE.CLIENT_DELETE:
+                case PushItem.UPDATETYPE.ALL_DELETE:
                     if (m_ItemStorage.TryGetValue(nSlot, out Old_Data) == false)
                         return;
 
@@ -558,7 +560,7 @@ public class BankWnd : MonoBehaviour
             }
 
             InfoCollection.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData(
-                m_SelectedItem.m_Item.GetItemType() + 16).pString;
+                (uint)(m_SelectedItem.m_Item.GetItemType() + 16)).pString;
 
             // Starts as 2 and is changed only if LimitReturn sets it; the gender checks below rely
             // on that value.
@@ -580,12 +582,12 @@ public class BankWnd : MonoBehaviour
             {
                 // The action button moves the item to the other side: from the backpack it shows
                 // one label, from the bank the other.
-                if (m_SelectedItem.m_Item.GetItemDBData().cStorageType == (byte)DB_ITEM_DATA.BASE_STORAGETYPE.PACKAGE)
+                if (m_SelectedItem.m_Item.GetItemDBData().cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE)
                 {
                     ItemUseButton.SetIcon(1507);
                     ItemUseButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(816).pString;
                 }
-                else if (m_SelectedItem.m_Item.GetItemDBData().cStorageType == (byte)DB_ITEM_DATA.BASE_STORAGETYPE.BANK)
+                else if (m_SelectedItem.m_Item.GetItemDBData().cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE)
                 {
                     ItemUseButton.SetIcon(1508);
                     ItemUseButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(815).pString;
@@ -593,7 +595,7 @@ public class BankWnd : MonoBehaviour
             }
 
             if (m_SelectedItem.m_Item.IsNoDelete() == true || 
-                m_SelectedItem.m_Item.GetItemStorageType() == (byte)DB_ITEM_DATA.BASE_STORAGETYPE.BANK)
+                m_SelectedItem.m_Item.GetItemStorageType() == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE)
             {
                 m_ItemInfoWnd.m_DeleteButton.gameObject.SetActive(false);
             }
@@ -700,7 +702,7 @@ public class BankWnd : MonoBehaviour
     {
         m_BankConfirmWnd.gameObject.SetActive(false);
 
-        if (cStorageType == (byte)DB_ITEM_DATA.BASE_STORAGETYPE.BANK)
+        if (cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE)
         {
             // The grid array is rebuilt on every Init, so InitStorageData always fills a fresh
             // array.

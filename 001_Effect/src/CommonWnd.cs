@@ -30,6 +30,7 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_CACHE_PASSWORD_TRADE = 9,
         REQUEST_TYPE_UNHAND = 10,
         REQUEST_TYPE_UNTAMERINVITE = 11,
+        REQUEST_TYPE_PET_REBORN = 12,
         REQUEST_TYPE_FRIEND = 20,
         REQUEST_TYPE_FRIENDADD = 21,
         REQUEST_TYPE_FRIENDDEL = 22,
@@ -248,6 +249,7 @@ public class CommonWnd : MonoBehaviour
                 });
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_UNTAMERINVITE://解除關係
+            case REQUEST_TYPE.REQUEST_TYPE_PET_REBORN:
             {
                 if( m_protocol != null )
                 {

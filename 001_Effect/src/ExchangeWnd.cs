@@ -133,7 +133,7 @@ public class ExchangeWnd : MonoBehaviour
             // 交換アイテム用必要アイテムセット
             for (int i = 0; i < 4; i++)
             {
-                uint uiconIndex = (byte)UI.IMG;
+                uint uiconIndex = (uint)ICON_INDEX.BLANK;
                 m_NeedItems[i].SetIcon(uiconIndex);
                 _ITEMDATA_ pNeedItemData = null;
                 // An id of 0, or an id with no item data, hides the button. Its old
@@ -232,7 +232,7 @@ public class ExchangeWnd : MonoBehaviour
         ExchangeItemContainer container;
         for (int i = 0; i < ExchangeLists.Length; i++)
         {
-            containerObject = GData.dataLoadManager.LoadObjectWithCopy(GData.LOADLIST_GUI_ExchangeItemContainer, GData.PATH_Data_GUI_ItemWnd);
+            containerObject = GData.dataLoadManager.LoadObjectWithCopy("ExchangeItemContainer", "Data/GUI/ItemWnd/");
             m_ExchangeList.AddItem(containerObject.GetComponent<UIListItemContainer>());
             container = containerObject.GetComponent<ExchangeItemContainer>();
             container.SetCurrentExchangeData(ExchangeLists[i], this);
@@ -293,7 +293,7 @@ public class ExchangeWnd : MonoBehaviour
         // A source map or tag of 0 falls back to 1.
         uint mapId = needItem.uSourceMap <= 0 ? 1 : needItem.uSourceMap;
         byte tagId = needItem.cSourceTag <= 0 ? (byte)1 : needItem.cSourceTag;
-        GameObject containerLink = GData.dataLoadManager.LoadObjectWithCopy(GData.LOADLIST_GUI_ExchangeNeedItemTargetContainer, GData.PATH_Data_GUI_ItemWnd);
+        GameObject containerLink = GData.dataLoadManager.LoadObjectWithCopy("ExchangeNeedItemTargetContainer", "Data/GUI/ItemWnd/");
         ExchangeNeedItemTargetContainer container = containerLink.GetComponent<ExchangeNeedItemTargetContainer>();
         container.SetTarget(mapId, tagId);      // send to 機能のためのセット
         m_NeedItemTargetList.AddItem(container.gameObject);

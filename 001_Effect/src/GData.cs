@@ -28,6 +28,10 @@ using Effect.Function;
 		public static bool checkOnOk = false;
 		public static bool serverOnOk = true;
         public static string debugMsg = string.Empty;
+		/// <summary>
+		/// Parameter of an item use request that names no wear slot: the server picks the slot.
+		/// </summary>
+		public const int ITEM_WEAR_INDEX_ERROR = -1;
 
 		public static string RemoteHost {
 			get {

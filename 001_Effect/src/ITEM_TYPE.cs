@@ -3,8 +3,8 @@ using Oblefen.GameData;
 /// <summary>
 /// Item types (_ITEMDATA_.cType) as the item windows name them, given the values of the type
 /// table in _ITEMDATA_. CLOTHES..VENTRICULUS bound the equipment types. MONEY is not a type but
-/// the money item id (256) that the bag totals and trade compare item ids with. The types the
-/// table has no row for (ARROW, CONSUMING, FUEL, POWER, PET_SKILL, PET_STONE) lie past
+/// the money item id (256) that the bag totals and trade compare item ids with. A claw is a
+/// knuckle weapon. The types the table has no row for (ARROW to SNOW) lie past
 /// _ITEMDATA_.ITEMTYPE_LENGH, so no loaded item has them.
 /// </summary>
 public enum ITEM_TYPE
@@ -32,6 +32,15 @@ public enum ITEM_TYPE
 	POWER,
 	PET_SKILL,
 	PET_STONE,
+	PROJECTILE_FOR_HUMAN,
+	PROJECTILE_FOR_ELF,
+	PROJECTILE_FOR_RO,
+	GAIN,
+	MALTA,
+	WIND,
+	RAIN,
+	SNOW,
+	CLAW				= _ITEMDATA_.ITEMTYPE_KNUCKIES,
 
 	MONEY				= 256,
 }

@@ -64,14 +64,14 @@ public class ItemButton : MonoBehaviour
         if (m_Item == null)
             m_Item = new ItemObject();
 
-        uint uimgArrayNumber = (byte)UI.IMG;
+        uint uimgArrayNumber = (uint)ICON_INDEX.BLANK;
         // Both references are cleared, so a slot that fails a check holds no stale item.
         m_Item.SetItemDBData(null);
         m_Item.SetItemData(null);
         m_Text_Embed.Text = "";
         m_Text_Refine.Text = "";
         m_Text_Count.Text = "";
-        if (ItemDBData != null && ItemDBData.uItemCount > 0 && ItemDBData.cStorageType == (byte)Solleren.DBS_Packet.DBS_ITEMSTORAGE_TYPE.PACKAGE && ItemDBData.nSlot - GData.ITEM_SLOT_OFFSET == m_Slot)
+        if (ItemDBData != null && ItemDBData.uItemCount > 0 && ItemDBData.cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE && ItemDBData.nSlot - (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL == m_Slot)
         {
             _ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemDBData.uItemID);
 
@@ -115,7 +115,7 @@ public class ItemButton : MonoBehaviour
 
             //画像部分
             if (uimgArrayNumber == 0)
-                uimgArrayNumber = (byte)UI.IMG;
+                uimgArrayNumber = (uint)ICON_INDEX.BLANK;
             //紙の画像を特定のモンスターなら消えた状態にする
             if (ItemDBData.GetParam_Pet_HP() <= 0 && ItemDBData.cItemType == (byte)ITEM_TYPE.PET_PAPER)
             {   // グレイスケール^^
@@ -216,7 +216,7 @@ public class ItemButton : MonoBehaviour
         if (m_ParentObject == null || OwnerJob == null)
             return false;
 
-        if (m_Item.GetItemStorageType() != (byte)Solleren.DBS_Packet.DBS_ITEMSTORAGE_TYPE.PACKAGE)
+        if (m_Item.GetItemStorageType() != (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE)
             return false;
 
         ItemWnd itemWnd = m_ParentObject.GetComponent<ItemWnd>();
@@ -272,13 +272,13 @@ public class ItemButton : MonoBehaviour
                 // depends on the pet's level. The WEAR packet below is still sent.
                 if (itemType == (byte)ITEM_TYPE.PET_PAPER && m_Item.GetItemDBData().GetParam_Pet_HP() <= 0)
                 {   // 回復薬になっているペット紙
-                    GameObject confirmCommon = GData.dataLoadManager.LoadObjectWithCopy(GData.LOADLIST_GUI_CommonWndAlternative, GData.PATH_Data_GUI);
+                    GameObject confirmCommon = GData.dataLoadManager.LoadObjectWithCopy("CommonWndAlternative", "Data/GUI/");
                     confirmCommon.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
 
                     CommonWnd wnd = confirmCommon.GetComponent<CommonWnd>();
                     if (wnd != null)
                     {
-                        wnd.m_cType = (byte)GData.COMMON_WND_TYPE.PET_REBORN;
+                        wnd.m_cType = (byte)CommonWnd.REQUEST_TYPE.REQUEST_TYPE_PET_REBORN;
 
                         C2Mc_RequestPetReborn sendData = new C2Mc_RequestPetReborn();
                         sendData.nPetItemSlot = m_Item.GetItemSlot();

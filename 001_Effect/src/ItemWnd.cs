@@ -5,6 +5,7 @@ using Solleren;
 using Solleren.Network;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.Structure;
+using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
 using Oblefen.GameData;
 using GameData = Oblefen.GameData;
@@ -835,8 +836,8 @@ public class ItemWnd : MonoBehaviour
 						// Table ID = (quality − 1) × 40 + refine for the per-mille rate, and +20
 						// for the flat bonus. For quality 2 and refine 3, that is 43 and 63.
 						// Armour uses the same layout offset by 280, giving 323 and 343.
-						_ATTRIBDATA_ refineWeaponChangePersentAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+1-1);
-						_ATTRIBDATA_ refineWeaponChangeAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+20+1-1);
+						_ATTRIBDATA_ refineWeaponChangePersentAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((uint)(itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+1-1);
+						_ATTRIBDATA_ refineWeaponChangeAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((uint)(itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+20+1-1);
 						// The rate is per mille: base 200 with rate 150 gives 30, and then the
 						// flat bonus is added.
 						_ATTRIBDATA_ weaponTotal = addAttr * refineWeaponChangePersentAttr / 1000 + refineWeaponChangeAttr;
@@ -845,8 +846,8 @@ public class ItemWnd : MonoBehaviour
 					}
 					else
 					{
-						_ATTRIBDATA_ refineAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+281-1);
-						_ATTRIBDATA_ refineAttrAdd = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+20+281-1);
+						_ATTRIBDATA_ refineAttr = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((uint)(itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+281-1);
+						_ATTRIBDATA_ refineAttrAdd = GameData._GAMEDATA_<uint, _ATTRIBDATA_>.GetData((uint)(itemData.cQuality-1)*40+(uint)itemDBData.GetParam_Equip_Refine()+20+281-1);
 						_ATTRIBDATA_ refineTotalAttr = addAttr * refineAttr / 1000 + refineAttrAdd;
 						getHash.UnionWith(refineTotalAttr.GetKeys());
 						totalAttr += refineTotalAttr;
@@ -1390,8 +1391,9 @@ public class ItemWnd : MonoBehaviour
 		
 		switch((PushItem.UPDATETYPE)cType)
 		{
-			case PushItem.UPDATETYPE.ADD:
-			case PushItem.UPDATETYPE.REPLACE:
+			case PushItem.UPDATETYPE.DB_UPDATE:
+			case PushItem.UPDATETYPE.CLIENT_UPDATE:
+			case PushItem.UPDATETYPE.ALL_UPDATE:
 				if(itemData == null)
 					break;
 				
@@ -1485,13 +1487,14 @@ public class ItemWnd : MonoBehaviour
 					m_TotalItemButton[nSlot - (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL].SelfUpdate(ItemData);				
 				}
 				break;
-			case PushItem.UPDATETYPE.REMOVE:
-			case PushItem.UPDATETYPE.CLEAR:
+			case PushItem.UPDATETYPE.DB_DELETE:
+			case PushItem.UPDATETYPE.CLIENT_DELETE:
+			case PushItem.UPDATETYPE.ALL_DELETE:
 				if(itemData == null)
 					break;
 				
 				DB_ITEM_DATA data = null;
-				// Remove and clear drop the slot's whole stored count, whatever count the push
+				// A delete push drops the slot's whole stored count, whatever count the push
 				// carries.
 				if(g_ItemPackage.TryGetValue(nSlot, out data))	//刪除人物上的
 				{
@@ -1579,7 +1582,7 @@ public class ItemWnd : MonoBehaviour
 	public void SwapItem(int nFromSlot, int nToSlot)
 	{
 		NetworkTask.PostPacket(new Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand()
-		{	cCommand = (byte)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.COMMAND.CHANGE,
+		{	cCommand = (byte)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.COMMAND.COMMAND_SWAP,
 			nSlot = nFromSlot,
 			nParam1 = nToSlot,
 			nParam2 = -1}
@@ -1612,7 +1615,7 @@ public class ItemWnd : MonoBehaviour
 		// through server pushes.
 		m_ItemInfoWnd.m_SortButton.gameObject.SetActive(false);
 		NetworkTask.PostPacket(new Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand()
-		{	cCommand = (byte)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.COMMAND.SIMPLE_SORT,
+		{	cCommand = (byte)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.COMMAND.COMMAND_SORT,
 			nSlot = -1,
 			nParam1 = -1,
 			nParam2 = -1}

@@ -75,8 +75,8 @@ public class QuestRecommendItem : MonoBehaviour {
 		}
 
 		// The priority marker is only ever hidden here, never shown again. It stays visible only
-		// on rows whose quest has QF_REPEAT set.
-		if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_REPEAT) == 0) {
+		// on rows whose quest has FLAG_PRIORITY set.
+		if((m_QuestData.uFlag & _QUESTDATA_.FLAG_PRIORITY) == 0) {
 			m_Priority.SetActive(false);
 		}
 
@@ -123,15 +123,15 @@ public class QuestRecommendItem : MonoBehaviour {
 
 		if(cStatus == _QUESTSTATUS_.QUEST_STATUS_ACCEPTED) {
 			switch((_QUESTDATA_.QuestGoalType)m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QuestGoalType.QG_BUY_ITEM:
+			case _QUESTDATA_.QuestGoalType.OWNER_ITEM:
 				break;
-			case _QUESTDATA_.QuestGoalType.QG_MOVE_ITEM:
-			case _QUESTDATA_.QuestGoalType.QG_GET_ITEM:
-			case _QUESTDATA_.QuestGoalType.QG_HOUSE_FARM:
+			case _QUESTDATA_.QuestGoalType.TRANS_ITEM:
+			case _QUESTDATA_.QuestGoalType.GET_ITEM:
+			case _QUESTDATA_.QuestGoalType.FIND_ITEM:
 				uItemCount = ItemWnd.GetItemTotalCount((uint)m_QuestData.nGoalParam[0, 0]);
 				break;
-			case _QUESTDATA_.QuestGoalType.QG_KILL_LIST:
-			case _QUESTDATA_.QuestGoalType.QG_RANDOM_PARTY_GOAL:
+			case _QUESTDATA_.QuestGoalType.HUNTING:
+			case _QUESTDATA_.QuestGoalType.HUNTING_GROUP:
 				uItemCount = ItemWnd.GetItemTotalCount((uint)m_QuestData.nGoalParam[0, 2]);
 				break;
 			}
@@ -158,13 +158,13 @@ public class QuestRecommendItem : MonoBehaviour {
 
 		if(m_QuestData != null) {
 			switch(m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QG_KILL:
-			case _QUESTDATA_.QG_DB_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
+			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				m_Icon.SetIcon(11);
 				break;
 			case 0:
-			case _QUESTDATA_.QG_GET_ITEM:
-			case _QUESTDATA_.QG_OPEN_BOX:
+			case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 				m_Icon.SetIcon(14);
 				break;
 			default:
@@ -185,13 +185,13 @@ public class QuestRecommendItem : MonoBehaviour {
 
 		// Auto quests pick their preview by goal type whatever the status. Other quests switch on
 		// status, showing the source NPC before acceptance and the destination NPC once finished.
-		if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_AUTO) > 0) {
+		if((m_QuestData.uFlag & _QUESTDATA_.FLAG_DIRECTLY) > 0) {
 			switch(m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QG_GET_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
 				itemData = _ITEMDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0]);
 				m_TargetIcon.SetIcon(itemData.uIcons[0]);
 				break;
-			case _QUESTDATA_.QG_KILL:
+			case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
 				monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
 
@@ -200,7 +200,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_KILL_LIST:
+			case (byte)_QUESTDATA_.QuestGoalType.HUNTING:
 				monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
 
@@ -209,7 +209,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_DB_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				if(m_QuestData.nGoalParam[0, 1] > 0) {
 					monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 					NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
@@ -223,7 +223,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_TargetIcon.SetIcon(itemData.uIcons[11]);
 				}
 				break;
-			case _QUESTDATA_.QG_OPEN_BOX:
+			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 				objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0], (byte)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
 
@@ -232,7 +232,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_HOUSE_FARM:
+			case (byte)_QUESTDATA_.QuestGoalType.FIND_ITEM:
 				objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 2], (byte)m_QuestData.nGoalParam[0, 3]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
 
@@ -248,11 +248,11 @@ public class QuestRecommendItem : MonoBehaviour {
 			case _QUESTSTATUS_.QUEST_STATUS_ACCEPTED:
 			case _QUESTSTATUS_.QUEST_STATUS_FAILURE:
 				switch(m_QuestData.cGoalType[0]) {
-				case _QUESTDATA_.QG_GET_ITEM:
+				case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
 					itemData = _ITEMDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0]);
 					m_TargetIcon.SetIcon(itemData.uIcons[0]);
 					break;
-				case _QUESTDATA_.QG_KILL:
+				case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
 					monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 					NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
 
@@ -261,7 +261,7 @@ public class QuestRecommendItem : MonoBehaviour {
 						m_NPCObject = null;
 					}
 					break;
-				case _QUESTDATA_.QG_KILL_LIST:
+				case (byte)_QUESTDATA_.QuestGoalType.HUNTING:
 					monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 					NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
 
@@ -270,11 +270,11 @@ public class QuestRecommendItem : MonoBehaviour {
 						m_NPCObject = null;
 					}
 					break;
-				case _QUESTDATA_.QG_DB_ITEM:
+				case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 					if(m_QuestData.nGoalParam[0, 1] > 0) {
 						monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 
-						// Some DB_ITEM goals store a monster id rather than a group id, so a
+						// Some ZONE_SCORE goals store a monster id rather than a group id, so a
 						// failed group lookup retries by id.
 						if(monsterData == null) {
 							monsterData = _MONSTERDATA_.GetData((uint)m_QuestData.nGoalParam[0, 1]);
@@ -291,7 +291,7 @@ public class QuestRecommendItem : MonoBehaviour {
 						m_TargetIcon.SetIcon(itemData.uIcons[11]);
 					}
 					break;
-				case _QUESTDATA_.QG_OPEN_BOX:
+				case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 					objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0], (byte)m_QuestData.nGoalParam[0, 1]);
 					NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
 
@@ -300,7 +300,7 @@ public class QuestRecommendItem : MonoBehaviour {
 						m_NPCObject = null;
 					}
 					break;
-				case _QUESTDATA_.QG_HOUSE_FARM:
+				case (byte)_QUESTDATA_.QuestGoalType.FIND_ITEM:
 					objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 2], (byte)m_QuestData.nGoalParam[0, 3]);
 					NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
 
@@ -354,9 +354,9 @@ public class QuestRecommendItem : MonoBehaviour {
 			m_QuestStatus.transform.localPosition = new Vector3(0f, 0f, 0f);
 
 			int nCount = 0;
-			// Progress for KILL, DB_ITEM, OPEN_BOX and HOUSE_FARM comes from the server's quest
-			// record. It stays 0 when the quest is not in the list. GET_ITEM and KILL_LIST use the
-			// inventory count passed in instead.
+			// Progress for KILL_NPC, ZONE_SCORE, MAP_TRIGGER_ACTION and FIND_ITEM comes from the
+			// server's quest record. It stays 0 when the quest is not in the list. GET_ITEM and
+			// HUNTING use the inventory count passed in instead.
 			DB_QUEST_DATA quest_data = QuestWnd.GetQuest(m_QuestData.id);
 			if(quest_data != null) {
 				nCount = quest_data.nGoalParam[0];
@@ -371,12 +371,12 @@ public class QuestRecommendItem : MonoBehaviour {
 			}
 
 			switch(m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QG_GET_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
 				itemData = _ITEMDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0]);
 				m_TargetIcon.SetIcon(itemData.uIcons[0]);
 				m_QuestCount.Text = uItemCount.ToString() + "/" + m_QuestData.nGoalParam[0, 1];
 				break;
-			case _QUESTDATA_.QG_KILL:
+			case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
 				m_QuestCount.Text = nCount.ToString() + "/" + m_QuestData.nGoalParam[0, 2];
 				monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
@@ -386,7 +386,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_KILL_LIST:
+			case (byte)_QUESTDATA_.QuestGoalType.HUNTING:
 				m_QuestCount.Text = uItemCount.ToString() + "/" + m_QuestData.nGoalParam[0, 4];
 				monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
@@ -396,7 +396,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_DB_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				if(m_QuestData.nGoalParam[0, 1] > 0) {
 					monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
 
@@ -416,7 +416,7 @@ public class QuestRecommendItem : MonoBehaviour {
 				}
 				m_QuestCount.Text = nCount > 0 ? "OK" : "";
 				break;
-			case _QUESTDATA_.QG_OPEN_BOX:
+			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 				m_QuestCount.Text = nCount > 0 ? "OK" : "";
 				objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 0], (byte)m_QuestData.nGoalParam[0, 1]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
@@ -426,7 +426,7 @@ public class QuestRecommendItem : MonoBehaviour {
 					m_NPCObject = null;
 				}
 				break;
-			case _QUESTDATA_.QG_HOUSE_FARM:
+			case (byte)_QUESTDATA_.QuestGoalType.FIND_ITEM:
 				m_QuestCount.Text = nCount.ToString() + "/" + m_QuestData.nGoalParam[0, 1];
 				objectData = _OBJECTDATA_.GetData((uint)m_QuestData.nGoalParam[0, 2], (byte)m_QuestData.nGoalParam[0, 3]);
 				NPCObjectRes = GData.dataLoadManager.LoadObject(objectData.uPrefeb);
@@ -471,24 +471,24 @@ public class QuestRecommendItem : MonoBehaviour {
 			m_QuestStatus.transform.localPosition = new Vector3(16f, 20f, 0f);
 
 			switch(m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QG_GET_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
 				// For a finished quest, the required amount is shown as both current and goal, for
 				// example "5/5".
 				m_QuestCount.Text = m_QuestData.nGoalParam[0, 1] + "/" + m_QuestData.nGoalParam[0, 1];
 				break;
-			case _QUESTDATA_.QG_KILL:
+			case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
 				m_QuestCount.Text = m_QuestData.nGoalParam[0, 2] + "/" + m_QuestData.nGoalParam[0, 2];
 				break;
-			case _QUESTDATA_.QG_KILL_LIST:
+			case (byte)_QUESTDATA_.QuestGoalType.HUNTING:
 				m_QuestCount.Text = m_QuestData.nGoalParam[0, 4] + "/" + m_QuestData.nGoalParam[0, 4];
 				break;
-			case _QUESTDATA_.QG_DB_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				m_QuestCount.Text = "OK";
 				break;
-			case _QUESTDATA_.QG_OPEN_BOX:
+			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 				m_QuestCount.Text = "OK";
 				break;
-			case _QUESTDATA_.QG_HOUSE_FARM:
+			case (byte)_QUESTDATA_.QuestGoalType.FIND_ITEM:
 				m_QuestCount.Text = m_QuestData.nGoalParam[0, 1] + "/" + m_QuestData.nGoalParam[0, 1];
 				break;
 			}
@@ -583,7 +583,7 @@ public class QuestRecommendItem : MonoBehaviour {
 			return;
 		case _QUESTSTATUS_.QUEST_STATUS_ACCEPTABLE:
 			// Auto quests are accepted directly by the server and need no move to the giver NPC.
-			if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_AUTO) > 0) {
+			if((m_QuestData.uFlag & _QUESTDATA_.FLAG_DIRECTLY) > 0) {
 				CMD_RequestAddQuest packet = new CMD_RequestAddQuest();
 				packet.uQuestID = m_QuestData.id;
 				NetworkTask.PostPacket(packet);
@@ -596,21 +596,21 @@ public class QuestRecommendItem : MonoBehaviour {
 		case _QUESTSTATUS_.QUEST_STATUS_ACCEPTED:
 		case _QUESTSTATUS_.QUEST_STATUS_FAILURE:
 			switch(m_QuestData.cGoalType[0]) {
-			case _QUESTDATA_.QG_GET_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.GET_ITEM:
 				break;
-			case _QUESTDATA_.QG_KILL:
+			case (byte)_QUESTDATA_.QuestGoalType.KILL_NPC:
 				uMonsterGroupID = (uint)m_QuestData.nGoalParam[0, 1];
 				break;
-			case _QUESTDATA_.QG_KILL_LIST:
+			case (byte)_QUESTDATA_.QuestGoalType.HUNTING:
 				uMonsterGroupID = (uint)m_QuestData.nGoalParam[0, 1];
 				break;
-			case _QUESTDATA_.QG_DB_ITEM:
+			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				break;
-			case _QUESTDATA_.QG_OPEN_BOX:
+			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 				uMapID = (uint)m_QuestData.nGoalParam[0, 0];
 				cTag = (byte)m_QuestData.nGoalParam[0, 1];
 				break;
-			case _QUESTDATA_.QG_HOUSE_FARM:
+			case (byte)_QUESTDATA_.QuestGoalType.FIND_ITEM:
 				uMapID = (uint)m_QuestData.nGoalParam[0, 2];
 				cTag = (byte)m_QuestData.nGoalParam[0, 3];
 				break;
@@ -619,7 +619,7 @@ public class QuestRecommendItem : MonoBehaviour {
 		case _QUESTSTATUS_.QUEST_STATUS_FINISHED:
 			// Auto quests are completed directly and the window closes. Other quests move to the
 			// destination NPC.
-			if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_AUTO) > 0) {
+			if((m_QuestData.uFlag & _QUESTDATA_.FLAG_DIRECTLY) > 0) {
 				CMD_RequestFinishQuest packet = new CMD_RequestFinishQuest();
 				packet.uQuestID = m_QuestData.id;
 				NetworkTask.PostPacket(packet);
@@ -672,7 +672,7 @@ public class QuestRecommendItem : MonoBehaviour {
 		}
 
 		// A move is only requested when both the map and the tag are non-zero. GET_ITEM and
-		// DB_ITEM goals, and monster groups without locations, leave both at zero, so the tap does
+		// ZONE_SCORE goals, and monster groups without locations, leave both at zero, so the tap does
 		// nothing beyond the progress update.
 		if(uMapID > 0 && cTag > 0) {
 			CMD_ChangeMapByClient packet = new CMD_ChangeMapByClient();
@@ -696,7 +696,7 @@ public class QuestRecommendItem : MonoBehaviour {
 	/// Accepting and finishing are handled only by the main button.
 	/// </summary>
 	private void OnNPCButtonTap() {
-		if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_AUTO) > 0) {
+		if((m_QuestData.uFlag & _QUESTDATA_.FLAG_DIRECTLY) > 0) {
 			switch(m_cStatus) {
 			case 0:
 			case _QUESTSTATUS_.QUEST_STATUS_SUCCESS:
@@ -719,7 +719,7 @@ public class QuestRecommendItem : MonoBehaviour {
 	/// be shown.
 	/// </summary>
 	private void ShowQuestInfo() {
-		if((m_QuestData.uFlag & (uint)_QUESTDATA_.QuestData.QF_AUTO) > 0) {
+		if((m_QuestData.uFlag & _QUESTDATA_.FLAG_DIRECTLY) > 0) {
 			return;
 		}
 

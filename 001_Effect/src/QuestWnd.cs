@@ -373,7 +373,7 @@ public class QuestWnd : MonoBehaviour
         m_RewardItemInfoTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(724).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(725).pString;
         // Removes the title prefix line from the attribute text, since that text is already shown
         // in the panel title.
-        m_RewardItemInfoContainer.Text = ItemWnd.GetAttrWithText(_GAMEDATA_<uint, _ITEMDATA_>.GetData(itemID)).Replace(_GAMEDATA_<uint, _STRINGDATA_>.GetData(724).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(725).pString + "\n", string.Empty);
+        m_RewardItemInfoContainer.Text = ItemWnd.GetAttrWithText(_GAMEDATA_<uint, _ITEMDATA_>.GetData(itemID), null).Replace(_GAMEDATA_<uint, _STRINGDATA_>.GetData(724).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(725).pString + "\n", string.Empty);
 
         m_RewardItemInfo.gameObject.SetActive(true);
         // Moves the chosen item 5 units toward the camera from the panel so it draws in front of

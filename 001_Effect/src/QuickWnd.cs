@@ -86,15 +86,15 @@ public class QuickWnd : MonoBehaviour {
     {
         DB_ITEM_DATA weapon;
         _ITEMDATA_ weapondata;
-        if ((magicdata.uEquip & _ITEMDATA_.WeaponJobFlagTransform((byte)_ITEMDATA_.Type.CLAW)) != 0)
+        if ((magicdata.uEquip & _ITEMDATA_.WeaponJobFlagTransform((byte)ITEM_TYPE.CLAW)) != 0)
         {
-            if ((weapon = ItemWnd.GetItemBySlot((int)Item.EquipmentSet.SLOT_INDEX.SLOT_WEAPON)) == null) return false;
-            if ((weapondata = _GAMEDATA_<uint, _ITEMDATA_>.GetData(weapon.uItemID)) == null || weapondata.cType != (byte)_ITEMDATA_.Type.CLAW) return false;
+            if ((weapon = ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN)) == null) return false;
+            if ((weapondata = _GAMEDATA_<uint, _ITEMDATA_>.GetData(weapon.uItemID)) == null || weapondata.cType != (byte)ITEM_TYPE.CLAW) return false;
         }
         // Removes the claw bit so that only the other weapon requirements remain.
-        uint weaponflag = magicdata.uEquip & ~_ITEMDATA_.WeaponJobFlagTransform((byte)_ITEMDATA_.Type.CLAW);
+        uint weaponflag = magicdata.uEquip & ~_ITEMDATA_.WeaponJobFlagTransform((byte)ITEM_TYPE.CLAW);
         if (weaponflag == 0) return true;
-        if ((weapon = ItemWnd.GetItemBySlot((int)Item.EquipmentSet.SLOT_INDEX.SLOT_RIGHTHAND)) == null) return false;
+        if ((weapon = ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN)) == null) return false;
         if ((weapondata = _GAMEDATA_<uint, _ITEMDATA_>.GetData(weapon.uItemID)) == null) return false;
         return (magicdata.uEquip & _ITEMDATA_.WeaponJobFlagTransform(weapondata.cType)) != 0;
     }
@@ -249,7 +249,7 @@ public class QuickWnd : MonoBehaviour {
             {
                 m_QuickText[param].Text = "+" + dbdata.GetParam_Equip_Refine().ToString();
             }
-            else if (itemdata.cType == (byte)_ITEMDATA_.Type.PET)
+            else if (itemdata.cType == (byte)ITEM_TYPE.PET)
             {
                 m_QuickText[param].Text = "LV" + dbdata.GetParam_Pet_Level().ToString();
             }
@@ -305,12 +305,12 @@ public class QuickWnd : MonoBehaviour {
             protocol.target = FieldTask.m_FocusNPC.Id;
             NetworkTask.PostPacket(protocol);
         }
-        else if (magicdata.cTarget != _MAGICDATA_.Target.Object
-			&& magicdata.cTarget != _MAGICDATA_.Target.Multi)
+        else if (magicdata.cTarget != _MAGICDATA_.Target.MASTER
+			&& magicdata.cTarget != _MAGICDATA_.Target.PET)
         {
             field.FocusMagic = magicdata;
         }
-        else if (magicdata.cRangeType == (byte)_MAGICDATA_.RangeType.POS)
+        else if (magicdata.cRangeType == 3)
         {
             if (GData.Self == null || GData.Self.prefabobject == null)
             {
@@ -435,16 +435,16 @@ public class QuickWnd : MonoBehaviour {
 
             RequestItemCommand order = new RequestItemCommand();
 
-			if (itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_HUMAN
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_ELF
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_RO
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.PET
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.EGG
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.GAIN
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.MALTA
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.WIND
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.RAIN
-				|| itemdata.cType == (byte)_ITEMDATA_.Type.SNOW
+			if (itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_HUMAN
+				|| itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_ELF
+				|| itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_RO
+				|| itemdata.cType == (byte)ITEM_TYPE.PET
+				|| itemdata.cType == (byte)ITEM_TYPE.EGG
+				|| itemdata.cType == (byte)ITEM_TYPE.GAIN
+				|| itemdata.cType == (byte)ITEM_TYPE.MALTA
+				|| itemdata.cType == (byte)ITEM_TYPE.WIND
+				|| itemdata.cType == (byte)ITEM_TYPE.RAIN
+				|| itemdata.cType == (byte)ITEM_TYPE.SNOW
 				|| _ITEMDATA_.IsWeapon(itemdata.cType)
 				|| _ITEMDATA_.IsEquipment(itemdata.cType)
 				)
@@ -457,7 +457,7 @@ public class QuickWnd : MonoBehaviour {
 
                 // A pet with HP 0 or below also opens a revive dialog priced by pet level. The USE
                 // request is still posted afterwards.
-                if (item.cItemType == (byte)_ITEMDATA_.Type.PET && item.GetParam_Pet_HP() <= 0)
+                if (item.cItemType == (byte)ITEM_TYPE.PET && item.GetParam_Pet_HP() <= 0)
                 {
                     GameObject picAlternative = GData.dataLoadManager.LoadObjectWithCopy("CommonWndAlternative", "Data/GUI/");
                     picAlternative.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
@@ -469,7 +469,7 @@ public class QuickWnd : MonoBehaviour {
                         prot.nPetItemSlot = item.nSlot;
                         // Slot 0 is sent as the revive item slot.
                         prot.nRebornItemSlot = 0;
-                        wnd.m_cType = (int)CommonWnd.Type.PetReborn;
+                        wnd.m_cType = (byte)CommonWnd.REQUEST_TYPE.REQUEST_TYPE_PET_REBORN;
                         wnd.m_protocol = prot;
                         wnd.m_Text.Text = string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(744).pString,
                             _ITEMDATA_.GetPetRebornPrice((int)item.GetParam_Pet_Level()));
@@ -485,16 +485,16 @@ public class QuickWnd : MonoBehaviour {
         }, null, (int index, int param, _ITEMDATA_ itemdata, DB_ITEM_DATA dbdata) => { // Item
             RequestItemCommand order = new RequestItemCommand();
 
-            if (itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_HUMAN
-                || itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_ELF
-                || itemdata.cType == (byte)_ITEMDATA_.Type.PROJECTILE_FOR_RO
-                || itemdata.cType == (byte)_ITEMDATA_.Type.PET
-                || itemdata.cType == (byte)_ITEMDATA_.Type.EGG
-                || itemdata.cType == (byte)_ITEMDATA_.Type.GAIN
-                || itemdata.cType == (byte)_ITEMDATA_.Type.MALTA
-                || itemdata.cType == (byte)_ITEMDATA_.Type.WIND
-                || itemdata.cType == (byte)_ITEMDATA_.Type.RAIN
-                || itemdata.cType == (byte)_ITEMDATA_.Type.SNOW
+            if (itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_HUMAN
+                || itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_ELF
+                || itemdata.cType == (byte)ITEM_TYPE.PROJECTILE_FOR_RO
+                || itemdata.cType == (byte)ITEM_TYPE.PET
+                || itemdata.cType == (byte)ITEM_TYPE.EGG
+                || itemdata.cType == (byte)ITEM_TYPE.GAIN
+                || itemdata.cType == (byte)ITEM_TYPE.MALTA
+                || itemdata.cType == (byte)ITEM_TYPE.WIND
+                || itemdata.cType == (byte)ITEM_TYPE.RAIN
+                || itemdata.cType == (byte)ITEM_TYPE.SNOW
                 || _ITEMDATA_.IsWeapon(itemdata.cType)
                 || _ITEMDATA_.IsEquipment(itemdata.cType)
                 )
@@ -504,7 +504,7 @@ public class QuickWnd : MonoBehaviour {
                 order.nParam1 = -1;
                 order.nParam2 = -1;
 
-                if (dbdata.cItemType == (byte)_ITEMDATA_.Type.PET && dbdata.GetParam_Pet_HP() <= 0)
+                if (dbdata.cItemType == (byte)ITEM_TYPE.PET && dbdata.GetParam_Pet_HP() <= 0)
                 {
                     GameObject picAlternative = GData.dataLoadManager.LoadObjectWithCopy("CommonWndAlternative", "Data/GUI/");
                     picAlternative.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
@@ -515,7 +515,7 @@ public class QuickWnd : MonoBehaviour {
                         C2Mc_RequestPetReborn prot = new C2Mc_RequestPetReborn();
                         prot.nPetItemSlot = dbdata.nSlot;
                         prot.nRebornItemSlot = 0;
-                        wnd.m_cType = (int)CommonWnd.Type.PetReborn;
+                        wnd.m_cType = (byte)CommonWnd.REQUEST_TYPE.REQUEST_TYPE_PET_REBORN;
                         wnd.m_protocol = prot;
                         wnd.m_Text.Text = string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData(744).pString,
                             _ITEMDATA_.GetPetRebornPrice((int)dbdata.GetParam_Pet_Level()));

@@ -268,7 +268,7 @@ public class RefineWnd : MonoBehaviour
             // fall-resistance or appropriation medium stops the request here.
             if (m_nMediumSlot != EMPTY_SLOT_NUM)
             {
-                if (mediumData.cType != (int)_ITEMDATA_.GeneralTaskType.Refine_Tool || mediumData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Resistant_To_Destroy)
+                if (mediumData.cType != _ITEMDATA_.ITEMTYPE_REINFORCE || mediumData.GetReinforceType() != (int)REINFORCE_TYPE.RESISTANT_TO_DESTROY)
                 {
                     m_itemWnd.m_ItemMsgWnd.ShowMsg(_GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)STRING_INDEX.WRONG_MEDIUM_TYPE).pString, false);
                     return;
@@ -315,7 +315,7 @@ public class RefineWnd : MonoBehaviour
             // When embedding, only an appropriation-type refine tool is accepted as the medium.
             if (m_nMediumSlot != EMPTY_SLOT_NUM)
             {
-                if (mediumData.cType != (int)_ITEMDATA_.GeneralTaskType.Refine_Tool || mediumData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Appropriation)
+                if (mediumData.cType != _ITEMDATA_.ITEMTYPE_REINFORCE || mediumData.GetReinforceType() != (int)REINFORCE_TYPE.APPROPRIATION)
                 {
                     m_itemWnd.m_ItemMsgWnd.ShowMsg(_GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)STRING_INDEX.WRONG_GEM_TYPE).pString, false);
                     return;
@@ -336,7 +336,7 @@ public class RefineWnd : MonoBehaviour
             // Reject when the item has no gem slots, all its slots are filled, or the global gem
             // limit is reached. For example, an item with 2 slots and 2 gems gets the "no more
             // slot" message with its name.
-            if (nSlots <= 0 || nEquipGemCount >= nSlots || nEquipGemCount >= (long)_ITEMDATA_.GemSlot.MAX)
+            if (nSlots <= 0 || nEquipGemCount >= nSlots || nEquipGemCount >= _ITEMDATA_.ITEM_MAX_SLOTSNUM)
             {
                 string pString = string.Format(_GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)STRING_INDEX.NO_MORE_GEM_SLOT).pString, (object[])new string[] { eEquipData.pName });
                 m_itemWnd.m_ItemMsgWnd.ShowMsg(pString, false);
@@ -846,20 +846,20 @@ public class RefineWnd : MonoBehaviour
         _ITEMDATA_ itemGameData = itemobj.GetItemData();
         // Accepts only tool items of the refinement or pliers reinforce type. Anything else leaves
         // the panel unchanged.
-        if (itemDbData == null || itemDbData.cItemType != (int)_ITEMDATA_.ItemType.TOOLS
-            || (itemGameData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Refinement
-            && itemGameData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Pliers))
+        if (itemDbData == null || itemDbData.cItemType != _ITEMDATA_.ITEMTYPE_REINFORCE
+            || (itemGameData.GetReinforceType() != (int)REINFORCE_TYPE.WEAPON_REFINE
+            && itemGameData.GetReinforceType() != (int)REINFORCE_TYPE.WEAPON_SHAVE))
             return;
 
         // Clearing first keeps only one of stone, pliers or gem in the shared area.
         DropAllToolsWithoutMedium();
         // 강화아이템 - 리파인 아이템일 경우
-        if (itemGameData.GetReinforceType() == (int)_ITEMDATA_.ReinforceType.Refinement)
+        if (itemGameData.GetReinforceType() == (int)REINFORCE_TYPE.WEAPON_REFINE)
         {
             m_nRefineStoneSlot = itemobj.GetItemSlot();
             m_nPliersSlot = EMPTY_SLOT_NUM;
         }
-        else if(itemGameData.GetReinforceType() == (int)_ITEMDATA_.ReinforceType.Pliers)
+        else if(itemGameData.GetReinforceType() == (int)REINFORCE_TYPE.WEAPON_SHAVE)
         {
             m_nRefineStoneSlot = EMPTY_SLOT_NUM;
             m_nPliersSlot = itemobj.GetItemSlot();
@@ -885,10 +885,10 @@ public class RefineWnd : MonoBehaviour
     {
         DB_ITEM_DATA incomeItemDBData = itemobj.GetItemDBData();
         _ITEMDATA_ incomeItemData = itemobj.GetItemData();
-        if (incomeItemDBData == null || incomeItemDBData.cItemType != (int)_ITEMDATA_.ItemType.TOOLS
-            || (incomeItemData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Resistant_To_Destroy
-            && incomeItemData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Resistant_To_Fall
-            && incomeItemData.GetReinforceType() != (int)_ITEMDATA_.ReinforceType.Appropriation))
+        if (incomeItemDBData == null || incomeItemDBData.cItemType != _ITEMDATA_.ITEMTYPE_REINFORCE
+            || (incomeItemData.GetReinforceType() != (int)REINFORCE_TYPE.RESISTANT_TO_DESTROY
+            && incomeItemData.GetReinforceType() != (int)REINFORCE_TYPE.RESISTANT_TO_FALL
+            && incomeItemData.GetReinforceType() != (int)REINFORCE_TYPE.APPROPRIATION))
             return;
                 
         m_nMediumSlot = itemobj.GetItemSlot();
@@ -902,11 +902,11 @@ public class RefineWnd : MonoBehaviour
         // resistance. String 838 is shown separately when the medium also prevents level loss.
         if (incomeItemData.IsReinforceDestroyAvoiding() == true)
         {
-            if (incomeItemData.GetReinforceType() == (int)_ITEMDATA_.ReinforceType.Resistant_To_Destroy)
+            if (incomeItemData.GetReinforceType() == (int)REINFORCE_TYPE.RESISTANT_TO_DESTROY)
             {
                 m_TextAvoidDestory.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)837).pString;
             }
-            else if (incomeItemData.GetReinforceType() == (int)_ITEMDATA_.ReinforceType.Resistant_To_Fall)
+            else if (incomeItemData.GetReinforceType() == (int)REINFORCE_TYPE.RESISTANT_TO_FALL)
             {
                 m_TextAvoidDestory.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)839).pString;
             }
@@ -937,7 +937,7 @@ public class RefineWnd : MonoBehaviour
         DB_ITEM_DATA cItemObjDBData = itemobj.GetItemDBData();
         _ITEMDATA_ cItemObjData = itemobj.GetItemData();
 
-        if (cItemObjDBData == null || cItemObjDBData.cItemType != (int)_ITEMDATA_.ItemType.GEM)
+        if (cItemObjDBData == null || cItemObjDBData.cItemType != _ITEMDATA_.ITEMTYPE_GEM)
             return;
 
         DropAllToolsWithoutMedium();

@@ -281,7 +281,7 @@ public class SkillWnd : MonoBehaviour
 
 				pSkillButton.m_Button.IsDraggable =	( cMagicLevel >= 1 && 
 													pMagicData != null && 
-													pMagicData.cTarget != _MAGICDATA_.Target.NONE );
+													pMagicData.cTarget != _MAGICDATA_.Target.PASSIVE );
 				
 				
 				i+=3; cCol+=3;
@@ -312,7 +312,7 @@ public class SkillWnd : MonoBehaviour
 
 				pSkillButton.m_Button.IsDraggable =	( cGuardianIndex >= 1 && 
 													pMagicData != null && 
-													pMagicData.cTarget != _MAGICDATA_.Target.NONE );
+													pMagicData.cTarget != _MAGICDATA_.Target.PASSIVE );
 				
 				// The marker is one character but takes two grid columns.
 				i+=1; cCol+=2;

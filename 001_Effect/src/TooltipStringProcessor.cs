@@ -149,7 +149,7 @@ public class TooltipStringProcessor
 
         //Item 버프 능력치 RETURN
 
-        AddLine(DivideWarpWord( ItemWnd.GetAttrWithText(data) ));
+        AddLine(DivideWarpWord( ItemWnd.GetAttrWithText(data, null) ));
          
         // Values other than 0 or 1 add no line here.
         if (LEVEL_TYPE == 1)

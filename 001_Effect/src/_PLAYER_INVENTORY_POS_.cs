@@ -1,10 +1,12 @@
+using Solleren.Network.Protocols.Structure;
+
 /// <summary>
-/// First server slot (DB_ITEM_DATA.nSlot) of each storage: bank slots start at 0, the pack's
-/// after the equipment slots. PIP_PACKUP must equal RequestItemCommand.EQUIPTYPE.EQT_TOTAL and
-/// GData.ITEM_SLOT_OFFSET, which the item window uses for the same offset.
+/// First server slot (DB_ITEM_DATA.nSlot) of the bank's and the pack's item cells: the bank's
+/// items start after its gold, cash and quest slots (the bank window shows slot N in cell N - 3),
+/// the pack's after the worn and hidden slots (slot 26 is the first cell of the item windows).
 /// </summary>
 public enum _PLAYER_INVENTORY_POS_
 {
-	PIP_BANK1	= 0,
-	PIP_PACKUP	= 20,
+	PIP_BANK1	= (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST + 1,
+	PIP_PACKUP	= (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE,
 }

@@ -25,7 +25,7 @@ namespace Android
 		}
 	}
 
-	public class UnitySendMessageQueue : MonoBehaviour
+	internal class UnitySendMessageQueue : MonoBehaviour
 	{
 		static readonly Queue<string[]> s_Messages = new Queue<string[]>();
 		static UnitySendMessageQueue s_Instance;

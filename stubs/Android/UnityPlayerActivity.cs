@@ -55,12 +55,18 @@ namespace Android
 			return false;
 		}
 
-		/// <summary>The user's tap on the terms of service prompt: the answer is kept and sent back.</summary>
+		/// <summary>
+		/// The user's tap on the terms of service prompt, when one is shown: the answer is kept and
+		/// sent back, and the prompt closes.
+		/// </summary>
 		public void AnswerTermsOfService(bool bAccept)
 		{
+			if (m_ServiceAsker == null)
+				return;
 			string answer = bAccept ? ServiceAccept : ServiceRefuse;
 			WriteFile(ServiceConfirm, answer);
 			UnityPlayer.UnitySendMessage(m_ServiceAsker, "onAndroidServiceReceived", answer);
+			m_ServiceAsker = null;
 		}
 
 		public void OpenUrl(string url, bool useJavaScript)

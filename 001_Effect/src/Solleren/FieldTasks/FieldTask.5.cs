@@ -47,9 +47,9 @@ namespace Solleren.FieldTasks
 			{
 				switch ((_QUESTDATA_.QuestGoalType)pQData.cGoalType[j])
 				{
-					case _QUESTDATA_.QuestGoalType.GT_COLLECT:
-					case _QUESTDATA_.QuestGoalType.GT_KILL:
-					case _QUESTDATA_.QuestGoalType.GT_GATHER:
+					case _QUESTDATA_.QuestGoalType.GET_ITEM:
+					case _QUESTDATA_.QuestGoalType.TRANS_ITEM:
+					case _QUESTDATA_.QuestGoalType.FIND_ITEM:
 
 						// Goal parameter 0 is the item id and parameter 1 the required count. For
 						// example, a goal of 5 with 3 held refreshes the windows with 3 and
@@ -76,17 +76,17 @@ namespace Solleren.FieldTasks
 						}
 						break;
 
-					case _QUESTDATA_.QuestGoalType.GT_MAGIC:
-					case _QUESTDATA_.QuestGoalType.GT_QUESTION:
-					case _QUESTDATA_.QuestGoalType.GT_RANDOMEVENT:
+					case _QUESTDATA_.QuestGoalType.KILL_NPC:
+					case _QUESTDATA_.QuestGoalType.KILL_NPC_GROUP:
+					case _QUESTDATA_.QuestGoalType.ZONE_TIME_THROUGH:
 						// For these goals the player's progress counter in the quest record is
 						// compared with parameter 2 as the target.
 						if (dbQData.nGoalParam[j] < pQData.nGoalParam[j, 2])
 							return -1;
 						break;
 
-					case _QUESTDATA_.QuestGoalType.GT_YUYUPOINT:
-					case _QUESTDATA_.QuestGoalType.GT_HANDICRAFTPOINT:
+					case _QUESTDATA_.QuestGoalType.HUNTING:
+					case _QUESTDATA_.QuestGoalType.HUNTING_GROUP:
 
 						// Point goals read the item id from parameter 2 and the required amount
 						// from parameter 4.
@@ -112,7 +112,7 @@ namespace Solleren.FieldTasks
 						}
 						break;
 
-                    case _QUESTDATA_.QuestGoalType.GT_REFINE:
+                    case _QUESTDATA_.QuestGoalType.OWNER_ITEM:
                         num = ItemWnd.GetItemTotalCount((uint)pQData.nGoalParam[j, 0]);
                         if (num < pQData.nGoalParam[j, 1])
                         {
@@ -169,17 +169,17 @@ namespace Solleren.FieldTasks
                         if (num > 0)
                             return -1;
                         break;
-					case _QUESTDATA_.QuestGoalType.GT_NPC:
+					case _QUESTDATA_.QuestGoalType.ZONE_SCORE:
 						if (dbQData.nGoalParam[j] <= 0)
 							return -1;
 						break;
 
-					case _QUESTDATA_.QuestGoalType.GT_MAP:
+					case _QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
 						if (dbQData.nGoalParam[j] == 0)
 							return -1;
 						break;
 
-					case _QUESTDATA_.QuestGoalType.GT_PASS:
+					case _QUESTDATA_.QuestGoalType.TALK_NPC:
 						if (dbQData.nGoalParam[j] == 0)
 							return -1;
 
@@ -193,7 +193,7 @@ namespace Solleren.FieldTasks
 						}
 						break;
 						
-					case _QUESTDATA_.QuestGoalType.GT_ARREST:
+					case _QUESTDATA_.QuestGoalType.ACTION:
 						if (dbQData.nGoalParam[j] < pQData.nGoalParam[j, 0])
 							return -1;
 						break;
@@ -218,12 +218,12 @@ namespace Solleren.FieldTasks
 			{
 				switch (item.ItemData.cStorageType)
 				{
-					case (int)DB_ITEM_DATA.STORAGE.WARE:
+					case (int)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE:
 						if (BankWnd != null)
 							BankWnd.SetItemData(item.ItemData, item.cUpdateType);		
 						break;
 
-					case (int)DB_ITEM_DATA.STORAGE.HOLD:
+					case (int)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE:
 						_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.ItemData.uItemID);
 						foreach (uint qID in pItemData.m_QuestIDList)
 						{
@@ -302,7 +302,7 @@ namespace Solleren.FieldTasks
 			UnityEngine.Debug.Log("ItemUpdate Recive " + param.cStatus + " with Param: " + param.nParam);
 			switch ((UpdateItemStatus.ITEMSTATUS)param.cStatus)
 			{
-				case UpdateItemStatus.ITEMSTATUS.ITEM_PACKAGE_NUM:
+				case UpdateItemStatus.ITEMSTATUS.UPDATE_VALIDSLOT:
 					//new slot
 					int seci = 0, sece = 0;
 					
@@ -322,11 +322,11 @@ namespace Solleren.FieldTasks
 						DB_ITEM_DATA item;
 						if(ItemWnd.g_ItemPackage.TryGetValue(i, out item))
 						{
-							m_StatusObject.m_ItemWnd.SetItemData((int)DB_ITEM_DATA.UPDATE.VALID, item);
+							m_StatusObject.m_ItemWnd.SetItemData((int)PushItem.UPDATETYPE.CLIENT_UPDATE, item);
 						}
 						else
 						{
-							m_StatusObject.m_ItemWnd.SetItemData((int)DB_ITEM_DATA.UPDATE.VALID, null);
+							m_StatusObject.m_ItemWnd.SetItemData((int)PushItem.UPDATETYPE.CLIENT_UPDATE, null);
 						}
 					}
 

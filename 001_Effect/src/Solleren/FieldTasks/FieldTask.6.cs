@@ -326,7 +326,7 @@ namespace Solleren.FieldTasks
 			// Despite the name, bAccountItem is false exactly when the item's storage type is
 			// ACCOUNTSTORAGE. The branches below depend on this inverted meaning.
 			bool bAccountItem = true;
-			if(param.DBItemData.cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ACCOUNTSTORAGE)
+			if(param.DBItemData.cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE)
 			{
 				bAccountItem = false;
 			}
@@ -778,7 +778,7 @@ namespace Solleren.FieldTasks
 					if(!SystemWnd.IsGroupFuncEnable())
 					{
 						CMD_ResponseTargetAction pProtocol = new CMD_ResponseTargetAction();
-						pProtocol.cResponse 		= (int)CMD_ResponseTargetAction.RESPONSE_TYPE.CANCEL;
+						pProtocol.cResponse 		= (int)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						NetworkTask.PostPacket(pProtocol);
 					}
 					else if(null != GData.gameMainObject.guiController.guiCamera)
@@ -821,7 +821,7 @@ namespace Solleren.FieldTasks
 					if(!SystemWnd.IsGuildFuncEnable())
 					{
 						CMD_ResponseTargetAction pProtocol = new CMD_ResponseTargetAction();
-						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSE_TYPE.CANCEL;
+						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						NetworkTask.PostPacket(pProtocol);
 					}
 					else if(null != GData.gameMainObject.guiController.guiCamera)
@@ -845,7 +845,7 @@ namespace Solleren.FieldTasks
 					if(!SystemWnd.IsFriendFuncEnable())
 					{
 						CMD_ResponseTargetAction pProtocol = new CMD_ResponseTargetAction();
-						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSE_TYPE.CANCEL;
+						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						NetworkTask.PostPacket(pProtocol);
 					}
 					else if(null != GData.gameMainObject.guiController.guiCamera)
@@ -870,7 +870,7 @@ namespace Solleren.FieldTasks
 					if(!SystemWnd.IsTradeFuncEnable())
 					{
 						CMD_ResponseTargetAction pProtocol = new CMD_ResponseTargetAction();
-						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSE_TYPE.CANCEL;
+						pProtocol.cResponse = (int)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						NetworkTask.PostPacket(pProtocol);
 					}
 					else if(null != GData.gameMainObject.guiController.guiCamera)

@@ -7,8 +7,8 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 namespace Solleren.FieldTasks
 {
 	/// <summary>
-	/// Handlers of the party, friend, chat, mall and invite packets that HandleMessage passes on:
-	/// each hands the packet to the window that shows it.
+	/// Handlers of the party, guild, friend, chat, mall and invite packets that HandleMessage
+	/// passes on: each hands the packet to the window that shows it.
 	/// </summary>
 	public partial class FieldTask : Task
 	{
@@ -22,6 +22,44 @@ namespace Solleren.FieldTasks
 			{
 				string text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((uint)STRINGDATA_INDEX.TARGET_ACTION_REFUSED).pString;
 				GData.PushMessage(string.Format(text, param.pTargetName), (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_SYSTEM, 0);
+			}
+		}
+
+		/// <summary>
+		/// The guild as the server holds it, sent when it changed since the window's update time:
+		/// the window keeps the time, rank powers and members (rank 0 leads) and shows them, one
+		/// GuildMember row per member.
+		/// </summary>
+		void HandleMessage_PRT_GuildInfo(PRT_GuildInfo param)
+		{
+			GuildWnd wnd = m_StatusObject.m_GuildWnd;
+			wnd.m_lUpdateTime = param.lUpdateTime;
+			wnd.m_cRankPower = param.cRankPower;
+			wnd.m_GuildName.Text = param.pName;
+			wnd.m_Level.Text = param.uLevel.ToString();
+			wnd.m_Exp.Text = param.lExp.ToString();
+			wnd.m_Bulletin.Text = param.pBulletin;
+			wnd.m_MemberNum.Text = param.Members.Length.ToString();
+
+			wnd.m_Members = new SortedList<uint, MemberObj>();
+			wnd.m_MemberList.ClearList(true);
+			foreach (MemberObj member in param.Members)
+			{
+				wnd.m_Members[member.uLoginID] = member;
+				if (member.cRank == 0)
+				{
+					wnd.m_LeaderName.Text = member.pName;
+				}
+				if (GData.Self != null && member.uLoginID == GData.Self.Id)
+				{
+					wnd.m_cSelfRank = member.cRank;
+				}
+
+				UnityEngine.GameObject row = GData.dataLoadManager.LoadObjectWithCopy("GuildMember", "Data/GUI/Guild/");
+				GuildMember guildMember = row.GetComponent<GuildMember>();
+				guildMember.m_MemberObj = member;
+				guildMember.UpdateMemberInfo();
+				wnd.m_MemberList.AddItem(row);
 			}
 		}
 

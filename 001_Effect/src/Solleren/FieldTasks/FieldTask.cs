@@ -552,8 +552,9 @@ namespace Solleren.FieldTasks
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadMoveVector;
 				}
-				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.OTHER
-		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ONESELF_AND_OTHER)
+				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ENEMY
+		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.FRIEND
+		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.SELF_PLUS_TARGET)
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadCastTarget;
 				}

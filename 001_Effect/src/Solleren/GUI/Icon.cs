@@ -37,8 +37,8 @@ public class Icon {
 		IconMaterial.mainTextureScale = new Vector2(1f,1f);
 		renderer.sharedMaterial = IconMaterial;
 
-		// Key items get no count label. All other kinds show "01".
-		if(type != (int)GData.UserItem.KIND.TYPE_KEYITEM){
+		// Key items (the special item type) get no count label. All other kinds show "01".
+		if(type != (int)Oblefen.GameData._ITEMDATA_.ITEMTYPE_SPECIAL){
 			//数値
 			SpriteText st = obj.transform.Find("Value").GetComponent<SpriteText>();
 			st.Text = "01";

@@ -124,6 +124,28 @@ namespace Oblefen.GameData {
         public const uint ITEMID_REBORN = 6001;
 
         /// <summary>
+        /// Ids of the money items, which the bank keeps in its first slots
+        /// (DB_ITEM_DATA.BASE_SLOTINDEX): gold is item 256, cash and quest points follow it.
+        /// </summary>
+        public enum ITEM : uint
+        {
+            GOLD = 256,
+            CASH = 257,
+            QUEST = 258,
+        }
+
+        /// <summary>
+        /// Targets of a reinforce item (GetReinforceEquipType, typeparam3): 0 takes every item and
+        /// 2 the armour, as the column lists them; the weapon value lies past the listed armour kinds.
+        /// </summary>
+        public enum ReinforceEquipType
+        {
+            Both = 0,
+            Armor = 2,
+            Weapon = 13,
+        }
+
+        /// <summary>
         /// Maximum stack count per item type, indexed directly by the type value. Its 47 entries
         /// cover types 0 to 46, so ITEMTYPE_LENGH must equal its length, and a new type needs an
         /// entry at the matching position or every later index shifts.

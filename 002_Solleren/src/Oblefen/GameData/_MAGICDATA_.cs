@@ -128,6 +128,9 @@ namespace Oblefen.GameData {
             FRIEND  = 0x04,     // 우호
             MASTER  = 0x05,     // 주인
             PET     = 0x06,     // 자신의 펫
+            TargetOrPosition = 0x07,    // a target or a point: no row of the table carries it
+            SELF_PLUS_TARGET = 0x08,    // the caster and a target: no row of the table carries it
+            SELF_PLUS_TARGET_SPREAD = 0x09, // the caster and a target, spreading: no row carries it
         };
 
 #region 변수들

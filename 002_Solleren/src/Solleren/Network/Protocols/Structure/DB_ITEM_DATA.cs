@@ -25,6 +25,18 @@ namespace Solleren.Network.Protocols.Structure
             LENGTH                  = 7,
             TARDE_STORAGE           = 10,
         };
+
+        /// <summary>
+        /// First slots (nSlot) of the storages: the bank keeps gold, cash and quest items in slots
+        /// 0 to 2 and its other items from 3 on; the pack starts after the worn and hidden slots.
+        /// </summary>
+        public enum BASE_SLOTINDEX
+        {
+            GOLD                    = 0,
+            CASH                    = 1,
+            QUEST                   = 2,
+            PACKAGE                 = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL,
+        };
 		
 		public const byte MAX_PARAM_DATA = 6;
 

@@ -10,6 +10,21 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 /// </summary>
 public class DB_QUEST_DATA:ProtocolBase
 {
+	////////////////////////////////////////////////////////enums
+	/// <summary>
+	/// Quest states as the field reads them: NONE, START, FIND and COMPLETE are the 0 (not taken),
+	/// 1 (running), 2 (finished) and 5 (goals met) of QuestButton.GetQuestState; CANCEL is the -1
+	/// that FieldTask.CheckQuestIsFinish answers for unmet goals, as START's 1 is its answer for met.
+	/// </summary>
+	public enum STATE : int
+	{
+		CANCEL   = -1,
+		NONE     = 0,
+		START    = 1,
+		FIND     = 2,
+		COMPLETE = 5,
+	};
+
 	////////////////////////////////////////////////////////members
 	public uint uOwnerID;
 	public uint uQuestID;

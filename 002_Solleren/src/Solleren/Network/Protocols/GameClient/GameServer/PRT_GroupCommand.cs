@@ -149,6 +149,13 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
     /// </summary>
     public class ENCMD_GroupCommand : ProtocolBase
     {
+        /// <summary>
+        /// cType values (also in PRT_GroupCommand): KICK takes uTargetLoginID out of the party (the
+        /// sender itself when it leaves), PROMOTE makes it the leader. 0 is an unfilled command.
+        /// </summary>
+        public const byte SERVANT_KICK = 1;
+        public const byte SERVANT_PROMOTE = 2;
+
         public byte cType;
         public uint uFromLoginID;	//发出请求的客户端
         public uint uTargetLoginID;	//目标请求客户端

@@ -77,5 +77,22 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 			COMMAND_SORT,
 			COMMAND_SWAP
 		}
+
+		/// <summary>
+		/// Server slots (DB_ITEM_DATA.nSlot) of the character's items: the worn slots 2 to 13 in
+		/// the order of _ITEMDATA_.EquipmentsSlotTable (7 the weapon, 8 the off hand, 9 the head
+		/// outlook), then the pack from EQT_TOTAL on; the windows count 26 as the first pack slot.
+		/// </summary>
+		public enum EQUIPTYPE
+		{
+			EQT_MAIN		= 7,
+			EQT_SECOND		= 8,
+			EQT_HELMET		= 9,
+			EQT_MASK		= 10,
+			EQT_BACK		= 11,
+			EQT_SUIT		= 13,
+			EQT_TOTAL		= 26,
+			EQT_ITEM_NORMAL	= EQT_TOTAL,
+		}
 	}
 }

@@ -21,6 +21,8 @@ public class UpdateItemStatus:ProtocolBase
 		UPDATE_VALIDSLOT          , 
 		UPDATE_REFORCEMENT_SUCCESS, 
 		UPDATE_REFORCEMENT_FAILED , 
+		ITEM_PACKAGE_RESTRICT     , 
+		ITEM_PACKAGE_LOCK         , 
 	};
 
 	////////////////////////////////////////////////////////members

@@ -1,0 +1,85 @@
+// The host's part: creates what the game's first scene holds, as the Unity editor would from the
+// scene file, then runs the player loop until the game quits (or for the seconds given as argument).
+using System;
+using System.Globalization;
+using UnityEngine;
+using Solleren.Network.Protocols.GameClient.GameServer;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		Android.Plugins.RegisterAll();
+		CreateFirstScene();
+		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
+		int frames = PlayerLoop.Run(seconds);
+		Debug.Log("Start: ran " + frames + " frames");
+	}
+
+	/// <summary>
+	/// The first scene: the main camera with the sound manager, the GUI with its cameras and the
+	/// debug console, the version-check background, and the GameMainObject with its DataLoadManager
+	/// and PatchManager. Inspector values are set before the objects wake, as a scene load does.
+	/// </summary>
+	public static GameMainObject CreateFirstScene()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioListener>();
+		camera.AddComponent<SoundManager>();
+
+		GameObject gui = new GameObject("GUI");
+		Camera guiCamera = NewChild(gui, "GUICamera").AddComponent<Camera>();
+		guiCamera.gameObject.tag = "GUICamera";
+		guiCamera.orthographic = true;
+		guiCamera.orthographicSize = 5f;
+		Camera fadeCamera = NewChild(gui, "GUIFadeCamera").AddComponent<Camera>();
+		fadeCamera.orthographic = true;
+		fadeCamera.orthographicSize = 5f;
+
+		GameObject controller = NewChild(gui, "GUIController");
+		controller.SetActive(false);
+		GUIController guiController = controller.AddComponent<GUIController>();
+		guiController.guiCamera = guiCamera;
+		guiController.guiFadeCamera = fadeCamera;
+		ConsoleGUIController console = controller.AddComponent<ConsoleGUIController>();
+		console.Console = NewTextField(guiCamera.gameObject, "DebugConsole");
+		console.ConsoleInput = NewTextField(guiCamera.gameObject, "DebugConsoleInput");
+		console.DebugButton = NewChild(guiCamera.gameObject, "DebugButton").AddComponent<EZUIButton>();
+
+		GameObject checkBackground = new GameObject("CheckBackground");
+		checkBackground.SetActive(false);
+
+		GameObject main = new GameObject("GameMainObject");
+		main.tag = "GameMainObject";
+		main.SetActive(false);
+		GameMainObject gameMain = main.AddComponent<GameMainObject>();
+		main.AddComponent<DataLoadManager>();
+		PatchManager patch = main.AddComponent<PatchManager>();
+		patch.BeforePatch = PatchManager.BEFOREPATCH.GENERAL;
+		patch.LoginType = C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN;
+		patch.m_ServerType = PatchManager.SERVERTYPE.NONE;
+		gameMain.CheckBackground = checkBackground;
+		gameMain.guiController = guiController;
+		guiController.gameMainObject = gameMain;
+
+		controller.SetActive(true);
+		main.SetActive(true);
+		return gameMain;
+	}
+
+	static UITextField NewTextField(GameObject parent, string name)
+	{
+		UITextField field = NewChild(parent, name).AddComponent<UITextField>();
+		field.spriteText = NewChild(field.gameObject, "Text").AddComponent<SpriteText>();
+		return field;
+	}
+
+	static GameObject NewChild(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+}

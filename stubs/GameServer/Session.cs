@@ -1,0 +1,602 @@
+// Stand-in for the game's servers: one client connection. It reads the client's requests with the
+// game's own protocol classes and answers each with the reply the client waits for, computed from
+// the server's state.
+using System;
+using System.Collections.Generic;
+using System.Net.Sockets;
+using Solleren.Network;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+
+namespace GameServerStandIn
+{
+	public class Session
+	{
+		private static readonly DateTime s_Started = DateTime.Now;
+
+		private readonly GameServer m_Server;
+		private readonly GameServer.Role m_Role;
+		private readonly TcpClient m_Client;
+		private readonly NetworkStream m_Stream;
+		private Account m_Account;
+		/// <summary>The character this map connection plays, after its map login.</summary>
+		public Character m_Character;
+		/// <summary>A target action asked of this character and not yet answered: who asked, what.</summary>
+		private Session m_Asker;
+		private byte m_cAskType;
+
+		public Session(GameServer server, GameServer.Role role, TcpClient client)
+		{
+			m_Server = server;
+			m_Role = role;
+			m_Client = client;
+			m_Stream = client.GetStream();
+		}
+
+		public void Run()
+		{
+			try
+			{
+				byte[] body;
+				while ((body = TcpEndPoint.ReadFrame(m_Stream)) != null)
+				{
+					lock (m_Server.m_Lock)
+					{
+						if (!Handle(ProtocolBase.UnpackProtocolID(body), body)) return;
+					}
+				}
+			}
+			catch (Exception) { }
+			finally
+			{
+				Close();
+			}
+		}
+
+		public void Close()
+		{
+			lock (m_Server.m_Lock)
+			{
+				m_Server.m_Sessions.Remove(this);
+				if (m_Server.m_MapSessions.Remove(this))
+				{
+					m_Character.GetPosition(DateTime.Now, out m_Character.fToX, out m_Character.fToY);
+					m_Character.uMoveMs = 0;
+					m_Character.lLogoutTime = DateTime.Now.Ticks;
+					foreach (Session other in ZoneSessions())
+						other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+				}
+			}
+			m_Client.Close();
+		}
+
+		public void Send(ProtocolBase reply)
+		{
+			reply.Pack();
+			try
+			{
+				lock (this) TcpEndPoint.WriteFrame(m_Stream, reply.Data);
+			}
+			catch (Exception) { }
+		}
+
+		/// <summary>
+		/// Answers one request; false closes the connection.
+		/// </summary>
+		private bool Handle(ProtocolID id, byte[] body)
+		{
+			switch (m_Role)
+			{
+				case GameServer.Role.SignIn: return HandleSignIn(id, body);
+				case GameServer.Role.Login: return HandleLogin(id, body);
+				default: return HandleMap(id, body);
+			}
+		}
+
+		private static T Read<T>(byte[] body) where T : ProtocolBase, new()
+		{
+			T request = new T();
+			request.Unpack(body);
+			return request;
+		}
+
+		#region sign-in
+		private bool HandleSignIn(ProtocolID id, byte[] body)
+		{
+			switch (id)
+			{
+				case ProtocolID.C2A_RequestOauthActive:
+					{
+						// A device token not seen before signs up a new account.
+						C2A_RequestOauthActive req = Read<C2A_RequestOauthActive>(body);
+						Account account = m_Server.FindByToken(req.LoginActiveToken);
+						if (account == null)
+							account = m_Server.FindOrRegister("guest" + (m_Server.m_Accounts.Count + 1), string.Empty);
+						account.pToken = Guid.NewGuid().ToString("N");
+						Send(new A2C_ResponseOauthLogin() { LoginToken = account.pToken, cRequestLoginType = req.RequestLoginType, Success = true });
+					}
+					break;
+				case ProtocolID.C2Ac_RequestOauthCheckActive:
+					{
+						C2Ac_RequestOauthCheckActive req = Read<C2Ac_RequestOauthCheckActive>(body);
+						Account account = m_Server.FindByToken(req.LoginActiveToken);
+						Send(new A2Cr_RequestOauthCheckActive()
+						{
+							RequestActiveType = req.RequestActiveType,
+							RequestLoginType = req.RequestLoginType,
+							RequestAccountID = account == null ? string.Empty : account.pName,
+							RequestSetid = account == null ? 0u : account.uID,
+							requestExist = account != null
+						});
+					}
+					break;
+				// The mall sells nothing here: every mall request is answered as failed.
+				case ProtocolID.C2A_RequestMallStoreStatus:
+					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_STORESTATUS });
+					break;
+				case ProtocolID.C2A_RequestBuyVirtualPoint:
+					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_BUYPOINT });
+					break;
+				case ProtocolID.C2A_RequestVirtualConfirm:
+					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM });
+					break;
+				default:
+					Unanswered(id);
+					break;
+			}
+			return true;
+		}
+		#endregion
+
+		#region login
+		private bool HandleLogin(ProtocolID id, byte[] body)
+		{
+			switch (id)
+			{
+				case ProtocolID.RequestLogin:
+					{
+						// A name not seen before is registered with the password it came with.
+						RequestLogin req = Read<RequestLogin>(body);
+						m_Account = null;
+						if (!string.IsNullOrEmpty(req.pAccount))
+						{
+							Account account = m_Server.FindOrRegister(req.pAccount, req.pPwd ?? string.Empty);
+							if (account.pPwd == (req.pPwd ?? string.Empty)) m_Account = account;
+						}
+						Send(FillLogin(new ResponseLogin()));
+					}
+					break;
+				case ProtocolID.C2M_RequestOauthLogin:
+					{
+						C2M_RequestOauthLogin req = Read<C2M_RequestOauthLogin>(body);
+						m_Account = m_Server.FindByToken(req.pLoginToken);
+						E2C_ResponseOauthLogin reply = new E2C_ResponseOauthLogin();
+						if (m_Account != null)
+							reply.pNewLoginToken = m_Account.pToken = Guid.NewGuid().ToString("N");
+						Send(FillLogin(reply));
+					}
+					break;
+				case ProtocolID.C2E_ChangeCharacter:
+					m_Account = m_Server.FindByCharacter(Read<C2E_ChangeCharacter>(body).uLoginID);
+					Send(FillLogin(new ResponseLogin()));
+					break;
+				case ProtocolID.C2E_CreateNameCheck:
+					Send(new E2C_CreateNameCheck() { cResult = (byte)CheckName(Read<C2E_CreateNameCheck>(body).pCheckName) });
+					break;
+				case ProtocolID.RequestCreateChar:
+					{
+						RequestCreateChar req = Read<RequestCreateChar>(body);
+						ResponseCreateChar reply = new ResponseCreateChar() { cCharIndex = req.cCharIndex, charBaseInfo = new CharacterBaseInformation() };
+						if (m_Account != null && req.cCharIndex < GameServer.SLOT_COUNT && m_Account.aSlot[req.cCharIndex] == null
+							&& CheckName(req.pName) == E2C_CreateNameCheck.NAMERESULT.Yes)
+						{
+							Character chara = m_Server.NewCharacter();
+							chara.pName = req.pName;
+							chara.cJob = req.cJob;
+							chara.cGender = (byte)(req.bSex ? 1 : 0);
+							chara.aAvaBase = new uint[] { req.cPic, req.cHairStyle, req.uHairColor, (uint)(req.cMonth << 8 | req.cDay) };
+							chara.cGuardian = req.cGuardian;
+							chara.cAlign = req.cAlign;
+							m_Account.aSlot[req.cCharIndex] = chara;
+							reply.charBaseInfo = BaseInfo(chara);
+						}
+						Send(reply);
+					}
+					break;
+				case ProtocolID.RequestDeleteChar:
+					{
+						// A deleted slot comes back as an empty slot of the list.
+						byte cIndex = Read<RequestDeleteChar>(body).cCharIndex;
+						if (m_Account == null || cIndex >= GameServer.SLOT_COUNT || m_Account.aSlot[cIndex] == null)
+						{
+							Send(new ResponseDeleteCharFailed() { cAct = 1 });
+							break;
+						}
+						m_Server.m_Characters.Remove(m_Account.aSlot[cIndex].uID);
+						m_Account.aSlot[cIndex] = null;
+						Send(new ResponseCreateChar() { cCharIndex = cIndex, charBaseInfo = new CharacterBaseInformation() });
+					}
+					break;
+				case ProtocolID.RequestAreaList:
+					Send(new ResponseAreaList() { area_info_list = new AreaInformation[] { new AreaInformation() { area_id = GameServer.START_ZONE } } });
+					break;
+				case ProtocolID.RequestEntryArea:
+					{
+						// The entry is granted to the character of that slot; its map login follows.
+						byte cIndex = Read<RequestEntryArea>(body).cCharIndex;
+						ResponseEntryArea reply = new ResponseEntryArea() { pIP = string.Empty };
+						if (m_Account != null && cIndex < GameServer.SLOT_COUNT && m_Account.aSlot[cIndex] != null)
+						{
+							m_Server.m_Entries.Add(m_Account.aSlot[cIndex].uID);
+							reply.is_succeeded = true;
+							reply.pIP = GameServer.HOST;
+							reply.wPort = m_Server.MapPort;
+						}
+						Send(reply);
+					}
+					break;
+				case ProtocolID.C2E_InputInviteCode:
+					{
+						string pCode = Read<C2E_InputInviteCode>(body).pInvitedCode;
+						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited.
+						byte cReturn = 0;
+						foreach (Account inviter in m_Server.m_Accounts.Values)
+						{
+							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
+							{
+								m_Account.bInvited = true;
+								cReturn = 1;
+							}
+						}
+						Send(new E2C_InputInviteCode() { cReturn = cReturn });
+					}
+					break;
+				case ProtocolID.CMD_Disconnect:
+					return false;
+				default:
+					Unanswered(id);
+					break;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Fills a login reply from the session's account: failed when there is none.
+		/// </summary>
+		private ResponseLogin FillLogin(ResponseLogin reply)
+		{
+			reply.is_succeeded = m_Account != null;
+			reply.charBaseInfo = new CharacterBaseInformation[GameServer.SLOT_COUNT];
+			reply.uAreaID = new uint[GameServer.SLOT_COUNT];
+			reply.lLogoutTime = new long[GameServer.SLOT_COUNT];
+			reply.pInviteCode = string.Empty;
+			reply.bInvited = true;
+			for (int i = 0; i < GameServer.SLOT_COUNT; i++)
+			{
+				Character chara = m_Account == null ? null : m_Account.aSlot[i];
+				reply.charBaseInfo[i] = chara == null ? new CharacterBaseInformation() : BaseInfo(chara);
+				reply.uAreaID[i] = chara == null ? 0 : chara.uZone;
+				reply.lLogoutTime[i] = chara == null ? 0 : chara.lLogoutTime;
+			}
+			if (m_Account != null)
+			{
+				reply.bInvited = m_Account.bInvited;
+				reply.pInviteCode = InviteCode(m_Account);
+			}
+			return reply;
+		}
+
+		private static string InviteCode(Account account)
+		{
+			return "INV" + account.uID.ToString("D5");
+		}
+
+		/// <summary>
+		/// Empty or blank names are invalid, names over the client's limit too long, names that
+		/// another character holds blocked.
+		/// </summary>
+		private E2C_CreateNameCheck.NAMERESULT CheckName(string pName)
+		{
+			if (string.IsNullOrWhiteSpace(pName)) return E2C_CreateNameCheck.NAMERESULT.INVALID;
+			if (pName.Length > GameServer.NAME_LIMIT) return E2C_CreateNameCheck.NAMERESULT.TOO_LONG;
+			foreach (Character chara in m_Server.m_Characters.Values)
+				if (string.Equals(chara.pName, pName, StringComparison.OrdinalIgnoreCase)) return E2C_CreateNameCheck.NAMERESULT.Blocked;
+			return E2C_CreateNameCheck.NAMERESULT.Yes;
+		}
+
+		private static CharacterBaseInformation BaseInfo(Character chara)
+		{
+			return new CharacterBaseInformation()
+			{
+				adjust_flag = CharacterBaseInformation._ID | CharacterBaseInformation.NAME | CharacterBaseInformation.AVATAR | CharacterBaseInformation.LVHPMP,
+				id = chara.uID,
+				name = chara.pName,
+				ava_base = chara.aAvaBase,
+				job = chara.cJob,
+				gender = chara.cGender,
+				outlook = chara.aOutlook,
+				level = chara.cLevel,
+				buffdata = new SEND_BUFF_DATA[0]
+			};
+		}
+		#endregion
+
+		#region map
+		private bool HandleMap(ProtocolID id, byte[] body)
+		{
+			if (id != ProtocolID.RequestMapLogin && id != ProtocolID.RequestRelogin && m_Character == null)
+			{
+				Unanswered(id);
+				return id != ProtocolID.CMD_Disconnect;
+			}
+			switch (id)
+			{
+				case ProtocolID.RequestMapLogin:
+					{
+						bool bOk = Enter(Read<RequestMapLogin>(body).login_id);
+						Send(new ResponseMapLogin() { is_succeeded = bOk });
+						if (!bOk) break;
+						Send(GameStatus(m_Character));
+						if (m_Character.m_Friends.Count > 0) Send(FriendList(m_Character.m_Friends.Keys));
+					}
+					break;
+				case ProtocolID.RequestRelogin:
+					{
+						// The reconnect after a map change: the field then asks for the area.
+						Send(new ResponseRelogin() { is_succeeded = Enter(Read<RequestRelogin>(body).login_id) });
+					}
+					break;
+				case ProtocolID.RequestAreaList:
+					Send(GameStatus(m_Character));
+					break;
+				case ProtocolID.CMD_ChangeMapByClient:
+					{
+						// The character leaves its zone and stands at the new map's origin; the
+						// client reconnects with its login id.
+						uint uMapID = Read<CMD_ChangeMapByClient>(body).uMapID;
+						m_Server.m_MapSessions.Remove(this);
+						foreach (Session other in m_Server.m_MapSessions)
+							if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+						m_Character.uZone = uMapID;
+						m_Character.fToX = m_Character.fToY = 0.0f;
+						m_Character.uMoveMs = 0;
+						m_Server.m_Entries.Add(m_Character.uID);
+						Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
+						m_Character = null;
+					}
+					break;
+				case ProtocolID.RequestEmot:
+					{
+						RequestEmot req = Read<RequestEmot>(body);
+						PushEmot emot = new PushEmot() { id = m_Character.uID, emotID = req.cEmotID, nParam = req.nParam };
+						Send(emot);
+						foreach (Session other in ZoneSessions()) other.Send(emot);
+					}
+					break;
+				case ProtocolID.SendInitializedField:
+					// The field is up: it sees the others of its zone, they see it.
+					foreach (Session other in ZoneSessions())
+					{
+						Send(Pop(other.m_Character));
+						other.Send(Pop(m_Character));
+					}
+					break;
+				case ProtocolID.RequestMove:
+					{
+						Vector2D pos = Read<RequestMove>(body).pos;
+						DateTime now = DateTime.Now;
+						Character chara = m_Character;
+						chara.GetPosition(now, out chara.fFromX, out chara.fFromY);
+						chara.fToX = pos.x;
+						chara.fToY = pos.y;
+						chara.tMoveStart = now;
+						chara.uMoveMs = (uint)(Math.Sqrt(pos.GetDistanceDouble(new Vector2D(chara.fFromX, chara.fFromY))) / GameServer.MOVE_SPEED * 1000.0);
+						PushMove move = new PushMove() { id = chara.uID, mobility = MobilityOf(chara) };
+						Send(move);
+						foreach (Session other in ZoneSessions()) other.Send(move);
+					}
+					break;
+				case ProtocolID.RequestChat:
+					{
+						// A chat with a private name goes to that character and back to the sender;
+						// any other goes to the whole zone.
+						RequestChat req = Read<RequestChat>(body);
+						ResponseChat reply = new ResponseChat() { type = req.type, from = m_Character.pName, message = req.message };
+						Send(reply);
+						foreach (Session other in string.IsNullOrEmpty(req.pPrivateName) ? ZoneSessions() : m_Server.m_MapSessions)
+							if (other != this && (string.IsNullOrEmpty(req.pPrivateName) || other.m_Character.pName == req.pPrivateName))
+								other.Send(reply);
+					}
+					break;
+				case ProtocolID.CMD_RequestTargetAction:
+					{
+						CMD_RequestTargetAction req = Read<CMD_RequestTargetAction>(body);
+						Character target;
+						m_Server.m_Characters.TryGetValue(req.target, out target);
+						AskTarget(req.cType, target == null ? string.Empty : target.pName);
+					}
+					break;
+				case ProtocolID.CMD_RequestTargetActionByName:
+					{
+						CMD_RequestTargetActionByName req = Read<CMD_RequestTargetActionByName>(body);
+						AskTarget(req.cType, req.pTargetName);
+					}
+					break;
+				case ProtocolID.CMD_ResponseTargetAction:
+					{
+						// The answer goes back to the asker; an accepted friend invite makes both
+						// good friends.
+						byte cResponse = Read<CMD_ResponseTargetAction>(body).cResponse;
+						Session asker = m_Asker;
+						m_Asker = null;
+						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
+						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
+						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
+						{
+							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
+							asker.m_Character.m_Friends[m_Character.pName] = FRIENDRANK_GOODFRIEND;
+							Send(FriendList(new string[] { asker.m_Character.pName }));
+							asker.Send(asker.FriendList(new string[] { m_Character.pName }));
+						}
+					}
+					break;
+				case ProtocolID.RequestFriendRelationActive:
+					{
+						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
+						// removed; the changed entry is sent back.
+						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
+						if (string.IsNullOrEmpty(req.pRequestName)) break;
+						switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
+						{
+							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOGOODFRIEND: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_GOODFRIEND; break;
+							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
+							case RequestFriendRelationActive.ACTIVETYPE.REMOVE: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+						}
+						Send(FriendList(new string[] { req.pRequestName }));
+						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)
+							m_Character.m_Friends.Remove(req.pRequestName);
+					}
+					break;
+				case ProtocolID.CMD_RequestAddQuest:
+					{
+						// A quest is taken once; its record runs until it is finished.
+						uint uQuestID = Read<CMD_RequestAddQuest>(body).uQuestID;
+						if (m_Character.m_Quests.ContainsKey(uQuestID)) break;
+						DB_QUEST_DATA quest = new DB_QUEST_DATA() { uOwnerID = m_Character.uID, uQuestID = uQuestID, lStartTime = DateTime.Now.Ticks, nGoalParam = new int[0] };
+						m_Character.m_Quests.Add(uQuestID, quest);
+						Send(new PushQuest() { QuestData = quest });
+					}
+					break;
+				case ProtocolID.CMD_RequestFinishQuest:
+					{
+						DB_QUEST_DATA quest;
+						if (!m_Character.m_Quests.TryGetValue(Read<CMD_RequestFinishQuest>(body).uQuestID, out quest) || quest.lFinishTime > 0) break;
+						quest.lFinishTime = DateTime.Now.Ticks;
+						Send(new PushQuest() { QuestData = quest });
+					}
+					break;
+				case ProtocolID.RequestServerTime:
+					Send(new ResponseServerTime() { server_time = (float)(DateTime.Now - s_Started).TotalSeconds, speed = 1.0f });
+					break;
+				case ProtocolID.CMD_Disconnect:
+					return false;
+				default:
+					Unanswered(id);
+					break;
+			}
+			return true;
+		}
+
+		// FriendGroupWnd.FRIENDRANK values.
+		private const ushort FRIENDRANK_NORELATION = 0;
+		private const ushort FRIENDRANK_BLACKLIST = 1;
+		private const ushort FRIENDRANK_GOODFRIEND = 2;
+
+		/// <summary>
+		/// Asks the named character in the map; one not there, or already asked, refuses at once.
+		/// </summary>
+		private void AskTarget(byte cType, string pTargetName)
+		{
+			Session target = m_Server.m_MapSessions.Find(other => other != this && other.m_Character.pName == pTargetName);
+			if (target == null || target.m_Asker != null)
+			{
+				Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName ?? string.Empty });
+				return;
+			}
+			target.m_Asker = this;
+			target.m_cAskType = cType;
+			target.Send(new PRT_RequestTargetAction() { cType = cType, pRequestName = m_Character.pName, pTeamName = string.Empty });
+		}
+
+		/// <summary>
+		/// The named entries of this character's friend list, each marked online when in the map.
+		/// </summary>
+		private PRT_FRIENDLISTDATA FriendList(IEnumerable<string> names)
+		{
+			List<FRIENDLISTDATA> list = new List<FRIENDLISTDATA>();
+			foreach (string pName in names)
+			{
+				ushort wRank;
+				m_Character.m_Friends.TryGetValue(pName, out wRank);
+				bool bOnline = m_Server.m_MapSessions.Exists(other => other.m_Character.pName == pName);
+				list.Add(new FRIENDLISTDATA() { pName = pName, cOnLineStatus = (byte)(bOnline ? 1 : 0), wRelationRank = (short)wRank });
+			}
+			return new PRT_FRIENDLISTDATA() { AllData = list.ToArray() };
+		}
+
+		/// <summary>
+		/// Binds this connection to a character that was granted entry; each grant serves once.
+		/// </summary>
+		private bool Enter(uint uCharID)
+		{
+			Character chara;
+			if (m_Character != null || !m_Server.m_Entries.Remove(uCharID) || !m_Server.m_Characters.TryGetValue(uCharID, out chara))
+				return false;
+			m_Character = chara;
+			m_Server.m_MapSessions.Add(this);
+			return true;
+		}
+
+		/// <summary>The other map sessions in this character's zone.</summary>
+		private List<Session> ZoneSessions()
+		{
+			List<Session> list = new List<Session>();
+			foreach (Session other in m_Server.m_MapSessions)
+				if (other != this && other.m_Character.uZone == m_Character.uZone) list.Add(other);
+			return list;
+		}
+
+		private static Mobility MobilityOf(Character chara)
+		{
+			float x, y;
+			DateTime now = DateTime.Now;
+			chara.GetPosition(now, out x, out y);
+			uint uLeft = (uint)Math.Max(0.0, chara.uMoveMs - (now - chara.tMoveStart).TotalMilliseconds);
+			return new Mobility() { timeBegin = 0, timeEnd = uLeft, begin = new Vector2D(x, y), end = new Vector2D(chara.fToX, chara.fToY) };
+		}
+
+		private static PushCharacterPop Pop(Character chara)
+		{
+			return new PushCharacterPop()
+			{
+				avatar_info = BaseInfo(chara),
+				mobility = MobilityOf(chara),
+				flag = chara.cGender == 1 ? PushCharacterPop.FLAG_SEX_BOY : (byte)0
+			};
+		}
+
+		private static ResponseCurrentGameStatus GameStatus(Character chara)
+		{
+			float x, y;
+			chara.GetPosition(DateTime.Now, out x, out y);
+			return new ResponseCurrentGameStatus()
+			{
+				characterInfo = BaseInfo(chara),
+				zone_id = chara.uZone,
+				position = new Vector2D(x, y),
+				max_hp = 100, hp = 100, max_mp = 50, mp = 50,
+				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
+				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
+				max_weight = 1000,
+				reborn_map = GameServer.START_ZONE,
+				cGuardian = chara.cGuardian,
+				cAlign = chara.cAlign,
+				QuestData = new List<DB_QUEST_DATA>(chara.m_Quests.Values).ToArray(),
+				ItemData = new DB_ITEM_DATA[0],
+				JobData = new DB_JOB_DATA[0],
+				magic_level = new byte[0],
+				CooldownData = new DB_COOLDOWN_DATA[0],
+				QuickKeyData = new DB_QUICK_KEY_DATA(),
+				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
+				TotalValidSlot = 30
+			};
+		}
+		#endregion
+
+		private void Unanswered(ProtocolID id)
+		{
+			Console.WriteLine("GameServer(" + m_Role + "): no answer for " + id);
+		}
+	}
+}

@@ -28,6 +28,9 @@ public static class Program
 		camera.AddComponent<Camera>();
 		camera.AddComponent<AudioListener>();
 		camera.AddComponent<SoundManager>();
+		camera.AddComponent<FieldCamera>();
+		camera.AddComponent<CameraRayCheck>();
+		new GameObject("Simplify Camera").AddComponent<Camera>().gameObject.AddComponent<SimplifyCamera>();
 
 		GameObject gui = new GameObject("GUI");
 		Camera guiCamera = NewChild(gui, "GUICamera").AddComponent<Camera>();
@@ -43,6 +46,15 @@ public static class Program
 		GUIController guiController = controller.AddComponent<GUIController>();
 		guiController.guiCamera = guiCamera;
 		guiController.guiFadeCamera = fadeCamera;
+		guiController.fieldGUIPanelManager = NewChild(guiCamera.gameObject, "FieldGUIPanelManager").AddComponent<UIPanelManager>();
+		guiController.stateCommonGUIPanelManager = NewChild(guiCamera.gameObject, "StateCommonGUIPanelManager").AddComponent<UIPanelManager>();
+		guiController.debugGUIPanelManager = NewChild(guiCamera.gameObject, "DebugGUIPanelManager").AddComponent<UIPanelManager>();
+		NewChild(guiController.debugGUIPanelManager.gameObject, "DebugConsole");
+		guiController.fadeGUIPanelManager = NewChild(fadeCamera.gameObject, "FadeGUIPanelManager").AddComponent<UIPanelManager>();
+		GameObject fadeObject = NewChild(NewChild(guiController.fadeGUIPanelManager.gameObject, "FadePanel"), "FadeObject");
+		fadeObject.tag = "FadeObject";
+		fadeObject.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Transparent/Diffuse"));
+		fadeObject.AddComponent<SimpleSprite>();
 		ConsoleGUIController console = controller.AddComponent<ConsoleGUIController>();
 		console.Console = NewTextField(guiCamera.gameObject, "DebugConsole");
 		console.ConsoleInput = NewTextField(guiCamera.gameObject, "DebugConsoleInput");
@@ -55,7 +67,8 @@ public static class Program
 		main.tag = "GameMainObject";
 		main.SetActive(false);
 		GameMainObject gameMain = main.AddComponent<GameMainObject>();
-		main.AddComponent<DataLoadManager>();
+		DataLoadManager dataLoad = main.AddComponent<DataLoadManager>();
+		dataLoad.usePatcherMainObject = ((GameObject)Resources.Load("PatchAndMaintenance/Prefabs/PatcherMainObject")).GetComponent<PatcherMainObject>();
 		PatchManager patch = main.AddComponent<PatchManager>();
 		patch.BeforePatch = PatchManager.BEFOREPATCH.GENERAL;
 		patch.LoginType = C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN;

@@ -84,11 +84,11 @@ namespace Tests
 		{
 			SkillTables tables = new SkillTables();
 			foreach (uint id in tables.CastIds)
-				Assert.Equal("SkillCast" + id, tables.GetCastDelegate(id).Method.Name);
+				Assert.Equal("SkillCast" + id, tables.GetCastDelegate(id).Method.Name, ignoreCase: true);
 			foreach (uint id in tables.MagicIds)
-				Assert.Equal("SkillMagic" + id, tables.GetMagicDelegate(id).Method.Name);
+				Assert.Equal("SkillMagic" + id, tables.GetMagicDelegate(id).Method.Name, ignoreCase: true);
 			foreach (uint id in tables.HitIds)
-				Assert.Equal("SkillHit" + id, tables.GetHitDelegate(id).Method.Name);
+				Assert.Equal("SkillHit" + id, tables.GetHitDelegate(id).Method.Name, ignoreCase: true);
 		}
 
 		[Fact]

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in is one static world: test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	[Collection("Engine")]

@@ -29,16 +29,8 @@ namespace Tests
 				Console.SetOut(console);
 				Console.SetError(errors);
 			}
-			string text = log.ToString();
-			Assert.Matches(@"SharpUnit: ran \d+ tests, \d+ failed", text);
-			foreach (string test in new[] { "BinaryPack.BinaryPack_Test.CheckBase", "Database_Test.DatabaseSetdataFindById",
-				"Logger_Test.NotCallWarningMethodWhenFilteredWarning", "SubCommandSupporter_Test.ShouldThrowTargetParameterCountException",
-				"DebugCommandSystem_Test.ShouldThrowExceptionWhenExecuteInvalidClass", "TrialPath_Test.TrailPathGetCurrentPositionReturnVector" })
-				Assert.Contains("SharpUnit passed: Solleren.Tests.Units." + test + Environment.NewLine, text);
-			// Only the tests that load data files the first commit does not hold (NpcSetup_001, itemInfo) may fail.
-			foreach (string line in text.Split('\n'))
-				if (line.Contains("SharpUnit failed: "))
-					Assert.Matches(@"DataTsvParser_Test\.(DataTsvParserInitializeCreate|DataTsvParserGetLineData|CannotDataTsvParserGetLineData):|ItemInfo_Test\.IitemInfoLoaderDataLoad:", line);
+			// every [UnitTest] under Solleren/Tests is found and passes
+			Assert.Contains("SharpUnit: ran 66 tests, 0 failed", log.ToString());
 		}
 
 		[Fact]

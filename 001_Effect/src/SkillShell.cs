@@ -45,13 +45,19 @@ public class SkillShell : MonoBehaviour
                 break;
         }
 
-        // The script runs inside this coroutine, so the shell knows when it has ended.
-        while (script != null && script.MoveNext())
+        // The script runs inside this coroutine, so the shell knows when it has ended, also when it
+        // stops on an error.
+        try
         {
-            yield return script.Current;
+            while (script != null && script.MoveNext())
+            {
+                yield return script.Current;
+            }
         }
-
-        m_bIsFinished = true;
+        finally
+        {
+            m_bIsFinished = true;
+        }
     }
 
     void Update()

@@ -255,7 +255,7 @@ public class TitleWnd : MonoBehaviour
 	{
 		switch ( SelectLoginType )
 		{
-			case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
+			case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
 				{
 					//	Disable Buttons
 					DisableButton();
@@ -366,7 +366,7 @@ public class TitleWnd : MonoBehaviour
 			g_uAreaID = (uint)m_IPList.SelectedItem.Index;
 			switch ( GData.PatchManager.LoginType )
 			{
-				case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
+				case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
 					{
 						//	Message_Dummy_Login.
 						GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_Login_Start, new MessageObject_Dummy_Login_Start( 0 , g_uAreaID, m_Account.Text, m_Pwd.Text ) );
@@ -687,7 +687,7 @@ public class TitleWnd : MonoBehaviour
 
 		switch( GData.PatchManager.LoginType )
 		{
-			case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
+			case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
 				{
 					Utilities.setActive(m_LoginWnd.gameObject, true);
 					Utilities.setActive(m_Safe.gameObject, false);

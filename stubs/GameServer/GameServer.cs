@@ -4,6 +4,7 @@
 // quests),
 // each on its own port of 127.0.0.1 only. It speaks the game's own protocol classes over
 // TcpEndPoint's framing and keeps a small in-memory state.
+// The patch server beside them: PatchServer.cs.
 // Start: dotnet run --project stubs/GameServer [sign-in port] [login port] [map port]
 using System;
 using System.Collections.Generic;
@@ -181,11 +182,13 @@ namespace GameServerStandIn
 		public static void Main(string[] args)
 		{
 			using (GameServer server = new GameServer())
+			using (PatchServer patch = new PatchServer())
 			{
 				server.Start(args.Length > 0 ? ushort.Parse(args[0]) : SIGNIN_PORT,
 					args.Length > 1 ? ushort.Parse(args[1]) : LOGIN_PORT,
 					args.Length > 2 ? ushort.Parse(args[2]) : MAP_PORT);
-				Console.WriteLine("GameServer on " + HOST + ": sign-in " + server.SignInPort + ", login " + server.LoginPort + ", map " + server.MapPort + " (Ctrl+C stops)");
+				patch.Start(PatchServer.PATCH_PORT);
+				Console.WriteLine("GameServer on " + HOST + ": sign-in " + server.SignInPort + ", login " + server.LoginPort + ", map " + server.MapPort + ", patch http " + PatchServer.PATCH_PORT + " (Ctrl+C stops)");
 				ManualResetEvent stop = new ManualResetEvent(false);
 				Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
 				stop.WaitOne();

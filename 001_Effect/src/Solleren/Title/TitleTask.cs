@@ -284,7 +284,7 @@ namespace Solleren.Title
         {
             switch (GData.PatchManager.LoginType)
             {
-                case C2A_RequestOauthActive.LOGINTYPE.TOKEN:
+                case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
                     //Entry verification packet starts
                     NetworkTask.PostPacket(new RequestLogin()
                     {

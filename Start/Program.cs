@@ -3,7 +3,9 @@
 using System;
 using System.Globalization;
 using UnityEngine;
+using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Tasks.Base;
 
 public static class Program
 {
@@ -13,7 +15,11 @@ public static class Program
 		CreateFirstScene();
 		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
 		int frames = PlayerLoop.Run(seconds);
-		Debug.Log("Start: ran " + frames + " frames");
+		string tasks = "";
+		if (GData.taskScheduler != null)
+			foreach (TaskType type in Enum.GetValues(typeof(TaskType)))
+				if (GData.TryGetTask(type)) tasks += " " + type;
+		Debug.Log("Start: ran " + frames + " frames; tables loaded: " + GameData.Instance.m_bLoadXmlEnd + "; tasks:" + (tasks == "" ? " none" : tasks));
 	}
 
 	/// <summary>

@@ -62,7 +62,7 @@ public class CommonWnd : MonoBehaviour
     void OnDestroy()
     {
         // Releases the single-dialog slot when the tracked dialog goes away.
-        if( g_LockWnd == this )
+        if( g_LockWnd == this.gameObject )
             g_LockWnd = null;
 
                            //不能建

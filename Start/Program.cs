@@ -24,8 +24,9 @@ public static class Program
 
 	/// <summary>
 	/// The first scene: the main camera with the sound manager, the GUI with its cameras and the
-	/// debug console, the version-check background, and the GameMainObject with its DataLoadManager
-	/// and PatchManager. Inspector values are set before the objects wake, as a scene load does.
+	/// debug console, the field's touch pad, the version-check background, and the GameMainObject
+	/// with its DataLoadManager, PatchManager and the frame-rate, memory and vertex-count displays.
+	/// Inspector values are set before the objects wake, as a scene load does.
 	/// </summary>
 	public static GameMainObject CreateFirstScene()
 	{
@@ -66,6 +67,16 @@ public static class Program
 		console.ConsoleInput = NewTextField(guiCamera.gameObject, "DebugConsoleInput");
 		console.DebugButton = NewChild(guiCamera.gameObject, "DebugButton").AddComponent<EZUIButton>();
 
+		GameObject pad = new GameObject("VirtualPad");
+		pad.tag = "VirtualPad";
+		pad.AddComponent<BoxCollider>();
+		foreach (string name in new string[] { "VirtualPadGroundSprite", "VirtualPadMovableSprite" })
+		{
+			GameObject sprite = NewChild(pad, name);
+			sprite.AddComponent<MeshRenderer>();
+			sprite.AddComponent<SimpleSprite>();
+		}
+
 		GameObject checkBackground = new GameObject("CheckBackground");
 		checkBackground.SetActive(false);
 
@@ -79,6 +90,9 @@ public static class Program
 		patch.BeforePatch = PatchManager.BEFOREPATCH.GENERAL;
 		patch.LoginType = C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN;
 		patch.m_ServerType = PatchManager.SERVERTYPE.NONE;
+		main.AddComponent<FPSDisplay>();
+		main.AddComponent<MemoryUsageDisplay>();
+		main.AddComponent<VertexCountDisplay>();
 		gameMain.CheckBackground = checkBackground;
 		gameMain.guiController = guiController;
 		guiController.gameMainObject = gameMain;

@@ -1,8 +1,10 @@
 using System;
-using System.Diagnostics;
-using System.Threading;
+using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using Oblefen.GameData;
+using Solleren.FieldTasks;
+using Solleren.GUI.VirtualPadInput;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
@@ -15,83 +17,69 @@ namespace Tests
 	{
 		public StartTests() { PlayerLoop.Reset(); }
 
-		/// <summary>Runs frames until the game got there; the servers answer in real time.</summary>
-		static void RunUntil(Func<bool> done)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!done() && watch.ElapsedMilliseconds < 10000)
-			{
-				PlayerLoop.RunFrame();
-				Thread.Sleep(5);
-			}
-			Assert.True(done());
-		}
-
-		/// <summary>What the widget library sends a button the player touches.</summary>
-		static void Touch(EZUIButton button, POINTER_INFO.INPUT_EVENT evt)
-		{
-			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
-			button.OnInput(ref ptr);
-		}
-
 		/// <summary>
 		/// The first scene against the servers' stand-in on the ports the client reads: version
-		/// check, patch, tables, title; then a player logs in, creates a character and enters with it.
+		/// check, patch, tables, title; then a player logs in, creates a character and enters the
+		/// field with it, where a tap on the ground sends the move the server keeps.
 		/// </summary>
 		[Fact]
 		public void StartLogsInCreatesACharacterAndEntersTheField()
 		{
-			using (GameServer server = new GameServer())
-			using (PatchServer patch = new PatchServer())
+			try
 			{
-				server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
-				patch.Start(PatchServer.PATCH_PORT);
-				// the table load of a fresh process, which LoadXml waits for
-				GameData.Instance.m_bLoadXmlEnd = false;
-
-				Program.CreateFirstScene();
-				PlayerLoop.RunFrame();
+				FieldLogin.Start();
 				Assert.Equal("1", _GAMEDATA_<uint, _STRINGDATA_>.GetData(3300).pString);
-
-				RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.True(GameData.Instance.m_bLoadXmlEnd);
 				Assert.NotNull(GData.PlayerParams);
-				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				TitleWnd title = FieldLogin.Title;
 				Assert.Equal(8, title.m_IPList.Count);
 
-				// the start button calls StartButtonPush (wired in the window's inspector)
-				title.m_Account.Text = "nia";
-				title.m_Pwd.Text = "pw";
-				title.StartButtonPush();
-				RunUntil(() => title.m_CharListWnd.activeSelf);
-				Assert.Equal("pw", server.m_Accounts["nia"].pPwd);
+				FieldLogin.Login("nia", "pw");
+				Assert.Equal("pw", FieldLogin.Server.m_Accounts["nia"].pPwd);
 				Assert.Equal("Create Character", title.m_CharName[0].Text);
 
-				// an empty slot opens the creation after the prologue, which a held touch skips
-				Touch(title.m_CreateButton[0], POINTER_INFO.INPUT_EVENT.TAP);
-				RunUntil(() =>
-				{
-					Touch(title.m_FullBlackWnd, POINTER_INFO.INPUT_EVENT.PRESS);
-					return title.m_CreateCharWnd.activeSelf && !title.m_FullBlackWnd.gameObject.activeSelf;
-				});
-				title.m_CreateName.Text = "Nia";
-				title.m_BtnMonth.Text = "12";
-				title.m_BtnDay.Text = "25";
-				title.CreateChar();
-				RunUntil(() => title.m_TargetButton[0].methodToInvoke == "LoginChar1");
+				FieldLogin.CreateChar("Nia");
 				Assert.Equal("Nia", title.m_CharName[0].Text);
 				Assert.Equal("12 / 25", title.m_CharBirthDay[0].Text);
 
-				Touch(title.m_TargetButton[0], POINTER_INFO.INPUT_EVENT.TAP);
-				RunUntil(() => GData.TryGetTask(TaskType.FieldTask));
-				Assert.Single(server.m_MapSessions);
+				FieldLogin.SelectChar();
+				Assert.Single(FieldLogin.Server.m_MapSessions);
 
-				// GameMainObject.OnDestroy empties the tables; the other tests read them loaded
-				PlayerLoop.Reset();
-				GameData.Instance.m_bLoadXmlEnd = false;
-				GameData.Instance.LoadDataFromXML(1);
-				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);
-				_QUESTDATA_.InitTakeNarrate();
+				// the field loads (the pad is on once it has): the status panel under the GUI
+				// camera, the self avatar where the server has it
+				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
+				Assert.Equal("Nia", GData.Self.DisplayName);
+				Assert.NotNull(GData.Self.prefabobject);
+				Assert.Equal(GData.gameMainObject.guiController.guiCamera.transform, field.m_StatusObject.transform.parent);
+				Assert.Equal(field.m_StatusObject.transform, field.m_StatusObject.m_ItemWnd.transform.parent);
+				Character chara = FieldLogin.Server.m_Characters.Values.Single();
+				chara.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(y, GData.Self.GetPosition().z, 2);
+
+				// the field runs frame after frame without faults
+				TextWriter errors = Console.Error;
+				StringWriter log = new StringWriter();
+				Console.SetError(log);
+				try { PlayerLoop.RunFrames(30); }
+				finally { Console.SetError(errors); }
+				Assert.DoesNotContain("Exception", log.ToString());
+
+				// a tap on the ground: the pad reports the touch beginning and ending on one spot;
+				// the server walks the character to the point of the ground under it
+				VirtualPadInputData touch = new VirtualPadInputData() { phase = VirtualPadInputData.InputPhase.Began, position = new Vector2(700, 200) };
+				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(touch.position), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
+				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+				touch.phase = VirtualPadInputData.InputPhase.Ended;
+				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+				FieldLogin.RunUntil(() => chara.fToX != x || chara.fToY != y);
+				Assert.Equal(ground.point.x, chara.fToX, 2);
+				Assert.Equal(ground.point.z, chara.fToY, 2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
 			}
 		}
 	}

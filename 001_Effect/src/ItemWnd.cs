@@ -352,7 +352,7 @@ public class ItemWnd : MonoBehaviour
 			return null;
 		UIListItemContainer[] itemPage = m_ItemList.GetComponentsInChildren<UIListItemContainer>(true);
 		ItemButton[] item = itemPage[page].GetComponentsInChildren<ItemButton>(true);
-		return item[inSlot];
+		return item[inSlot % 25];
 	}
 	/// <summary>
 	/// Picks the lowest occupied bag slot (EQT_TOTAL .. EQT_TOTAL+124), scrolls its page into view

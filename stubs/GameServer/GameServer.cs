@@ -20,7 +20,7 @@ namespace GameServerStandIn
 	/// One account: the name and password of the login server, its sign-in token and three
 	/// character slots.
 	/// </summary>
-	public class Account
+	public partial class Account
 	{
 		public uint uID;
 		public string pName;
@@ -34,7 +34,7 @@ namespace GameServerStandIn
 	/// One character and where it stands. A move is kept as its start, end and times, so the
 	/// position at any moment is known.
 	/// </summary>
-	public class Character
+	public partial class Character
 	{
 		public uint uID;
 		public string pName;
@@ -63,7 +63,7 @@ namespace GameServerStandIn
 		}
 	}
 
-	public class GameServer : IDisposable
+	public partial class GameServer : IDisposable
 	{
 		/// <summary>PatchManager.OauthRemotePort for SERVERTYPE.NONE.</summary>
 		public const ushort SIGNIN_PORT = 62002;
@@ -181,6 +181,9 @@ namespace GameServerStandIn
 
 		public static void Main(string[] args)
 		{
+			// The answers of the field (quests, shops, items) read the game's own tables.
+			Oblefen.GameData.GameData.Instance.LoadDataFromXML(1);
+			while (!Oblefen.GameData.GameData.Instance.m_bLoadXmlEnd) Thread.Sleep(10);
 			using (GameServer server = new GameServer())
 			using (PatchServer patch = new PatchServer())
 			{

@@ -11,7 +11,7 @@ using Solleren.Network.Protocols.Structure;
 
 namespace GameServerStandIn
 {
-	public class Session
+	public partial class Session
 	{
 		private static readonly DateTime s_Started = DateTime.Now;
 
@@ -59,6 +59,7 @@ namespace GameServerStandIn
 			lock (m_Server.m_Lock)
 			{
 				m_Server.m_Sessions.Remove(this);
+				if (m_Trade != null) ConfirmTrade(true);
 				if (m_Server.m_MapSessions.Remove(this))
 				{
 					m_Character.GetPosition(DateTime.Now, out m_Character.fToX, out m_Character.fToY);
@@ -339,6 +340,7 @@ namespace GameServerStandIn
 						if (!bOk) break;
 						Send(GameStatus(m_Character));
 						if (m_Character.m_Friends.Count > 0) Send(FriendList(m_Character.m_Friends.Keys));
+						if (m_Server.GuildOf(m_Character) != null) Send(GuildInfo(m_Server.GuildOf(m_Character)));
 					}
 					break;
 				case ProtocolID.RequestRelogin:
@@ -381,6 +383,7 @@ namespace GameServerStandIn
 						Send(Pop(other.m_Character));
 						other.Send(Pop(m_Character));
 					}
+					SendTalkables();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -432,6 +435,7 @@ namespace GameServerStandIn
 						m_Asker = null;
 						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
+						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
 						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -458,34 +462,25 @@ namespace GameServerStandIn
 							m_Character.m_Friends.Remove(req.pRequestName);
 					}
 					break;
-				case ProtocolID.CMD_RequestAddQuest:
-					{
-						// A quest is taken once; its record runs until it is finished.
-						uint uQuestID = Read<CMD_RequestAddQuest>(body).uQuestID;
-						if (m_Character.m_Quests.ContainsKey(uQuestID)) break;
-						DB_QUEST_DATA quest = new DB_QUEST_DATA() { uOwnerID = m_Character.uID, uQuestID = uQuestID, lStartTime = DateTime.Now.Ticks, nGoalParam = new int[0] };
-						m_Character.m_Quests.Add(uQuestID, quest);
-						Send(new PushQuest() { QuestData = quest });
-					}
-					break;
-				case ProtocolID.CMD_RequestFinishQuest:
-					{
-						DB_QUEST_DATA quest;
-						if (!m_Character.m_Quests.TryGetValue(Read<CMD_RequestFinishQuest>(body).uQuestID, out quest) || quest.lFinishTime > 0) break;
-						quest.lFinishTime = DateTime.Now.Ticks;
-						Send(new PushQuest() { QuestData = quest });
-					}
-					break;
 				case ProtocolID.RequestServerTime:
 					Send(new ResponseServerTime() { server_time = (float)(DateTime.Now - s_Started).TotalSeconds, speed = 1.0f });
 					break;
 				case ProtocolID.CMD_Disconnect:
 					return false;
 				default:
+					// The field's windows each answer their own requests in a part of their own.
+					foreach (Func<ProtocolID, byte[], bool> handler in FieldHandlers())
+						if (handler(id, body)) return true;
 					Unanswered(id);
 					break;
 			}
 			return true;
+		}
+
+		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
+		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
+		{
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleItems, HandleTradeGuild, HandleQuests, HandleSkills };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -506,7 +501,7 @@ namespace GameServerStandIn
 			}
 			target.m_Asker = this;
 			target.m_cAskType = cType;
-			target.Send(new PRT_RequestTargetAction() { cType = cType, pRequestName = m_Character.pName, pTeamName = string.Empty });
+			target.Send(new PRT_RequestTargetAction() { cType = RequestTypeOf(cType), pRequestName = m_Character.pName, pTeamName = TeamNameOf(cType) });
 		}
 
 		/// <summary>
@@ -575,7 +570,7 @@ namespace GameServerStandIn
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = 100, hp = 100, max_mp = 50, mp = 50,
+				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = 50, mp = 50,
 				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
 				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
 				max_weight = 1000,
@@ -583,11 +578,12 @@ namespace GameServerStandIn
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
 				QuestData = new List<DB_QUEST_DATA>(chara.m_Quests.Values).ToArray(),
-				ItemData = new DB_ITEM_DATA[0],
-				JobData = new DB_JOB_DATA[0],
-				magic_level = new byte[0],
+				ItemData = chara.Items(),
+				job_flag = chara.JobFlag(),
+				JobData = chara.JobData(),
+				magic_level = chara.MagicLevels(),
 				CooldownData = new DB_COOLDOWN_DATA[0],
-				QuickKeyData = new DB_QUICK_KEY_DATA(),
+				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
 				TotalValidSlot = 30
 			};

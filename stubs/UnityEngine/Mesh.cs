@@ -125,7 +125,9 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		public Mesh sharedMesh { get; set; }
+		/// <summary>The mesh as the prefab holds it (a blank one when the prefab names none).</summary>
+		[SerializeField] Mesh m_Mesh;
+		public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
 
 		/// <summary>This filter's mesh (Unity would hand out a copy on first read; the stand-in keeps one).</summary>
 		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }

@@ -34,6 +34,14 @@ namespace UnityEngine
 			return asset;
 		}
 
+		/// <summary>A fresh copy of the prefab at path, not shared with Load (for a prefab that holds it inside); null if missing.</summary>
+		internal static GameObject LoadCopy(string path)
+		{
+			if (!Index.TryGetValue(path.Replace('\\', '/').Trim('/').ToLowerInvariant(), out List<string> files)) return null;
+			string file = files.Find(f => f.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase));
+			return file == null ? null : PrefabView.Parse(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file));
+		}
+
 		/// <summary>Forgets the loaded assets; the next Load reads the file again.</summary>
 		public static void UnloadUnusedAssets() { s_loaded.Clear(); }
 

@@ -110,8 +110,8 @@ namespace Solleren.FieldTasks
 		}
 
 		/// <summary>
-		/// A chat line goes into the chat log and, on the channels WORLD..EVENT, into the instant
-		/// message window, as GData.PushMessage does for notes.
+		/// A chat line goes into the chat log, the chat window's list of its channel and, on the
+		/// channels WORLD..EVENT, into the instant message window, as GData.PushMessage does for notes.
 		/// </summary>
 		void HandleMessage_PRT_ResponseChat(ResponseChat param)
 		{
@@ -121,6 +121,7 @@ namespace Solleren.FieldTasks
 			info.main = param.message;
 			info.setCount = -1;
 			GData.ChatGUIController.ChatObject.ChatDataAdd(info);
+			m_StatusObject.m_ChatWnd.CreateNewDialog(param.from, param.message, param.type);
 
 			if (param.type >= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_WORLD && param.type <= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_EVENT)
 			{

@@ -1,0 +1,362 @@
+// Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
+// slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
+// commands (use/equip, swap, sort, delete, which sells while a shop is open), the NPC shop
+// (shop.xml: buy with gold) and the bank (in/out). Each change goes to the client as
+// M2Cc_PushItems with PushItem's update/delete values.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+
+namespace GameServerStandIn
+{
+	public partial class Character
+	{
+		/// <summary>Gold a new character starts with.</summary>
+		public const uint START_GOLD = 1000;
+		/// <summary>Pack slots the bag has (ResponseCurrentGameStatus.TotalValidSlot).</summary>
+		public const int PACK_SLOTS = 30;
+		/// <summary>What a new character starts with in the bag: item id and count.</summary>
+		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 } };
+		/// <summary>The pack by slot (ITEM_CHARPACKAGE); made with the starting gold and kit at the first look.</summary>
+		public SortedDictionary<int, DB_ITEM_DATA> m_Pack;
+
+		public SortedDictionary<int, DB_ITEM_DATA> Pack()
+		{
+			if (m_Pack == null)
+			{
+				m_Pack = new SortedDictionary<int, DB_ITEM_DATA>();
+				m_Pack.Add(GOLD_SLOT, Session.NewItem(uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, GOLD_SLOT, (uint)_ITEMDATA_.ITEM.GOLD, START_GOLD));
+				for (int i = 0; i < START_KIT.GetLength(0); i++)
+				{
+					int nSlot = (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + i;
+					m_Pack.Add(nSlot, Session.NewItem(uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, nSlot, START_KIT[i, 0], START_KIT[i, 1]));
+				}
+			}
+			return m_Pack;
+		}
+
+		public DB_ITEM_DATA[] Items()
+		{
+			return new List<DB_ITEM_DATA>(Pack().Values).ToArray();
+		}
+
+		public const int GOLD_SLOT = (int)DB_ITEM_DATA.BASE_SLOTINDEX.GOLD;
+	}
+
+	public partial class Account
+	{
+		/// <summary>Bank slots for items, from slot 3 on.</summary>
+		public const int BANK_SLOTS = 30;
+		/// <summary>The account's bank by slot (ITEM_ACCOUNTSTORAGE).</summary>
+		public SortedDictionary<int, DB_ITEM_DATA> m_Bank = new SortedDictionary<int, DB_ITEM_DATA>();
+	}
+
+	public partial class Session
+	{
+		private static long s_lNextUnique;
+		/// <summary>The shop this character has open (0 none): its sells pay, its buys are checked against it.</summary>
+		private ushort m_wShopID;
+
+		public static DB_ITEM_DATA NewItem(uint uOwner, DB_ITEM_DATA.STORAGETYPE storage, int nSlot, uint uItemID, uint uCount)
+		{
+			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
+			return new DB_ITEM_DATA()
+			{
+				cStorageType = (byte)storage,
+				cItemType = data == null ? (byte)0 : data.cType,
+				lUniqueID = (ulong)Interlocked.Increment(ref s_lNextUnique),
+				uOwnerID = uOwner,
+				uItemID = uItemID,
+				lCreateTime = DateTime.Now.Ticks,
+				nSlot = nSlot,
+				uItemCount = uCount
+			};
+		}
+
+		/// <summary>The NPC's script opens its shop: the talk window, then the shop in it.</summary>
+		public void OpenShop(ushort wShopID)
+		{
+			lock (m_Server.m_Lock)
+			{
+				m_wShopID = wShopID;
+				Send(new PushTalk() { id = m_Character.uID, nMsgID = 1 });
+				Send(new ResponseShopOpen() { wShopID = wShopID, uSenderID = m_Character.uID, nBuyingRate = 0 });
+			}
+		}
+
+		/// <summary>The NPC's script opens the account's bank in the talk window.</summary>
+		public void OpenBank()
+		{
+			lock (m_Server.m_Lock)
+			{
+				Send(new PushTalk() { id = m_Character.uID, nMsgID = 1 });
+				Send(new ResponseBankOpen()
+				{
+					uSenderID = m_Character.uID,
+					uCurrentStorageTotalSlot = Account.BANK_SLOTS,
+					cOpenStorageType = (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE,
+					AccountItemDatas = new List<DB_ITEM_DATA>(Bank().Values).ToArray()
+				});
+			}
+		}
+
+		private SortedDictionary<int, DB_ITEM_DATA> Bank()
+		{
+			return m_Server.FindByCharacter(m_Character.uID).m_Bank;
+		}
+
+		private bool HandleItems(ProtocolID id, byte[] body)
+		{
+			List<PushItem> pushes = new List<PushItem>();
+			switch (id)
+			{
+				case ProtocolID.RequestItemCommand:
+					ItemCommand(Read<RequestItemCommand>(body), pushes);
+					break;
+				case ProtocolID.RequestBuyShopItem:
+					BuyShopItems(Read<RequestBuyShopItem>(body), pushes);
+					break;
+				case ProtocolID.RequestBankActive:
+					BankActive(Read<RequestBankActive>(body), pushes);
+					break;
+				case ProtocolID.TalkEvent:
+					// Leaving the talk closes the shop; the talk itself is answered elsewhere.
+					if (Read<TalkEvent>(body).type == (byte)TalkEvent.Type.Exit) m_wShopID = 0;
+					return false;
+				default:
+					return false;
+			}
+			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+			if (id == ProtocolID.RequestBuyShopItem) Send(new ResponseBuyShopItem());
+			return true;
+		}
+
+		private static PushItem Update(DB_ITEM_DATA item) { return new PushItem() { cUpdateType = (byte)PushItem.UPDATETYPE.ALL_UPDATE, ItemData = item }; }
+		/// <summary>A delete carries the item as it stood, whatever becomes of the item after.</summary>
+		private static PushItem Delete(DB_ITEM_DATA item) { return new PushItem() { cUpdateType = (byte)PushItem.UPDATETYPE.ALL_DELETE, ItemData = Snapshot(item) }; }
+
+		private static DB_ITEM_DATA Snapshot(DB_ITEM_DATA item)
+		{
+			item.Pack();
+			return Read<DB_ITEM_DATA>(item.Data);
+		}
+
+		private static bool IsPackSlot(int nSlot)
+		{
+			return nSlot >= (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE && nSlot < (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + Character.PACK_SLOTS;
+		}
+
+		/// <summary>The first empty slot from nFirst on, -1 when all nCount are taken.</summary>
+		private static int FreeSlot(SortedDictionary<int, DB_ITEM_DATA> store, int nFirst, int nCount)
+		{
+			for (int i = nFirst; i < nFirst + nCount; i++)
+				if (!store.ContainsKey(i)) return i;
+			return -1;
+		}
+
+		/// <summary>Takes uCount from the item's stack; an emptied slot is deleted.</summary>
+		private static void Take(SortedDictionary<int, DB_ITEM_DATA> store, DB_ITEM_DATA item, uint uCount, List<PushItem> pushes)
+		{
+			item.uItemCount -= Math.Min(uCount, item.uItemCount);
+			if (item.uItemCount > 0 || item.nSlot == Character.GOLD_SLOT)
+			{
+				pushes.Add(Update(item));
+				return;
+			}
+			store.Remove(item.nSlot);
+			pushes.Add(Delete(item));
+		}
+
+		/// <summary>
+		/// Puts uCount of the item into a store: gold on its slot, a stackable item on a stack of
+		/// its kind with room, else a new stack in the first free slot. False when there is no room.
+		/// </summary>
+		private bool Give(SortedDictionary<int, DB_ITEM_DATA> store, DB_ITEM_DATA.STORAGETYPE storage, int nFirst, int nCount, uint uItemID, uint uCount, List<PushItem> pushes)
+		{
+			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
+			if (data == null) return false;
+			int nSlot = -1;
+			if (uItemID == (uint)_ITEMDATA_.ITEM.GOLD) nSlot = Character.GOLD_SLOT;
+			else
+				foreach (DB_ITEM_DATA stack in store.Values)
+					if (stack.uItemID == uItemID && stack.nSlot >= nFirst && stack.uItemCount + uCount <= _ITEMDATA_.GetItemCountMax(data.cType)) nSlot = stack.nSlot;
+			DB_ITEM_DATA item;
+			if (nSlot >= 0 && store.TryGetValue(nSlot, out item))
+			{
+				item.uItemCount += uCount;
+				pushes.Add(Update(item));
+				return true;
+			}
+			if (nSlot < 0) nSlot = FreeSlot(store, nFirst, nCount);
+			if (nSlot < 0) return false;
+			item = NewItem(m_Character.uID, storage, nSlot, uItemID, uCount);
+			store.Add(nSlot, item);
+			pushes.Add(Update(item));
+			return true;
+		}
+
+		/// <summary>Moves an item to a slot of the same pack; whatever stood there goes to the item's old slot.</summary>
+		private static void Move(SortedDictionary<int, DB_ITEM_DATA> pack, DB_ITEM_DATA item, int nTo, List<PushItem> pushes)
+		{
+			DB_ITEM_DATA other;
+			pack.TryGetValue(nTo, out other);
+			int nFrom = item.nSlot;
+			pack.Remove(nFrom);
+			pushes.Add(Delete(item));
+			if (other != null)
+			{
+				pack.Remove(nTo);
+				pushes.Add(Delete(other));
+				other.nSlot = nFrom;
+				pack.Add(nFrom, other);
+			}
+			item.nSlot = nTo;
+			pack.Add(nTo, item);
+			pushes.Add(Update(item));
+			if (other != null) pushes.Add(Update(other));
+		}
+
+		private void ItemCommand(RequestItemCommand req, List<PushItem> pushes)
+		{
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			DB_ITEM_DATA item;
+			switch ((RequestItemCommand.COMMAND)req.cCommand)
+			{
+				case RequestItemCommand.COMMAND.COMMAND_USE:
+					{
+						if (!pack.TryGetValue(req.nSlot, out item)) break;
+						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
+						int nWorn = data == null ? -1 : _ITEMDATA_.EquipmentsSlotTable(data.cType);
+						if (nWorn >= 0 && IsPackSlot(item.nSlot))
+							Move(pack, item, nWorn, pushes);		// worn; what was worn there goes to the bag
+						else if (nWorn >= 0 && item.nSlot == nWorn)
+						{
+							int nFree = FreeSlot(pack, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS);
+							if (nFree >= 0) Move(pack, item, nFree, pushes);	// taken off into the bag
+						}
+						else if (nWorn < 0 && IsPackSlot(item.nSlot))
+							Take(pack, item, 1, pushes);			// one used up
+					}
+					break;
+				case RequestItemCommand.COMMAND.COMMAND_SWAP:
+					if (IsPackSlot(req.nSlot) && IsPackSlot(req.nParam1) && req.nSlot != req.nParam1 && pack.TryGetValue(req.nSlot, out item))
+						Move(pack, item, req.nParam1, pushes);
+					break;
+				case RequestItemCommand.COMMAND.COMMAND_DELETE:
+					{
+						// nParam2 is the count taken away (negative); with a shop open the shop buys it.
+						if (!IsPackSlot(req.nSlot) || !pack.TryGetValue(req.nSlot, out item) || req.nParam2 >= 0) break;
+						uint uCount = Math.Min((uint)-req.nParam2, item.uItemCount);
+						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
+						Take(pack, item, uCount, pushes);
+						if (m_wShopID != 0 && data != null && data.uRecycle > 0)
+							Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
+					}
+					break;
+				case RequestItemCommand.COMMAND.COMMAND_SORT:
+					{
+						// The bag's items close up in the order of their item ids.
+						List<DB_ITEM_DATA> bag = new List<DB_ITEM_DATA>();
+						foreach (DB_ITEM_DATA each in pack.Values)
+							if (IsPackSlot(each.nSlot)) bag.Add(each);
+						bag.Sort((a, b) => a.uItemID != b.uItemID ? a.uItemID.CompareTo(b.uItemID) : a.nSlot.CompareTo(b.nSlot));
+						foreach (DB_ITEM_DATA each in bag)
+						{
+							pack.Remove(each.nSlot);
+							pushes.Add(Delete(each));
+						}
+						for (int i = 0; i < bag.Count; i++)
+						{
+							bag[i].nSlot = (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + i;
+							pack.Add(bag[i].nSlot, bag[i]);
+							pushes.Add(Update(bag[i]));
+						}
+					}
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Buys from the open shop, each entry all or nothing: the price in the shop's currency
+		/// (gold: price per piece) leaves the pack, the items go into the bag.
+		/// </summary>
+		private void BuyShopItems(RequestBuyShopItem req, List<PushItem> pushes)
+		{
+			_SHOPDATA_ shop = _GAMEDATA_<uint, _SHOPDATA_>.GetData(req.wShopID);
+			if (shop == null || req.wShopID != m_wShopID || req.BuyItems == null) return;
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			foreach (TRADEITEM_DATA entry in req.BuyItems)
+			{
+				if (entry.cShopItemIndex >= shop.uSellItem.Length || entry.uNum == 0) continue;
+				_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(shop.uSellItem[entry.cShopItemIndex]);
+				if (data == null) continue;
+				ulong uPrice = (ulong)data.uPrice * entry.uNum;
+				DB_ITEM_DATA purse = null;
+				foreach (DB_ITEM_DATA each in pack.Values)
+					if (each.uItemID == shop.uCurrency && each.uItemCount >= uPrice) { purse = each; break; }
+				if (purse == null) continue;
+				List<PushItem> given = new List<PushItem>();
+				if (!Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, shop.uSellItem[entry.cShopItemIndex], entry.uNum, given)) continue;
+				Take(pack, purse, (uint)uPrice, pushes);
+				pushes.AddRange(given);
+			}
+		}
+
+		/// <summary>
+		/// Bank in/out: a pack item (or, from the gold slider, gold) into the bank, a bank item
+		/// (or gold) back into the bag; nParam2 is the count. Delete throws the stack away.
+		/// </summary>
+		private void BankActive(RequestBankActive req, List<PushItem> pushes)
+		{
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			SortedDictionary<int, DB_ITEM_DATA> bank = Bank();
+			bool bFromPack = req.cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE;
+			DB_ITEM_DATA item;
+			switch ((RequestBankActive.BANKCOMMAND)req.cCommand)
+			{
+				case RequestBankActive.BANKCOMMAND.STORAGE_IN:
+					// The gold slider names the bank as the storage and the gold slot.
+					if (!pack.TryGetValue(bFromPack ? req.nSlot : Character.GOLD_SLOT, out item) || req.nParam2 <= 0) break;
+					if (bFromPack && !IsPackSlot(item.nSlot)) break;
+					Store(pack, item, bank, DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST + 1, Account.BANK_SLOTS, (uint)req.nParam2, pushes);
+					break;
+				case RequestBankActive.BANKCOMMAND.TAKEN_OUT:
+					if (!bank.TryGetValue(bFromPack ? Character.GOLD_SLOT : req.nSlot, out item) || req.nParam2 <= 0) break;
+					Store(bank, item, pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)req.nParam2, pushes);
+					break;
+				case RequestBankActive.BANKCOMMAND.DELETE:
+					{
+						SortedDictionary<int, DB_ITEM_DATA> store = bFromPack ? pack : bank;
+						if (store.TryGetValue(req.nSlot, out item) && req.nSlot != Character.GOLD_SLOT) Take(store, item, item.uItemCount, pushes);
+					}
+					break;
+			}
+		}
+
+		private void Store(SortedDictionary<int, DB_ITEM_DATA> from, DB_ITEM_DATA item, SortedDictionary<int, DB_ITEM_DATA> to, DB_ITEM_DATA.STORAGETYPE storage, int nFirst, int nCount, uint uCount, List<PushItem> pushes)
+		{
+			uCount = Math.Min(uCount, item.uItemCount);
+			if (uCount == 0) return;
+			if (item.uItemID != (uint)_ITEMDATA_.ITEM.GOLD && uCount == item.uItemCount && FreeSlot(to, nFirst, nCount) >= 0)
+			{
+				// A whole stack keeps its identity (refine, gems) and moves slot and storage.
+				from.Remove(item.nSlot);
+				pushes.Add(Delete(item));
+				DB_ITEM_DATA moved = Snapshot(item);
+				moved.cStorageType = (byte)storage;
+				moved.nSlot = FreeSlot(to, nFirst, nCount);
+				to.Add(moved.nSlot, moved);
+				pushes.Add(Update(moved));
+				return;
+			}
+			List<PushItem> given = new List<PushItem>();
+			if (!Give(to, storage, nFirst, nCount, item.uItemID, uCount, given)) return;
+			Take(from, item, uCount, pushes);
+			pushes.AddRange(given);
+		}
+	}
+}

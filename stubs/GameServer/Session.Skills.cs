@@ -1,0 +1,147 @@
+// Stand-in for the game's map server, its skill part: the character's jobs (its own job from level
+// 1, with a point to learn with), the levels of its magic groups, its quick keys and its HP. A
+// learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
+// cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
+// and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
+// magic table's rule and param1 take or give.
+using System;
+using System.Collections.Generic;
+using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+
+namespace GameServerStandIn
+{
+	public partial class Character
+	{
+		/// <summary>HP of a character at full health (ResponseCurrentGameStatus.max_hp).</summary>
+		public const int MAX_HP = 100;
+		/// <summary>Job points a job starts with at level 1.</summary>
+		public const ushort START_JOB_POINT = 1;
+
+		public int nHP = MAX_HP;
+		/// <summary>Level of each learned magic group.</summary>
+		public SortedDictionary<uint, byte> m_MagicLevels = new SortedDictionary<uint, byte>();
+		public DB_QUICK_KEY_DATA m_QuickKey = new DB_QUICK_KEY_DATA();
+		/// <summary>The jobs held, by job id; made with the character's own job at the first look.</summary>
+		private SortedDictionary<byte, DB_JOB_DATA> m_Jobs;
+
+		public SortedDictionary<byte, DB_JOB_DATA> Jobs()
+		{
+			if (m_Jobs == null)
+			{
+				_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
+				m_Jobs = new SortedDictionary<byte, DB_JOB_DATA>();
+				m_Jobs.Add(cJob, new DB_JOB_DATA() { levellimit = job == null ? (byte)0 : job.cLevelLimit, level = 1, point = START_JOB_POINT });
+			}
+			return m_Jobs;
+		}
+
+		/// <summary>Bit n set for each job n held (ResponseCurrentGameStatus.job_flag).</summary>
+		public ulong JobFlag()
+		{
+			ulong flag = 0;
+			foreach (byte job in Jobs().Keys) flag |= 1ul << job;
+			return flag;
+		}
+
+		public DB_JOB_DATA[] JobData()
+		{
+			return new List<DB_JOB_DATA>(Jobs().Values).ToArray();
+		}
+
+		/// <summary>The levels as PlayerParams.LoadMagics reads them: two groups a byte, the odd group in the high nibble.</summary>
+		public byte[] MagicLevels()
+		{
+			byte[] levels = new byte[(_MAGICDATA_.g_uMaxJobMagicGroups + 1) / 2];
+			foreach (KeyValuePair<uint, byte> entry in m_MagicLevels)
+				if ((entry.Key - 1) / 2 < levels.Length)
+					levels[(entry.Key - 1) / 2] |= (byte)(entry.Key % 2 != 0 ? entry.Value * 16 : entry.Value);
+			return levels;
+		}
+
+		public byte MagicLevel(uint uGroup)
+		{
+			byte level;
+			m_MagicLevels.TryGetValue(uGroup, out level);
+			return level;
+		}
+	}
+
+	public partial class Session
+	{
+		private bool HandleSkills(ProtocolID id, byte[] body)
+		{
+			switch (id)
+			{
+				case ProtocolID.RequestMagicLevel:
+					{
+						// The asked row is the level to reach; each level up to it costs a point of a
+						// job whose tree holds the group.
+						RequestMagicLevel req = Read<RequestMagicLevel>(body);
+						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
+						_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(req.job);
+						DB_JOB_DATA jobdata;
+						if (magic == null || job == null || !job.uLearnMagic.Contains(magic.uGroup) || !m_Character.Jobs().TryGetValue(req.job, out jobdata))
+							break;
+						int nCost = magic.cLevel - m_Character.MagicLevel(magic.uGroup);
+						if (nCost <= 0 || nCost > jobdata.point || magic.cJobLevelLimit > jobdata.level || magic.cLevelLimit > m_Character.cLevel)
+							break;
+						jobdata.point -= (ushort)nCost;
+						m_Character.m_MagicLevels[magic.uGroup] = magic.cLevel;
+						Send(new UpdateMagicLevel() { group12_level4 = new ushort[] { (ushort)(magic.uGroup * 16 + magic.cLevel) } });
+						Send(new PushUpdateJob() { job = req.job, dbdata = jobdata });
+					}
+					return true;
+				case ProtocolID.RequestQuickKey:
+					{
+						RequestQuickKey req = Read<RequestQuickKey>(body);
+						if (req.index < DB_QUICK_KEY_DATA.MAX_QUICK_KEY_NUM)
+							m_Character.m_QuickKey.SetQuickKey(req.index, req.value);
+					}
+					return true;
+				case ProtocolID.RequestCastTarget:
+					{
+						RequestCastTarget req = Read<RequestCastTarget>(body);
+						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
+						Session target = req.target == m_Character.uID ? this : ZoneSessions().Find(other => other.m_Character.uID == req.target);
+						if (magic == null || target == null || m_Character.MagicLevel(magic.uGroup) < magic.cLevel || m_Character.nHP <= 0 || target.m_Character.nHP <= 0)
+							break;
+						int nHitValue = HitValue(magic);
+						Character defender = target.m_Character;
+						defender.nHP = Math.Max(0, Math.Min(Character.MAX_HP, defender.nHP + nHitValue));
+						// time 1000: the cast at the normal speed (FieldTask reads it as a rate in ms).
+						PushCastTarget cast = new PushCastTarget() { id = m_Character.uID, time = 1000, target = defender.uID, magic = magic.id };
+						PushHitTarget hit = new PushHitTarget()
+						{
+							magic = magic.id, attacker = m_Character.uID, defender = defender.uID,
+							// a heal does not interrupt (no hurt effect); a magic that touches no HP shows nothing
+							type = (byte)(nHitValue == 0 ? PushHitTarget.Type.OTHER : nHitValue > 0 ? PushHitTarget.Type.UNINTERRUPT_HP : PushHitTarget.Type.HP),
+							hitValue = nHitValue, currentValue = defender.nHP, hitIndex = 0
+						};
+						List<Session> zone = ZoneSessions();
+						zone.Add(this);
+						foreach (Session other in zone)
+						{
+							other.Send(cast);
+							other.Send(hit);
+						}
+					}
+					return true;
+			}
+			return false;
+		}
+
+		// The cast rules whose param1 is HP healed, and those whose param1 is damage.
+		private static readonly byte[] s_RecoverRules = { _MAGICDATA_.CASTRULE_SINGLERECOVER, _MAGICDATA_.CASTRULE_RANGERECOVER, _MAGICDATA_.CASTRULE_SINGLERECOVERSHOOT, _MAGICDATA_.CASTRULE_RANGERECOVERSHOOT };
+		private static readonly byte[] s_DamageRules = { _MAGICDATA_.CASTRULE_SINGLEDAMAGE, _MAGICDATA_.CASTRULE_RANGEDAMAGE, _MAGICDATA_.CASTRULE_SINGLESHOOT, _MAGICDATA_.CASTRULE_RANGESHOOT, _MAGICDATA_.CASTRULE_THROUGHSHOOT, _MAGICDATA_.CASTRULE_SINGLESHOCK, _MAGICDATA_.CASTRULE_RANGESHOCK, _MAGICDATA_.CASTRULE_BUNP, _MAGICDATA_.CASTRULE_CHAINSHOCK };
+
+		/// <summary>The HP a magic gives (positive) or takes (negative); 0 for the rules that touch no HP.</summary>
+		private static int HitValue(_MAGICDATA_ magic)
+		{
+			if (Array.IndexOf(s_RecoverRules, magic.cRule) >= 0) return magic.GetParam_SingleRecover_HP();
+			if (Array.IndexOf(s_DamageRules, magic.cRule) >= 0) return -magic.GetParam_SingleDamage_Damage();
+			return 0;
+		}
+	}
+}

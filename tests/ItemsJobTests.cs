@@ -1,0 +1,120 @@
+using System.Linq;
+using GameServerStandIn;
+using Solleren.FieldTasks;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class ItemsJobTests
+	{
+		public ItemsJobTests() { PlayerLoop.Reset(); }
+
+		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
+		const uint GOLD = 256, SWORD = 10001001, CLOTHES = 40001001, POTION = 30001001;
+
+		/// <summary>Into the field with a new character; its map session on the server.</summary>
+		static Session Enter(string name)
+		{
+			FieldLogin.Start();
+			FieldLogin.EnterField(name);
+			FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG) != null);
+			return FieldLogin.Server.m_MapSessions.Single();
+		}
+
+		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
+
+		/// <summary>
+		/// A new character opens the bag from the menu: its gold and starting kit are there, the
+		/// first item (a sword) selected; the player picks the clothes and uses them: they are worn.
+		/// </summary>
+		[Fact]
+		public void BagShowsTheKitAndUsingTheClothesWearsThem()
+		{
+			try
+			{
+				Session session = Enter("Ito");
+				MainStatus status = Field.m_StatusObject;
+				status.OpenItemWnd();
+				ItemWnd bag = status.m_ItemWnd;
+				Assert.Equal("1,000 G", bag.m_SelfMoney.GetComponent<SpriteText>().Text);
+				Assert.Equal(SWORD, bag.m_SelectedItem.m_Item.GetItemID());
+
+				// the second slot holds the clothes, which any job wears
+				bag.GetItemButtont(BAG + 1).OnButtonTap();
+				bag.UseItem();
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT) != null);
+				Assert.Null(ItemWnd.GetItemBySlot(BAG + 1));
+				Assert.Equal((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, session.m_Character.Pack().Values.Single(i => i.uItemID == CLOTHES).nSlot);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>
+		/// At the shop an NPC opens, the player picks the potion, sets two on the slider and buys:
+		/// the gold goes down by their price and they join the bag's potions.
+		/// </summary>
+		[Fact]
+		public void ShopSellsTwoPotionsForTheirPrice()
+		{
+			try
+			{
+				Session session = Enter("Sho");
+				session.OpenShop(1);
+				StoreWnd store = null;
+				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
+				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
+
+				StoreItem potion = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == POTION);
+				potion.OnButtonTap();
+				FieldLogin.Touch(potion.m_ItemButton);
+				Assert.True(store.m_Confirm.gameObject.activeSelf);
+				// the knob dragged to two, then the buy button
+				UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
+				slider.Value = 2f / slider.TotalContainer;
+				store.m_Confirm.OnConfirmSlider();
+				FieldLogin.Touch(store.m_Confirm.m_BuyButton);
+
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 5);
+				Assert.Equal(980u, ItemWnd.GetItemTotalCount(GOLD));
+				Assert.Equal("980G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>
+		/// At the bank the player puts the sword from the bag into the bank, and takes it out
+		/// again: it goes to the bank's first slot and back into the bag.
+		/// </summary>
+		[Fact]
+		public void BankTakesTheSwordInAndGivesItBack()
+		{
+			try
+			{
+				Session session = Enter("Bea");
+				session.OpenBank();
+				BankWnd bank = null;
+				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (bank = Field.m_TalkWndObject.GetComponentInChildren<BankWnd>()) != null);
+				BankItem bagCell = bank.m_PackageContainer.m_ListData.GetComponentsInChildren<BankItem>(true).First(c => c.m_Slot == 0);
+				BankItem bankCell = bank.m_StorageContainer.m_ListData.GetComponentsInChildren<BankItem>(true).First(c => c.m_Slot == 0);
+				Assert.Equal(SWORD, bagCell.m_Item.GetItemID());
+
+				bagCell.OnButtonTap();
+				bank.UseItem();
+				FieldLogin.RunUntil(() => bankCell.m_Item.GetItemDBData() != null);
+				Assert.Null(ItemWnd.GetItemBySlot(BAG));
+				Assert.Equal(SWORD, FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank[3].uItemID);
+
+				bankCell.OnButtonTap();
+				bank.UseItem();
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1);
+				Assert.Null(bankCell.m_Item.GetItemDBData());
+				Assert.Empty(FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+	}
+}

@@ -1,0 +1,142 @@
+using System.IO;
+using GameServerStandIn;
+using Oblefen.GameData;
+using Solleren.FieldTasks;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+using Solleren.NetworkTasks;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class QuestsSettingsTests
+	{
+		public QuestsSettingsTests() { PlayerLoop.Reset(); }
+
+		static FieldTask EnterField(string name)
+		{
+			FieldLogin.Start();
+			FieldLogin.EnterField(name);
+			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+			FieldLogin.RunUntil(() => field.m_StatusObject != null && GameObject.Find("Elder") != null && GameObject.Find("Guard") != null);
+			return field;
+		}
+
+		/// <summary>
+		/// Quest 102 from the Elder: her talk opens her quest list, the player picks the quest and
+		/// takes it; a talk to the Guard meets its goal; back at the Elder it is handed in for its
+		/// rewards.
+		/// </summary>
+		[Fact]
+		public void QuestTakenFromAnNpcIsFinishedThereForItsRewards()
+		{
+			try
+			{
+				FieldTask field = EnterField("Quin");
+				Character chara = FieldLogin.Server.m_MapSessions[0].m_Character;
+				uint uGold = chara.Pack()[Character.GOLD_SLOT].uItemCount;
+				uint uPotions = Count(chara, 30001001);
+
+				Pick(Quests(TalkTo(field, 1)), 102);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 1);
+				Assert.Equal(0, chara.m_Quests[102].lFinishTime);
+
+				TalkTo(field, 2);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
+
+				Pick(Quests(TalkTo(field, 1)), 102);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 2);
+				FieldLogin.RunUntil(() => GData.PlayerParams.Exp == 20L);
+				Assert.Equal(uGold + 50, chara.Pack()[Character.GOLD_SLOT].uItemCount);
+				Assert.Equal(uPotions + 3, Count(chara, 30001001));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		static uint Count(Character chara, uint uItemID)
+		{
+			uint uCount = 0;
+			foreach (DB_ITEM_DATA item in chara.Pack().Values)
+				if (item.uItemID == uItemID) uCount += item.uItemCount;
+			return uCount;
+		}
+
+		/// <summary>What the field sends for a touch on the NPC of that tag: its talk window opens on its speech.</summary>
+		static TalkWnd TalkTo(FieldTask field, byte cTag)
+		{
+			if (field.m_TalkWndObject != null)
+			{
+				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
+				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+			}
+			NetworkTask.PostPacket(new RequestTalk() { target = Session.TalkableID(1, cTag) });
+			FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+			PlayerLoop.RunFrame();
+			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();
+			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)cTag).pSpeech, talk.m_Msg.GetComponent<EZUIButton>().Text);
+			return talk;
+		}
+
+		/// <summary>A tap on the speech (wired to NextPage in the window's inspector) goes on to the NPC's quests.</summary>
+		static QuestListEx Quests(TalkWnd talk)
+		{
+			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			speech.scriptWithMethodToInvoke = talk;
+			speech.methodToInvoke = "NextPage";
+			FieldLogin.Touch(speech);
+			FieldLogin.RunUntil(() => talk.m_QuestListExWnd != null);
+			return talk.m_QuestListExWnd.GetComponent<QuestListEx>();
+		}
+
+		/// <summary>Taps the quest's row, then the list's accept button.</summary>
+		static void Pick(QuestListEx list, uint uQuestID)
+		{
+			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
+				if (button.m_nParam1 == (int)uQuestID) button.OnButtonTap();
+			Assert.Equal((int)uQuestID, list.m_SelectedButton.GetComponent<QuestListExButton>().m_nParam1);
+			list.OnQuestCatch();
+		}
+
+		/// <summary>
+		/// The BGM slider of the settings window sets the music's volume and is saved when the window
+		/// closes; the next start plays the music at that volume.
+		/// </summary>
+		[Fact]
+		public void BgmVolumeSetInTheSettingsWindowIsKeptAtTheNextStart()
+		{
+			float fOld = SystemWnd.GetBGMVolume();
+			try
+			{
+				FieldTask field = EnterField("Seta");
+				MainStatus status = field.m_StatusObject;
+				status.OpenSystemWnd();
+				PlayerLoop.RunFrame();
+				SystemWnd wnd = status.m_SystemWnd;
+				wnd.m_BGMVolume.ScrollKnobMoved(wnd.m_BGMVolume.GetKnob(), 0.25f);
+				AudioSource[] music = field.MainCamera.GetComponentsInChildren<AudioSource>(true);
+				Assert.Equal(0.25f, music[0].volume);
+				Assert.Equal(0.25f, music[1].volume);
+				status.CloseWnd();
+				Assert.Contains("BGM\t0.25", File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+				FieldLogin.Stop();
+
+				// the title plays its music at the saved volume
+				FieldLogin.Start();
+				AudioSource[] sources = GameObject.FindWithTag("MainCamera").GetComponentsInChildren<AudioSource>(true);
+				FieldLogin.RunUntil(() => System.Array.Exists(sources, source => source.volume == 0.25f));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+				PlayerPrefs.SetFloat("BGM", fOld);
+				PlayerPrefs.Save();
+			}
+		}
+	}
+}

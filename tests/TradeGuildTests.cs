@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GameServerStandIn;
+using Solleren.FieldTasks;
+using Solleren.Network;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class TradeGuildTests
+	{
+		public TradeGuildTests() { PlayerLoop.Reset(); }
+
+		static MainStatus Status()
+		{
+			return ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject;
+		}
+
+		/// <summary>
+		/// The guild menu offers to create one; the named guild then shows in the guild window with
+		/// the player leading it, and another player invited from the window joins its member list.
+		/// </summary>
+		[Fact]
+		public void PlayerCreatesAGuildAndInvitesAMember()
+		{
+			SecondPlayer bo = null;
+			try
+			{
+				FieldLogin.Start();
+				FieldLogin.EnterField("Gil");
+				MainStatus status = Status();
+				GuildWnd guild = status.m_GuildWnd;
+
+				status.OpenGuildWnd();
+				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
+				dialog.m_Field.SetInputText("Knights");
+				dialog.m_Field.Commit();
+				dialog.gameObject.SendMessage("OnOK", null);
+				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Knights");
+
+				status.OpenGuildWnd();
+				Assert.True(guild.IsVisible());
+				Assert.Equal("Gil", guild.m_LeaderName.Text);
+				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
+				Assert.Equal("Gil", row.m_MemberName.Text);
+				Assert.Equal("Guild master", row.m_Rank.Text);
+
+				bo = new SecondPlayer("Bo");
+				guild.gameObject.SendMessage("GuildInvite", null);
+				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
+				invite.m_Field.SetInputText("Bo");
+				invite.m_Field.Commit();
+				invite.gameObject.SendMessage("OnOK", null);
+				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
+
+				Assert.Equal("2", guild.m_MemberNum.Text);
+				Assert.Equal(2, Assert.Single(FieldLogin.Server.m_Guilds).m_Members.Count);
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The player invites another player of the map (a second client speaking the protocol) to
+		/// trade and drags an item of the bag onto the trade; the other offers a stack of its own;
+		/// both confirm and the items change bags.
+		/// </summary>
+		[Fact]
+		public void PlayerTradesAnItemWithAnotherPlayer()
+		{
+			SecondPlayer bo = null;
+			try
+			{
+				FieldLogin.Start();
+				FieldLogin.EnterField("Ann");
+				MainStatus status = Status();
+				TradeWnd trade = status.m_TradeWnd;
+				bo = new SecondPlayer("Bo");
+				DB_ITEM_DATA boStack = bo.m_Character.Pack()[27];
+
+				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
+				status.gameObject.SendMessage("TargetTradeInvite", null);
+				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => trade.gameObject.activeInHierarchy && trade.m_TargetName.Text == "Bo");
+
+				// the bag's first item (slot 26) dragged onto the own trade slots
+				TradeButton bagSlot = Array.Find(trade.GetComponentsInChildren<TradeButton>(true), b => b.m_OwnerType == TradeButton.OWNERWND.ITEMWND && b.m_Slot == 0);
+				uint uGiven = bagSlot.m_Item.GetItemDBData().uItemID;
+				bagSlot.OnButtonPress();
+				Vector3 target = trade.m_SelfItems[0].transform.position;
+				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });
+				bagSlot.OnButtonReleaseOff();
+				bo.Send(new CMD_RequestPushTradeData() { DBItemData = boStack });
+				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null);
+
+				trade.SendConfirm();
+				bo.WaitFor(ProtocolID.PRT_RequestTradeConfirm);
+				bo.Send(new CMD_RequestTradeConfirm() { bCancelAll = false });
+				FieldLogin.RunUntil(() => !trade.gameObject.activeInHierarchy && ItemWnd.GetItemTotalCount(boStack.uItemID) == 2 * boStack.uItemCount);
+
+				Assert.Equal(0u, ItemWnd.GetItemTotalCount(uGiven));
+				Assert.Equal(2, bo.m_Character.Items().Count(item => item.uItemID == uGiven));
+				Assert.DoesNotContain(bo.m_Character.Items(), item => item.uItemID == boStack.uItemID);
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>Another player in the map: a new character (with the starting bag), logged into the map over the protocol.</summary>
+		sealed class SecondPlayer
+		{
+			public readonly TcpEndPoint m_End = new TcpEndPoint();
+			public readonly Character m_Character;
+			readonly List<ProtocolID> m_Received = new List<ProtocolID>();
+
+			public SecondPlayer(string pName)
+			{
+				lock (FieldLogin.Server.m_Lock)
+				{
+					m_Character = FieldLogin.Server.NewCharacter();
+					m_Character.pName = pName;
+					FieldLogin.Server.m_Entries.Add(m_Character.uID);
+				}
+				m_End.BinaryReceived += (s, e) => m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary));
+				bool bConnected = false;
+				m_End.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
+				m_End.StartConnect(GameServer.HOST, FieldLogin.Server.MapPort, 5000);
+				FieldLogin.RunUntil(() => { m_End.Think(); return bConnected; });
+				Send(new RequestMapLogin() { login_id = m_Character.uID });
+				WaitFor(ProtocolID.ResponseMapLogin);
+			}
+
+			public void Send(ProtocolBase protocol)
+			{
+				Assert.Equal(NetworkError.Success, m_End.SendProtocol(protocol));
+			}
+
+			/// <summary>Runs the game's frames until this client received that protocol.</summary>
+			public void WaitFor(ProtocolID id)
+			{
+				bool bGot = false;
+				FieldLogin.RunUntil(() => { m_End.Think(); return bGot = bGot || m_Received.Remove(id); });
+			}
+		}
+	}
+}

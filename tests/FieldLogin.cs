@@ -43,6 +43,16 @@ namespace Tests
 		/// <summary>The servers' stand-in and the first scene: version check, patch, tables, title.</summary>
 		public static void Start()
 		{
+			StartServers();
+			Program.CreateFirstScene();
+			PlayerLoop.RunFrame();
+			RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
+			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+		}
+
+		/// <summary>The servers' stand-in in-process, for a fresh start of the program.</summary>
+		public static void StartServers()
+		{
 			PlayerLoop.Reset();
 			Server = new GameServer();
 			Patch = new PatchServer();
@@ -50,11 +60,6 @@ namespace Tests
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
 			GameData.Instance.m_bLoadXmlEnd = false;
-
-			Program.CreateFirstScene();
-			PlayerLoop.RunFrame();
-			RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
-			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 		}
 
 		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>

@@ -44,7 +44,7 @@ namespace Tests
 			Assert.Contains("Swordsman", quest.pTakeTipNarrate);
 
 			// the generator of area 5 put its location on the first monster of group 1
-			Assert.Equal(2, _OBJECTDATA_.RangeData(1).Count);
+			Assert.Equal(4, _OBJECTDATA_.RangeData(1).Count);
 			Assert.Single(_MONSTERDATA_.GetDataByGroup(1).m_Location);
 
 			Assert.Equal(2, _EXPDATA_.g_PlayerExp.FindLevel(150));

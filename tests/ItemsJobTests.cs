@@ -27,6 +27,17 @@ namespace Tests
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
+		/// <summary>The player talks to the NPC of that tag, taps its speech (NextPage) for the answers and picks the first.</summary>
+		static void TalkAndPickFirst(byte cTag)
+		{
+			TalkWnd talk = QuestsSettingsTests.TalkTo(Field, cTag);
+			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			speech.scriptWithMethodToInvoke = talk;
+			speech.methodToInvoke = "NextPage";
+			FieldLogin.Touch(speech);
+			FieldLogin.Touch((EZUIButton)talk.m_Select1);
+		}
+
 		/// <summary>
 		/// A new character opens the bag from the menu: its gold and starting kit are there, the
 		/// first item (a sword) selected; the player picks the clothes and uses them: they are worn.
@@ -54,7 +65,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// At the shop an NPC opens, the player picks the potion, sets two on the slider and buys:
+		/// At the shop the merchant opens when asked for his wares, the player picks the potion, sets two on the slider and buys:
 		/// the gold goes down by their price and they join the bag's potions.
 		/// </summary>
 		[Fact]
@@ -62,8 +73,8 @@ namespace Tests
 		{
 			try
 			{
-				Session session = Enter("Sho");
-				session.OpenShop(1);
+				Enter("Sho");
+				TalkAndPickFirst(3);
 				StoreWnd store = null;
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
 				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
@@ -86,7 +97,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// At the bank the player puts the sword from the bag into the bank, and takes it out
+		/// At the bank the banker opens, the player puts the sword from the bag into the bank, and takes it out
 		/// again: it goes to the bank's first slot and back into the bag.
 		/// </summary>
 		[Fact]
@@ -95,7 +106,7 @@ namespace Tests
 			try
 			{
 				Session session = Enter("Bea");
-				session.OpenBank();
+				TalkAndPickFirst(4);
 				BankWnd bank = null;
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (bank = Field.m_TalkWndObject.GetComponentInChildren<BankWnd>()) != null);
 				BankItem bagCell = bank.m_PackageContainer.m_ListData.GetComponentsInChildren<BankItem>(true).First(c => c.m_Slot == 0);

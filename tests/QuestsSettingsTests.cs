@@ -68,7 +68,7 @@ namespace Tests
 		}
 
 		/// <summary>What the field sends for a touch on the NPC of that tag: its talk window opens on its speech.</summary>
-		static TalkWnd TalkTo(FieldTask field, byte cTag)
+		internal static TalkWnd TalkTo(FieldTask field, byte cTag)
 		{
 			if (field.m_TalkWndObject != null)
 			{

@@ -123,7 +123,7 @@ namespace Tests
 		}
 
 		/// <summary>Another player in the map: a new character (with the starting bag), logged into the map over the protocol.</summary>
-		sealed class SecondPlayer
+		internal sealed class SecondPlayer
 		{
 			public readonly TcpEndPoint m_End = new TcpEndPoint();
 			public readonly Character m_Character;

@@ -227,7 +227,7 @@ public class TitleWnd : MonoBehaviour
 			if( OblefenIABTracker.IsIABReady () )
 			{
 				if(SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.TWITTER)
-					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.FACEBOOK)
+					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN)
 					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.GOOGLE))
 				{
 					Utilities.setActive( CallVirtualMallButton.gameObject, true);
@@ -264,7 +264,9 @@ public class TitleWnd : MonoBehaviour
 					CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.LOGIN;
 				}
 				break;
-			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{
@@ -372,7 +374,9 @@ public class TitleWnd : MonoBehaviour
 						GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_Login_Start, new MessageObject_Dummy_Login_Start( 0 , g_uAreaID, m_Account.Text, m_Pwd.Text ) );
 					}
 					break;
-				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
+				case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
+				case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
 				case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 					{
@@ -695,7 +699,9 @@ public class TitleWnd : MonoBehaviour
 					m_TitleTask.BackToTitle();
 				}
 				break;
-			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{

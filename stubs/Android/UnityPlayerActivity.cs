@@ -94,15 +94,21 @@ namespace Android
 			OpenUrl(url, sendObject, useJavaScript);
 		}
 
-		/// <summary>The token the game last received from its login server, or null before any.</summary>
+		/// <summary>
+		/// The token package "token:invite code" (the token the game last received from its login
+		/// server, the code this device was invited with: none here), or null before any.
+		/// </summary>
 		public string GetLoginToken()
 		{
 			return ReadFileInput(LoginToken);
 		}
 
+		/// <summary>A new token replaces the package's first part; the invite code stays.</summary>
 		public void OverrideLoginToken(string token)
 		{
-			WriteFile(LoginToken, token);
+			string package = ReadFileInput(LoginToken);
+			int colon = package == null ? -1 : package.IndexOf(':');
+			WriteFile(LoginToken, token + (colon < 0 ? ":" : package.Substring(colon)));
 		}
 
 		/// <summary>False: this device has no sign-in service, so no sign-in starts and none is reported.</summary>

@@ -77,13 +77,12 @@ namespace GameServerStandIn
 			};
 		}
 
-		/// <summary>The NPC's script opens its shop: the talk window, then the shop in it.</summary>
+		/// <summary>The NPC's talk opens its shop in the talk window.</summary>
 		public void OpenShop(ushort wShopID)
 		{
 			lock (m_Server.m_Lock)
 			{
 				m_wShopID = wShopID;
-				Send(new PushTalk() { id = m_Character.uID, nMsgID = 1 });
 				Send(new ResponseShopOpen() { wShopID = wShopID, uSenderID = m_Character.uID, nBuyingRate = 0 });
 			}
 		}
@@ -93,7 +92,6 @@ namespace GameServerStandIn
 		{
 			lock (m_Server.m_Lock)
 			{
-				Send(new PushTalk() { id = m_Character.uID, nMsgID = 1 });
 				Send(new ResponseBankOpen()
 				{
 					uSenderID = m_Character.uID,

@@ -1,7 +1,7 @@
 // Stand-in for the game's map server, its NPC talk and quest part: the NPCs of the zone (object.xml
 // rows of type TALKABLE) are sent as talkables when the field is up; a talk to one opens its npctalk
-// event (the object's action), and past it the quest list of an NPC that gives or takes back
-// quests. A quest picked in that list (or asked for directly) is taken while the quest table
+// event (the object's action); an answer whose jump leads to a shop or bank event opens that window,
+// and past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
 // allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
 // as PushQuest: lFinishTime 0 runs, -1 has its goals met, above 0 is finished
@@ -69,6 +69,7 @@ namespace GameServerStandIn
 						_STAGEDATA_ stage = _GAMEDATA_<uint, _STAGEDATA_>.GetData(m_Character.uZone);
 						byte cType = Read<TalkEvent>(body).type;
 						if (cType > (byte)TalkEvent.Type.Option5) return false;
+						if (cType >= (byte)TalkEvent.Type.Option1 && TalkOption(cType - (byte)TalkEvent.Type.Option1)) return true;
 						if (cType != (byte)TalkEvent.Type.Exit && m_cTalkTag != 0 && stage != null
 							&& (stage.m_Tag2QuestCatch.ContainsKey(m_cTalkTag) || stage.m_Tag2QuestFinish.ContainsKey(m_cTalkTag)))
 						{
@@ -103,6 +104,27 @@ namespace GameServerStandIn
 			}
 			m_cTalkTag = cTag;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = npc.nAction });
+		}
+
+		// npctalk.xml's action codes of the events that open a window in the talk: the shop (its id
+		// in param1) and the account's bank.
+		private const int ACTION_SHOP = 2;
+		private const int ACTION_BANK = 3;
+
+		/// <summary>
+		/// The answer picked in the NPC's event leads to the event its jump names; one whose action
+		/// is the shop or the bank shows its speech and opens that window in the talk.
+		/// </summary>
+		private bool TalkOption(int nOption)
+		{
+			_OBJECTDATA_ npc = _OBJECTDATA_.GetData(m_Character.uZone, m_cTalkTag);
+			_EVENTDATA_ talk = npc == null ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+			_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
+			if (next == null || (next.nAction != ACTION_SHOP && next.nAction != ACTION_BANK)) return false;
+			Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
+			if (next.nAction == ACTION_SHOP) OpenShop((ushort)next.nParam[0]);
+			else OpenBank();
+			return true;
 		}
 
 		/// <summary>

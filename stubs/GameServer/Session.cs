@@ -60,6 +60,7 @@ namespace GameServerStandIn
 			{
 				m_Server.m_Sessions.Remove(this);
 				if (m_Trade != null) ConfirmTrade(true);
+				if (m_Party != null) LeaveParty();
 				if (m_Server.m_MapSessions.Remove(this))
 				{
 					m_Character.GetPosition(DateTime.Now, out m_Character.fToX, out m_Character.fToY);
@@ -436,6 +437,7 @@ namespace GameServerStandIn
 						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
 						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
+						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
 						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -480,7 +482,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleItems, HandleTradeGuild, HandleQuests, HandleSkills };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.

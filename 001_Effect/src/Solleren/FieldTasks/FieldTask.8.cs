@@ -63,8 +63,12 @@ namespace Solleren.FieldTasks
 			}
 		}
 
+		/// <summary>
+		/// The server sends a party member's status: a member not yet listed gets a partner row.
+		/// </summary>
 		void HandleMessage_PARTNER_DATA(PARTNER_DATA param)
 		{
+			m_StatusObject.m_GroupWnd.m_bPartner = true;
 			m_StatusObject.m_GroupWnd.UpdatePartner(param);
 		}
 

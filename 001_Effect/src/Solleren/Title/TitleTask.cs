@@ -294,9 +294,9 @@ namespace Solleren.Title
                     });
                     SetLateUpdateHandler(LateUpdateType.WaitLoginUpDate);
                     break;
-                case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
-                case C2A_RequestOauthActive.LOGINTYPE.GUEST:
-                case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+                case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
+                case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
+                case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
                     //Start the verification package token
                     NetworkTask.PostPacket(new C2M_RequestOauthLogin()
                     {

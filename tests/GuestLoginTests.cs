@@ -1,0 +1,55 @@
+using GameServerStandIn;
+using Oblefen.GameData;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Tasks.Base;
+using Solleren.Title;
+using UnityEngine;
+using Xunit;
+using OblefenOauth = Oblefen.OblefenOauth.OblefenOauth;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class GuestLoginTests
+	{
+		public GuestLoginTests() { PlayerLoop.Reset(); }
+
+		/// <summary>
+		/// A guest on a device with no token yet: the sign-in title asks about a new account, the
+		/// sign-in server issues one, a tap starts the game and the title logs in with the token
+		/// to the new account's (empty) character list.
+		/// </summary>
+		[Fact]
+		public void GuestSignsUpAndReachesTheCharacterList()
+		{
+			try
+			{
+				Android.Plugins.RegisterAll();
+				FieldLogin.StartServers();
+				OblefenOauth.OverrideLoginToken(string.Empty);
+				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
+				WelsazaWnd wnd = null;
+				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
+
+				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
+				Account guest = FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken());
+				Assert.StartsWith("guest", guest.pName);
+
+				FieldLogin.Touch(wnd.getTapToStart);
+				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
+				Assert.False(GData.TryGetTask(TaskType.WelsazaLoginTask));
+				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				title.StartButtonPush();
+				FieldLogin.RunUntil(() => title.m_CharListWnd.activeSelf);
+				Assert.Same(guest, FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken()));
+				Assert.Equal("Create Character", title.m_CharName[0].Text);
+				Assert.Equal(string.Empty, OblefenOauth.GetLoginToken(1));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -70,12 +70,12 @@ namespace Tests
 			SelectChar();
 		}
 
-		/// <summary>The start button calls StartButtonPush (wired in the window's inspector).</summary>
+		/// <summary>The account and password are typed and the start button is touched.</summary>
 		public static void Login(string account, string pwd)
 		{
 			Title.m_Account.Text = account;
 			Title.m_Pwd.Text = pwd;
-			Title.StartButtonPush();
+			Touch(Title.m_StartButton.GetComponent<EZUIButton>());
 			RunUntil(() => Title.m_CharListWnd.activeSelf);
 		}
 

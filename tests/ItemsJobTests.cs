@@ -32,8 +32,6 @@ namespace Tests
 		{
 			TalkWnd talk = QuestsSettingsTests.TalkTo(Field, cTag);
 			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
-			speech.scriptWithMethodToInvoke = talk;
-			speech.methodToInvoke = "NextPage";
 			FieldLogin.Touch(speech);
 			FieldLogin.Touch((EZUIButton)talk.m_Select1);
 		}

@@ -32,7 +32,7 @@ namespace Tests
 				uint uBo = bo.m_Character.uID;
 
 				status.ShowTargetPlayerWnd(uBo, "Bo");
-				status.gameObject.SendMessage("TargetGroupInvite", null);
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(uBo));

@@ -83,12 +83,10 @@ namespace Tests
 			return talk;
 		}
 
-		/// <summary>A tap on the speech (wired to NextPage in the window's inspector) goes on to the NPC's quests.</summary>
+		/// <summary>A tap on the speech goes on to the NPC's quests.</summary>
 		static QuestListEx Quests(TalkWnd talk)
 		{
 			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
-			speech.scriptWithMethodToInvoke = talk;
-			speech.methodToInvoke = "NextPage";
 			FieldLogin.Touch(speech);
 			FieldLogin.RunUntil(() => talk.m_QuestListExWnd != null);
 			return talk.m_QuestListExWnd.GetComponent<QuestListEx>();

@@ -11,13 +11,6 @@ namespace Tests
 	{
 		public SkillsTests() { PlayerLoop.Reset(); }
 
-		/// <summary>What the window's inspector wires to a button's tap.</summary>
-		static void Wire(EZUIButton button, MonoBehaviour script, string method)
-		{
-			button.scriptWithMethodToInvoke = script;
-			button.methodToInvoke = method;
-		}
-
 		static int Shells()
 		{
 			return Object.FindObjectsOfType(typeof(SkillShell)).Length;
@@ -45,8 +38,6 @@ namespace Tests
 				status.OpenSkillWnd();
 				SkillWnd wnd = status.m_SkillWnd;
 				wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].OnCheckMagic();
-				Wire(wnd.m_AddButton, wnd, "OnAddMagic");
-				Wire(wnd.m_PointButton, wnd, "OnLearnMagic");
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1);
@@ -54,7 +45,6 @@ namespace Tests
 				Assert.Equal(1, sera.MagicLevel(3));
 
 				// the quick-key set opens; the skill is held, dragged over the first key and let go
-				Wire(wnd.m_OpenQuickWndButton, wnd, "OnOpenQuickWnd");
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				SkillButton firstAid = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1];
@@ -73,7 +63,6 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				QuickWnd bar = status.m_QuickWnd1;
-				Wire(bar.m_QuickButton[0], bar, "ObjUseMagic1");
 				bar.m_QuickButton[0].renderer.material = new Material(Shader.Find("Unlit/Transparent Cutout"));
 				FieldLogin.Touch(bar.m_QuickButton[0]);
 				FieldLogin.RunUntil(() => Shells() == 2);

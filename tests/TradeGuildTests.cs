@@ -42,7 +42,7 @@ namespace Tests
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
-				dialog.gameObject.SendMessage("OnOK", null);
+				FieldLogin.Touch(dialog.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Knights");
 
 				status.OpenGuildWnd();
@@ -53,11 +53,11 @@ namespace Tests
 				Assert.Equal("Guild master", row.m_Rank.Text);
 
 				bo = new SecondPlayer("Bo");
-				guild.gameObject.SendMessage("GuildInvite", null);
+				FieldLogin.Touch(guild.transform.Find("BtnGuildInvite").GetComponent<EZUIButton>());
 				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
 				invite.m_Field.SetInputText("Bo");
 				invite.m_Field.Commit();
-				invite.gameObject.SendMessage("OnOK", null);
+				FieldLogin.Touch(invite.m_ButtonConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
@@ -91,7 +91,7 @@ namespace Tests
 				DB_ITEM_DATA boStack = bo.m_Character.Pack()[27];
 
 				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
-				status.gameObject.SendMessage("TargetTradeInvite", null);
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnTrade").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => trade.gameObject.activeInHierarchy && trade.m_TargetName.Text == "Bo");
@@ -106,7 +106,7 @@ namespace Tests
 				bo.Send(new CMD_RequestPushTradeData() { DBItemData = boStack });
 				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null);
 
-				trade.SendConfirm();
+				FieldLogin.Touch(trade.m_SelfConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTradeConfirm);
 				bo.Send(new CMD_RequestTradeConfirm() { bCancelAll = false });
 				FieldLogin.RunUntil(() => !trade.gameObject.activeInHierarchy && ItemWnd.GetItemTotalCount(boStack.uItemID) == 2 * boStack.uItemCount);

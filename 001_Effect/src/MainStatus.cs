@@ -105,6 +105,7 @@ public class MainStatus : MonoBehaviour {
         m_Beginner = (BeginnerTutorial)Instantiate(m_Beginner);
         m_MallStore = (MallStore)Instantiate(m_MallStore);
         m_MallStore.name = "MallStoreWnd";
+        m_MallStore.m_OwnerPackage = m_ItemWnd;
         m_TradeWnd = (TradeWnd)Instantiate(m_TradeWnd);
         m_QuestRecommendWnd = 
             GData.dataLoadManager.LoadObjectWithCopy("QuestRecommendWnd", "Data/GUI/QuestWnd/").GetComponent<QuestRecommendWnd>();

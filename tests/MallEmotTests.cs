@@ -1,0 +1,76 @@
+using Oblefen.GameData;
+using Solleren.Characters;
+using Solleren.FieldTasks;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class MallEmotTests
+	{
+		public MallEmotTests() { PlayerLoop.Reset(); }
+
+		/// <summary>The field's status panel after a player entered it with the character of the given name.</summary>
+		static MainStatus EnterField(string name)
+		{
+			FieldLogin.Start();
+			FieldLogin.EnterField(name);
+			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+			FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.playAnimeList != null);
+			return field.m_StatusObject;
+		}
+
+		/// <summary>The quick emote panel's first button sends its emote; the server's answer plays it on the avatar with its speech bubble.</summary>
+		[Fact]
+		public void QuickEmoteIsPlayedByTheAvatar()
+		{
+			try
+			{
+				MainStatus status = EnterField("Emi");
+				status.OpenQuickEmotWnd();
+				PlayerLoop.RunFrame();
+				QuickEmot quick = status.m_QuickEmotWnd.GetComponent<QuickEmot>();
+				Assert.Equal("Hi", quick.m_QuickEmotButton[0].Text);
+
+				FieldLogin.Touch(quick.m_QuickEmotButton[0]);
+				NPCCharacter self = GData.Self;
+				// the first icon, 3012, is emote 12
+				FieldLogin.RunUntil(() => self.m_nAnim == (int)PLAY_ANIME.CASUAL + 12);
+				Assert.Equal("Hi", self.m_EmotChat.GetComponent<EmotChat>().SpeakContext.Text);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>The mall lists the server's listing; buying it without points shows the notice, and nothing is sent or given.</summary>
+		[Fact]
+		public void MallBuyWithoutPointsIsRefused()
+		{
+			try
+			{
+				MainStatus status = EnterField("Mo");
+				uint nSwords = ItemWnd.GetItemTotalCount(10001001);
+				status.GetComponent<MallActivity>().TryAskForMallStore();
+				MallStore mall = status.m_MallStore;
+				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
+				MallItemContainer item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
+				Assert.Equal("50P", item.m_NeedPoint.Text);
+
+				FieldLogin.Touch(item.m_ItemIcon);
+				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
+				Assert.Equal("Not enough points.", mall.m_ConfirmWnd.m_CountSlider.Text);
+				PlayerLoop.RunFrames(10);
+				Assert.Equal(0, FieldLogin.Server.m_MapSessions[0].m_nMallRefused);
+				Assert.Equal(nSwords, ItemWnd.GetItemTotalCount(10001001));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -29,23 +29,13 @@ namespace Tests
 			Assert.Equal("", console.ConsoleInput.Text);
 		}
 
-		/// <summary>The field after a player entered it with the character of the given name.</summary>
-		static MainStatus EnterField(string name)
-		{
-			FieldLogin.Start();
-			FieldLogin.EnterField(name);
-			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-			FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null);
-			return field.m_StatusObject;
-		}
-
 		/// <summary>A line typed into the chat window and sent goes to the server, filtered, and comes back into the window's area list.</summary>
 		[Fact]
 		public void ChatLineComesBackIntoTheChatWindow()
 		{
 			try
 			{
-				ChatControllerScript chat = EnterField("Nia").m_ChatWnd;
+				ChatControllerScript chat = FieldLogin.StartInField("Nia").m_ChatWnd;
 				chat.m_inputStr.SetInputText("hello badword");
 				FieldLogin.Touch(chat.m_sendInputStr);
 				Assert.Equal("", chat.m_inputStr.Text);
@@ -68,7 +58,7 @@ namespace Tests
 		{
 			try
 			{
-				MainStatus status = EnterField("Nia");
+				MainStatus status = FieldLogin.StartInField("Nia");
 				status.OpenFriendGroupWnd();
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
 				FieldLogin.Touch(friends.m_RelationActiveButton);

@@ -70,6 +70,16 @@ namespace Tests
 			SelectChar();
 		}
 
+		/// <summary>Start, then EnterField; waits until the status screen and the avatar are up.</summary>
+		public static MainStatus StartInField(string name)
+		{
+			Start();
+			EnterField(name);
+			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
+			RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.playAnimeList != null);
+			return field.m_StatusObject;
+		}
+
 		/// <summary>The account and password are typed and the start button is touched.</summary>
 		public static void Login(string account, string pwd)
 		{

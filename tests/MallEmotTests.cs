@@ -12,23 +12,13 @@ namespace Tests
 	{
 		public MallEmotTests() { PlayerLoop.Reset(); }
 
-		/// <summary>The field's status panel after a player entered it with the character of the given name.</summary>
-		static MainStatus EnterField(string name)
-		{
-			FieldLogin.Start();
-			FieldLogin.EnterField(name);
-			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-			FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.playAnimeList != null);
-			return field.m_StatusObject;
-		}
-
 		/// <summary>The quick emote panel's first button sends its emote; the server's answer plays it on the avatar with its speech bubble.</summary>
 		[Fact]
 		public void QuickEmoteIsPlayedByTheAvatar()
 		{
 			try
 			{
-				MainStatus status = EnterField("Emi");
+				MainStatus status = FieldLogin.StartInField("Emi");
 				status.OpenQuickEmotWnd();
 				PlayerLoop.RunFrame();
 				QuickEmot quick = status.m_QuickEmotWnd.GetComponent<QuickEmot>();
@@ -52,7 +42,7 @@ namespace Tests
 		{
 			try
 			{
-				MainStatus status = EnterField("Mo");
+				MainStatus status = FieldLogin.StartInField("Mo");
 				uint nSwords = ItemWnd.GetItemTotalCount(10001001);
 				status.GetComponent<MallActivity>().TryAskForMallStore();
 				MallStore mall = status.m_MallStore;

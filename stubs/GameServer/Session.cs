@@ -482,7 +482,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty, HandleMallEmot };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.

@@ -1,0 +1,76 @@
+// Stands in for the game's map server: the NPC's exchange shop (exchange.xml), opened from the talk.
+using System;
+using System.Collections.Generic;
+using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+
+namespace GameServerStandIn
+{
+	public partial class Session
+	{
+		// npctalk.xml's action code of the event that opens the exchange shop of the group in param1.
+		private const int ACTION_EXCHANGE = 4;
+
+		private ushort m_wExchangeGroupID;
+
+		/// <summary>Opens the exchange from the talk's answer; takes the needed items and gives the new one.</summary>
+		private bool HandleExchange(ProtocolID id, byte[] body)
+		{
+			if (id == ProtocolID.TalkEvent)
+			{
+				byte cType = Read<TalkEvent>(body).type;
+				if (cType == (byte)TalkEvent.Type.Exit) m_wExchangeGroupID = 0;
+				if (cType < (byte)TalkEvent.Type.Option1 || cType > (byte)TalkEvent.Type.Option5) return false;
+				_OBJECTDATA_ npc = _OBJECTDATA_.GetData(m_Character.uZone, m_cTalkTag);
+				_EVENTDATA_ talk = npc == null ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+				int nOption = cType - (byte)TalkEvent.Type.Option1;
+				_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
+				if (next == null || next.nAction != ACTION_EXCHANGE) return false;
+				m_wExchangeGroupID = (ushort)next.nParam[0];
+				Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
+				Send(new ResponseExchangeOpen() { wExchangeGroupID = m_wExchangeGroupID, uSenderID = m_Character.uID });
+				return true;
+			}
+			if (id != ProtocolID.RequestExchange) return false;
+			List<PushItem> pushes = new List<PushItem>();
+			Exchange(Read<RequestExchange>(body), pushes);
+			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+			Send(new ResponseExchange());
+			return true;
+		}
+
+		/// <summary>All needed items and the gold, times the count, must be in the bag; then they go and the new item comes.</summary>
+		private void Exchange(RequestExchange req, List<PushItem> pushes)
+		{
+			_EXCHANGEDATA_ data = _GAMEDATA_<uint, _EXCHANGEDATA_>.GetData(req.uExchangeItemID);
+			if (data == null || req.wExchangeGropID != m_wExchangeGroupID || data.wGroupID != req.wExchangeGropID || req.wExchangeNum == 0) return;
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			List<uint> needItems = new List<uint>(), needNums = new List<uint>();
+			for (int i = 0; i < _EXCHANGEDATA_.uGetItems_length; i++)
+				if (data.uNeedItem[i] != 0) { needItems.Add(data.uNeedItem[i]); needNums.Add(data.uNeedNum[i] * req.wExchangeNum); }
+			if (data.uMoney != 0) { needItems.Add((uint)_ITEMDATA_.ITEM.GOLD); needNums.Add(data.uMoney * req.wExchangeNum); }
+			for (int i = 0; i < needItems.Count; i++)
+			{
+				ulong uHave = 0;
+				foreach (DB_ITEM_DATA each in pack.Values) if (each.uItemID == needItems[i]) uHave += each.uItemCount;
+				if (uHave < needNums[i]) return;
+			}
+			List<PushItem> given = new List<PushItem>();
+			if (!Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, data.uGetItem, data.uGetNum * req.wExchangeNum, given)) return;
+			for (int i = 0; i < needItems.Count; i++)
+			{
+				uint uLeft = needNums[i];
+				foreach (DB_ITEM_DATA each in new List<DB_ITEM_DATA>(pack.Values))
+				{
+					if (uLeft == 0 || each.uItemID != needItems[i]) continue;
+					uint uTake = Math.Min(uLeft, each.uItemCount);
+					Take(pack, each, uTake, pushes);
+					uLeft -= uTake;
+				}
+			}
+			pushes.AddRange(given);
+		}
+	}
+}

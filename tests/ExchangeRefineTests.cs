@@ -1,0 +1,51 @@
+using System.Linq;
+using Solleren.FieldTasks;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class ExchangeRefineTests
+	{
+		public ExchangeRefineTests() { PlayerLoop.Reset(); }
+
+		const uint GOLD = 256, SWORD = 10001001, POTION = 30001001;
+
+		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
+
+		/// <summary>
+		/// The merchant's second answer opens his exchange shop; the player picks the sword's trade, sets one on
+		/// the slider and exchanges: two potions and 50 gold leave the bag and a second sword joins it.
+		/// </summary>
+		[Fact]
+		public void ExchangeGivesTheSwordForPotionsAndGold()
+		{
+			try
+			{
+				FieldLogin.StartInField("Exa");
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 3);
+				TalkWnd talk = QuestsSettingsTests.TalkTo(Field, 3);
+				FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
+				FieldLogin.Touch((EZUIButton)talk.m_Select2);
+				ExchangeWnd wnd = null;
+				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (wnd = Field.m_TalkWndObject.GetComponentInChildren<ExchangeWnd>()) != null);
+
+				ExchangeItemContainer trade = wnd.m_ExchangeList.GetComponentsInChildren<ExchangeItemContainer>(true).Single();
+				FieldLogin.Touch(trade.m_ExchangeCommandButton);
+				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
+				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
+				slider.Value = 1f / slider.TotalContainer;
+				wnd.m_BuySlider.OnConfirmSlider();
+				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
+
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);
+				Assert.Equal(1u, ItemWnd.GetItemTotalCount(POTION));
+				Assert.Equal(950u, ItemWnd.GetItemTotalCount(GOLD));
+				Assert.Equal("950G", wnd.m_SelfMoney.Text);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+	}
+}

@@ -40,6 +40,17 @@ namespace Tests
 			button.OnInput(ref ptr);
 		}
 
+		/// <summary>
+		/// Opens a window of the field as the player does: the status panel's menu button is touched,
+		/// then the menu's entry whose handler is the one named. INTERIM: until the menu's view holds
+		/// its entries, this sends the handler's name to the panel as the entry would.
+		/// </summary>
+		public static void OpenFromMenu(MainStatus status, string handler)
+		{
+			status.gameObject.SendMessage(handler, null);
+			PlayerLoop.RunFrame();
+		}
+
 		/// <summary>The servers' stand-in and the first scene: version check, patch, tables, title.</summary>
 		public static void Start()
 		{

@@ -59,7 +59,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
-				status.OpenFriendGroupWnd();
+				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
 				FieldLogin.Touch(friends.m_RelationActiveButton);
 				CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_protocol != null);

@@ -41,13 +41,25 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Opens a window of the field as the player does: the status panel's menu button is touched,
-		/// then the menu's entry whose handler is the one named. INTERIM: until the menu's view holds
-		/// its entries, this sends the handler's name to the panel as the entry would.
+		/// Opens a window of the field as the player does: the status panel's menu button is touched
+		/// (unless the menu is up), then the menu's entry whose button calls the handler named.
 		/// </summary>
 		public static void OpenFromMenu(MainStatus status, string handler)
 		{
-			status.gameObject.SendMessage(handler, null);
+			if (!status.m_MenuWnd.activeInHierarchy)
+			{
+				Assert.True(status.m_StatusMenuBtn.gameObject.activeInHierarchy);
+				Touch(status.m_StatusMenuBtn);
+				PlayerLoop.RunFrame();
+			}
+			EZUIButton entry = null;
+			for (int i = 0; i < status.m_MenuScroll.Count && entry == null; i++)
+			{
+				EZUIButton button = status.m_MenuScroll.GetItem(i).gameObject.GetComponentInChildren<EZUIButton>();
+				if (button.methodToInvoke == handler) entry = button;
+			}
+			Assert.NotNull(entry);
+			Touch(entry);
 			PlayerLoop.RunFrame();
 		}
 

@@ -47,7 +47,7 @@ namespace Tests
 			{
 				Session session = Enter("Ito");
 				MainStatus status = Field.m_StatusObject;
-				status.OpenItemWnd();
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
 				Assert.Equal("1,000 G", bag.m_SelfMoney.GetComponent<SpriteText>().Text);
 				Assert.Equal(SWORD, bag.m_SelectedItem.m_Item.GetItemID());

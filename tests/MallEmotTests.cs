@@ -19,7 +19,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Emi");
-				status.OpenQuickEmotWnd();
+				FieldLogin.Touch(status.m_QuickEmotBtn);
 				PlayerLoop.RunFrame();
 				QuickEmot quick = status.m_QuickEmotWnd.GetComponent<QuickEmot>();
 				Assert.Equal("Hi", quick.m_QuickEmotButton[0].Text);
@@ -44,7 +44,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Mo");
 				uint nSwords = ItemWnd.GetItemTotalCount(10001001);
-				status.GetComponent<MallActivity>().TryAskForMallStore();
+				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
 				MallStore mall = status.m_MallStore;
 				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
 				MallItemContainer item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();

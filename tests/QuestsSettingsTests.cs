@@ -113,7 +113,7 @@ namespace Tests
 			{
 				FieldTask field = EnterField("Seta");
 				MainStatus status = field.m_StatusObject;
-				status.OpenSystemWnd();
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
 				PlayerLoop.RunFrame();
 				SystemWnd wnd = status.m_SystemWnd;
 				wnd.m_BGMVolume.ScrollKnobMoved(wnd.m_BGMVolume.GetKnob(), 0.25f);

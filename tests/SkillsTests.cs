@@ -35,7 +35,7 @@ namespace Tests
 				MainStatus status = field.m_StatusObject;
 
 				// the Mage's tree: Guard, First Aid; one point goes in with + and the point button
-				status.OpenSkillWnd();
+				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].OnCheckMagic();
 				FieldLogin.Touch(wnd.m_AddButton);

@@ -38,14 +38,14 @@ namespace Tests
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
 				FieldLogin.Touch(dialog.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Knights");
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				Assert.True(guild.IsVisible());
 				Assert.Equal("Gil", guild.m_LeaderName.Text);
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();

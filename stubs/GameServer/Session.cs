@@ -576,6 +576,7 @@ namespace GameServerStandIn
 				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
 				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
 				max_weight = 1000,
+				ui_flag = chara.cUIFlag,
 				reborn_map = GameServer.START_ZONE,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using Oblefen.GameData;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class HudTests
+	{
+		public HudTests() { PlayerLoop.Reset(); }
+
+		static bool Shown<T>(Component root) where T : Component
+		{
+			return root.GetComponentInChildren<T>() != null;
+		}
+
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window.</summary>
+		[Fact]
+		public void EachMenuEntryOpensItsWindow()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Hud");
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				Dictionary<string, Func<bool>> opened = new Dictionary<string, Func<bool>>()
+				{
+					{ "OpenAttribWnd", () => status.n_AttribWnd != null },
+					{ "OpenItemWnd", () => status.m_ItemWnd.gameObject.activeSelf },
+					{ "OpenEquipmentWnd", () => status.m_EquipmentWnd.gameObject.activeSelf },
+					{ "OpenVItemWnd", () => Shown<VItemWnd>(status) },
+					{ "OpenSkillWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenQuestWnd", () => status.m_QuestWnd.gameObject.activeSelf },
+					{ "OpenQuestRecommendWnd", () => status.m_QuestRecommendWnd.gameObject.activeSelf || status.m_QuestProgress.gameObject.activeSelf },
+					{ "OpenMapWnd", () => Shown<MapWnd>(status) },
+					{ "OpenMonsterLibraryWnd", () => Shown<MonsterLibrary>(status) },
+					{ "OpenSubsetWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenActionWnd", () => status.m_ActionWnd.activeSelf },
+					{ "OpenEmotWnd", () => status.m_EmotWnd.activeSelf },
+					{ "OpenChatWnd", () => status.m_ChatWnd.gameObject.activeSelf },
+					{ "OpenInstantMsgWnd", () => status.m_InstantMsgWnd.gameObject.activeSelf },
+					{ "OpenFriendGroupWnd", () => status.m_FriendGroupWnd.gameObject.activeSelf },
+					// no guild yet: the create-guild dialog opens
+					{ "OpenGuildWnd", () => gui.GetComponentInChildren<CommonWnd>() != null },
+					{ "TryAskForMallStore", () => status.m_MallStore.gameObject.activeSelf },
+					{ "OpenHelpWnd", () => Shown<HelpWnd>(status) },
+					{ "OpenSystemWnd", () => status.m_SystemWnd.gameObject.activeSelf },
+				};
+				foreach (KeyValuePair<string, Func<bool>> entry in opened)
+				{
+					FieldLogin.OpenFromMenu(status, entry.Key);
+					FieldLogin.RunUntil(entry.Value);
+				}
+				Assert.Equal(opened.Count, status.m_MenuScroll.Count);
+				FieldLogin.Touch(status.m_StatusMenuBtn);
+				Assert.False(status.m_MenuWnd.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -58,6 +60,53 @@ namespace Tests
 			}
 			finally
 			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// With no servers the version check's connect fails: the warning (string 3401) closes from
+		/// its button (the check shows it again while the connection stays down).
+		/// </summary>
+		[Fact]
+		public void WarningWindowClosesFromItsButton()
+		{
+			try
+			{
+				GameData.Instance.m_bLoadXmlEnd = false;
+				Program.CreateFirstScene();
+				FieldLogin.RunUntil(() => GameObject.Find("WarningWnd") != null);
+				CommonWnd warning = GameObject.Find("WarningWnd").GetComponent<CommonWnd>();
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString, warning.GetComponent<EZUIButton>().Text);
+				FieldLogin.Touch(warning.m_ButtonConfirm);
+				PlayerLoop.RunFrame();
+				Assert.True(warning == null);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>Another player's party invitation opens its dialog; the accept button answers it and the party forms.</summary>
+		[Fact]
+		public void PartyInvitationIsAcceptedFromItsDialog()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Cid");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
+				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+				bo.WaitFor(ProtocolID.PRT_ResponseTargetAction);
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

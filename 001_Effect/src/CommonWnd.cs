@@ -19,6 +19,7 @@ public class CommonWnd : MonoBehaviour
     /// </summary>
     public enum REQUEST_TYPE : byte
     {
+        REQUEST_TYPE_TEAM_INV = 0,
         REQUEST_TYPE_GUILD_INV = 1,
         REQUEST_YPE_CHAT_INV = 2,
         REQUEST_YPE_TRADE_INV = 3,
@@ -114,6 +115,7 @@ public class CommonWnd : MonoBehaviour
         switch( requestType )
         {
             case REQUEST_TYPE.REQUEST_TYPE_BUSSINESSCLOSE://開啟/關閉 商店
+            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV: //公會邀請
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV: //貿易邀請 
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV: //聊天邀請 
@@ -237,6 +239,7 @@ public class CommonWnd : MonoBehaviour
                     });
                 }
             }break;
+            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV:
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV:
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV:

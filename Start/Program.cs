@@ -69,6 +69,10 @@ public static class Program
 
 		GameObject pad = new GameObject("VirtualPad");
 		pad.tag = "VirtualPad";
+		// on the GUI layer (the tooltip's GUI ray cast passes over it by name), in front of the GUI
+		// camera, from which the pad's hit test casts the touch
+		pad.layer = LayerMask.NameToLayer("GUI");
+		pad.transform.position = new Vector3(0f, 0f, 10f);
 		pad.AddComponent<BoxCollider>();
 		foreach (string name in new string[] { "VirtualPadGroundSprite", "VirtualPadMovableSprite" })
 		{

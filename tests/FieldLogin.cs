@@ -41,6 +41,26 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Fingers on the screen, played into the device's Input: put down at from[i], slid to to[i]
+		/// over the given frames, then lifted; the game's own Update code reads them.
+		/// </summary>
+		public static void Touches(Vector2[] from, Vector2[] to, int frames = 1)
+		{
+			int[] fingers = Array.ConvertAll(from, p => Input.TouchDown(p));
+			PlayerLoop.RunFrame();
+			for (int f = 1; f <= frames; f++)
+			{
+				for (int i = 0; i < fingers.Length; i++) Input.TouchMove(fingers[i], Vector2.Lerp(from[i], to[i], (float)f / frames));
+				PlayerLoop.RunFrame();
+			}
+			foreach (int finger in fingers) Input.TouchUp(finger);
+			PlayerLoop.RunFrames(2);
+		}
+
+		/// <summary>A finger taps the screen at a point.</summary>
+		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
+
+		/// <summary>
 		/// Opens a window of the field as the player does: the status panel's menu button is touched,
 		/// then the menu's entry whose handler is the one named. INTERIM: until the menu's view holds
 		/// its entries, this sends the handler's name to the panel as the entry would.

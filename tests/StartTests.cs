@@ -4,7 +4,6 @@ using System.Linq;
 using GameServerStandIn;
 using Oblefen.GameData;
 using Solleren.FieldTasks;
-using Solleren.GUI.VirtualPadInput;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
@@ -66,13 +65,11 @@ namespace Tests
 				finally { Console.SetError(errors); }
 				Assert.DoesNotContain("Exception", log.ToString());
 
-				// a tap on the ground: the pad reports the touch beginning and ending on one spot;
-				// the server walks the character to the point of the ground under it
-				VirtualPadInputData touch = new VirtualPadInputData() { phase = VirtualPadInputData.InputPhase.Began, position = new Vector2(700, 200) };
-				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(touch.position), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
-				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
-				touch.phase = VirtualPadInputData.InputPhase.Ended;
-				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+				// a finger taps the ground: the server walks the character to the point of the
+				// ground under it
+				Vector2 point = new Vector2(700, 200);
+				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(point), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
+				FieldLogin.Tap(point);
 				FieldLogin.RunUntil(() => chara.fToX != x || chara.fToY != y);
 				Assert.Equal(ground.point.x, chara.fToX, 2);
 				Assert.Equal(ground.point.z, chara.fToY, 2);

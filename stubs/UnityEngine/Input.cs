@@ -1,5 +1,11 @@
-// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: there is no keyboard, mouse or
-// touch screen, so no key is down, no button pressed and no finger on the screen.
+// Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: the device's touch screen. There is
+// no keyboard, so no key is down. The host's part (Start or a test) plays fingers onto the screen
+// with TouchDown/TouchMove/TouchUp; the player loop turns them into the touches of each frame as the
+// device does: Began on the first frame of a finger, then Moved (it moved since the last frame) or
+// Stationary, Ended on the frame it lifts, gone the frame after. The mouse is simulated from the
+// first finger, as Unity does on a touch device.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum KeyCode { Return = 13, Escape = 27, KeypadEnter = 271 }
@@ -15,14 +21,67 @@ namespace UnityEngine
 
 	public static class Input
 	{
+		/// <summary>A finger the host has put on the screen: where it is now, and whether it was lifted.</summary>
+		class Finger
+		{
+			public int id;
+			public Vector2 position;
+			public bool up;
+			public bool seen;
+			public Touch touch;
+		}
+
+		static readonly List<Finger> s_fingers = new List<Finger>();
+		static Touch[] s_touches = new Touch[0];
+		static int s_nextId;
+		static Vector3 s_mousePosition;
+
 		public static bool GetKey(KeyCode key) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
-		public static bool GetMouseButtonDown(int button) { return false; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
+		public static bool GetMouseButton(int button) { return button == 0 && s_touches.Length > 0; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Began; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && s_touches.Length > 0 && s_touches[0].phase == TouchPhase.Ended; }
+		public static Vector3 mousePosition { get { return s_mousePosition; } }
+		public static int touchCount { get { return s_touches.Length; } }
+		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
+
+		/// <summary>Host side: a finger is put down at a screen point (it begins on the next frame); returns its id.</summary>
+		public static int TouchDown(Vector2 position)
+		{
+			s_fingers.Add(new Finger() { id = s_nextId++, position = position });
+			return s_nextId - 1;
+		}
+
+		/// <summary>Host side: the finger slides to a screen point.</summary>
+		public static void TouchMove(int fingerId, Vector2 position) { s_fingers.Find(f => f.id == fingerId).position = position; }
+
+		/// <summary>Host side: the finger is lifted (it ends on the frame after it began, at the earliest).</summary>
+		public static void TouchUp(int fingerId) { s_fingers.Find(f => f.id == fingerId).up = true; }
+
+		/// <summary>The player loop, at the start of each frame: the touches of this frame.</summary>
+		internal static void BeginFrame()
+		{
+			s_fingers.RemoveAll(f => f.seen && f.touch.phase == TouchPhase.Ended);
+			foreach (Finger f in s_fingers)
+			{
+				TouchPhase phase = !f.seen ? TouchPhase.Began
+					: f.up ? TouchPhase.Ended
+					: f.position != f.touch.position ? TouchPhase.Moved : TouchPhase.Stationary;
+				Vector2 delta = f.seen ? f.position - f.touch.position : Vector2.zero;
+				f.touch = new Touch() { position = f.position, deltaPosition = delta, phase = phase };
+				f.seen = true;
+			}
+			s_touches = s_fingers.ConvertAll(f => f.touch).ToArray();
+			if (s_touches.Length > 0) s_mousePosition = s_touches[0].position;
+		}
+
+		/// <summary>No finger on the screen (a fresh scene).</summary>
+		internal static void Reset()
+		{
+			s_fingers.Clear();
+			s_touches = new Touch[0];
+			s_mousePosition = Vector3.zero;
+		}
 	}
 
 	/// <summary>Stand-in for UnityEngine.Screen: the size of the device screen the client lays out for.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: what the host program (Start/) and the tests call to run frames.
-// Each frame: FixedUpdate steps, Start of new scripts, Update, coroutines, LateUpdate,
+// Each frame: the touches of the frame (Input), FixedUpdate steps, Start of new scripts, Update, coroutines, LateUpdate,
 // WaitForEndOfFrame coroutines, then the objects destroyed during the frame go.
 using System;
 using System.Collections.Generic;
@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static void RunFrame()
 		{
 			Time.BeginFrame(frameTime);
+			Input.BeginFrame();
 			while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
 			{
 				Time.BeginFixedStep();
@@ -67,6 +68,7 @@ namespace UnityEngine
 			GameObject.s_sceneObjects.Clear();
 			s_toDestroy.Clear();
 			Time.Reset();
+			Input.Reset();
 			Application.m_quitting = false;
 		}
 

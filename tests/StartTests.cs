@@ -67,12 +67,12 @@ namespace Tests
 
 				// a finger taps the ground: the server walks the character to the point of the
 				// ground under it
-				Vector2 point = new Vector2(700, 200);
+				Vector2 point = new Vector2(850, 450);
 				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(point), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
 				FieldLogin.Tap(point);
 				FieldLogin.RunUntil(() => chara.fToX != x || chara.fToY != y);
-				Assert.Equal(ground.point.x, chara.fToX, 2);
-				Assert.Equal(ground.point.z, chara.fToY, 2);
+				Assert.Equal(ground.point.x, chara.fToX, 0.01f);
+				Assert.Equal(ground.point.z, chara.fToY, 0.01f);
 			}
 			finally
 			{

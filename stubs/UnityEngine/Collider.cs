@@ -17,7 +17,8 @@ namespace UnityEngine
 			Matrix4x4 toLocal = toWorld.inverse;
 			Ray localRay = new Ray(toLocal.MultiplyPoint3x4(ray.origin), toLocal.MultiplyVector(ray.direction));
 			float localDistance;
-			if (!local.IntersectRay(localRay, out localDistance))
+			// as in Unity, a ray that starts inside the collider does not hit it
+			if (local.Contains(localRay.origin) || !local.IntersectRay(localRay, out localDistance))
 				return false;
 			Vector3 localPoint = localRay.GetPoint(localDistance);
 			Vector3 point = toWorld.MultiplyPoint3x4(localPoint);

@@ -70,7 +70,16 @@ namespace Tests
 			Server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
+			FreshStageGroups();
 			GameData.Instance.m_bLoadXmlEnd = false;
+		}
+
+		/// <summary>The stage table's groups and tower floors, which its rows fill as they load, as a fresh process has them.</summary>
+		static void FreshStageGroups()
+		{
+			_STAGEDATA_.g_StageGroup = new System.Collections.Generic.List<_STAGEDATA_>[256];
+			_STAGEDATA_.g_uMaxStageGroup = 0;
+			_STAGEDATA_.g_Towers = new _STAGEDATA_[101];
 		}
 
 		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>
@@ -130,6 +139,7 @@ namespace Tests
 			try
 			{
 				PlayerLoop.Reset();
+				FreshStageGroups();
 				GameData.Instance.m_bLoadXmlEnd = false;
 				GameData.Instance.LoadDataFromXML(1);
 				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);

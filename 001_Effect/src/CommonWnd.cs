@@ -15,12 +15,13 @@ public class CommonWnd : MonoBehaviour
 {
     /// <summary>
     /// What the dialog asks (m_cType): OnOK and OnCancel answer or send by it. The invitation
-    /// answers 1 to 3 are ALL_DEFINE.fromGG; MainStatus closes 2, 5, 21 and 22 with the menus.
+    /// answers 1, 3 and 20 are ALL_DEFINE.fromGG; 2 is the name that GuildWnd's invite dialog
+    /// (ActionTarget.injectGuild) sends; MainStatus closes 2, 5, 21 and 22 with the menus.
     /// </summary>
     public enum REQUEST_TYPE : byte
     {
         REQUEST_TYPE_GUILD_INV = 1,
-        REQUEST_YPE_CHAT_INV = 2,
+        REQUEST_YPE_CHAT_INV = 20,
         REQUEST_YPE_TRADE_INV = 3,
         REQUEST_YPE_TAMERINVITE = 4,
         REQUEST_YPE_CREATEGUILD = 5,
@@ -31,7 +32,7 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_UNHAND = 10,
         REQUEST_TYPE_UNTAMERINVITE = 11,
         REQUEST_TYPE_PET_REBORN = 12,
-        REQUEST_TYPE_FRIEND = 20,
+        REQUEST_TYPE_FRIEND = 2,
         REQUEST_TYPE_FRIENDDEL = 21,
         REQUEST_TYPE_FRIENDADD = 22,
         REQUEST_TYPE_USECDKEY = 24,

@@ -85,10 +85,10 @@ public class ExchangeItemContainer : MonoBehaviour
                     {
                         if (m_ExchangeData.uNeedItem[i] != 0 && _GAMEDATA_<uint, _ITEMDATA_>.GetData(m_ExchangeData.uNeedItem[i]) != null)
                         {
-							// Each needed item is checked against the bag's total count, first
-							// for the window and then for the owner package; falling short
-							// disables the trade.
-							if( ItemWnd.GetItemTotalCount(m_ExchangeData.uNeedItem[i]) < m_ExchangeData.uNeedNum[i] )
+							// Each needed item is checked against both the window's total count
+							// and the owner package count; falling short in either one disables
+							// the trade.
+							if( m_ExchangeWnd.TotalItemCount((int)m_ExchangeData.uNeedItem[i]) < m_ExchangeData.uNeedNum[i] )
 							{
 								// m_bCommandActive is only ever set to false here and never set
 								// back to true, so an entry that was once unaffordable stays
@@ -96,13 +96,13 @@ public class ExchangeItemContainer : MonoBehaviour
 								m_bCommandActive = false;
 							}
 
-							if( ItemWnd.GetItemTotalCount(m_ExchangeData.uNeedItem[i]) < m_ExchangeData.uNeedNum[i] )
+							if( m_ExchangeWnd.m_OwnerPackage.GetItemsCount(m_ExchangeData.uNeedItem[i]) < m_ExchangeData.uNeedNum[i] )
 							{
 								m_bCommandActive = false;
 							}
                         }
                     }
-                    if (m_ExchangeData.uMoney != 0 && ItemWnd.GetItemTotalCount((uint)_ITEMDATA_.ITEM.GOLD) < m_ExchangeData.uMoney)
+                    if (m_ExchangeData.uMoney != 0 && m_ExchangeWnd.m_OwnerPackage.GetItemsCount(GData.GALDID) < m_ExchangeData.uMoney)
                     {
                         m_bCommandActive = false;
                     }

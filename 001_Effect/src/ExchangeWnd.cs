@@ -369,6 +369,14 @@ public class ExchangeWnd : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The bag's total count of one item, as the item window keeps it.
+    /// </summary>
+    public uint TotalItemCount(int nItemID)
+    {
+        return ItemWnd.GetItemTotalCount((uint)nItemID);
+    }
+
     protected void UpdatePackMoney()
     {
         if (m_SelfMoney == null || m_OwnerPackage == null)

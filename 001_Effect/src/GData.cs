@@ -32,6 +32,10 @@ using Effect.Function;
 		/// Parameter of an item use request that names no wear slot: the server picks the slot.
 		/// </summary>
 		public const int ITEM_WEAR_INDEX_ERROR = -1;
+		/// <summary>
+		/// Item ID of the money (gold) the package holds.
+		/// </summary>
+		public const uint GALDID = (uint)Oblefen.GameData._ITEMDATA_.ITEM.GOLD;
 
 		public static string RemoteHost {
 			get {

@@ -358,7 +358,7 @@ public class GuildWnd : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The target name starts empty; the dialog's OK fills it from its text field and sends it.
+	/// The target name starts empty and is expected to come from the dialog's text field.
 	/// </summary>
 	void GuildInvite()
 	{
@@ -368,7 +368,7 @@ public class GuildWnd : MonoBehaviour
 		
 		GameObject created = GData.dataLoadManager.LoadObjectWithCopy( "CommonWndTextField", "Data/GUI/CommonWnd/" );
 		CommonWnd cwnd = created.GetComponent<CommonWnd>();
-		cwnd.m_cType = (byte) CommonWnd.REQUEST_TYPE.REQUEST_TYPE_FRIEND;
+		cwnd.m_cType = (byte) ActionTarget.injectGuild;
 		cwnd.m_Text.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( 2019 ).pString;
 		cwnd.m_protocol = cmd;
 	}

@@ -303,6 +303,19 @@ public class ItemWnd : MonoBehaviour
 			return 0;
 	}
 	/// <summary>
+	/// Sum of the counts of one item over the package's slots.
+	/// </summary>
+	public uint GetItemsCount(uint uItemID)
+	{
+		uint uCount = 0;
+		foreach(DB_ITEM_DATA dbdata in g_ItemPackage.Values)
+		{
+			if(dbdata.uItemID == uItemID)
+				uCount += dbdata.uItemCount;
+		}
+		return uCount;
+	}
+	/// <summary>
 	/// Linear scan over every slot; returns null when no item has that unique ID.
 	/// </summary>
 	public static DB_ITEM_DATA FindItemByUniqueID(ulong unique_id)

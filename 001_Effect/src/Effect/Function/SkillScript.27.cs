@@ -404,7 +404,7 @@ namespace Effect.Function
 			// A defender with no monster data, or no attribute table, is treated as defeated just
 			// like one with 0 HP or less. Avatars, which lack monster data, therefore always hop
 			// and fall.
-			if( Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get( (uint)_ATTRIBDATA_.Index.RESIST_BUMP ) <= 0 )
+			if( Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get( (int)E_STATUS.E_STATUS_HP ) <= 0 )
 			{
 				float t = 0.15f;
 				float s = 0.3f;

@@ -6,6 +6,7 @@ using Solleren;
 using Solleren.Characters;
 using Oblefen.GameData;
 using Oblefen.Defines;
+using Oblefen.Characters;
 using LitJson;
 using Effect.Function;
 using SharpUnit;
@@ -161,7 +162,7 @@ namespace Effect.Function
 		{ 
 			// Lifts only when there is no monster data or attribute table, or when HP is 0 or
 			// less; living monsters stay on the ground.
-			if(Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.RESIST_BUMP) <= 0)
+			if(Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)ATTR_ID.AID_HP) <= 0)
 			{
 				// Sends the defender 3.5 up over 4*t = 1.6 seconds; the two waits below cover 0.8
 				// seconds of it.
@@ -184,7 +185,7 @@ namespace Effect.Function
 		s = 0.1f;
 		if( moveAcc == Vector3.zero )
 		{ 
-			if(Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.RESIST_BUMP) <= 0)
+			if(Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get((uint)ATTR_ID.AID_HP) <= 0)
 			{
 				Script_Functions.objSetMoveToSHM(Attacker,Defender, Defender.NPCObjectView.gameObject,Defender.GetPosition() + new Vector3(0.0f, s, 0.0f), 4.0f*t,0.6f, 2.0f*t); 
 			}

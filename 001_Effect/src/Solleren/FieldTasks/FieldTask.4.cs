@@ -315,8 +315,8 @@ namespace Solleren.FieldTasks
 		}
 		
         /// <summary>
-        /// Returns the highest matching quest state for this tag. Without bFinish, only ACCEPTABLE
-        /// states count; with it, only SUCCESS states count. Returns 0 when the NPC is not in the talkable
+        /// Returns the highest matching quest state for this tag. Without bFinish, only RUN states
+        /// count; with it, only SUCCESS states count. Returns 0 when the NPC is not in the talkable
         /// list, when the tag has no quests, or when nothing matches.
         /// </summary>
         public byte GetNPCQuestStateByNPCID(uint npcID, bool bFinish)
@@ -344,7 +344,7 @@ namespace Solleren.FieldTasks
                
 				if(bFinish == false)
 				{
-            		if (iState == _QUESTSTATUS_.QUEST_STATUS_ACCEPTABLE)
+            		if (iState == (byte)DB_QUEST_DATA.QUEST_STATE.RUN)
                 	{
                 		states.Add(0);
 						states[iCount] = iState;
@@ -353,7 +353,7 @@ namespace Solleren.FieldTasks
 				}
 				else
 				{
-					if (iState == _QUESTSTATUS_.QUEST_STATUS_SUCCESS)
+					if (iState == (byte)DB_QUEST_DATA.QUEST_STATE.SUCCESS)
                 	{
                 		states.Add(0);
 						states[iCount] = iState;

@@ -539,7 +539,7 @@ namespace Solleren.FieldTasks
 		
 		/// <summary>
 		/// Setting the focus magic swaps what the pad's touch does. OTHER and ONESELF_AND_OTHER
-		/// spells pick a character, POS spells pick a floor point, and anything else, including
+		/// spells pick a character, GROUND spells pick a floor point, and anything else, including
 		/// null, goes back to normal movement.
 		/// </summary>
 		public Oblefen.GameData._MAGICDATA_ FocusMagic
@@ -552,13 +552,12 @@ namespace Solleren.FieldTasks
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadMoveVector;
 				}
-				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ENEMY
-		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.FRIEND
-		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.SELF_PLUS_TARGET)
+				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.OTHER
+		   		     || m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.ONESELF_AND_OTHER)
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadCastTarget;
 				}
-				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.POS)
+				else if(m_FocusMagic.cTarget == Oblefen.GameData._MAGICDATA_.Target.GROUND)
 				{
 					this.VirtualPadController.MainVirtualPad.UpdatedMoveVector = this.VirtualPadCastPos;
 				}

@@ -131,6 +131,9 @@ namespace Oblefen.GameData {
             TargetOrPosition = 0x07,    // a target or a point: no row of the table carries it
             SELF_PLUS_TARGET = 0x08,    // the caster and a target: no row of the table carries it
             SELF_PLUS_TARGET_SPREAD = 0x09, // the caster and a target, spreading: no row carries it
+            OTHER = ENEMY,                  // another character, that the field's pad picks by touch
+            ONESELF_AND_OTHER = SELF_PLUS_TARGET, // the caster and another character
+            GROUND = POS,                   // a point on the floor
         };
 
 #region 변수들

@@ -120,10 +120,6 @@ namespace Oblefen.GameData {
 		}
 		
 		public static void Load(List<Hashtable> Data_list) {
-			// The rows file themselves into these as they are made, so a reload starts them afresh.
-			g_StageGroup = new List<_STAGEDATA_>[256];
-			g_uMaxStageGroup = 0;
-			g_Towers = new _STAGEDATA_[101];
 			_GAMEDATA_<_STAGEDATA_>.Load(Data_list);
 			for (uint i = 1; i < g_Towers.Length; ++i) {
 				if (g_Towers[i] == null) {

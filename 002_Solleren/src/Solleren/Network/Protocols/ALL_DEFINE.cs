@@ -24,8 +24,8 @@ namespace Solleren.Network.Protocols
 		public enum fromGG : byte
 		{
 			GUILD_INVITE = 1,
-			FRIEND_INVITE,
-			TRADE_INVITE,
+			FRIEND_INVITE = 20,
+			TRADE_INVITE = 3,
 		}
 
 		/// <summary>

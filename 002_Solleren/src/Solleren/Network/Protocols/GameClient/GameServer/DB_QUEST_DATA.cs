@@ -24,6 +24,15 @@ public class DB_QUEST_DATA:ProtocolBase
 		FIND     = 2,
 		COMPLETE = 5,
 	};
+	/// <summary>
+	/// A quest's state as QuestButton.GetQuestStateByQuestID answers it: RUN is its 1 (running),
+	/// SUCCESS its 5 (goals met).
+	/// </summary>
+	public enum QUEST_STATE : byte
+	{
+		RUN     = 1,
+		SUCCESS = 5,
+	};
 
 	////////////////////////////////////////////////////////members
 	public uint uOwnerID;

@@ -179,8 +179,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 	
 	/// <summary>
 	/// Entry point for the main sequence. num is the server step (0 to 13), and each stage sends
-	/// the same number back through SendStepFin when it finishes. Step 3 (battle) is not defined
-	/// here.
+	/// the same number back through SendStepFin when it finishes.
 	/// </summary>
 	public void Tutorial( byte num )
 	{

@@ -107,11 +107,11 @@ public class GameMainObject : MonoBehaviour
     /// </summary>
     void Start()
     {
-        // The AppDriver plugin is started only for the two AppDriver statistics modes; the sandbox
+        // The AppDriver plugin is started only for the two AppDriver statistics modes; the CELL
         // variant passes true.
-        if (UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER || UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER_SANDBOX)
+        if (UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER || UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVERCELL)
         {
-            OblefenAppDriver.Initialize(UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVER_SANDBOX ? true : false);
+            OblefenAppDriver.Initialize(UseStatisticas == PatchManager.STATISTICSPLUGIN.APPDIRVERCELL ? true : false);
         }
 
         // Replaces the prefab reference with a live copy, so the later Destroy removes the

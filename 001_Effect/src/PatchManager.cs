@@ -44,6 +44,7 @@ public class PatchManager : MonoBehaviour
 		APPDIRVER,				//	appDriver
 		CAREWARD,				//	CareWard
 		NONE,
+		APPDIRVERCELL = APPDIRVER_SANDBOX,	//	appDriver's sandbox, as GameMainObject names it
 	}
 	
 	#region ***** FIELD *****
@@ -270,6 +271,8 @@ public class PatchManager : MonoBehaviour
 			switch(m_ServerType)
 			{
 			// With no environment set, patches come from the local machine, as login does.
+			// Unknown values give an empty host rather than the sentinel, so callers need to
+			// check for empty as well.
 			case SERVERTYPE.NONE:	return "127.0.0.1:42300";
 			case SERVERTYPE.FY:
 			// FY and FY_ONLY share a host and path; FY_ONLY differs from FY in the support and

@@ -442,6 +442,7 @@ namespace Effect.Function
         /// <param name="anim">재생시킬 클립 애니메이션</param>
         /// <param name="Mode">재생 방식</param>
         /// <returns>재생 여부</returns>
+        // Left out, the mode is Loop, the one most calls with a PLAY_ANIME pass.
         public static bool objSetAnimation(NPCCharacter Self, PLAY_ANIME anim, WrapMode Mode = WrapMode.Loop)
         {
             // This defaults to a 0.3 second cross-fade.
@@ -468,6 +469,7 @@ namespace Effect.Function
         /// <param name="ClipName">재생시킬 클립 애니메이션 이름</param>
         /// <param name="Mode">재생 방식</param>
         /// <returns>재생 여부</returns>
+        // Left out, the mode is ClampForever, the one most calls with a clip name pass.
         public static bool objSetAnimation(NPCCharacter Self, string ClipName, WrapMode Mode = WrapMode.ClampForever)
         {
             return objSetAnimation(Self, ClipName, Mode, 0.3f);
@@ -1290,7 +1292,7 @@ namespace Effect.Function
 			return TrailObject;
 		}
 
-        // Without an axis the slash runs along the tag's forward, as most scripts ask for.
+        // Without an axis the slash runs along the tag's forward, the axis most calls pass.
         public static GameObject objAddSwordSlash(NPCCharacter Charater, MODELTAGINDEX_NPC TagPoint, float fStartWidth, float fEndWidth, float fFadeoutTime, bool bAutoDestroy, uint uColor, Material TargetMaterial)
         {
             return objAddSwordSlash(Charater, TagPoint, fStartWidth, fEndWidth, fFadeoutTime, bAutoDestroy, uColor, TargetMaterial, Vector3.forward);
@@ -1308,7 +1310,7 @@ namespace Effect.Function
 
             // This overload accepts only monsters and pets, because their tags come from the NPC
             // tag table.
-            if (Charater.type != NPC_TYPE.NPC && Charater.type != NPC_TYPE.PET )
+            if (Charater.type != NPC_TYPE.MONSTER && Charater.type != NPC_TYPE.PET )
                 return null;
 
             Transform target = Charater.AvatarRoot.GetTransformofDummy(GData.g_AvatorData.NPCTAGPOINT[(int)TagPoint]);
@@ -1560,7 +1562,7 @@ namespace Effect.Function
                 Self.AvatarRoot.SetShader(Self.AvatarRoot.ShaderName.Replace("Flash", string.Empty));
             }
         }
-        // A bare call flashes white at the strength most scripts use.
+        // A bare call flashes white at strength 3, once for 0.2 seconds: what most calls pass.
         public static void objFlashCos(MonoBehaviour shell, NPCCharacter Self)
         {
             objFlashCos(shell, Self, Color.white, 3.0f);
@@ -2004,7 +2006,7 @@ namespace Effect.Function
             AnimationClip AnimaMotion;
             // Pets and monsters load clips by prefab id. Avatars load them by suit animation type
             // and sex.
-            if (Self.type == NPC_TYPE.PET || Self.type == NPC_TYPE.NPC)
+            if (Self.type == NPC_TYPE.PET || Self.type == NPC_TYPE.MONSTER)
             {
                 AnimaMotion = GData.dataLoadManager.LoadAnimationClipData(Self.GetCurrentPrefebID(), LocalClipName);
             }
@@ -2314,6 +2316,7 @@ namespace Effect.Function
         /// <param name="CollideRange">도착 범위</param>
         /// <param name="bFaceTo">응시 여부</param>
         /// <param name="bDestroySelf">목표까지 도달시 파괴될것인가 여부</param>
+        // Left out, range and flags are the ones most calls pass: 0.2, no face-to, destroyed on arrival.
         public static void objSetTraceTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, MODELTAGINDEX_NPC TagPoint, float Speed, float CollideRange = 0.2f, bool bFaceTo = false, bool bDestroySelf = true)
         {
             objSetTraceTo(Attacker, Defenderer, ObjSelf, ObjTarget, TagPoint, Speed, CollideRange, bFaceTo, bDestroySelf, Vector3.zero);
@@ -2358,9 +2361,9 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
 
-            // The line-move flag is set and m_MoveAcc is zeroed below, so the move runs at
+            // The acceleration flag is set, but m_MoveAcc is zeroed below, so the move runs at
             // constant speed.
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ACCELERATION, 0);
             if (bFaceTo)
                 ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
@@ -2397,7 +2400,7 @@ namespace Effect.Function
             ComBehaviour.m_ActionDatas.m_Attacker = Attacker;
             ComBehaviour.m_ActionDatas.m_Defender = Defenderer;
 
-            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_POS, 0);
+            ComBehaviour.BehaviourModify((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_MOVE | (uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_ACCELERATION, 0);
             if (bFaceTo)
                 ComBehaviour.BehaviourModify(((uint)Oblefen.Defines.EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO), 0);
 
@@ -2503,6 +2506,7 @@ namespace Effect.Function
         /// <param name="Direction">방햐</param>
         /// <param name="Speed">이동 속도</param>
         /// <param name="bFaceTo">응시여부</param>
+        // Left out, bFaceTo is true, as most calls pass it.
         public static void objSetMoveDir(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, Vector3 Direction, float Speed, bool bFaceTo = true)
         {
             if (ObjSelf == null)

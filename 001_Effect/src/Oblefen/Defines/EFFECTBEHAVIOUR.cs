@@ -24,6 +24,10 @@ namespace Oblefen.Defines
 		/// <summary>
 		/// SHM is bit 14, the highest bit here; any new flag should take 32768.
 		/// </summary>
-		SP_BEHAVIOUR_SHM = 16384
+		SP_BEHAVIOUR_SHM = 16384,
+		/// <summary>
+		/// The move to a point accelerates by m_MoveAcc while the POS flag is set.
+		/// </summary>
+		SP_BEHAVIOUR_ACCELERATION = SP_BEHAVIOUR_POS
 	}
 }

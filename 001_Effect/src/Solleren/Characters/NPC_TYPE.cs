@@ -8,6 +8,10 @@ namespace Solleren.Characters
 		/// </summary>
 		NPC,
 		AVATAR,
-		PET
+		PET,
+		/// <summary>
+		/// A monster is an NPC that has monster data.
+		/// </summary>
+		MONSTER = NPC,
 	}
 }

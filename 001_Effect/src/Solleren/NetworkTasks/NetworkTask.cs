@@ -92,12 +92,12 @@ namespace Solleren.NetworkTasks
 			case ConnectedResult.Success:
 				ConnectStatus = ConnectStatus.Connected;
 				break;
-			case ConnectedResult.Failure:
+			case ConnectedResult.Canceled:
 				ConnectStatus = ConnectStatus.DisConnected;
 				break;
-			// On timeout the socket is closed here; Failure leaves it as is and only marks the
+			// On timeout the socket is closed here; Canceled leaves it as is and only marks the
 			// status disconnected.
-			case ConnectedResult.TimeOut:
+			case ConnectedResult.Timeout:
 				ConnectStatus = ConnectStatus.FaileConnect;
 				net.CloseConnect();
 				break;

@@ -6,5 +6,9 @@ namespace Solleren.Network {
     Success,
     TimeOut,
     Failure,
+    /// <summary>A connect that did not get through, as NetworkTask names it.</summary>
+    Canceled = Failure,
+    /// <summary>The same as TimeOut, as NetworkTask names it.</summary>
+    Timeout = TimeOut,
   }
 }

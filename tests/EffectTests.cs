@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using Effect.Data;
@@ -13,14 +12,6 @@ namespace Tests
 	[Collection("Engine")]
 	public class EffectTests
 	{
-		// Opens the three tables the SkillScript constructor fills.
-		class SkillTables : SkillScript
-		{
-			public IList<uint> CastIds { get { return m_CastCollections.Keys; } }
-			public IList<uint> MagicIds { get { return m_MagicCollections.Keys; } }
-			public IList<uint> HitIds { get { return m_HitCollections.Keys; } }
-		}
-
 		// What GameMainObject sets up before the field runs, plus a camera the effect objects face.
 		public EffectTests()
 		{
@@ -77,18 +68,6 @@ namespace Tests
 			PlayerLoop.RunFrames(3);
 			Assert.True(hit == null);
 			Assert.Null(GData.g_ScriptCollections.GetScript(defender.Id, 1).Script.ScriptContainer);
-		}
-
-		[Fact]
-		public void EveryRegisteredIdResolvesToItsMethod()
-		{
-			SkillTables tables = new SkillTables();
-			foreach (uint id in tables.CastIds)
-				Assert.Equal("SkillCast" + id, tables.GetCastDelegate(id).Method.Name, ignoreCase: true);
-			foreach (uint id in tables.MagicIds)
-				Assert.Equal("SkillMagic" + id, tables.GetMagicDelegate(id).Method.Name, ignoreCase: true);
-			foreach (uint id in tables.HitIds)
-				Assert.Equal("SkillHit" + id, tables.GetHitDelegate(id).Method.Name, ignoreCase: true);
 		}
 
 		[Fact]

@@ -8,6 +8,9 @@ using Solleren.Title;
 using UnityEngine;
 using Xunit;
 
+// The engine stand-in is one static world: test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>

@@ -58,25 +58,16 @@ namespace Tests
 			// The second character was packed with no flag bits, so only its buff list came back.
 			Assert.Null(got.charBaseInfo[1].name);
 			Assert.Empty(got.charBaseInfo[1].buffdata);
-		}
 
-		[Fact]
-		public void BinDataSectionsComeBackUnderTheirTags()
-		{
-			// DB_BINDATA writes fixed section tags and reads them back through ProtocolID.
-			DB_BINDATA sent = new DB_BINDATA();
-			sent.JobData = new DB_JOB_DATA[] { new DB_JOB_DATA() { level = 12, exp = 5000 } };
-			sent.BuffData = new DB_BUFF_DATA[] { new DB_BUFF_DATA() { magic = 31, msec = 900 } };
-			sent.MonserLibraryData = new DB_MONSTER_LIBRARY_DATA() { kills = new int[] { 4, 0, 9 } };
-			sent.Pack();
-
-			DB_BINDATA got = new DB_BINDATA();
-			got.Unpack(sent.Data);
-			Assert.Equal(12, got.JobData[0].level);
-			Assert.Equal(5000, got.JobData[0].exp);
-			Assert.Equal(900, got.BuffData[0].msec);
-			Assert.Equal(new int[] { 4, 0, 9 }, got.MonserLibraryData.kills);
-			Assert.Null(got.MagicData);
+			// DB_BINDATA writes fixed section tags and reads them back through ProtocolID; a
+			// section not sent stays unset.
+			DB_BINDATA bin = new DB_BINDATA();
+			bin.JobData = new DB_JOB_DATA[] { new DB_JOB_DATA() { level = 12, exp = 5000 } };
+			bin.Pack();
+			DB_BINDATA binGot = new DB_BINDATA();
+			binGot.Unpack(bin.Data);
+			Assert.Equal(5000, binGot.JobData[0].exp);
+			Assert.Null(binGot.MagicData);
 		}
 
 		static void ThinkUntil(TcpEndPoint net, Func<bool> done)

@@ -116,7 +116,14 @@ namespace Tests
 				status.OpenSystemWnd();
 				PlayerLoop.RunFrame();
 				SystemWnd wnd = status.m_SystemWnd;
-				wnd.m_BGMVolume.ScrollKnobMoved(wnd.m_BGMVolume.GetKnob(), 0.25f);
+				// the knob is taken and dragged a quarter along the slider
+				EZUISlider slider = wnd.m_BGMVolume;
+				UIScrollKnob knob = slider.GetComponentInChildren<UIScrollKnob>();
+				Vector3 at = slider.transform.TransformPoint(new Vector3(-0.25f * slider.width, 0, 0));
+				POINTER_INFO ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = new Ray(knob.transform.position - slider.transform.forward * 5, slider.transform.forward) };
+				knob.OnInput(ref ptr);
+				ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(at - slider.transform.forward * 5, slider.transform.forward) };
+				knob.OnInput(ref ptr);
 				AudioSource[] music = field.MainCamera.GetComponentsInChildren<AudioSource>(true);
 				Assert.Equal(0.25f, music[0].volume);
 				Assert.Equal(0.25f, music[1].volume);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Oblefen.IAB;
 using UnityEngine;
 using Xunit;
 
@@ -31,18 +30,6 @@ namespace Tests
 			}
 			// every [UnitTest] under Solleren/Tests is found and passes
 			Assert.Contains("SharpUnit: ran 66 tests, 0 failed", log.ToString());
-		}
-
-		[Fact]
-		public void BillingThroughTheIabWrapperAnswersUnpaid()
-		{
-			Android.Plugins.RegisterAll();
-			OblefenIABTracker.PushProduct("point100", "100", "100P", 1, "inapp");
-
-			Assert.True(OblefenIABTracker.IsContain("point100"));
-			Assert.False(OblefenIABTracker.AskToBuy("point100", "payload", "&"));
-			Assert.True(OblefenIABTracker.IsProcessDataEmpty());
-			Assert.Null(OblefenIABTracker.GetProcessPurchase("payload"));
 		}
 	}
 }

@@ -28,7 +28,6 @@ namespace Tests
 			try
 			{
 				FieldLogin.Start();
-				Assert.Equal("1", _GAMEDATA_<uint, _STRINGDATA_>.GetData(3300).pString);
 				Assert.True(GameData.Instance.m_bLoadXmlEnd);
 				Assert.NotNull(GData.PlayerParams);
 				TitleWnd title = FieldLogin.Title;

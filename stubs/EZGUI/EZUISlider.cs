@@ -43,11 +43,6 @@ public class EZUISlider : AutoSpriteControlBase
 		}
 	}
 
-	public UIScrollKnob GetKnob()
-	{
-		return knob;
-	}
-
 	/// <summary>Moves the knob to the value and reports the change.</summary>
 	protected void UpdateValue()
 	{

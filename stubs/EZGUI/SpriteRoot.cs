@@ -75,8 +75,6 @@ public class AutoSpriteBase : SpriteRoot
 	protected int m_curFrame;
 	protected bool m_animating = true;
 
-	public int CurFrame { get { return m_curFrame; } }
-
 	public void SetCurFrame(int index)
 	{
 		m_curFrame = index;

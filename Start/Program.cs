@@ -1,5 +1,6 @@
 // The host's part: creates what the game's first scene holds, as the Unity editor would from the
-// scene file, then runs the player loop until the game quits (or for the seconds given as argument).
+// scene file, then runs the player loop until the game quits (or for the seconds given as argument);
+// with the argument "tests" it runs the in-game unit tests' scene instead.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -12,6 +13,13 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Android.Plugins.RegisterAll();
+		if (args.Length > 0 && args[0] == "tests")
+		{
+			// the in-game unit tests' scene: the runner alone, whose Start runs them and logs the report
+			new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
+			PlayerLoop.RunFrame();
+			return;
+		}
 		CreateFirstScene();
 		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
 		int frames = PlayerLoop.Run(seconds);

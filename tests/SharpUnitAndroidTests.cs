@@ -11,7 +11,7 @@ namespace Tests
 	{
 		public SharpUnitAndroidTests() { PlayerLoop.Reset(); }
 
-		/// <summary>The in-game suite as the game runs it: Unity3D_TestRunner's Start, on a frame.</summary>
+		/// <summary>The in-game suite from the start (`Start -- tests`): Unity3D_TestRunner's Start, on a frame.</summary>
 		[Fact]
 		public void InGameSuiteRunsThroughTheTestRunner()
 		{
@@ -21,8 +21,7 @@ namespace Tests
 			Console.SetError(log);
 			try
 			{
-				new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
-				PlayerLoop.RunFrame();
+				Program.Main(new string[] { "tests" });
 			}
 			finally
 			{

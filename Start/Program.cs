@@ -95,7 +95,7 @@ public static class Program
 		DataLoadManager dataLoad = main.AddComponent<DataLoadManager>();
 		dataLoad.usePatcherMainObject = ((GameObject)Resources.Load("PatchAndMaintenance/Prefabs/PatcherMainObject")).GetComponent<PatcherMainObject>();
 		PatchManager patch = main.AddComponent<PatchManager>();
-		patch.BeforePatch = PatchManager.BEFOREPATCH.GENERAL;
+		patch.BeforePatch = PatchManager.BEFOREPATCH.SOLLEREN;
 		patch.LoginType = C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN;
 		patch.m_ServerType = PatchManager.SERVERTYPE.NONE;
 		main.AddComponent<FPSDisplay>();

@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using GameServerStandIn;
+using Oblefen.BlueOdyssey;
 using Oblefen.GameData;
 using Solleren.Tasks.Base;
 using Solleren.Title;
@@ -20,6 +22,8 @@ namespace Tests
 		public static GameServer Server;
 		public static PatchServer Patch;
 		public static TitleWnd Title;
+		/// <summary>The device the program runs on (its Java side), where the user answers the native prompts.</summary>
+		public static Android.UnityPlayerActivity Device;
 
 		/// <summary>Runs frames until the game got there; the servers answer in real time.</summary>
 		public static void RunUntil(Func<bool> done, int ms = 10000)
@@ -56,21 +60,34 @@ namespace Tests
 		{
 			StartServers();
 			Program.CreateFirstScene();
-			PlayerLoop.RunFrame();
+			AcceptTerms();
 			RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 		}
 
-		/// <summary>The servers' stand-in in-process, for a fresh start of the program.</summary>
+		/// <summary>
+		/// The servers' stand-in in-process, for a fresh start of the program on a device where the
+		/// terms of service were not answered yet.
+		/// </summary>
 		public static void StartServers()
 		{
 			PlayerLoop.Reset();
+			Device = Android.Plugins.RegisterAll();
+			string answer = Path.Combine(Application.persistentDataPath, "android", OblefenBlueOdyssey.ServiceConfirm);
+			if (File.Exists(answer)) File.Delete(answer);
 			Server = new GameServer();
 			Patch = new PatchServer();
 			Server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
 			GameData.Instance.m_bLoadXmlEnd = false;
+		}
+
+		/// <summary>After the news page, the terms of service prompt shows; the user taps to accept them.</summary>
+		public static void AcceptTerms()
+		{
+			RunUntil(() => Device.TermsOfServiceShown);
+			Device.AnswerTermsOfService(true);
 		}
 
 		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>

@@ -28,6 +28,7 @@ namespace Tests
 				FieldLogin.StartServers();
 				OblefenOauth.OverrideLoginToken(string.Empty);
 				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
+				FieldLogin.AcceptTerms();
 				WelsazaWnd wnd = null;
 				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
 

@@ -1,15 +1,44 @@
 using System;
 using System.IO;
+using Oblefen.GameData;
+using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
-	/// <summary>The start's own jobs: the in-game tests and the debug camera.</summary>
+	/// <summary>The start's own jobs: the terms of service, the patch, the title's point store, the debug camera.</summary>
 	[Collection("Engine")]
 	public class StartJobsTests
 	{
 		public StartJobsTests() { PlayerLoop.Reset(); }
+
+		/// <summary>
+		/// A first start shows the news page, then the terms of service: refused, they come back
+		/// (after the news page) and nothing is patched; accepted, the patch goes on to the title.
+		/// </summary>
+		[Fact]
+		public void TermsOfServiceRefusedComeBackAndAcceptedLetThePatchGoOn()
+		{
+			try
+			{
+				FieldLogin.StartServers();
+				Program.CreateFirstScene();
+				FieldLogin.RunUntil(() => FieldLogin.Device.TermsOfServiceShown);
+				FieldLogin.Device.AnswerTermsOfService(false);
+				Assert.False(FieldLogin.Device.TermsOfServiceShown);
+				FieldLogin.RunUntil(() => FieldLogin.Device.TermsOfServiceShown);
+				Assert.False(GData.dataLoadManager.IsPatchStarted());
+
+				FieldLogin.Device.AnswerTermsOfService(true);
+				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
+				Assert.True(GData.dataLoadManager.IsPatched());
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 
 		/// <summary>"camera on" typed into the debug console puts up the debug camera in place of the main one.</summary>
 		[Fact]

@@ -55,6 +55,12 @@ namespace Android
 			return false;
 		}
 
+		/// <summary>Whether the terms of service prompt is on the screen, waiting for the user's tap.</summary>
+		public bool TermsOfServiceShown
+		{
+			get { return m_ServiceAsker != null; }
+		}
+
 		/// <summary>
 		/// The user's tap on the terms of service prompt, when one is shown: the answer is kept and
 		/// sent back, and the prompt closes.

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.IO.Compression;
+using GameServerStandIn;
 using Oblefen.GameData;
 using Solleren.Tasks.Base;
 using UnityEngine;
@@ -36,6 +38,47 @@ namespace Tests
 			}
 			finally
 			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// Two bundles published on the patch host (README: zips of asset files in its folder) on a
+		/// device that has none yet: the patch lists, downloads, checks and mounts them, walking a
+		/// monster across its screen meanwhile; the game then loads the bundles' assets.
+		/// </summary>
+		[Fact]
+		public void PatchFetchesAndMountsThePublishedBundles()
+		{
+			string folder = Path.Combine(PatchServer.Folder, "Android");
+			try
+			{
+				FieldLogin.StartServers();
+				Directory.CreateDirectory(folder);
+				foreach (string name in new string[] { "first", "second" })
+					using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, name + ".unity3d"), ZipArchiveMode.Create))
+					using (StreamWriter asset = new StreamWriter(zip.CreateEntry("Data/patch/" + name + ".txt").Open()))
+						asset.Write(name + " bundle");
+				string cache = Path.Combine(Application.persistentDataPath, "Cache");
+				if (Directory.Exists(cache)) Directory.Delete(cache, true);
+
+				Program.CreateFirstScene();
+				FieldLogin.AcceptTerms();
+				Animation monster = null;
+				FieldLogin.RunUntil(() =>
+				{
+					foreach (PatcherMainObject patcher in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
+						monster = patcher.GetComponentInChildren<Animation>();
+					return monster != null;
+				});
+				Assert.True(monster.IsPlaying("fp"));
+				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
+				Assert.Equal("first bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
+				Assert.Equal("second bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/second").text);
+			}
+			finally
+			{
+				if (Directory.Exists(folder)) Directory.Delete(folder, true);
 				FieldLogin.Stop();
 			}
 		}

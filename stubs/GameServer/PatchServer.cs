@@ -1,7 +1,8 @@
 // Stand-in for the game's patch server (PatchManager.HttpRemoteHost): HTTP on 127.0.0.1 that
 // serves the bundle list <platform>/version.tsv and the bundles it names, from the folder
-// AssetBundles/<platform>/ beside the program. The client's data ships in its Resources, so the
-// folder may be missing: the list is then empty and the patch finishes with nothing to fetch.
+// stubs/GameServer/AssetBundles/<platform>/ of the repo, which the build copies beside the program.
+// The client's data ships in its Resources, so the folder may be missing: the list is then empty
+// and the patch finishes with nothing to fetch.
 using System;
 using System.IO;
 using System.Net;

@@ -33,7 +33,8 @@ public static class Program
 	/// <summary>
 	/// The first scene: the main camera with the sound manager, the GUI with its cameras and the
 	/// debug console, the field's touch pad, the version-check background, and the GameMainObject
-	/// with its DataLoadManager, PatchManager and the frame-rate, memory and vertex-count displays.
+	/// with its DataLoadManager, PatchManager, the frame-rate, memory and vertex-count displays and
+	/// the title's point store (InAppPurchaseManager).
 	/// Inspector values are set before the objects wake, as a scene load does.
 	/// </summary>
 	public static GameMainObject CreateFirstScene()
@@ -102,6 +103,8 @@ public static class Program
 		main.AddComponent<MemoryUsageDisplay>();
 		main.AddComponent<VertexCountDisplay>();
 		gameMain.CheckBackground = checkBackground;
+		gameMain.inAppPurchaseManager = ((GameObject)GameObject.Instantiate(Resources.Load("Prefabs/GameMain/InAppPurchaseManager"))).GetComponent<InAppPurchaseManager>();
+		gameMain.inAppPurchaseManager.transform.parent = guiCamera.transform;
 		gameMain.guiController = guiController;
 		guiController.gameMainObject = gameMain;
 

@@ -3,9 +3,12 @@ using System.IO;
 using System.IO.Compression;
 using GameServerStandIn;
 using Oblefen.GameData;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Title;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
+using OblefenOauth = Oblefen.OblefenOauth.OblefenOauth;
 
 namespace Tests
 {
@@ -79,6 +82,48 @@ namespace Tests
 			finally
 			{
 				if (Directory.Exists(folder)) Directory.Delete(folder, true);
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A guest at the title opens the point store: the packages on sale show with their points
+		/// and prices; a buy goes to billing, which leaves it unpaid, and the store says so; the
+		/// balance stays 0.
+		/// </summary>
+		[Fact]
+		public void PointStoreShowsThePackagesAndABuyStaysUnpaid()
+		{
+			try
+			{
+				FieldLogin.StartServers();
+				OblefenOauth.OverrideLoginToken(string.Empty);
+				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
+				FieldLogin.AcceptTerms();
+				WelsazaWnd wnd = null;
+				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
+				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
+				FieldLogin.Touch(wnd.getTapToStart);
+				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
+				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+
+				FieldLogin.Touch(title.CallVirtualMallButton);
+				VirtualMallStore store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
+				FieldLogin.RunUntil(() => store.m_SellItems[1].gameObject.activeSelf);
+				Assert.Equal("100P", store.m_SellItems[0].GetComponent<EZUIButton>().Text);
+				Assert.Equal("Price: $0.99", store.m_SellItems[0].m_Price.Text);
+				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+
+				FieldLogin.Touch(store.m_SellItems[1].GetComponent<EZUIButton>());
+				Assert.Equal("Buy 550 points for $4.99?", store.m_Confirm.m_ContextText.Text);
+				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
+				FieldLogin.RunUntil(() => store.m_Confirm.m_ButtonOK.gameObject.activeSelf);
+				Assert.Equal("An unknown error occurred.", store.m_Confirm.m_ContextText.Text);
+				Assert.Equal(0, FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken()).nVirtualPoint);
+			}
+			finally
+			{
 				FieldLogin.Stop();
 			}
 		}

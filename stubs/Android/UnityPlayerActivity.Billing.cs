@@ -1,6 +1,7 @@
 // Stand-in for the in-app billing side of the game's Android activity (the Google Play billing
-// helper the IAB wrapper calls): this device has no billing service, so nothing is ever bought,
-// no purchase waits and no purchase flow starts. It keeps only the product list the game pushes.
+// helper the IAB wrapper calls): the billing service is ready and lists the products the game
+// pushes once it asks for their details, but nothing is ever paid: no purchase flow starts and no
+// purchase waits.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,6 +10,8 @@ namespace Android
 	public partial class UnityPlayerActivity
 	{
 		readonly List<string> m_Products = new List<string>();
+		/// <summary>Whether the game asked for the details of the products it pushed.</summary>
+		bool m_bProductsRequested;
 
 		public void pushOblefenDeatail(string productId, string price, string description, int listId, string managedType)
 		{
@@ -18,6 +21,7 @@ namespace Android
 		public void eraseOblefenDeatail()
 		{
 			m_Products.Clear();
+			m_bProductsRequested = false;
 		}
 
 		public bool hasOblefenDeatail(string productId)
@@ -25,19 +29,20 @@ namespace Android
 			return m_Products.Contains(productId);
 		}
 
-		/// <summary>False: the store never sends the details of the pushed products.</summary>
+		/// <summary>True once the details of the pushed products were asked for.</summary>
 		public bool isProductReady()
 		{
-			return false;
+			return m_bProductsRequested;
 		}
 
 		public void RequestProduct(string verifyCode)
 		{
+			m_bProductsRequested = m_Products.Count > 0;
 		}
 
 		public bool isGooglePlayReady()
 		{
-			return false;
+			return true;
 		}
 
 		public bool isMyCard()
@@ -48,7 +53,7 @@ namespace Android
 		/// <summary>False: no purchase flow can start, so nothing gets paid.</summary>
 		public bool tryToStartPurchaseFlow(string productId, string payload, string payloadSplit)
 		{
-			Debug.Log("Android: no billing service on this device, " + productId + " not bought");
+			Debug.Log("Android: no payment on this device, " + productId + " not bought");
 			return false;
 		}
 

@@ -133,12 +133,11 @@ namespace GameServerStandIn
 						});
 					}
 					break;
-				// The mall sells nothing here: every mall request is answered as failed.
+				// The title's point store (Session.PointStore.cs); a confirm follows only a paid
+				// purchase, which billing never makes, so it is answered as failed.
 				case ProtocolID.C2A_RequestMallStoreStatus:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_STORESTATUS });
-					break;
 				case ProtocolID.C2A_RequestBuyVirtualPoint:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_BUYPOINT });
+					HandlePointStore(id, body);
 					break;
 				case ProtocolID.C2A_RequestVirtualConfirm:
 					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM });

@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using GameServerStandIn;
+using Oblefen.GameData;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Title;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+using OblefenOauth = Oblefen.OblefenOauth.OblefenOauth;
+
+namespace Tests
+{
+	/// <summary>The start's own jobs: the terms of service, the patch, the title's point store, the debug camera.</summary>
+	[Collection("Engine")]
+	public class StartJobsTests
+	{
+		public StartJobsTests() { PlayerLoop.Reset(); }
+
+		/// <summary>
+		/// A first start shows the news page, then the terms of service: refused, they come back
+		/// (after the news page) and nothing is patched; accepted, the patch goes on to the title.
+		/// </summary>
+		[Fact]
+		public void TermsOfServiceRefusedComeBackAndAcceptedLetThePatchGoOn()
+		{
+			try
+			{
+				FieldLogin.StartServers();
+				Program.CreateFirstScene();
+				FieldLogin.RunUntil(() => FieldLogin.Device.TermsOfServiceShown);
+				FieldLogin.Device.AnswerTermsOfService(false);
+				Assert.False(FieldLogin.Device.TermsOfServiceShown);
+				FieldLogin.RunUntil(() => FieldLogin.Device.TermsOfServiceShown);
+				Assert.False(GData.dataLoadManager.IsPatchStarted());
+
+				FieldLogin.Device.AnswerTermsOfService(true);
+				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
+				Assert.True(GData.dataLoadManager.IsPatched());
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// Two bundles published on the patch host (README: zips of asset files in its folder) on a
+		/// device that has none yet: the patch lists, downloads, checks and mounts them, walking a
+		/// monster across its screen meanwhile; the game then loads the bundles' assets.
+		/// </summary>
+		[Fact]
+		public void PatchFetchesAndMountsThePublishedBundles()
+		{
+			string folder = Path.Combine(PatchServer.Folder, "Android");
+			try
+			{
+				FieldLogin.StartServers();
+				Directory.CreateDirectory(folder);
+				foreach (string name in new string[] { "first", "second" })
+					using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, name + ".unity3d"), ZipArchiveMode.Create))
+					using (StreamWriter asset = new StreamWriter(zip.CreateEntry("Data/patch/" + name + ".txt").Open()))
+						asset.Write(name + " bundle");
+				string cache = Path.Combine(Application.persistentDataPath, "Cache");
+				if (Directory.Exists(cache)) Directory.Delete(cache, true);
+
+				Program.CreateFirstScene();
+				FieldLogin.AcceptTerms();
+				Animation monster = null;
+				FieldLogin.RunUntil(() =>
+				{
+					foreach (PatcherMainObject patcher in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
+						monster = patcher.GetComponentInChildren<Animation>();
+					return monster != null;
+				});
+				Assert.True(monster.IsPlaying("fp"));
+				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
+				Assert.Equal("first bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
+				Assert.Equal("second bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/second").text);
+			}
+			finally
+			{
+				if (Directory.Exists(folder)) Directory.Delete(folder, true);
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A guest at the title opens the point store: the packages on sale show with their points
+		/// and prices; a buy goes to billing, which leaves it unpaid, and the store says so; the
+		/// balance stays 0.
+		/// </summary>
+		[Fact]
+		public void PointStoreShowsThePackagesAndABuyStaysUnpaid()
+		{
+			try
+			{
+				FieldLogin.StartServers();
+				OblefenOauth.OverrideLoginToken(string.Empty);
+				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
+				FieldLogin.AcceptTerms();
+				WelsazaWnd wnd = null;
+				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
+				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
+				FieldLogin.Touch(wnd.getTapToStart);
+				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
+				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+
+				FieldLogin.Touch(title.CallVirtualMallButton);
+				VirtualMallStore store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
+				FieldLogin.RunUntil(() => store.m_SellItems[1].gameObject.activeSelf);
+				Assert.Equal("100P", store.m_SellItems[0].GetComponent<EZUIButton>().Text);
+				Assert.Equal("Price: $0.99", store.m_SellItems[0].m_Price.Text);
+				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+
+				FieldLogin.Touch(store.m_SellItems[1].GetComponent<EZUIButton>());
+				Assert.Equal("Buy 550 points for $4.99?", store.m_Confirm.m_ContextText.Text);
+				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
+				FieldLogin.RunUntil(() => store.m_Confirm.m_ButtonOK.gameObject.activeSelf);
+				Assert.Equal("An unknown error occurred.", store.m_Confirm.m_ContextText.Text);
+				Assert.Equal(0, FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken()).nVirtualPoint);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>"camera on" typed into the debug console puts up the debug camera in place of the main one.</summary>
+		[Fact]
+		public void CameraOnPutsUpTheDebugCamera()
+		{
+			Program.CreateFirstScene();
+			PlayerLoop.RunFrame();
+			ConsoleGUIController console = GameObject.Find("GUI/GUIController").GetComponent<ConsoleGUIController>();
+			FieldLogin.Touch(console.DebugButton);
+			console.ConsoleInput.SetInputText("camera on");
+			console.ConsoleInput.Commit();
+			PlayerLoop.RunFrame();
+
+			Assert.Contains("camera debug mode on", console.Console.Text);
+			Assert.True(GameObject.Find("DebugCamera").GetComponent<CameraDebugController>().Enable);
+			Assert.False(GameObject.FindWithTag("MainCamera").camera.enabled);
+		}
+	}
+}

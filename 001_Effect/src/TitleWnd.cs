@@ -227,7 +227,7 @@ public class TitleWnd : MonoBehaviour
 			if( OblefenIABTracker.IsIABReady () )
 			{
 				if(SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.TWITTER)
-					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN)
+					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.FACEBOOK)
 					|| SelectLoginType.Equals(C2A_RequestOauthActive.LOGINTYPE.GOOGLE))
 				{
 					Utilities.setActive( CallVirtualMallButton.gameObject, true);
@@ -255,7 +255,7 @@ public class TitleWnd : MonoBehaviour
 	{
 		switch ( SelectLoginType )
 		{
-			case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
 				{
 					//	Disable Buttons
 					DisableButton();
@@ -264,9 +264,9 @@ public class TitleWnd : MonoBehaviour
 					CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.LOGIN;
 				}
 				break;
-			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
-			case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
-			case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+			case C2A_RequestOauthActive.LOGINTYPE.GUEST:
+			case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{
@@ -368,15 +368,15 @@ public class TitleWnd : MonoBehaviour
 			g_uAreaID = (uint)m_IPList.SelectedItem.Index;
 			switch ( GData.PatchManager.LoginType )
 			{
-				case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
+				case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
 					{
 						//	Message_Dummy_Login.
 						GData.PostMessage( TaskType.DummyTitleTask, TitleTask.Message_Dummy_Login_Start, new MessageObject_Dummy_Login_Start( 0 , g_uAreaID, m_Account.Text, m_Pwd.Text ) );
 					}
 					break;
-				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
-				case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
-				case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
+				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+				case C2A_RequestOauthActive.LOGINTYPE.GUEST:
+				case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 				case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 					{
@@ -691,7 +691,7 @@ public class TitleWnd : MonoBehaviour
 
 		switch( GData.PatchManager.LoginType )
 		{
-			case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
 				{
 					Utilities.setActive(m_LoginWnd.gameObject, true);
 					Utilities.setActive(m_Safe.gameObject, false);
@@ -699,9 +699,9 @@ public class TitleWnd : MonoBehaviour
 					m_TitleTask.BackToTitle();
 				}
 				break;
-			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
-			case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
-			case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
+			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
+			case C2A_RequestOauthActive.LOGINTYPE.GUEST:
+			case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{

@@ -284,7 +284,7 @@ namespace Solleren.Title
         {
             switch (GData.PatchManager.LoginType)
             {
-                case C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN:
+                case C2A_RequestOauthActive.LOGINTYPE.TOKEN:
                     //Entry verification packet starts
                     NetworkTask.PostPacket(new RequestLogin()
                     {
@@ -294,9 +294,9 @@ namespace Solleren.Title
                     });
                     SetLateUpdateHandler(LateUpdateType.WaitLoginUpDate);
                     break;
-                case C2A_RequestOauthActive.LOGINTYPE.OAUTH_LOGIN:
-                case C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN:
-                case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK_LOGIN:
+                case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
+                case C2A_RequestOauthActive.LOGINTYPE.GUEST:
+                case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
                     //Start the verification package token
                     NetworkTask.PostPacket(new C2M_RequestOauthLogin()
                     {

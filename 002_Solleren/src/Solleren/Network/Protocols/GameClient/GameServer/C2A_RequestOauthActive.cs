@@ -13,20 +13,20 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         /// </summary>
         public enum ActiveType
         {
-            NONE            = 0,
+            DONOTHING       = 0,
 
-            OAUTHTYPE_LOGIN_FIRST = 1,
-            OAUTHTYPE_LOGIN_OLD = 2,
+            NEWLOGIN        = 1,
+            OLDLOGIN        = 2,
 
-            OAUTHTYPE_LINK_ACCOUNT_NORMAL = 3,
-            OAUTHTYPE_LINK_ACCOUNT_FACEBOOK = 4,
-            OAUTHTYPE_LINK_ACCOUNT_TWITTER = 5,
+            NORMALSET       = 3,
+            FACEBOOKSET     = 4,
+            TWITTERSET      = 5,
 
-            OAUTHTYPE_LINK_BUNDLE_NORMAL = 6,
-            OAUTHTYPE_LINK_BUNDLE_FACEBOOK = 7,
-            OAUTHTYPE_LINK_BUNDLE_TWITTER = 8,
+            NORMALBUNDLE    = 6,
+            FACEBOOKBUNDLE  = 7,
+            TWITTERBUNDLE   = 8,
 
-            OAUTHTYPE_REQUEST_REPORT_URL = 9,
+            REPORT          = 9,
             LENGTH          = 10,
             LOGIN_WITH_PHONE,
             LOGIN_WITH_PHONE_NAVER,
@@ -43,6 +43,18 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             greeDevice,
             facebookDevice,
             twitterDevice,
+
+            // The names the login task and the account windows use for the values above.
+            NONE                            = DONOTHING,
+            OAUTHTYPE_LOGIN_FIRST           = NEWLOGIN,
+            OAUTHTYPE_LOGIN_OLD             = OLDLOGIN,
+            OAUTHTYPE_LINK_ACCOUNT_NORMAL   = NORMALSET,
+            OAUTHTYPE_LINK_ACCOUNT_FACEBOOK = FACEBOOKSET,
+            OAUTHTYPE_LINK_ACCOUNT_TWITTER  = TWITTERSET,
+            OAUTHTYPE_LINK_BUNDLE_NORMAL    = NORMALBUNDLE,
+            OAUTHTYPE_LINK_BUNDLE_FACEBOOK  = FACEBOOKBUNDLE,
+            OAUTHTYPE_LINK_BUNDLE_TWITTER   = TWITTERBUNDLE,
+            OAUTHTYPE_REQUEST_REPORT_URL    = REPORT,
         };
         
         /// <summary>
@@ -55,10 +67,6 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        UJ_ONE_TOUCH		= 2,
 
 	        SOLLEREN_ONE_TOUCH    = 3,		// 通行證登入
-	        TOKEN,
-	        OAUTH,
-	        GUEST,
-	        FACEBOOK,
 	        TWITTER,
 	        GOOGLE,
 	        CERT,
@@ -66,7 +74,6 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        TAIWAN_PHONE_NO,
 	        SAMHO,
 	        USER_LOGIN_REWRITE,
-	        DEVELOP_SELECT,
 	        FACEBOOK_LOGIN,
 	        GUEST_LOGIN,
 	        OAUTH_LOGIN,
@@ -78,6 +85,14 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        OBLEFEN_OAUTH_FUNCODE,
 	        OBLEFEN_OAUTH_GUEST,
 	        OBLEFEN_OAUTH_RESULT,
+
+	        // The title's names of the login types the start picks (GameMainObject): the
+	        // account login and the token logins of an oauth, guest or facebook account.
+	        DEVELOP_SELECT		= STEP2_LOGIN,
+	        TOKEN				= STEP2_LOGIN,
+	        OAUTH				= OAUTH_LOGIN,
+	        GUEST				= GUEST_LOGIN,
+	        FACEBOOK			= FACEBOOK_LOGIN,
         }; 
         public byte RequestActiveType; 
         public byte RequestLoginType; 

@@ -34,7 +34,7 @@ namespace Tests
 		}
 
 		/// <summary>What the widget library sends a button the player touches.</summary>
-		public static void Touch(EZUIButton button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
+		public static void Touch(AutoSpriteControlBase button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
 		{
 			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
 			button.OnInput(ref ptr);
@@ -100,21 +100,62 @@ namespace Tests
 			RunUntil(() => Title.m_CharListWnd.activeSelf);
 		}
 
-		/// <summary>An empty slot opens the creation after the prologue, which a held touch skips; the first job is chosen.</summary>
+		/// <summary>Creates the character in the first slot by the creation page's steps.</summary>
 		public static void CreateChar(string name)
 		{
-			Touch(Title.m_CreateButton[0]);
+			CreateChar(name, 0);
+		}
+
+		/// <summary>
+		/// The creation page's steps, by taps: a birthday from the month and day lists, a gender, the
+		/// name typed and checked, a guardian, the guardian's talk, an alignment and the talk to the
+		/// end, which sends the character. The job step is passed over, the first job stays chosen.
+		/// </summary>
+		public static void CreateChar(string name, int slot)
+		{
+			OpenCreation(slot);
+			Touch(Title.m_BtnMonth);
+			Touch((UIListItem)Title.m_MonthTable.GetComponent<UIScrollList>().GetItem(11));
+			Touch(Title.m_BtnDay);
+			Touch((UIListItem)Title.m_DayTable.GetComponent<UIScrollList>().GetItem(24));
+			Touch(TitleButton("m_CreateCharWnd/BtnGirl"));
+			Touch(CheckName(name).m_ButtonConfirm);
+			Touch(Title.m_RButtonGuardian[0]);
+			Touch(Title.m_BtnNextStep);
+			EZUIButton talk = Title.m_MsgWnd.GetComponent<EZUIButton>();
+			Touch(talk);
+			Touch(talk);
+			Touch(Title.m_RButtonAlign[0]);
+			Touch(Title.m_BtnNextStep);
+			Touch(Title.m_BtnNextStep);
+			Touch(talk);
+			RunUntil(() => Title.m_TargetButton[slot].methodToInvoke == "LoginChar" + (slot + 1));
+		}
+
+		/// <summary>An empty slot's create button opens the creation after the prologue, which a held touch skips.</summary>
+		public static void OpenCreation(int slot)
+		{
+			Touch(Title.m_CreateButton[slot]);
 			RunUntil(() =>
 			{
 				Touch(Title.m_FullBlackWnd, POINTER_INFO.INPUT_EVENT.PRESS);
 				return Title.m_CreateCharWnd.activeSelf && !Title.m_FullBlackWnd.gameObject.activeSelf;
 			});
-			Title.m_RButtonJob[0].Value = true;
+		}
+
+		/// <summary>The name is typed and the check button touched; returns the check's window once it answered.</summary>
+		public static CommonWndEx CheckName(string name)
+		{
 			Title.m_CreateName.Text = name;
-			Title.m_BtnMonth.Text = "12";
-			Title.m_BtnDay.Text = "25";
-			Title.CreateChar();
-			RunUntil(() => Title.m_TargetButton[0].methodToInvoke == "LoginChar1");
+			Touch(TitleButton("m_CreateCharWnd/BtnNameCheck"));
+			RunUntil(() => Title.m_CheckObject != null && Title.m_CheckObject.GetComponent<CommonWndEx>().m_ButtonCancel.gameObject.activeSelf);
+			return Title.m_CheckObject.GetComponent<CommonWndEx>();
+		}
+
+		/// <summary>A button of the title window that no field names.</summary>
+		public static EZUIButton TitleButton(string path)
+		{
+			return Title.transform.Find(path).GetComponent<EZUIButton>();
 		}
 
 		/// <summary>Touches the first slot's character: the map login, then the field.</summary>

@@ -35,6 +35,7 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_FRIENDDEL = 21,
         REQUEST_TYPE_FRIENDADD = 22,
         REQUEST_TYPE_USECDKEY = 24,
+        REQUEST_TYPE_DELETECHAR = 101,
     }
 
     public SpriteText m_Text;
@@ -259,6 +260,7 @@ public class CommonWnd : MonoBehaviour
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD:
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD_TRADE:
+            case REQUEST_TYPE.REQUEST_TYPE_DELETECHAR: // the title's delete question (TitleWnd.DeleteChar)
             {
                 {
                     NetworkTask.PostPacket(m_protocol);

@@ -1,6 +1,7 @@
 // Stand-in for the widget library's button (EZUIButton) and the controls built on it: UIListItem,
 // UIRadioBtn, UIStateToggleBtn and UIProgressBar. A tap (OnInput with TAP, the default
-// whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke;
+// whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke
+// (a radio button and a toggle too, after their change);
 // each scriptWithMethod entry is called on its own event. Nothing draws.
 using UnityEngine;
 
@@ -165,6 +166,9 @@ public class UIListItem : EZUIButton, IUIListObject
 public class UIRadioBtn : AutoSpriteControlBase
 {
 	public bool defaultValue;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
+	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 	protected bool m_value;
 	protected bool m_started;
 	/// <summary>The icons shown when off and when on.</summary>
@@ -215,6 +219,8 @@ public class UIRadioBtn : AutoSpriteControlBase
 		base.OnInput(ref ptr);
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 			Value = true;
+		if (ptr.evt == whenToInvoke)
+			InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 
 	/// <summary>The radio buttons under the same parent form one group.</summary>
@@ -237,6 +243,9 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	/// <summary>How many states the button has.</summary>
 	public int stateCount = 2;
 	protected int m_curState;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
+	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 
 	public int StateNum
 	{
@@ -258,6 +267,8 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 			m_curState = stateCount > 0 ? (m_curState + 1) % stateCount : 0;
 			CallChangeDelegate();
 		}
+		if (ptr.evt == whenToInvoke)
+			InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 }
 

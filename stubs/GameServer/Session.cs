@@ -188,14 +188,18 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestCreateChar:
 					{
+						// A refused name is answered as the name check answers it (why), then the slot stays empty.
 						RequestCreateChar req = Read<RequestCreateChar>(body);
 						ResponseCreateChar reply = new ResponseCreateChar() { cCharIndex = req.cCharIndex, charBaseInfo = new CharacterBaseInformation() };
-						if (m_Account != null && req.cCharIndex < GameServer.SLOT_COUNT && m_Account.aSlot[req.cCharIndex] == null
-							&& CheckName(req.pName) == E2C_CreateNameCheck.NAMERESULT.Yes)
+						E2C_CreateNameCheck.NAMERESULT nameResult = CheckName(req.pName);
+						if (nameResult != E2C_CreateNameCheck.NAMERESULT.Yes)
+							Send(new E2C_CreateNameCheck() { cResult = (byte)nameResult });
+						else if (m_Account != null && req.cCharIndex < GameServer.SLOT_COUNT && m_Account.aSlot[req.cCharIndex] == null)
 						{
 							Character chara = m_Server.NewCharacter();
 							chara.pName = req.pName;
-							chara.cJob = req.cJob;
+							// no job the table holds (the page passes over its job step): the job its preview shows, 1
+							chara.cJob = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._JOBDATA_>.GetData(req.cJob) != null ? req.cJob : (byte)1;
 							chara.cGender = (byte)(req.bSex ? 1 : 0);
 							chara.aAvaBase = new uint[] { req.cPic, req.cHairStyle, req.uHairColor, (uint)(req.cMonth << 8 | req.cDay) };
 							chara.cGuardian = req.cGuardian;
@@ -241,8 +245,14 @@ namespace GameServerStandIn
 				case ProtocolID.C2E_InputInviteCode:
 					{
 						string pCode = Read<C2E_InputInviteCode>(body).pInvitedCode;
-						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited.
+						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited; the skip code (InviteCodeTitle's
+						// "000000") registers the account as one that goes without an inviter.
 						byte cReturn = 0;
+						if (m_Account != null && pCode == SKIP_INVITE_CODE)
+						{
+							m_Account.bInvited = true;
+							cReturn = 1;
+						}
 						foreach (Account inviter in m_Server.m_Accounts.Values)
 						{
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
@@ -288,6 +298,8 @@ namespace GameServerStandIn
 			}
 			return reply;
 		}
+
+		private const string SKIP_INVITE_CODE = "000000";
 
 		private static string InviteCode(Account account)
 		{

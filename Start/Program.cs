@@ -1,5 +1,6 @@
 // The host's part: creates what the game's first scene holds, as the Unity editor would from the
-// scene file, then runs the player loop until the game quits (or for the seconds given as argument).
+// scene file, then runs the player loop until the game quits (or for the seconds given as argument;
+// a second argument picks the login type, e.g. GUEST_LOGIN).
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -12,7 +13,10 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Android.Plugins.RegisterAll();
-		CreateFirstScene();
+		GameMainObject gameMain = CreateFirstScene();
+		// a second argument names the login type of the scene's PatchManager (GUEST_LOGIN: the guest sign-in)
+		if (args.Length > 1)
+			gameMain.GetComponent<PatchManager>().LoginType = (C2A_RequestOauthActive.LOGINTYPE)Enum.Parse(typeof(C2A_RequestOauthActive.LOGINTYPE), args[1]);
 		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
 		int frames = PlayerLoop.Run(seconds);
 		string tasks = "";

@@ -16,8 +16,8 @@ namespace Tests
 
 		/// <summary>
 		/// A guest on a device with no token yet: the sign-in title asks about a new account, the
-		/// sign-in server issues one, a tap starts the game and the title logs in with the token
-		/// to the new account's (empty) character list.
+		/// sign-in server issues one, the account button opens the account window, a tap starts the
+		/// game and the title logs in with the token to the new account's (empty) character list.
 		/// </summary>
 		[Fact]
 		public void GuestSignsUpAndReachesTheCharacterList()
@@ -35,6 +35,15 @@ namespace Tests
 				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
 				Account guest = FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken());
 				Assert.StartsWith("guest", guest.pName);
+
+				// the account button: its question, then the account window, which close shuts
+				FieldLogin.Touch(wnd.setAccountButton);
+				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				SollerenWelsazaWnd select = wnd.selectAccountWnd.GetComponent<SollerenWelsazaWnd>();
+				Assert.True(select.gameObject.activeSelf);
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3605).pString, wnd.selectAccountWnd.Text);
+				FieldLogin.Touch(select.m_ButtonClose);
+				Assert.False(select.gameObject.activeSelf);
 
 				FieldLogin.Touch(wnd.getTapToStart);
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));

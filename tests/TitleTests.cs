@@ -1,0 +1,97 @@
+using Oblefen.GameData;
+using Solleren.FieldTasks;
+using Solleren.Tasks.Base;
+using Solleren.Title;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class TitleTests
+	{
+		public TitleTests() { PlayerLoop.Reset(); }
+
+		static string Text(uint id)
+		{
+			return _GAMEDATA_<uint, _STRINGDATA_>.GetData(id).pString;
+		}
+
+		/// <summary>
+		/// A new account skips the invite code, creates two characters in two slots by the page's
+		/// steps, is refused a name already taken, deletes the first character after the question
+		/// and enters the field with the second.
+		/// </summary>
+		[Fact]
+		public void PlayerCreatesTwoCharactersDeletesOneAndEntersWithTheOther()
+		{
+			try
+			{
+				FieldLogin.Start();
+				FieldLogin.Login("maker", "pw");
+				TitleWnd title = FieldLogin.Title;
+
+				// the invite code page: skip, confirm the skip, the server registers it, OK closes
+				InviteCodeTitle invite = title.GetComponentInChildren<InviteCodeTitle>();
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnSkip").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[3].transform.Find("BtnSkip").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => invite.m_Page[1].activeSelf);
+				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnOK").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => invite == null);
+
+				FieldLogin.CreateChar("Alder", 0);
+				FieldLogin.CreateChar("Birch", 1);
+				Assert.Equal("Alder", title.m_CharName[0].Text);
+				Assert.Equal("Birch", title.m_CharName[1].Text);
+				Assert.Equal("12 / 25", title.m_CharBirthDay[1].Text);
+
+				// a name another character holds: the check says why and offers only cancel
+				FieldLogin.OpenCreation(2);
+				CommonWndEx check = FieldLogin.CheckName("Alder");
+				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
+				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);
+				FieldLogin.Touch(check.m_ButtonCancel);
+				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnCancel"));
+				Assert.True(title.m_CharListWnd.activeSelf);
+
+				// delete the first after the question
+				FieldLogin.Touch(title.m_DeleteButton[0]);
+				CommonWnd question = title.m_WarringWnd.GetComponent<CommonWnd>();
+				Assert.Equal(Text(1051), question.m_Text.Text);
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => title.m_CharName[0].Text == "Create Character");
+				Assert.Equal("Birch", title.m_CharName[1].Text);
+
+				FieldLogin.Touch(title.m_TargetButton[1]);
+				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.FieldTask) && GData.Self != null);
+				Assert.Equal("Birch", GData.Self.DisplayName);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>The system window's change-character button leaves the field for the title.</summary>
+		[Fact]
+		public void SystemWindowGoesBackToTheTitle()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Cedar");
+				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				FieldLogin.RunUntil(() => title.m_LoginWnd.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

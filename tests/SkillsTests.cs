@@ -58,12 +58,10 @@ namespace Tests
 				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out uGroup));
 				Assert.Equal(3ul, uGroup);
 
-				// back on the field the first key of the bar is tapped (its sprite's material is art
-				// the prefab view does not hold)
+				// back on the field the first key of the bar is tapped
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				QuickWnd bar = status.m_QuickWnd1;
-				bar.m_QuickButton[0].renderer.material = new Material(Shader.Find("Unlit/Transparent Cutout"));
 				FieldLogin.Touch(bar.m_QuickButton[0]);
 				FieldLogin.RunUntil(() => Shells() == 2);
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))

@@ -357,16 +357,7 @@ namespace GameServerStandIn
 					{
 						// The character leaves its zone and stands at the new map's origin; the
 						// client reconnects with its login id.
-						uint uMapID = Read<CMD_ChangeMapByClient>(body).uMapID;
-						m_Server.m_MapSessions.Remove(this);
-						foreach (Session other in m_Server.m_MapSessions)
-							if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
-						m_Character.uZone = uMapID;
-						m_Character.fToX = m_Character.fToY = 0.0f;
-						m_Character.uMoveMs = 0;
-						m_Server.m_Entries.Add(m_Character.uID);
-						Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
-						m_Character = null;
+						ChangeMap(Read<CMD_ChangeMapByClient>(body).uMapID, 0.0f, 0.0f);
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -385,6 +376,7 @@ namespace GameServerStandIn
 						other.Send(Pop(m_Character));
 					}
 					SendTalkables();
+					SendMonsters();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -482,7 +474,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -535,6 +527,21 @@ namespace GameServerStandIn
 			return true;
 		}
 
+		/// <summary>The character leaves its zone for that point of the map; the client reconnects with its login id.</summary>
+		private void ChangeMap(uint uMapID, float fX, float fY)
+		{
+			m_Server.m_MapSessions.Remove(this);
+			foreach (Session other in m_Server.m_MapSessions)
+				if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+			m_Character.uZone = uMapID;
+			m_Character.fFromX = m_Character.fToX = fX;
+			m_Character.fFromY = m_Character.fToY = fY;
+			m_Character.uMoveMs = 0;
+			m_Server.m_Entries.Add(m_Character.uID);
+			Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
+			m_Character = null;
+		}
+
 		/// <summary>The other map sessions in this character's zone.</summary>
 		private List<Session> ZoneSessions()
 		{
@@ -572,11 +579,11 @@ namespace GameServerStandIn
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = 50, mp = 50,
+				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = Character.MAX_MP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
 				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
 				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
 				max_weight = 1000,
-				reborn_map = GameServer.START_ZONE,
+				reborn_map = chara.uRebornMap,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
 				QuestData = new List<DB_QUEST_DATA>(chara.m_Quests.Values).ToArray(),

@@ -1,0 +1,334 @@
+// Stand-in for the game's map server, its fighting part: the monsters of a zone, popped from the
+// object.xml generators (type GEN: the monster in param1, how many at once in param3) at a point
+// within the row's range, with the HP of their monster.xml attributes. A normal attack
+// (RequestNormalAttack: the job's normal attack magic) or a cast (RequestCastTarget on a monster)
+// takes the attack of the attacker's job attributes, or the magic's damage, less the defence; the
+// zone sees PushCastTarget and PushHitTarget (a monster's current HP scaled to int.MaxValue, as
+// the field's HP bar reads it), the caster PushUpdateMP, PushUpdateOCP and PushCooldown from the
+// magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
+// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary),
+// drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
+// while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
+// the reborn item.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Xml;
+using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+using UnityEngine;
+
+namespace GameServerStandIn
+{
+	/// <summary>A monster of a zone: where it stands, its HP and the generator row that made it.</summary>
+	public class Monster
+	{
+		public uint uID;
+		public uint uZone;
+		public _MONSTERDATA_ data;
+		public _OBJECTDATA_ gen;
+		public float fX, fY;
+		public int nHP, nMaxHP;
+	}
+
+	public partial class Character
+	{
+		public int nMP = MAX_MP;
+		public int nOCP;
+		/// <summary>MP at full (ResponseCurrentGameStatus.max_mp).</summary>
+		public const int MAX_MP = 50;
+		/// <summary>The map a dead character revives in.</summary>
+		public uint uRebornMap = GameServer.START_ZONE;
+		/// <summary>Kills by monster group (the monster library).</summary>
+		public Dictionary<uint, int> m_Kills = new Dictionary<uint, int>();
+	}
+
+	public partial class GameServer
+	{
+		/// <summary>Monster ids start here, clear of characters' ids.</summary>
+		public const uint FIRST_MONSTER_ID = 0x40000000;
+		/// <summary>How long a killed monster lies before a new one of its generator pops.</summary>
+		public const int RESPAWN_MS = 3000;
+		/// <summary>The pack item that revives in place (RebornWnd's item).</summary>
+		public const uint REBORN_ITEM = 6001;
+
+		public readonly List<Monster> m_Monsters = new List<Monster>();
+		public readonly HashSet<uint> m_SpawnedZones = new HashSet<uint>();
+		private uint m_uNextMonster = FIRST_MONSTER_ID;
+		private readonly System.Random m_Random = new System.Random();
+
+		/// <summary>The zone's generators fill up to their count; the first look at a zone pops all.</summary>
+		public List<Monster> Spawn(uint uZone)
+		{
+			List<Monster> popped = new List<Monster>();
+			foreach (_OBJECTDATA_ gen in _OBJECTDATA_.RangeData(uZone))
+			{
+				_MONSTERDATA_ data = _GAMEDATA_<uint, _MONSTERDATA_>.GetData((uint)gen.GetParam_GenMonsterID());
+				if (gen.cType != _OBJECTDATA_.Type.GEN || (gen.cFlag & _OBJECTDATA_.ENABLE) == 0 || data == null) continue;
+				int nAlive = m_Monsters.FindAll(m => m.gen == gen).Count;
+				for (int i = nAlive; i < Math.Max(1, gen.GetParam_GenCount()); i++)
+				{
+					double a = m_Random.NextDouble() * Math.PI * 2, r = m_Random.NextDouble() * gen.fRange;
+					int nMaxHP = Math.Max(1, data.Attr == null ? 1 : data.Attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP));
+					Monster monster = new Monster()
+					{
+						uID = m_uNextMonster++, uZone = uZone, data = data, gen = gen, nHP = nMaxHP, nMaxHP = nMaxHP,
+						fX = gen.pos.x + (float)(Math.Cos(a) * r), fY = gen.pos.y + (float)(Math.Sin(a) * r)
+					};
+					m_Monsters.Add(monster);
+					popped.Add(monster);
+				}
+			}
+			m_SpawnedZones.Add(uZone);
+			return popped;
+		}
+
+		/// <summary>
+		/// The rows of a setting table with that id, read by the server itself: the drop.xml columns
+		/// (item, count, rate in percent) and job.xml's attr pairs, which the client's load order
+		/// leaves unread (attrib.xml loads after job.xml).
+		/// </summary>
+		public static List<XmlElement> Rows(string pTable, string pElement, uint uID)
+		{
+			List<XmlElement> rows = new List<XmlElement>();
+			TextAsset text = UnityEngine.Resources.Load("setting/" + pTable) as TextAsset;
+			if (text == null) return rows;
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(text.text);
+			foreach (XmlElement row in doc.GetElementsByTagName(pElement))
+				if (row.GetAttribute("id") == uID.ToString()) rows.Add(row);
+			return rows;
+		}
+	}
+
+	public partial class Session
+	{
+		private static PushCharacterMonsterPop MonsterPop(Monster monster)
+		{
+			Vector2D pos = new Vector2D(monster.fX, monster.fY);
+			return new PushCharacterMonsterPop()
+			{
+				id = monster.uID, monster = monster.data.id,
+				mobility = new Mobility() { begin = pos, end = pos },
+				flag = PushCharacterMonsterPop.FLAG_ENEMY,
+				buffdata = new SEND_BUFF_DATA[0]
+			};
+		}
+
+		/// <summary>The field is up: the monsters of the zone, the first time popped by their generators.</summary>
+		private void SendMonsters()
+		{
+			if (!m_Server.m_SpawnedZones.Contains(m_Character.uZone)) m_Server.Spawn(m_Character.uZone);
+			foreach (Monster monster in m_Server.m_Monsters)
+				if (monster.uZone == m_Character.uZone) Send(MonsterPop(monster));
+			_STAGEDATA_ stage = _GAMEDATA_<uint, _STAGEDATA_>.GetData(m_Character.uZone);
+			if (stage != null && stage.uRebornMap != 0 && stage.uRebornMap != m_Character.uRebornMap)
+			{
+				m_Character.uRebornMap = stage.uRebornMap;
+				Send(new PushUpdateRebornMap() { reborn_map = stage.uRebornMap });
+			}
+		}
+
+		/// <summary>This session and the others of its zone.</summary>
+		private List<Session> Zone()
+		{
+			List<Session> zone = ZoneSessions();
+			zone.Add(this);
+			return zone;
+		}
+
+		private void SendZone(ProtocolBase push)
+		{
+			foreach (Session other in Zone()) other.Send(push);
+		}
+
+		/// <summary>The character's attribute: of the job's attr pair (level, attrib.xml row) of the highest level it reached.</summary>
+		private int Attrib(_ATTRIBDATA_.Index index)
+		{
+			_ATTRIBDATA_ attr = null;
+			foreach (XmlElement job in GameServer.Rows("job", "JOB", m_Character.cJob))
+			{
+				string[] pairs = job.GetAttribute("attr").Split(',');
+				for (int i = 1; i < pairs.Length; i += 2)
+					if (byte.TryParse(pairs[i - 1], out byte cLevel) && cLevel <= m_Character.cLevel && uint.TryParse(pairs[i], out uint uAttr))
+						attr = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uAttr) ?? attr;
+			}
+			return attr == null ? 0 : attr.Get((uint)index);
+		}
+
+		private bool HandleCombat(ProtocolID id, byte[] body)
+		{
+			switch (id)
+			{
+				case ProtocolID.RequestNormalAttack:
+					{
+						Monster monster = m_Server.m_Monsters.Find(m => m.uID == Read<RequestNormalAttack>(body).target);
+						_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(m_Character.cJob);
+						_MAGICDATA_ magic = job == null || job.uNormalAttack.Length == 0 ? null : _GAMEDATA_<uint, _MAGICDATA_>.GetData(job.uNormalAttack[0]);
+						if (monster == null || magic == null || monster.uZone != m_Character.uZone || monster.nHP <= 0 || m_Character.nHP <= 0) return true;
+						Strike(monster, magic, Attrib(_ATTRIBDATA_.Index.ATTACK));
+					}
+					return true;
+				case ProtocolID.RequestCastTarget:
+					{
+						// Casts on characters are the skill part's.
+						RequestCastTarget req = Read<RequestCastTarget>(body);
+						Monster monster = m_Server.m_Monsters.Find(m => m.uID == req.target);
+						if (monster == null) return false;
+						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
+						if (magic == null || monster.uZone != m_Character.uZone || monster.nHP <= 0 || m_Character.nHP <= 0
+							|| m_Character.MagicLevel(magic.uGroup) < magic.cLevel || m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
+							return true;
+						int nDamage = -HitValue(magic);
+						if (nDamage <= 0) return true;
+						m_Character.nMP -= magic.nCostMP;
+						m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
+						if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
+						if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
+						if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
+						Strike(monster, magic, nDamage);
+					}
+					return true;
+				case ProtocolID.RequestReborn:
+					Reborn(Read<RequestReborn>(body).type);
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The character's magic hits the monster for that attack less the monster's defence; a
+		/// living monster strikes back, a killed one pays and goes.
+		/// </summary>
+		private void Strike(Monster monster, _MAGICDATA_ magic, int nAttack)
+		{
+			int nDefend = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.DEFEND);
+			int nDamage = Math.Max(1, nAttack - nDefend);
+			monster.nHP = Math.Max(0, monster.nHP - nDamage);
+			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
+			SendZone(new PushHitTarget()
+			{
+				magic = magic.id, attacker = m_Character.uID, defender = monster.uID, type = (byte)PushHitTarget.Type.HP,
+				hitValue = -nDamage, currentValue = (int)((long)monster.nHP * int.MaxValue / monster.nMaxHP), hitIndex = 0
+			});
+			if (monster.nHP > 0) StrikeBack(monster);
+			else Killed(monster);
+		}
+
+		/// <summary>The monster's attack less the character's defence; at 0 HP the character lies dead.</summary>
+		private void StrikeBack(Monster monster)
+		{
+			int nAttack = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.ATTACK);
+			int nDamage = Math.Max(1, nAttack - Attrib(_ATTRIBDATA_.Index.DEFEND));
+			m_Character.nHP = Math.Max(0, m_Character.nHP - nDamage);
+			SendZone(new PushHitTarget()
+			{
+				// a strike without a magic of its own: no hurt effect to play (which reads the magic)
+				attacker = monster.uID, defender = m_Character.uID, type = (byte)PushHitTarget.Type.UNINTERRUPT_HP,
+				hitValue = -nDamage, currentValue = m_Character.nHP, hitIndex = 0
+			});
+		}
+
+		private void Killed(Monster monster)
+		{
+			m_Character.lExp += monster.data.uExp;
+			Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
+			_EXPDATA_ exp = _EXPDATA_.g_PlayerExp;
+			if (exp != null && m_Character.cLevel < exp.GetMaxLevel() && m_Character.lExp >= exp.GetExp((byte)(m_Character.cLevel + 1)))
+			{
+				m_Character.cLevel++;
+				SendZone(new PushUpdateLevel() { id = m_Character.uID, level = m_Character.cLevel });
+			}
+			int nKills;
+			m_Character.m_Kills.TryGetValue(monster.data.uGroup, out nKills);
+			m_Character.m_Kills[monster.data.uGroup] = ++nKills;
+			Send(new PushUpdateMonsterLibrary() { group = (ushort)monster.data.uGroup, count = nKills });
+
+			List<PushItem> pushes = new List<PushItem>();
+			foreach (int nDrop in monster.data.nDrops)
+				foreach (XmlElement row in GameServer.Rows("drop", "DROP", (uint)nDrop))
+				{
+					uint uItem, uCount;
+					int nRate;
+					uint.TryParse(row.GetAttribute("item"), out uItem);
+					if (!uint.TryParse(row.GetAttribute("count"), out uCount)) uCount = 1;
+					if (!int.TryParse(row.GetAttribute("rate"), out nRate)) nRate = 100;
+					if (uItem != 0 && new System.Random().Next(100) < nRate)
+						Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, uItem, uCount, pushes);
+				}
+			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+
+			// The body lies a while, fades, and the generator pops a new one.
+			GameServer server = m_Server;
+			Timer timer = null;
+			timer = new Timer(state =>
+			{
+				lock (server.m_Lock)
+				{
+					server.m_Monsters.Remove(monster);
+					List<Monster> popped = server.Spawn(monster.uZone);
+					foreach (Session other in server.m_MapSessions)
+					{
+						if (other.m_Character == null || other.m_Character.uZone != monster.uZone) continue;
+						other.Send(new PushCharacterDepop() { id = monster.uID, fadeout = true });
+						foreach (Monster pop in popped) other.Send(MonsterPop(pop));
+					}
+				}
+				timer.Dispose();
+			}, null, GameServer.RESPAWN_MS, Timeout.Infinite);
+		}
+
+		/// <summary>
+		/// RebornWnd: type 0 revives at the reborn map's reborn tag, type 1 in place for the reborn
+		/// item; HP and MP come back full.
+		/// </summary>
+		private void Reborn(byte cType)
+		{
+			if (m_Character.nHP > 0) return;
+			float fX, fY;
+			m_Character.GetPosition(DateTime.Now, out fX, out fY);
+			uint uMap = m_Character.uZone;
+			if (cType == 1)
+			{
+				List<PushItem> pushes = new List<PushItem>();
+				if (!Take(m_Character.Pack(), GameServer.REBORN_ITEM, 1, pushes)) return;
+				Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+			}
+			else
+			{
+				_STAGEDATA_ stage = _GAMEDATA_<uint, _STAGEDATA_>.GetData(m_Character.uRebornMap);
+				_OBJECTDATA_ spot = stage == null ? null : _OBJECTDATA_.GetData(m_Character.uRebornMap, stage.cRebornTag);
+				uMap = m_Character.uRebornMap;
+				if (spot != null) { fX = spot.pos.x; fY = spot.pos.y; }
+			}
+			m_Character.nHP = Character.MAX_HP;
+			m_Character.nMP = Character.MAX_MP;
+			if (uMap != m_Character.uZone)
+			{
+				ChangeMap(uMap, fX, fY);
+				return;
+			}
+			m_Character.fFromX = m_Character.fToX = fX;
+			m_Character.fFromY = m_Character.fToY = fY;
+			m_Character.uMoveMs = 0;
+			SendZone(new PushUpdateHP() { id = m_Character.uID, hp = m_Character.nHP });
+			Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
+			SendZone(new PushMove() { id = m_Character.uID, mobility = MobilityOf(m_Character) });
+		}
+
+		/// <summary>Takes that many of the item from the pack's slots; false when it holds fewer.</summary>
+		private static bool Take(SortedDictionary<int, DB_ITEM_DATA> pack, uint uItemID, uint uCount, List<PushItem> pushes)
+		{
+			DB_ITEM_DATA item = null;
+			foreach (DB_ITEM_DATA slot in pack.Values)
+				if (slot.uItemID == uItemID && slot.uItemCount >= uCount) item = slot;
+			if (item == null) return false;
+			item.uItemCount -= uCount;
+			if (item.uItemCount == 0) pack.Remove(item.nSlot);
+			pushes.Add(item.uItemCount == 0 ? Delete(item) : Update(item));
+			return true;
+		}
+	}
+}

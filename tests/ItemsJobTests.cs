@@ -36,28 +36,63 @@ namespace Tests
 			FieldLogin.Touch((EZUIButton)talk.m_Select1);
 		}
 
+		/// <summary>A tap on the bag's slot of that server slot.</summary>
+		static void TapSlot(ItemWnd bag, int nSlot)
+		{
+			FieldLogin.Touch(bag.GetItemButtont(nSlot).GetComponent<EZUIButton>());
+		}
+
+		/// <summary>A tap on a button the window shows.</summary>
+		static void TapShown(EZUIButton button)
+		{
+			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
+			FieldLogin.Touch(button);
+		}
+
 		/// <summary>
-		/// A new character opens the bag from the menu: its gold and starting kit are there, the
-		/// first item (a sword) selected; the player picks the clothes and uses them: they are worn.
+		/// A new character opens the bag from the menu: gold and kit are there. The player taps the
+		/// clothes and the sword and wears each with the use button, drinks a potion (its note shows
+		/// in the message box), sorts the bag and discards one potion on the slider.
 		/// </summary>
 		[Fact]
-		public void BagShowsTheKitAndUsingTheClothesWearsThem()
+		public void BagWearsUsesSortsAndDiscardsByTaps()
 		{
 			try
 			{
 				Session session = Enter("Ito");
 				MainStatus status = Field.m_StatusObject;
-				status.OpenItemWnd();
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
+				ItemInfoWnd info = bag.m_ItemInfoWnd;
 				Assert.Equal("1,000 G", bag.m_SelfMoney.GetComponent<SpriteText>().Text);
-				Assert.Equal(SWORD, bag.m_SelectedItem.m_Item.GetItemID());
 
-				// the second slot holds the clothes, which any job wears
-				bag.GetItemButtont(BAG + 1).OnButtonTap();
-				bag.UseItem();
+				TapSlot(bag, BAG + 1);
+				Assert.Equal("Novice Clothes", info.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+				TapShown(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT) != null);
-				Assert.Null(ItemWnd.GetItemBySlot(BAG + 1));
-				Assert.Equal((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, session.m_Character.Pack().Values.Single(i => i.uItemID == CLOTHES).nSlot);
+				TapSlot(bag, BAG);
+				Assert.Equal("Equip", info.m_UseButton.Text);
+				TapShown(info.m_UseButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null);
+				Assert.Equal(SWORD, session.m_Character.Pack()[(int)RequestItemCommand.EQUIPTYPE.EQT_MAIN].uItemID);
+
+				TapSlot(bag, BAG + 2);
+				TapShown(info.m_UseButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 2 && bag.m_ItemMsgWnd.gameObject.activeSelf);
+				Assert.Equal("Red Potion: HP +50", bag.m_ItemMsgWnd.m_Msg.Text);
+
+				// the potion's use closed the menu's windows
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				TapShown(info.m_SortButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG) != null && ItemWnd.GetItemBySlot(BAG).uItemID == POTION);
+				TapSlot(bag, BAG);
+				Assert.Equal("Sell", info.m_DeleteButton.Text);
+				TapShown(info.m_DeleteButton);
+				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
+				slider.Value = 0f;	// the knob dragged down to one
+				Assert.Equal(1, slider.CurrentNumberValue);
+				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -259,7 +259,8 @@ public class ItemButton : MonoBehaviour
         }
         else if (itemType == (byte)ITEM_TYPE.BOW || itemType == (byte)ITEM_TYPE.CONSUMING || itemType == (byte)ITEM_TYPE.PET_FOODSTUFFS ||
                     itemType == (byte)ITEM_TYPE.PET || itemType == (byte)ITEM_TYPE.PET_PAPER || itemType == (byte)ITEM_TYPE.PET_STONE ||
-                    itemType == (byte)ITEM_TYPE.FUEL || itemType == (byte)ITEM_TYPE.POWER || itemType == (byte)ITEM_TYPE.ARROW)
+                    itemType == (byte)ITEM_TYPE.FUEL || itemType == (byte)ITEM_TYPE.POWER || itemType == (byte)ITEM_TYPE.ARROW ||
+                    itemType == (byte)ITEM_TYPE.MEDICAGE_HP || itemType == (byte)ITEM_TYPE.MEDICAGE_MP_OR_SP || itemType == (byte)ITEM_TYPE.RECOVER)
         {   // 残りアイテム群
             requestData.cCommand = (byte)RequestItemCommand.COMMAND.COMMAND_USE;
             requestData.nSlot = m_Item.GetItemSlot();

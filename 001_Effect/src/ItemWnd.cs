@@ -537,7 +537,7 @@ public class ItemWnd : MonoBehaviour
 					
 				// Fills the level range, gender (2 = either) and job limits. Its result decides
 				// whether the equipment comment layout and the equip wording are used.
-				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref maxLevel, ref job);
+				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref job, ref maxLevel);
 				
 				EZUIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
 				goItemInfoDetail.Text = GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData( 278 ).pString;				

@@ -1,11 +1,14 @@
 // Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
-// holds Value (0..1); a change moves the knob and calls the value-changed delegates. Dragging the
+// holds Value (0..1); a change moves the knob and calls the value-changed delegates and the
+// inspector's methodToInvoke on scriptWithMethodToInvoke. Dragging the
 // knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
 using UnityEngine;
 
 public class EZUISlider : AutoSpriteControlBase
 {
 	public float defaultValue;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
 	protected float m_value;
 	protected bool m_started;
 	protected UIScrollKnob knob;
@@ -54,6 +57,7 @@ public class EZUISlider : AutoSpriteControlBase
 		if (knob != null)
 			knob.SetPosition(m_value);
 		CallChangeDelegate();
+		InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 
 	public virtual void ScrollKnobMoved(UIScrollKnob knob, float val)

@@ -1,8 +1,9 @@
 // Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
 // slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
-// commands (use/equip, swap, sort, delete, which sells while a shop is open), the NPC shop
-// (shop.xml: buy with gold) and the bank (in/out). Each change goes to the client as
-// M2Cc_PushItems with PushItem's update/delete values.
+// commands (use/equip, swap, sort, delete, which sells while a shop is open; a medicine's use is
+// noted; a change of what is worn is pushed to the zone), the NPC shop (shop.xml: buy with gold)
+// and the bank (in/out). Each change goes to the client as M2Cc_PushItems with PushItem's
+// update/delete values.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -57,7 +58,8 @@ namespace GameServerStandIn
 
 	public partial class Session
 	{
-		private static long s_lNextUnique;
+		/// <summary>Unique ids lie above the quick bar's ITEM_UNIQUE kind in their upper half, as GetQuickKey reads them.</summary>
+		private static long s_lNextUnique = (long)((int)DB_QUICK_KEY_DATA.Type.ITEM_UNIQUE + 1) << 32;
 		/// <summary>The shop this character has open (0 none): its sells pay, its buys are checked against it.</summary>
 		private ushort m_wShopID;
 
@@ -230,14 +232,23 @@ namespace GameServerStandIn
 						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
 						int nWorn = data == null ? -1 : _ITEMDATA_.EquipmentsSlotTable(data.cType);
 						if (nWorn >= 0 && IsPackSlot(item.nSlot))
+						{
 							Move(pack, item, nWorn, pushes);		// worn; what was worn there goes to the bag
+							PushEquipment();
+						}
 						else if (nWorn >= 0 && item.nSlot == nWorn)
 						{
 							int nFree = FreeSlot(pack, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS);
 							if (nFree >= 0) Move(pack, item, nFree, pushes);	// taken off into the bag
+							if (nFree >= 0) PushEquipment();
 						}
 						else if (nWorn < 0 && IsPackSlot(item.nSlot))
+						{
 							Take(pack, item, 1, pushes);			// one used up
+							// a medicine's note in the item messages: what it restored (string 801 shows its one argument)
+							if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_MEDICINE)
+								Send(new ResponseNote() { uNoteID = 801, type = (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_ITEM, actType = (uint)Protocol.ACT_RECOVER_HP, Params = new string[] { data.pName + ": HP +" + data.GetMedicineEffectNumber() } });
+						}
 					}
 					break;
 				case RequestItemCommand.COMMAND.COMMAND_SWAP:
@@ -276,6 +287,18 @@ namespace GameServerStandIn
 					}
 					break;
 			}
+		}
+
+		/// <summary>The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the character and its zone.</summary>
+		private void PushEquipment()
+		{
+			uint[] ava = m_Character.aAvaBase;
+			EquipmentInfomation equips = new EquipmentInfomation() { Face = ava[0], Hair = ava[1], HairColor = ava[2], BirthDay = ava[3] };
+			foreach (DB_ITEM_DATA each in m_Character.Pack().Values)
+				ItemWnd.EquipmentInfomationTrans(each.nSlot, each.uItemID, ref equips);
+			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
+			Send(push);
+			foreach (Session other in ZoneSessions()) other.Send(push);
 		}
 
 		/// <summary>

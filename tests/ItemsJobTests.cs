@@ -98,6 +98,40 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The equipment window from the menu lists the gear; the player taps the sword and wears it
+		/// with the command button (the avatar's looks are pushed), then taps it again, now worn,
+		/// and takes it off: it goes back to the bag.
+		/// </summary>
+		[Fact]
+		public void EquipmentWindowWearsAndTakesOffTheSword()
+		{
+			try
+			{
+				Enter("Eqa");
+				MainStatus status = Field.m_StatusObject;
+				FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
+				EquipmentWnd wnd = status.m_EquipmentWnd;
+				System.Func<EquipmentButton> sword = () => wnd.m_EquipmentSelectList.GetComponentsInChildren<EquipmentButton>(true).SingleOrDefault(b => b.m_Item.GetItemID() == SWORD);
+				FieldLogin.RunUntil(() => sword() != null);
+				FieldLogin.Touch(sword().m_Icon);
+				Assert.Equal("Equip", wnd.m_CommandButton.Text);
+				TapShown(wnd.m_CommandButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null && sword() != null);
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
+				ItemObject mainHand = wnd.m_AvatarPreviewRoom.m_EquipmentSlots[(int)EquipmentWnd.EQUIPMENTTYPE.EQUIPMENTTYPE_MAINHAND].m_Item;
+				FieldLogin.RunUntil(() => mainHand.GetItemDBData() != null && mainHand.GetItemID() == SWORD);
+
+				FieldLogin.Touch(sword().m_Icon);
+				Assert.Equal("Take off", wnd.m_CommandButton.Text);
+				TapShown(wnd.m_CommandButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) == null);
+				Assert.Equal(1u, ItemWnd.GetItemTotalCount(SWORD));
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == 0);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>
 		/// At the shop the merchant opens when asked for his wares, the player picks the potion, sets two on the slider and buys:
 		/// the gold goes down by their price and they join the bag's potions.
 		/// </summary>

@@ -2,6 +2,12 @@ namespace Oblefen.GameData {
 	// Data _MALLSTORE_ (mallstore.xml, read by the server roles): item mall listings. The client
 	// uses its category, discount and status constants for the listings the server sends.
 	public class _MALLSTORE_ : _GAMEDATA_<_MALLSTORE_> {
+		public uint uItemID = GetUInt("item");				// the item sold
+		public short wSort = GetShort("sort");				// order within its category
+		public byte cType = GetByte("type");				// its category (TYPEDEFINE)
+		public short wNum = GetShort("num");				// items a unit holds
+		public uint[] uPrices = GetUIntArray("price");		// points of the 1st to 3rd unit and after (DISCOUNTTYPE)
+
 		/// <summary>
 		/// Mall categories, the cType of a listing. UNKONW (0) is "none chosen yet"; DEFAULT marks a
 		/// page button that has no category.

@@ -133,12 +133,13 @@ namespace GameServerStandIn
 						});
 					}
 					break;
-				// The mall sells nothing here: every mall request is answered as failed.
+				// The point store: its packs and a pack's buy (Session.MallEmot.cs); the billing's
+				// confirmation never comes paid here, so a confirm is answered as failed.
 				case ProtocolID.C2A_RequestMallStoreStatus:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_STORESTATUS });
+					PointStoreStatus(Read<C2A_RequestMallStoreStatus>(body));
 					break;
 				case ProtocolID.C2A_RequestBuyVirtualPoint:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_BUYPOINT });
+					BuyVirtualPoint(Read<C2A_RequestBuyVirtualPoint>(body));
 					break;
 				case ProtocolID.C2A_RequestVirtualConfirm:
 					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM });

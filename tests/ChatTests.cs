@@ -1,5 +1,7 @@
 using System.Linq;
 using Solleren.FieldTasks;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
@@ -29,13 +31,21 @@ namespace Tests
 			Assert.Equal("", console.ConsoleInput.Text);
 		}
 
-		/// <summary>A line typed into the chat window and sent goes to the server, filtered, and comes back into the window's area list.</summary>
+		/// <summary>
+		/// A line typed into the chat window and sent goes to the server, filtered, and comes back
+		/// into the window's area list; a guild line, with no guild, reaches no one; a whisper chosen
+		/// on the channel shortcut reaches only the named player, and its answer shows in the
+		/// instant message window.
+		/// </summary>
 		[Fact]
-		public void ChatLineComesBackIntoTheChatWindow()
+		public void ChatLinesGoToTheirChannels()
 		{
+			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
-				ChatControllerScript chat = FieldLogin.StartInField("Nia").m_ChatWnd;
+				MainStatus status = FieldLogin.StartInField("Nia");
+				ChatControllerScript chat = status.m_ChatWnd;
+				bo = new TradeGuildTests.SecondPlayer("Bo");
 				chat.m_inputStr.SetInputText("hello badword");
 				FieldLogin.Touch(chat.m_sendInputStr);
 				Assert.Equal("", chat.m_inputStr.Text);
@@ -45,9 +55,35 @@ namespace Tests
 				Assert.Equal("Nia", line.m_playerName.Text);
 				// the word filter masks a listed word with the mask of its length
 				Assert.Equal("hello *******", line.m_playerDialog.Text);
+				Assert.Equal("hello *******", bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).message);
+
+				FieldLogin.Touch(chat.m_channelShortcut);
+				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnGuild").GetComponent<EZUIButton>());
+				chat.m_inputStr.SetInputText("to the guild");
+				FieldLogin.Touch(chat.m_sendInputStr);
+
+				FieldLogin.Touch(chat.m_channelShortcut);
+				chat.m_secrectNameStr.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.TAP });
+				chat.m_secrectNameStr.SetInputText("Bo");
+				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnSecret").GetComponent<EZUIButton>());
+				Assert.Equal("Bo", chat.m_channelShortcut.spriteText.Text);
+				chat.m_inputStr.SetInputText("psst");
+				FieldLogin.Touch(chat.m_sendInputStr);
+				ResponseChat whisper = bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Secret, whisper.type);
+				Assert.Equal("psst", whisper.message);
+
+				bo.Send(new RequestChat() { type = whisper.type, pPrivateName = "Nia", message = "yes?" });
+				UIScrollList instant = status.m_InstantMsgWnd.m_InstantMsgFrame;
+				FieldLogin.RunUntil(() => instant.Count == 2);
+				Assert.Equal("To Bo:psst", instant.GetItem(0).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
+				Assert.Equal("Bo:yes?", instant.GetItem(1).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
+				Assert.Equal(1, area.Count);
+				Assert.Equal(0, chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Guild].Count);
 			}
 			finally
 			{
+				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

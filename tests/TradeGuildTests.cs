@@ -128,6 +128,7 @@ namespace Tests
 			public readonly TcpEndPoint m_End = new TcpEndPoint();
 			public readonly Character m_Character;
 			readonly List<ProtocolID> m_Received = new List<ProtocolID>();
+			readonly List<byte[]> m_Bodies = new List<byte[]>();
 
 			public SecondPlayer(string pName)
 			{
@@ -137,7 +138,7 @@ namespace Tests
 					m_Character.pName = pName;
 					FieldLogin.Server.m_Entries.Add(m_Character.uID);
 				}
-				m_End.BinaryReceived += (s, e) => m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary));
+				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };
 				bool bConnected = false;
 				m_End.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
 				m_End.StartConnect(GameServer.HOST, FieldLogin.Server.MapPort, 5000);
@@ -154,8 +155,19 @@ namespace Tests
 			/// <summary>Runs the game's frames until this client received that protocol.</summary>
 			public void WaitFor(ProtocolID id)
 			{
-				bool bGot = false;
-				FieldLogin.RunUntil(() => { m_End.Think(); return bGot = bGot || m_Received.Remove(id); });
+				WaitFor<ProtocolBase>(id);
+			}
+
+			/// <summary>Runs the game's frames until this client received that protocol; the first one received.</summary>
+			public T WaitFor<T>(ProtocolID id) where T : ProtocolBase, new()
+			{
+				int index = -1;
+				FieldLogin.RunUntil(() => { m_End.Think(); index = m_Received.IndexOf(id); return index >= 0; });
+				T protocol = new T();
+				protocol.Unpack(m_Bodies[index]);
+				m_Received.RemoveAt(index);
+				m_Bodies.RemoveAt(index);
+				return protocol;
 			}
 		}
 	}

@@ -139,6 +139,7 @@ public class ChatControllerScript : MonoBehaviour
 
     public void SendSecretNameStr()
     {
+        GetSecrectNameStr(null);
     }
 
     public void GetSecrectNameStr(IUIObject obj)

@@ -403,14 +403,14 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestChat:
 					{
-						// A chat with a private name goes to that character and back to the sender;
-						// any other goes to the whole zone.
+						// Each line goes to its channel's listeners (ChatListeners); a whisper reaches
+						// the named character and comes back to its sender as Tell, from that name.
 						RequestChat req = Read<RequestChat>(body);
 						ResponseChat reply = new ResponseChat() { type = req.type, from = m_Character.pName, message = req.message };
-						Send(reply);
-						foreach (Session other in string.IsNullOrEmpty(req.pPrivateName) ? ZoneSessions() : m_Server.m_MapSessions)
-							if (other != this && (string.IsNullOrEmpty(req.pPrivateName) || other.m_Character.pName == req.pPrivateName))
-								other.Send(reply);
+						List<Session> listeners = ChatListeners(req.type, req.pPrivateName);
+						foreach (Session other in listeners) other.Send(reply);
+						if (req.type == CHAT_SECRET && listeners.Count > 0)
+							Send(new ResponseChat() { type = CHAT_TELL, from = req.pPrivateName, message = req.message });
 					}
 					break;
 				case ProtocolID.CMD_RequestTargetAction:
@@ -533,6 +533,29 @@ namespace GameServerStandIn
 			m_Character = chara;
 			m_Server.m_MapSessions.Add(this);
 			return true;
+		}
+
+		// ChatControllerScript.ChatChannel values.
+		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+
+		/// <summary>
+		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in
+		/// the map (none without one), the named character (a whisper), or the whole map.
+		/// </summary>
+		private List<Session> ChatListeners(byte cType, string pPrivateName)
+		{
+			Guild guild = m_Server.GuildOf(m_Character);
+			switch (cType)
+			{
+				case CHAT_GUILD: return m_Server.m_MapSessions.FindAll(other => guild != null && guild.m_Members.Contains(other.m_Character));
+				case CHAT_GROUP: return m_Party == null ? new List<Session>() : new List<Session>(m_Party.m_Members);
+				case CHAT_SECRET: return m_Server.m_MapSessions.FindAll(other => other != this && other.m_Character.pName == pPrivateName);
+				case CHAT_WHOLE: return new List<Session>(m_Server.m_MapSessions);
+				default:
+					List<Session> zone = ZoneSessions();
+					zone.Add(this);
+					return zone;
+			}
 		}
 
 		/// <summary>The other map sessions in this character's zone.</summary>

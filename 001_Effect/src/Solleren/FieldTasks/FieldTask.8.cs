@@ -115,7 +115,8 @@ namespace Solleren.FieldTasks
 
 		/// <summary>
 		/// A chat line goes into the chat log, the chat window's list of its channel and, on the
-		/// channels WORLD..EVENT, into the instant message window, as GData.PushMessage does for notes.
+		/// channels WORLD..EVENT (as GData.PushMessage does for notes) and whispers (a received
+		/// one, or the player's own as Tell), into the instant message window.
 		/// </summary>
 		void HandleMessage_PRT_ResponseChat(ResponseChat param)
 		{
@@ -127,7 +128,8 @@ namespace Solleren.FieldTasks
 			GData.ChatGUIController.ChatObject.ChatDataAdd(info);
 			m_StatusObject.m_ChatWnd.CreateNewDialog(param.from, param.message, param.type);
 
-			if (param.type >= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_WORLD && param.type <= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_EVENT)
+			if (param.type >= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_WORLD && param.type <= (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_EVENT
+				|| param.type == (byte)ChatControllerScript.ChatChannel.Secret || param.type == (byte)ChatControllerScript.ChatChannel.Tell)
 			{
 				m_StatusObject.m_InstantMsgWnd.CreateNewDialog(param.from, param.message, (ChatControllerScript.ChatChannel)param.type);
 			}

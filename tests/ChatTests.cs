@@ -88,31 +88,59 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The friend window's add button asks for a name; the friend the server adds shows in the friend group.</summary>
+		/// <summary>
+		/// The friend window's add button asks for a name: a name no character has is refused, the
+		/// other player's is listed with the friends; the switch button moves it to the blacklist;
+		/// its row's name opens the detail panel, whose remove button deletes it.
+		/// </summary>
 		[Fact]
-		public void FriendAddedInTheFriendWindowIsListed()
+		public void FriendIsAddedBlacklistedAndDeleted()
 		{
+			TradeGuildTests.SecondPlayer rin = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
-				status.OpenFriendGroupWnd();
+				rin = new TradeGuildTests.SecondPlayer("Rin");
+				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
-				FieldLogin.Touch(friends.m_RelationActiveButton);
-				CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_protocol != null);
-				PlayerLoop.RunFrame();
-				dialog.m_Field.SetInputText("Rin");
-				FieldLogin.Touch(dialog.m_ButtonConfirm);
+				AskName(friends.m_RelationActiveButton, "Nobody");
+				AskName(friends.m_RelationActiveButton, "Rin");
 
 				// invite-code row, friends title, friends sublist, blacklist title
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
-				Assert.Equal((ushort)FriendGroupWnd.FRIENDRANK.GOODFRIEND, FieldLogin.Server.m_Characters.Values.Single(c => c.pName == "Nia").m_Friends["Rin"]);
+				Assert.Equal(new[] { "Rin" }, FriendGroupWnd.g_ClientFriendData.Keys);
 				UIScrollList group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
 				Assert.Equal("Rin", group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single().Text);
+
+				AskName(friends.m_RelationSwitchButton, "Rin");
+				// invite-code row, friends title, blacklist title, blacklist sublist
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4 && (group = friends.m_FirendGroupList.GetItem(3).gameObject.GetComponent<UIScrollList>()) != null);
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				FriendDataProc detail = friends.m_CurrnetFriendDataWnd;
+				Assert.True(detail.gameObject.activeSelf);
+				Assert.Equal("Rin", detail.m_FaceIcon.Text);
+				FieldLogin.Touch(detail.m_ActionButton2);
+
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
+				Assert.Empty(FriendGroupWnd.g_ClientFriendData);
+				Assert.Empty(FieldLogin.Server.m_Characters.Values.Single(c => c.pName == "Nia").m_Friends);
 			}
 			finally
 			{
+				if (rin != null) rin.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
+		}
+
+		/// <summary>A friend window's button opens the name dialog; the name is typed and confirmed.</summary>
+		static void AskName(EZUIButton button, string pName)
+		{
+			FieldLogin.Touch(button);
+			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_protocol != null);
+			PlayerLoop.RunFrame();
+			dialog.m_Field.SetInputText(pName);
+			FieldLogin.Touch(dialog.m_ButtonConfirm);
+			PlayerLoop.RunFrame();
 		}
 	}
 }

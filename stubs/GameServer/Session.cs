@@ -450,14 +450,18 @@ namespace GameServerStandIn
 				case ProtocolID.RequestFriendRelationActive:
 					{
 						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
-						// removed; the changed entry is sent back.
+						// removed (also the detail panel's REMOVEFRIENDGROUP); the changed entry is
+						// sent back. A name no character has changes nothing.
 						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
 						if (string.IsNullOrEmpty(req.pRequestName)) break;
-						switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
+						bool bKnown = false;
+						foreach (Character chara in m_Server.m_Characters.Values) bKnown |= chara.pName == req.pRequestName;
+						if (bKnown) switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
 						{
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOGOODFRIEND: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_GOODFRIEND; break;
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
-							case RequestFriendRelationActive.ACTIVETYPE.REMOVE: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+							case RequestFriendRelationActive.ACTIVETYPE.REMOVE:
+							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
 						}
 						Send(FriendList(new string[] { req.pRequestName }));
 						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)

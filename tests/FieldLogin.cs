@@ -69,7 +69,9 @@ namespace Tests
 			Patch = new PatchServer();
 			Server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
 			Patch.Start(PatchServer.PATCH_PORT);
-			// the table load of a fresh process, which LoadXml waits for
+			// the table load of a fresh process, which LoadXml waits for (the item rows fill the
+			// donation list as they load)
+			_ITEMDATA_.m_ContribList.Clear();
 			GameData.Instance.m_bLoadXmlEnd = false;
 		}
 
@@ -131,6 +133,7 @@ namespace Tests
 			{
 				PlayerLoop.Reset();
 				GameData.Instance.m_bLoadXmlEnd = false;
+				_ITEMDATA_.m_ContribList.Clear();
 				GameData.Instance.LoadDataFromXML(1);
 				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);
 				_QUESTDATA_.InitTakeNarrate();

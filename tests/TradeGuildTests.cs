@@ -25,10 +25,11 @@ namespace Tests
 
 		/// <summary>
 		/// The guild menu offers to create one; the named guild then shows in the guild window with
-		/// the player leading it, and another player invited from the window joins its member list.
+		/// the player leading it, another player invited from the window joins its member list, and
+		/// a potion given on the donation page goes to the guild's experience.
 		/// </summary>
 		[Fact]
-		public void PlayerCreatesAGuildAndInvitesAMember()
+		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
 		{
 			SecondPlayer bo = null;
 			try
@@ -38,14 +39,14 @@ namespace Tests
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
 				FieldLogin.Touch(dialog.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Knights");
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				Assert.True(guild.IsVisible());
 				Assert.Equal("Gil", guild.m_LeaderName.Text);
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
@@ -53,7 +54,7 @@ namespace Tests
 				Assert.Equal("Guild master", row.m_Rank.Text);
 
 				bo = new SecondPlayer("Bo");
-				FieldLogin.Touch(guild.transform.Find("BtnGuildInvite").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());
 				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
 				invite.m_Field.SetInputText("Bo");
 				invite.m_Field.Commit();
@@ -61,9 +62,18 @@ namespace Tests
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
-
 				Assert.Equal("2", guild.m_MemberNum.Text);
 				Assert.Equal(2, Assert.Single(FieldLogin.Server.m_Guilds).m_Members.Count);
+
+				// the donation page lists the potion of the starting bag; one batch is given
+				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_ListContribution.Count == 1);
+				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();
+				Assert.Equal("Red Potion", potion.m_ItemName.Text);
+				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
+				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
 			}
 			finally
 			{

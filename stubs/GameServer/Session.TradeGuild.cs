@@ -1,5 +1,5 @@
 // Stand-in for the game's map server, the guild and trade part: guilds with their members (create,
-// invite, info, notice, rules, logo, ranks, kick, leave, disband) and the trade between two
+// invite, info, notice, rules, logo, ranks, kick, leave, disband, item donations) and the trade between two
 // characters of the map (start on an accepted invite, offered items and money, confirm, exchange,
 // cancel). Computed from the requests; the state lives in the server.
 using System;
@@ -131,6 +131,9 @@ namespace GameServerStandIn
 				case ProtocolID.CMD_GuildCommandList:
 					GuildCommandList(Read<CMD_GuildCommandList>(body));
 					return true;
+				case ProtocolID.CMD_GuildCommandListEx:
+					Contribute(Read<CMD_GuildCommandListEx>(body));
+					return true;
 				case ProtocolID.CMD_RequestPushTradeData:
 					PushTrade(Read<CMD_RequestPushTradeData>(body).DBItemData);
 					return true;
@@ -197,6 +200,40 @@ namespace GameServerStandIn
 					case GuildCommandType.LowerRank: guild.m_Ranks[uTarget] = (byte)Math.Min(2, guild.m_Ranks[uTarget] + 1); break;
 				}
 			}
+			SendGuildChanged(guild);
+		}
+
+		/// <summary>
+		/// A member's donation: each listed item (one with contrib_num and contrib_exp in item.xml)
+		/// as a count of batches of contrib_num, as far as the bag holds them; the guild gains
+		/// contrib_exp a batch.
+		/// </summary>
+		private void Contribute(CMD_GuildCommandListEx cmd)
+		{
+			Guild guild = m_Server.GuildOf(m_Character);
+			if (guild == null) return;
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			List<PushItem> pushes = new List<PushItem>();
+			for (int i = 0; i < cmd.uItemID.Length && i < cmd.uCount.Length; i++)
+			{
+				_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(cmd.uItemID[i]);
+				if (data == null || data.uContribNum == 0 || data.uContribExp == 0) continue;
+				List<DB_ITEM_DATA> stacks = new List<DB_ITEM_DATA>();
+				uint uHeld = 0;
+				foreach (DB_ITEM_DATA item in pack.Values)
+					if (item.uItemID == data.id && IsPackSlot(item.nSlot)) { stacks.Add(item); uHeld += item.uItemCount; }
+				uint uBatches = Math.Min(cmd.uCount[i], uHeld / data.uContribNum);
+				uint uLeft = uBatches * data.uContribNum;
+				foreach (DB_ITEM_DATA item in stacks)
+				{
+					uint uTaken = Math.Min(uLeft, item.uItemCount);
+					if (uTaken > 0) Take(pack, item, uTaken, pushes);
+					uLeft -= uTaken;
+				}
+				guild.lExp += uBatches * data.uContribExp;
+			}
+			if (pushes.Count == 0) return;
+			Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 			SendGuildChanged(guild);
 		}
 

@@ -96,9 +96,9 @@ namespace Tests
 		static void Pick(QuestListEx list, uint uQuestID)
 		{
 			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
-				if (button.m_nParam1 == (int)uQuestID) button.OnButtonTap();
+				if (button.m_nParam1 == (int)uQuestID) FieldLogin.Touch(button.m_QuestText);
 			Assert.Equal((int)uQuestID, list.m_SelectedButton.GetComponent<QuestListExButton>().m_nParam1);
-			list.OnQuestCatch();
+			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<EZUIButton>());
 		}
 
 		/// <summary>

@@ -116,6 +116,7 @@ namespace Tests
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
 			FreshStageGroups();
+			_ITEMDATA_.m_ContribList.Clear();
 			GameData.Instance.m_bLoadXmlEnd = false;
 		}
 
@@ -234,6 +235,7 @@ namespace Tests
 				PlayerLoop.Reset();
 				FreshStageGroups();
 				GameData.Instance.m_bLoadXmlEnd = false;
+				_ITEMDATA_.m_ContribList.Clear();
 				GameData.Instance.LoadDataFromXML(1);
 				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);
 				_QUESTDATA_.InitTakeNarrate();

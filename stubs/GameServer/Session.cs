@@ -406,14 +406,14 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestChat:
 					{
-						// A chat with a private name goes to that character and back to the sender;
-						// any other goes to the whole zone.
+						// Each line goes to its channel's listeners (ChatListeners); a whisper reaches
+						// the named character and comes back to its sender as Tell, from that name.
 						RequestChat req = Read<RequestChat>(body);
 						ResponseChat reply = new ResponseChat() { type = req.type, from = m_Character.pName, message = req.message };
-						Send(reply);
-						foreach (Session other in string.IsNullOrEmpty(req.pPrivateName) ? ZoneSessions() : m_Server.m_MapSessions)
-							if (other != this && (string.IsNullOrEmpty(req.pPrivateName) || other.m_Character.pName == req.pPrivateName))
-								other.Send(reply);
+						List<Session> listeners = ChatListeners(req.type, req.pPrivateName);
+						foreach (Session other in listeners) other.Send(reply);
+						if (req.type == CHAT_SECRET && listeners.Count > 0)
+							Send(new ResponseChat() { type = CHAT_TELL, from = req.pPrivateName, message = req.message });
 					}
 					break;
 				case ProtocolID.CMD_RequestTargetAction:
@@ -453,14 +453,18 @@ namespace GameServerStandIn
 				case ProtocolID.RequestFriendRelationActive:
 					{
 						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
-						// removed; the changed entry is sent back.
+						// removed (also the detail panel's REMOVEFRIENDGROUP); the changed entry is
+						// sent back. A name no character has changes nothing.
 						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
 						if (string.IsNullOrEmpty(req.pRequestName)) break;
-						switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
+						bool bKnown = false;
+						foreach (Character chara in m_Server.m_Characters.Values) bKnown |= chara.pName == req.pRequestName;
+						if (bKnown) switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
 						{
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOGOODFRIEND: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_GOODFRIEND; break;
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
-							case RequestFriendRelationActive.ACTIVETYPE.REMOVE: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+							case RequestFriendRelationActive.ACTIVETYPE.REMOVE:
+							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
 						}
 						Send(FriendList(new string[] { req.pRequestName }));
 						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)
@@ -551,6 +555,29 @@ namespace GameServerStandIn
 			m_Server.m_Entries.Add(m_Character.uID);
 			Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
 			m_Character = null;
+		}
+
+		// ChatControllerScript.ChatChannel values.
+		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+
+		/// <summary>
+		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in
+		/// the map (none without one), the named character (a whisper), or the whole map.
+		/// </summary>
+		private List<Session> ChatListeners(byte cType, string pPrivateName)
+		{
+			Guild guild = m_Server.GuildOf(m_Character);
+			switch (cType)
+			{
+				case CHAT_GUILD: return m_Server.m_MapSessions.FindAll(other => guild != null && guild.m_Members.Contains(other.m_Character));
+				case CHAT_GROUP: return m_Party == null ? new List<Session>() : new List<Session>(m_Party.m_Members);
+				case CHAT_SECRET: return m_Server.m_MapSessions.FindAll(other => other != this && other.m_Character.pName == pPrivateName);
+				case CHAT_WHOLE: return new List<Session>(m_Server.m_MapSessions);
+				default:
+					List<Session> zone = ZoneSessions();
+					zone.Add(this);
+					return zone;
+			}
 		}
 
 		/// <summary>The other map sessions in this character's zone.</summary>

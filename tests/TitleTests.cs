@@ -45,8 +45,12 @@ namespace Tests
 				Assert.Equal("Birch", title.m_CharName[1].Text);
 				Assert.Equal("12 / 25", title.m_CharBirthDay[1].Text);
 
-				// a name another character holds: the check says why and offers only cancel
+				// the random button draws a name and a birthday; a name another character holds: the
+				// check says why and offers only cancel
 				FieldLogin.OpenCreation(2);
+				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnRandom"));
+				Assert.NotEqual(string.Empty, title.m_CreateName.Text);
+				Assert.NotEqual(string.Empty, title.m_BtnDay.Text);
 				CommonWndEx check = FieldLogin.CheckName("Alder");
 				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);

@@ -1,12 +1,17 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using GameServerStandIn;
+using Oblefen.BlueOdyssey;
 using Oblefen.GameData;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
 using Xunit;
+
+// The engine stand-in is one static world: test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -20,6 +25,8 @@ namespace Tests
 		public static GameServer Server;
 		public static PatchServer Patch;
 		public static TitleWnd Title;
+		/// <summary>The device the program runs on (its Java side), where the user answers the native prompts.</summary>
+		public static Android.UnityPlayerActivity Device;
 
 		/// <summary>Runs frames until the game got there; the servers answer in real time.</summary>
 		public static void RunUntil(Func<bool> done, int ms = 10000)
@@ -41,13 +48,45 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Opens a window of the field as the player does: the status panel's menu button is touched,
-		/// then the menu's entry whose handler is the one named. INTERIM: until the menu's view holds
-		/// its entries, this sends the handler's name to the panel as the entry would.
+		/// Fingers on the screen, played into the device's Input: put down at from[i], slid to to[i]
+		/// over the given frames, then lifted; the game's own Update code reads them.
+		/// </summary>
+		public static void Touches(Vector2[] from, Vector2[] to, int frames = 1)
+		{
+			int[] fingers = Array.ConvertAll(from, p => Input.TouchDown(p));
+			PlayerLoop.RunFrame();
+			for (int f = 1; f <= frames; f++)
+			{
+				for (int i = 0; i < fingers.Length; i++) Input.TouchMove(fingers[i], Vector2.Lerp(from[i], to[i], (float)f / frames));
+				PlayerLoop.RunFrame();
+			}
+			foreach (int finger in fingers) Input.TouchUp(finger);
+			PlayerLoop.RunFrames(2);
+		}
+
+		/// <summary>A finger taps the screen at a point.</summary>
+		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
+
+		/// <summary>
+		/// Opens a window of the field as the player does: the status panel's menu button is touched
+		/// (unless the menu is up), then the menu's entry whose button calls the handler named.
 		/// </summary>
 		public static void OpenFromMenu(MainStatus status, string handler)
 		{
-			status.gameObject.SendMessage(handler, null);
+			if (!status.m_MenuWnd.activeInHierarchy)
+			{
+				Assert.True(status.m_StatusMenuBtn.gameObject.activeInHierarchy);
+				Touch(status.m_StatusMenuBtn);
+				PlayerLoop.RunFrame();
+			}
+			EZUIButton entry = null;
+			for (int i = 0; i < status.m_MenuScroll.Count && entry == null; i++)
+			{
+				EZUIButton button = status.m_MenuScroll.GetItem(i).gameObject.GetComponentInChildren<EZUIButton>();
+				if (button.methodToInvoke == handler) entry = button;
+			}
+			Assert.NotNull(entry);
+			Touch(entry);
 			PlayerLoop.RunFrame();
 		}
 
@@ -56,21 +95,44 @@ namespace Tests
 		{
 			StartServers();
 			Program.CreateFirstScene();
-			PlayerLoop.RunFrame();
+			AcceptTerms();
 			RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 		}
 
-		/// <summary>The servers' stand-in in-process, for a fresh start of the program.</summary>
+		/// <summary>
+		/// The servers' stand-in in-process, for a fresh start of the program on a device where the
+		/// terms of service were not answered yet.
+		/// </summary>
 		public static void StartServers()
 		{
 			PlayerLoop.Reset();
+			Device = Android.Plugins.RegisterAll();
+			string answer = Path.Combine(Application.persistentDataPath, "android", OblefenBlueOdyssey.ServiceConfirm);
+			if (File.Exists(answer)) File.Delete(answer);
 			Server = new GameServer();
 			Patch = new PatchServer();
 			Server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
+			FreshStageGroups();
+			_ITEMDATA_.m_ContribList.Clear();
 			GameData.Instance.m_bLoadXmlEnd = false;
+		}
+
+		/// <summary>The stage table's groups and tower floors, which its rows fill as they load, as a fresh process has them.</summary>
+		static void FreshStageGroups()
+		{
+			_STAGEDATA_.g_StageGroup = new System.Collections.Generic.List<_STAGEDATA_>[256];
+			_STAGEDATA_.g_uMaxStageGroup = 0;
+			_STAGEDATA_.g_Towers = new _STAGEDATA_[101];
+		}
+
+		/// <summary>After the news page, the terms of service prompt shows; the user taps to accept them.</summary>
+		public static void AcceptTerms()
+		{
+			RunUntil(() => Device.TermsOfServiceShown);
+			Device.AnswerTermsOfService(true);
 		}
 
 		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>
@@ -171,7 +233,9 @@ namespace Tests
 			try
 			{
 				PlayerLoop.Reset();
+				FreshStageGroups();
 				GameData.Instance.m_bLoadXmlEnd = false;
+				_ITEMDATA_.m_ContribList.Clear();
 				GameData.Instance.LoadDataFromXML(1);
 				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);
 				_QUESTDATA_.InitTakeNarrate();

@@ -25,10 +25,11 @@ namespace Tests
 
 		/// <summary>
 		/// The guild menu offers to create one; the named guild then shows in the guild window with
-		/// the player leading it, and another player invited from the window joins its member list.
+		/// the player leading it, another player invited from the window joins its member list, and
+		/// a potion given on the donation page goes to the guild's experience.
 		/// </summary>
 		[Fact]
-		public void PlayerCreatesAGuildAndInvitesAMember()
+		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
 		{
 			SecondPlayer bo = null;
 			try
@@ -38,14 +39,14 @@ namespace Tests
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
 				FieldLogin.Touch(dialog.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Knights");
 
-				status.OpenGuildWnd();
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				Assert.True(guild.IsVisible());
 				Assert.Equal("Gil", guild.m_LeaderName.Text);
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
@@ -53,7 +54,7 @@ namespace Tests
 				Assert.Equal("Guild master", row.m_Rank.Text);
 
 				bo = new SecondPlayer("Bo");
-				FieldLogin.Touch(guild.transform.Find("BtnGuildInvite").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());
 				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
 				invite.m_Field.SetInputText("Bo");
 				invite.m_Field.Commit();
@@ -61,9 +62,18 @@ namespace Tests
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
-
 				Assert.Equal("2", guild.m_MemberNum.Text);
 				Assert.Equal(2, Assert.Single(FieldLogin.Server.m_Guilds).m_Members.Count);
+
+				// the donation page lists the potion of the starting bag; one batch is given
+				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_ListContribution.Count == 1);
+				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();
+				Assert.Equal("Red Potion", potion.m_ItemName.Text);
+				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
+				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
 			}
 			finally
 			{
@@ -128,6 +138,7 @@ namespace Tests
 			public readonly TcpEndPoint m_End = new TcpEndPoint();
 			public readonly Character m_Character;
 			readonly List<ProtocolID> m_Received = new List<ProtocolID>();
+			readonly List<byte[]> m_Bodies = new List<byte[]>();
 
 			public SecondPlayer(string pName)
 			{
@@ -137,7 +148,7 @@ namespace Tests
 					m_Character.pName = pName;
 					FieldLogin.Server.m_Entries.Add(m_Character.uID);
 				}
-				m_End.BinaryReceived += (s, e) => m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary));
+				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };
 				bool bConnected = false;
 				m_End.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
 				m_End.StartConnect(GameServer.HOST, FieldLogin.Server.MapPort, 5000);
@@ -154,8 +165,19 @@ namespace Tests
 			/// <summary>Runs the game's frames until this client received that protocol.</summary>
 			public void WaitFor(ProtocolID id)
 			{
-				bool bGot = false;
-				FieldLogin.RunUntil(() => { m_End.Think(); return bGot = bGot || m_Received.Remove(id); });
+				WaitFor<ProtocolBase>(id);
+			}
+
+			/// <summary>Runs the game's frames until this client received that protocol; the first one received.</summary>
+			public T WaitFor<T>(ProtocolID id) where T : ProtocolBase, new()
+			{
+				int index = -1;
+				FieldLogin.RunUntil(() => { m_End.Think(); index = m_Received.IndexOf(id); return index >= 0; });
+				T protocol = new T();
+				protocol.Unpack(m_Bodies[index]);
+				m_Received.RemoveAt(index);
+				m_Bodies.RemoveAt(index);
+				return protocol;
 			}
 		}
 	}

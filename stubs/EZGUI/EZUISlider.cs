@@ -1,6 +1,6 @@
 // Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
-// holds Value (0..1); a change moves the knob and calls the value-changed delegates and
-// methodToInvoke on scriptWithMethodToInvoke. Dragging the
+// holds Value (0..1); a change moves the knob and calls the value-changed delegates and the
+// inspector's methodToInvoke on scriptWithMethodToInvoke. Dragging the
 // knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
 using UnityEngine;
 
@@ -44,11 +44,6 @@ public class EZUISlider : AutoSpriteControlBase
 			m_value = v;
 			UpdateValue();
 		}
-	}
-
-	public UIScrollKnob GetKnob()
-	{
-		return knob;
 	}
 
 	/// <summary>Moves the knob to the value and reports the change.</summary>

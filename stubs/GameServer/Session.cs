@@ -133,12 +133,11 @@ namespace GameServerStandIn
 						});
 					}
 					break;
-				// The mall sells nothing here: every mall request is answered as failed.
+				// The title's point store (Session.PointStore.cs); a confirm follows only a paid
+				// purchase, which billing never makes, so it is answered as failed.
 				case ProtocolID.C2A_RequestMallStoreStatus:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_STORESTATUS });
-					break;
 				case ProtocolID.C2A_RequestBuyVirtualPoint:
-					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_BUYPOINT });
+					HandlePointStore(id, body);
 					break;
 				case ProtocolID.C2A_RequestVirtualConfirm:
 					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM });
@@ -370,16 +369,7 @@ namespace GameServerStandIn
 					{
 						// The character leaves its zone and stands at the new map's origin; the
 						// client reconnects with its login id.
-						uint uMapID = Read<CMD_ChangeMapByClient>(body).uMapID;
-						m_Server.m_MapSessions.Remove(this);
-						foreach (Session other in m_Server.m_MapSessions)
-							if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
-						m_Character.uZone = uMapID;
-						m_Character.fToX = m_Character.fToY = 0.0f;
-						m_Character.uMoveMs = 0;
-						m_Server.m_Entries.Add(m_Character.uID);
-						Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
-						m_Character = null;
+						ChangeMap(Read<CMD_ChangeMapByClient>(body).uMapID, 0.0f, 0.0f);
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -398,6 +388,7 @@ namespace GameServerStandIn
 						other.Send(Pop(m_Character));
 					}
 					SendTalkables();
+					SendMonsters();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -416,14 +407,14 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestChat:
 					{
-						// A chat with a private name goes to that character and back to the sender;
-						// any other goes to the whole zone.
+						// Each line goes to its channel's listeners (ChatListeners); a whisper reaches
+						// the named character and comes back to its sender as Tell, from that name.
 						RequestChat req = Read<RequestChat>(body);
 						ResponseChat reply = new ResponseChat() { type = req.type, from = m_Character.pName, message = req.message };
-						Send(reply);
-						foreach (Session other in string.IsNullOrEmpty(req.pPrivateName) ? ZoneSessions() : m_Server.m_MapSessions)
-							if (other != this && (string.IsNullOrEmpty(req.pPrivateName) || other.m_Character.pName == req.pPrivateName))
-								other.Send(reply);
+						List<Session> listeners = ChatListeners(req.type, req.pPrivateName);
+						foreach (Session other in listeners) other.Send(reply);
+						if (req.type == CHAT_SECRET && listeners.Count > 0)
+							Send(new ResponseChat() { type = CHAT_TELL, from = req.pPrivateName, message = req.message });
 					}
 					break;
 				case ProtocolID.CMD_RequestTargetAction:
@@ -463,14 +454,18 @@ namespace GameServerStandIn
 				case ProtocolID.RequestFriendRelationActive:
 					{
 						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
-						// removed; the changed entry is sent back.
+						// removed (also the detail panel's REMOVEFRIENDGROUP); the changed entry is
+						// sent back. A name no character has changes nothing.
 						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
 						if (string.IsNullOrEmpty(req.pRequestName)) break;
-						switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
+						bool bKnown = false;
+						foreach (Character chara in m_Server.m_Characters.Values) bKnown |= chara.pName == req.pRequestName;
+						if (bKnown) switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
 						{
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOGOODFRIEND: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_GOODFRIEND; break;
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
-							case RequestFriendRelationActive.ACTIVETYPE.REMOVE: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+							case RequestFriendRelationActive.ACTIVETYPE.REMOVE:
+							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
 						}
 						Send(FriendList(new string[] { req.pRequestName }));
 						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)
@@ -495,7 +490,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -548,6 +543,44 @@ namespace GameServerStandIn
 			return true;
 		}
 
+		/// <summary>The character leaves its zone for that point of the map; the client reconnects with its login id.</summary>
+		private void ChangeMap(uint uMapID, float fX, float fY)
+		{
+			m_Server.m_MapSessions.Remove(this);
+			foreach (Session other in m_Server.m_MapSessions)
+				if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+			m_Character.uZone = uMapID;
+			m_Character.fFromX = m_Character.fToX = fX;
+			m_Character.fFromY = m_Character.fToY = fY;
+			m_Character.uMoveMs = 0;
+			m_Server.m_Entries.Add(m_Character.uID);
+			Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
+			m_Character = null;
+		}
+
+		// ChatControllerScript.ChatChannel values.
+		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+
+		/// <summary>
+		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in
+		/// the map (none without one), the named character (a whisper), or the whole map.
+		/// </summary>
+		private List<Session> ChatListeners(byte cType, string pPrivateName)
+		{
+			Guild guild = m_Server.GuildOf(m_Character);
+			switch (cType)
+			{
+				case CHAT_GUILD: return m_Server.m_MapSessions.FindAll(other => guild != null && guild.m_Members.Contains(other.m_Character));
+				case CHAT_GROUP: return m_Party == null ? new List<Session>() : new List<Session>(m_Party.m_Members);
+				case CHAT_SECRET: return m_Server.m_MapSessions.FindAll(other => other != this && other.m_Character.pName == pPrivateName);
+				case CHAT_WHOLE: return new List<Session>(m_Server.m_MapSessions);
+				default:
+					List<Session> zone = ZoneSessions();
+					zone.Add(this);
+					return zone;
+			}
+		}
+
 		/// <summary>The other map sessions in this character's zone.</summary>
 		private List<Session> ZoneSessions()
 		{
@@ -585,11 +618,12 @@ namespace GameServerStandIn
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = 50, mp = 50,
+				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = Character.MAX_MP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
 				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
 				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
 				max_weight = 1000,
-				reborn_map = GameServer.START_ZONE,
+				ui_flag = chara.cUIFlag,
+				reborn_map = chara.uRebornMap,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
 				QuestData = new List<DB_QUEST_DATA>(chara.m_Quests.Values).ToArray(),

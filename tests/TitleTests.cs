@@ -77,7 +77,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The system window's change-character button leaves the field for the title.</summary>
+		/// <summary>The system window's change-character button leaves the field for the title, which tells the closed link.</summary>
 		[Fact]
 		public void SystemWindowGoesBackToTheTitle()
 		{
@@ -91,6 +91,8 @@ namespace Tests
 				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
 				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 				FieldLogin.RunUntil(() => title.m_LoginWnd.activeSelf);
+				// the closed link is told in the message window
+				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == Text(3403));
 			}
 			finally
 			{

@@ -1,6 +1,7 @@
 // Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
-// holds Value (0..1); a change moves the knob and calls the value-changed delegates and the
-// inspector's methodToInvoke on scriptWithMethodToInvoke. Dragging the
+// holds Value (0..1); a change moves the knob and calls the value-changed delegates and, as the
+// library's MonoBehaviour.Invoke does, a frame later the inspector's methodToInvoke on
+// scriptWithMethodToInvoke. Dragging the
 // knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
 using UnityEngine;
 
@@ -52,6 +53,13 @@ public class EZUISlider : AutoSpriteControlBase
 		if (knob != null)
 			knob.SetPosition(m_value);
 		CallChangeDelegate();
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+			StartCoroutine(InvokeLater());
+	}
+
+	System.Collections.IEnumerator InvokeLater()
+	{
+		yield return null;
 		InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 

@@ -490,7 +490,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleGrowth };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -619,8 +619,9 @@ namespace GameServerStandIn
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
 				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = Character.MAX_MP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
-				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
-				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
+				basic_point = chara.uBasicPoint,
+				basic_str = chara.m_cBasic[0], basic_vit = chara.m_cBasic[1], basic_int = chara.m_cBasic[2], basic_fai = chara.m_cBasic[3], basic_dex = chara.m_cBasic[4], basic_agi = chara.m_cBasic[5],
+				total_str = chara.m_cBasic[0], total_vit = chara.m_cBasic[1], total_int = chara.m_cBasic[2], total_fai = chara.m_cBasic[3], total_dex = chara.m_cBasic[4], total_agi = chara.m_cBasic[5],
 				max_weight = 1000,
 				ui_flag = chara.cUIFlag,
 				reborn_map = chara.uRebornMap,

@@ -1,0 +1,56 @@
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class GrowthTests
+	{
+		public GrowthTests() { PlayerLoop.Reset(); }
+
+		/// <summary>Taps the button at that path of the window; the frame after it runs.</summary>
+		static void Tap(Component wnd, string path)
+		{
+			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// The attribute window's point page: the character's points go on STR and VIT by the +
+		/// buttons, a further + finds none left, OK sends them; the server keeps them and the
+		/// totals and the points left come back.
+		/// </summary>
+		[Fact]
+		public void PointsGoOnTwoAttributesUntilNoneIsLeft()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Atlas");
+				Character atlas = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+				AttribWnd wnd = status.n_AttribWnd;
+				PlayerLoop.RunFrames(3);
+				Assert.Equal("3", wnd.m_BtnPoint.Text);
+				Tap(wnd, "BtnPoint");
+				Assert.True(wnd.m_PointPage.activeSelf);
+				Tap(wnd, "m_PointPage/AddSTR");
+				Tap(wnd, "m_PointPage/AddSTR");
+				Tap(wnd, "m_PointPage/AddVIT");
+				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
+				Tap(wnd, "m_PointPage/AddINT");
+				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
+				Assert.Equal("+0", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				FieldLogin.Touch(wnd.m_BtnOK);
+				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == "7");
+				Assert.Equal("6", wnd.TotalVIT.Text);
+				Assert.Equal(0, atlas.uBasicPoint);
+				Assert.Equal(0u, GData.PlayerParams.m_uBasicPoint);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -102,11 +102,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The BGM slider of the settings window sets the music's volume and is saved when the window
-		/// closes; the next start plays the music at that volume.
+		/// The settings window: the BGM slider sets the music's volume, the Exp and Trade toggles
+		/// turn their notices off; all is saved when the window closes, and the next start plays the
+		/// title's and the field's music at that volume and shows the toggles off.
 		/// </summary>
 		[Fact]
-		public void BgmVolumeSetInTheSettingsWindowIsKeptAtTheNextStart()
+		public void SettingsChangedInTheSettingsWindowAreKeptAtTheNextStart()
 		{
 			float fOld = SystemWnd.GetBGMVolume();
 			try
@@ -127,19 +128,35 @@ namespace Tests
 				AudioSource[] music = field.MainCamera.GetComponentsInChildren<AudioSource>(true);
 				Assert.Equal(0.25f, music[0].volume);
 				Assert.Equal(0.25f, music[1].volume);
+				FieldLogin.Touch(wnd.m_BtnExp);
+				FieldLogin.Touch(wnd.m_BtnTrade);
+				Assert.Equal("Hidden", wnd.m_TextExp.Text);
+				Assert.Equal("Trade refused", wnd.m_TextTrade.Text);
 				status.CloseWnd();
-				Assert.Contains("BGM\t0.25", File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt")));
+				string[] saved = File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+				Assert.Contains("BGM\t0.25", saved);
 				FieldLogin.Stop();
 
-				// the title plays its music at the saved volume
+				// the title plays its music at the saved volume, then the field its own
 				FieldLogin.Start();
 				AudioSource[] sources = GameObject.FindWithTag("MainCamera").GetComponentsInChildren<AudioSource>(true);
 				FieldLogin.RunUntil(() => System.Array.Exists(sources, source => source.volume == 0.25f));
+				FieldLogin.EnterField("Setb");
+				field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				FieldLogin.RunUntil(() => field.m_StatusObject != null);
+				FieldLogin.RunUntil(() => System.Array.Exists(sources, source => source.isPlaying && source.clip.name == "000001" && System.Math.Abs(source.volume - 0.25f) < 0.01f));
+				FieldLogin.OpenFromMenu(field.m_StatusObject, "OpenSystemWnd");
+				PlayerLoop.RunFrame();
+				wnd = field.m_StatusObject.m_SystemWnd;
+				Assert.Equal(0, wnd.m_BtnExp.StateNum);
+				Assert.Equal("Trade refused", wnd.m_TextTrade.Text);
 			}
 			finally
 			{
 				FieldLogin.Stop();
 				PlayerPrefs.SetFloat("BGM", fOld);
+				PlayerPrefs.SetInt("Exp", 1);
+				PlayerPrefs.SetInt("Trade", 1);
 				PlayerPrefs.Save();
 			}
 		}

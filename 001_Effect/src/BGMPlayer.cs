@@ -193,6 +193,9 @@ public class BGMPlayer : MonoBehaviour
 	/// <param name="crossFadeTime"></param>
 	private void CrossFadeBGM(float volume, float crossFadeTime)
 	{
+		// A new fade takes over from one still running, whose last step would stop the channel
+		// the new one plays on (a field entered within the title's fade-out lost its music).
+		StopAllCoroutines();
 		StartCoroutine(CrossFadeRoutine(volume, crossFadeTime));
 	}
 

@@ -1,7 +1,9 @@
 // Stand-in for the game's map server, its growth part: the character's six basic stats and the
 // points it has to spend on them. RequestAddPoint puts the asked points on the stats when the
 // character has them all and no stat passes 99 (AttribWnd's slider scale), and answers the points
-// left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx).
+// left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). A subset (channel) change
+// keeps the map and the place: the character reconnects to the same map in the other subset, where
+// it sees only those of its subset.
 using System;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -18,10 +20,20 @@ namespace GameServerStandIn
 		public ushort uBasicPoint = START_BASIC_POINT;
 		/// <summary>STR, VIT, INT, FAI, DEX, AGI.</summary>
 		public byte[] m_cBasic = { 5, 5, 5, 5, 5, 5 };
+		/// <summary>The subset (channel, 1-6) of the map the character is in; 0 before it picked one.</summary>
+		public byte cSubSet;
 	}
 
 	public partial class Session
 	{
+		private void ChangeSubset(byte cSubSet)
+		{
+			float x, y;
+			m_Character.GetPosition(DateTime.Now, out x, out y);
+			m_Character.cSubSet = cSubSet;
+			ChangeMap(m_Character.uZone, x, y);
+		}
+
 		private bool HandleGrowth(ProtocolID id, byte[] body)
 		{
 			switch (id)

@@ -368,8 +368,10 @@ namespace GameServerStandIn
 				case ProtocolID.CMD_ChangeMapByClient:
 					{
 						// The character leaves its zone and stands at the new map's origin; the
-						// client reconnects with its login id.
-						ChangeMap(Read<CMD_ChangeMapByClient>(body).uMapID, 0.0f, 0.0f);
+						// client reconnects with its login id. A subset change names no map.
+						CMD_ChangeMapByClient req = Read<CMD_ChangeMapByClient>(body);
+						if (req.uMapID == 0) ChangeSubset(req.cSubSet);
+						else ChangeMap(req.uMapID, 0.0f, 0.0f);
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -586,7 +588,7 @@ namespace GameServerStandIn
 		{
 			List<Session> list = new List<Session>();
 			foreach (Session other in m_Server.m_MapSessions)
-				if (other != this && other.m_Character.uZone == m_Character.uZone) list.Add(other);
+				if (other != this && other.m_Character.uZone == m_Character.uZone && other.m_Character.cSubSet == m_Character.cSubSet) list.Add(other);
 			return list;
 		}
 

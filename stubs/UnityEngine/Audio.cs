@@ -17,7 +17,9 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
-		public float volume { get; set; } = 1f;
+		private float m_Volume = 1f;
+		/// <summary>Kept within 0..1, as the engine keeps it.</summary>
+		public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
 
 		/// <summary>True from Play until Stop, or until the clip's length has passed when it does not loop.</summary>
 		public bool isPlaying

@@ -567,16 +567,12 @@ namespace GameServerStandIn
 		{
 			float x, y;
 			chara.GetPosition(DateTime.Now, out x, out y);
-			return new ResponseCurrentGameStatus()
+			return WithStats(new ResponseCurrentGameStatus()
 			{
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = 50, mp = 50,
-				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
-				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
-				max_weight = 1000,
-				ui_flag = chara.cUIFlag,
+				hp = chara.nHP,
 				reborn_map = GameServer.START_ZONE,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
@@ -589,7 +585,7 @@ namespace GameServerStandIn
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
 				TotalValidSlot = 30
-			};
+			}, chara);
 		}
 		#endregion
 

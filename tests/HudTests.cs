@@ -18,7 +18,7 @@ namespace Tests
 			return root.GetComponentInChildren<T>() != null;
 		}
 
-		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window.</summary>
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window; so does the news panel's row.</summary>
 		[Fact]
 		public void EachMenuEntryOpensItsWindow()
 		{
@@ -57,6 +57,13 @@ namespace Tests
 				Assert.Equal(opened.Count, status.m_MenuScroll.Count);
 				FieldLogin.Touch(status.m_StatusMenuBtn);
 				Assert.False(status.m_MenuWnd.activeSelf);
+
+				// the news tells of the new job's skill point; its row opens the skill window
+				Assert.True(status.m_NewsBtn.gameObject.activeInHierarchy);
+				FieldLogin.Touch(status.m_NewsBtn);
+				Assert.True(status.m_NewsWnd.m_SkillNumber.gameObject.activeInHierarchy);
+				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
+				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
 			}
 			finally
 			{

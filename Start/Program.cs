@@ -1,5 +1,7 @@
 // The host's part: creates what the game's first scene holds, as the Unity editor would from the
-// scene file, then runs the player loop until the game quits (or for the seconds given as argument).
+// scene file, then runs the player loop until the game quits (or for the seconds given as argument;
+// a second argument picks the login type, e.g. GUEST_LOGIN); with the argument "tests" it runs the
+// in-game unit tests' scene instead.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -12,7 +14,17 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Android.Plugins.RegisterAll();
-		CreateFirstScene();
+		if (args.Length > 0 && args[0] == "tests")
+		{
+			// the in-game unit tests' scene: the runner alone, whose Start runs them and logs the report
+			new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
+			PlayerLoop.RunFrame();
+			return;
+		}
+		GameMainObject gameMain = CreateFirstScene();
+		// a second argument names the login type of the scene's PatchManager (GUEST_LOGIN: the guest sign-in)
+		if (args.Length > 1)
+			gameMain.GetComponent<PatchManager>().LoginType = (C2A_RequestOauthActive.LOGINTYPE)Enum.Parse(typeof(C2A_RequestOauthActive.LOGINTYPE), args[1]);
 		double seconds = args.Length > 0 ? double.Parse(args[0], CultureInfo.InvariantCulture) : double.PositiveInfinity;
 		int frames = PlayerLoop.Run(seconds);
 		string tasks = "";
@@ -25,7 +37,8 @@ public static class Program
 	/// <summary>
 	/// The first scene: the main camera with the sound manager, the GUI with its cameras and the
 	/// debug console, the field's touch pad, the version-check background, and the GameMainObject
-	/// with its DataLoadManager, PatchManager and the frame-rate, memory and vertex-count displays.
+	/// with its DataLoadManager, PatchManager, the frame-rate, memory and vertex-count displays and
+	/// the title's point store (InAppPurchaseManager).
 	/// Inspector values are set before the objects wake, as a scene load does.
 	/// </summary>
 	public static GameMainObject CreateFirstScene()
@@ -69,6 +82,10 @@ public static class Program
 
 		GameObject pad = new GameObject("VirtualPad");
 		pad.tag = "VirtualPad";
+		// on the GUI layer (the tooltip's GUI ray cast passes over it by name), in front of the GUI
+		// camera, from which the pad's hit test casts the touch
+		pad.layer = LayerMask.NameToLayer("GUI");
+		pad.transform.position = new Vector3(0f, 0f, 10f);
 		pad.AddComponent<BoxCollider>();
 		foreach (string name in new string[] { "VirtualPadGroundSprite", "VirtualPadMovableSprite" })
 		{
@@ -87,13 +104,15 @@ public static class Program
 		DataLoadManager dataLoad = main.AddComponent<DataLoadManager>();
 		dataLoad.usePatcherMainObject = ((GameObject)Resources.Load("PatchAndMaintenance/Prefabs/PatcherMainObject")).GetComponent<PatcherMainObject>();
 		PatchManager patch = main.AddComponent<PatchManager>();
-		patch.BeforePatch = PatchManager.BEFOREPATCH.GENERAL;
+		patch.BeforePatch = PatchManager.BEFOREPATCH.SOLLEREN;
 		patch.LoginType = C2A_RequestOauthActive.LOGINTYPE.STEP2_LOGIN;
 		patch.m_ServerType = PatchManager.SERVERTYPE.NONE;
 		main.AddComponent<FPSDisplay>();
 		main.AddComponent<MemoryUsageDisplay>();
 		main.AddComponent<VertexCountDisplay>();
 		gameMain.CheckBackground = checkBackground;
+		gameMain.inAppPurchaseManager = ((GameObject)GameObject.Instantiate(Resources.Load("Prefabs/GameMain/InAppPurchaseManager"))).GetComponent<InAppPurchaseManager>();
+		gameMain.inAppPurchaseManager.transform.parent = guiCamera.transform;
 		gameMain.guiController = guiController;
 		guiController.gameMainObject = gameMain;
 

@@ -17,7 +17,7 @@ namespace GameServerStandIn
 		/// character has them all from the start.
 		/// </summary>
 		public byte cUIFlag = (byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Map | MainStatus.MainUI.Recommend);
-		/// <summary>Points not yet put into the stats; they come with level-ups, which the stand-in makes none of.</summary>
+		/// <summary>Points not yet put into the stats; none come with a level-up, as no table of the game gives a number a level.</summary>
 		public ushort uBasicPoint;
 		/// <summary>Points put into STR, VIT, INT, FAI, DEX and AGI (ePP_INDEX order).</summary>
 		public byte[] m_cBasic = new byte[6];
@@ -63,7 +63,6 @@ namespace GameServerStandIn
 			status.total_fai = total[3]; status.total_dex = total[4]; status.total_agi = total[5];
 			status.max_hp = attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP);
 			status.max_mp = attr.Get((uint)_ATTRIBDATA_.Index.MAX_MP);
-			status.mp = status.max_mp;
 			status.attack = (short)attr.Get((uint)_ATTRIBDATA_.Index.ATTACK);
 			status.defend = (short)attr.Get((uint)_ATTRIBDATA_.Index.DEFEND);
 			status.magic_attack = (short)attr.Get((uint)_ATTRIBDATA_.Index.MAGIC_ATTACK);

@@ -13,7 +13,7 @@ public static class Program
 {
 	public static void Main(string[] args)
 	{
-		Android.Plugins.RegisterAll();
+		Android.UnityPlayerActivity device = Android.Plugins.RegisterAll();
 		if (args.Length > 0 && args[0] == "tests")
 		{
 			// the in-game unit tests' scene: the runner alone, whose Start runs them and logs the report
@@ -22,6 +22,7 @@ public static class Program
 			return;
 		}
 		GameMainObject gameMain = CreateFirstScene();
+		new GameObject("DevicePrompt").AddComponent<DevicePrompt>().m_Device = device;
 		// a second argument names the login type of the scene's PatchManager (GUEST_LOGIN: the guest sign-in)
 		if (args.Length > 1)
 			gameMain.GetComponent<PatchManager>().LoginType = (C2A_RequestOauthActive.LOGINTYPE)Enum.Parse(typeof(C2A_RequestOauthActive.LOGINTYPE), args[1]);

@@ -40,8 +40,8 @@ namespace Tests
 				wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].OnCheckMagic();
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1);
-				Assert.Equal(0, GData.PlayerParams.m_Jobs[2].point);
+				// the level and the job's points come in two pushes
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
 				Assert.Equal(1, sera.MagicLevel(3));
 
 				// the quick-key set opens; the skill is held, dragged over the first key and let go

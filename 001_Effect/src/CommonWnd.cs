@@ -20,6 +20,7 @@ public class CommonWnd : MonoBehaviour
     /// </summary>
     public enum REQUEST_TYPE : byte
     {
+        REQUEST_TYPE_TEAM_INV = 0,
         REQUEST_TYPE_GUILD_INV = 1,
         REQUEST_YPE_CHAT_INV = 20,
         REQUEST_YPE_TRADE_INV = 3,
@@ -36,6 +37,7 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_FRIENDDEL = 21,
         REQUEST_TYPE_FRIENDADD = 22,
         REQUEST_TYPE_USECDKEY = 24,
+        REQUEST_TYPE_DELETECHAR = 101,
     }
 
     public SpriteText m_Text;
@@ -115,6 +117,7 @@ public class CommonWnd : MonoBehaviour
         switch( requestType )
         {
             case REQUEST_TYPE.REQUEST_TYPE_BUSSINESSCLOSE://開啟/關閉 商店
+            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV: //公會邀請
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV: //貿易邀請 
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV: //聊天邀請 
@@ -238,6 +241,7 @@ public class CommonWnd : MonoBehaviour
                     });
                 }
             }break;
+            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV:
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV:
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV:
@@ -260,6 +264,7 @@ public class CommonWnd : MonoBehaviour
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD:
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD_TRADE:
+            case REQUEST_TYPE.REQUEST_TYPE_DELETECHAR: // the title's delete question (TitleWnd.DeleteChar)
             {
                 {
                     NetworkTask.PostPacket(m_protocol);

@@ -45,8 +45,12 @@ namespace Tests
 				Assert.Equal("Birch", title.m_CharName[1].Text);
 				Assert.Equal("12 / 25", title.m_CharBirthDay[1].Text);
 
-				// a name another character holds: the check says why and offers only cancel
+				// the random button draws a name and a birthday; a name another character holds: the
+				// check says why and offers only cancel
 				FieldLogin.OpenCreation(2);
+				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnRandom"));
+				Assert.NotEqual(string.Empty, title.m_CreateName.Text);
+				Assert.NotEqual(string.Empty, title.m_BtnDay.Text);
 				CommonWndEx check = FieldLogin.CheckName("Alder");
 				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);
@@ -73,7 +77,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The system window's change-character button leaves the field for the title.</summary>
+		/// <summary>The system window's change-character button leaves the field for the title, which tells the closed link.</summary>
 		[Fact]
 		public void SystemWindowGoesBackToTheTitle()
 		{
@@ -87,6 +91,8 @@ namespace Tests
 				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
 				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 				FieldLogin.RunUntil(() => title.m_LoginWnd.activeSelf);
+				// the closed link is told in the message window
+				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == Text(3403));
 			}
 			finally
 			{

@@ -24,6 +24,8 @@ namespace Tests
 		[Fact]
 		public void StartLogsInCreatesACharacterAndEntersTheField()
 		{
+			TextWriter errors = Console.Error;
+			StringWriter log = new StringWriter();
 			try
 			{
 				FieldLogin.Start();
@@ -33,6 +35,8 @@ namespace Tests
 				TitleWnd title = FieldLogin.Title;
 				Assert.Equal(8, title.m_IPList.Count);
 
+				// from the login on, nothing faults (the character list, the creation, the field)
+				Console.SetError(log);
 				FieldLogin.Login("nia", "pw");
 				Assert.Equal("pw", FieldLogin.Server.m_Accounts["nia"].pPwd);
 				Assert.Equal("Create Character", title.m_CharName[0].Text);
@@ -58,11 +62,7 @@ namespace Tests
 				Assert.Equal(y, GData.Self.GetPosition().z, 2);
 
 				// the field runs frame after frame without faults
-				TextWriter errors = Console.Error;
-				StringWriter log = new StringWriter();
-				Console.SetError(log);
-				try { PlayerLoop.RunFrames(30); }
-				finally { Console.SetError(errors); }
+				PlayerLoop.RunFrames(30);
 				Assert.DoesNotContain("Exception", log.ToString());
 
 				// a finger taps the ground: the server walks the character to the point of the
@@ -76,6 +76,7 @@ namespace Tests
 			}
 			finally
 			{
+				Console.SetError(errors);
 				FieldLogin.Stop();
 			}
 		}

@@ -3,7 +3,8 @@
 // another along its orientation (each as long as its sprites, itemSpacing apart), and scrolls them
 // through viewableArea: ScrollPosition is the share (0..1) of the scroll range, kept in step with
 // the list's slider. ScrollToItem glides to an item over the given time, snaps to it and then
-// calls the item-snapped delegates. A tap on an item selects it. Nothing draws or clips.
+// calls the item-snapped delegates. A tap on an item selects it. Items added are activated.
+// Nothing draws or clips.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -170,6 +171,8 @@ public class UIScrollList : MonoBehaviour, IUIObject
 	public void InsertItem(IUIListObject item, int index)
 	{
 		index = Mathf.Clamp(index, 0, items.Count);
+		// as the library does by default, an item added to the list is activated
+		item.gameObject.SetActive(true);
 		item.transform.parent = transform;
 		item.List = this;
 		items.Insert(index, item);

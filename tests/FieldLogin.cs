@@ -33,8 +33,8 @@ namespace Tests
 			Assert.True(done());
 		}
 
-		/// <summary>What the widget library sends a button the player touches.</summary>
-		public static void Touch(EZUIButton button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
+		/// <summary>What the widget library sends a button (or radio button) the player touches.</summary>
+		public static void Touch(AutoSpriteControlBase button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
 		{
 			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
 			button.OnInput(ref ptr);

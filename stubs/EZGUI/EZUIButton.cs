@@ -1,6 +1,7 @@
 // Stand-in for the widget library's button (EZUIButton) and the controls built on it: UIListItem,
 // UIRadioBtn, UIStateToggleBtn and UIProgressBar. A tap (OnInput with TAP, the default
-// whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke;
+// whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke
+// (a button's and a radio button's);
 // each scriptWithMethod entry is called on its own event. Nothing draws.
 using UnityEngine;
 
@@ -171,6 +172,9 @@ public class UIRadioBtn : AutoSpriteControlBase
 	protected uint m_offIcon;
 	protected uint m_onIcon;
 	public uint m_nIcon;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
+	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 
 	public virtual void Start()
 	{
@@ -215,6 +219,8 @@ public class UIRadioBtn : AutoSpriteControlBase
 		base.OnInput(ref ptr);
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP)
 			Value = true;
+		if (ptr.evt == whenToInvoke)
+			InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 
 	/// <summary>The radio buttons under the same parent form one group.</summary>

@@ -41,6 +41,8 @@ namespace GameServerStandIn
 		public const int MAX_MP = 50;
 		/// <summary>The map a dead character revives in.</summary>
 		public uint uRebornMap = GameServer.START_ZONE;
+		/// <summary>The channel (subset server) of the map the character is in, 0 the first.</summary>
+		public byte cChannel;
 		/// <summary>Kills by monster group (the monster library).</summary>
 		public Dictionary<uint, int> m_Kills = new Dictionary<uint, int>();
 	}
@@ -194,6 +196,13 @@ namespace GameServerStandIn
 				case ProtocolID.RequestReborn:
 					Reborn(Read<RequestReborn>(body).type);
 					return true;
+				case ProtocolID.RequestTalkByTag:
+					{
+						// The talk booked by a quest's go-to, once the character is in that map.
+						RequestTalkByTag req = Read<RequestTalkByTag>(body);
+						if (req.uMapID == m_Character.uZone) Talk(req.cTag);
+					}
+					return true;
 			}
 			return false;
 		}
@@ -329,6 +338,69 @@ namespace GameServerStandIn
 			if (item.uItemCount == 0) pack.Remove(item.nSlot);
 			pushes.Add(item.uItemCount == 0 ? Delete(item) : Update(item));
 			return true;
+		}
+		// npctalk.xml's action code of the event a portal (an object.xml COLLIDER row's action)
+		// runs: the map in param1, the tag of the spot there in param2.
+		private const int ACTION_MOVEMAP = 5;
+
+		/// <summary>The field is up: the zone's portals (COLLIDER rows with a model) are shown as static objects.</summary>
+		private void SendPortals()
+		{
+			foreach (_OBJECTDATA_ row in _OBJECTDATA_.RangeData(m_Character.uZone))
+				if (row.cType == _OBJECTDATA_.Type.COLLIDER && row.uPrefeb != 0)
+					Send(new PushCreateStatic() { id = TalkableID(m_Character.uZone, row.tag), prefeb = row.uPrefeb, pos = row.pos });
+		}
+
+		/// <summary>
+		/// A walk that ends within a portal's range takes the character, once there, to the map and
+		/// spot of the portal's event.
+		/// </summary>
+		private void WalkToPortal()
+		{
+			Character chara = m_Character;
+			foreach (_OBJECTDATA_ row in _OBJECTDATA_.RangeData(chara.uZone))
+			{
+				_EVENTDATA_ move = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)row.nAction);
+				float dx = chara.fToX - row.pos.x, dy = chara.fToY - row.pos.y;
+				if (row.cType != _OBJECTDATA_.Type.COLLIDER || move == null || move.nAction != ACTION_MOVEMAP || dx * dx + dy * dy > row.fRange * row.fRange)
+					continue;
+				DateTime tStart = chara.tMoveStart;
+				Timer timer = null;
+				timer = new Timer(state =>
+				{
+					lock (m_Server.m_Lock)
+					{
+						// only if this walk is still the last one and the character still here
+						if (m_Server.m_MapSessions.Contains(this) && m_Character == chara && chara.tMoveStart == tStart)
+							ChangeMap(new CMD_ChangeMapByClient() { uMapID = (uint)move.nParam[0], cTag = (byte)move.nParam[1] });
+					}
+					timer.Dispose();
+				}, null, (int)chara.uMoveMs, Timeout.Infinite);
+				return;
+			}
+		}
+
+		/// <summary>
+		/// CMD_ChangeMapByClient: no map is a channel change (cSubSet), which keeps the map and the
+		/// spot; else the new map at the spot of its tag (its origin without one).
+		/// </summary>
+		private void ChangeMap(CMD_ChangeMapByClient req)
+		{
+			float fX = 0.0f, fY = 0.0f;
+			uint uMap = req.uMapID;
+			if (uMap == 0)
+			{
+				if (req.cSubSet == 0) return;
+				m_Character.cChannel = req.cSubSet;
+				uMap = m_Character.uZone;
+				m_Character.GetPosition(DateTime.Now, out fX, out fY);
+			}
+			else
+			{
+				_OBJECTDATA_ spot = req.cTag == 0 ? null : _OBJECTDATA_.GetData(uMap, req.cTag);
+				if (spot != null) { fX = spot.pos.x; fY = spot.pos.y; }
+			}
+			ChangeMap(uMap, fX, fY);
 		}
 	}
 }

@@ -355,9 +355,9 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.CMD_ChangeMapByClient:
 					{
-						// The character leaves its zone and stands at the new map's origin; the
-						// client reconnects with its login id.
-						ChangeMap(Read<CMD_ChangeMapByClient>(body).uMapID, 0.0f, 0.0f);
+						// The character leaves its zone for the new map, or for another channel of
+						// its map; the client reconnects with its login id.
+						ChangeMap(Read<CMD_ChangeMapByClient>(body));
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -377,6 +377,7 @@ namespace GameServerStandIn
 					}
 					SendTalkables();
 					SendMonsters();
+					SendPortals();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -391,6 +392,7 @@ namespace GameServerStandIn
 						PushMove move = new PushMove() { id = chara.uID, mobility = MobilityOf(chara) };
 						Send(move);
 						foreach (Session other in ZoneSessions()) other.Send(move);
+						WalkToPortal();
 					}
 					break;
 				case ProtocolID.RequestChat:
@@ -547,7 +549,7 @@ namespace GameServerStandIn
 		{
 			List<Session> list = new List<Session>();
 			foreach (Session other in m_Server.m_MapSessions)
-				if (other != this && other.m_Character.uZone == m_Character.uZone) list.Add(other);
+				if (other != this && other.m_Character.uZone == m_Character.uZone && other.m_Character.cChannel == m_Character.cChannel) list.Add(other);
 			return list;
 		}
 

@@ -1,0 +1,197 @@
+using System;
+using System.Linq;
+using GameServerStandIn;
+using Oblefen.GameData;
+using Solleren.Characters;
+using Solleren.FieldTasks;
+using Solleren.GUI.VirtualPadInput;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The field's monsters, fighting, drops, death and revive, channels, portals and NPC talk.</summary>
+	[Collection("Engine")]
+	public class FieldTests
+	{
+		public FieldTests() { PlayerLoop.Reset(); }
+
+		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001;
+
+		/// <summary>Into the field, once it runs (the pad is on).</summary>
+		static FieldTask Enter(string name, out MainStatus status)
+		{
+			status = FieldLogin.StartInField(name);
+			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+			FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
+			PlayerLoop.RunFrames(2);
+			return field;
+		}
+
+		/// <summary>
+		/// A tap on the screen where that point of the field shows: the pad reports the touch
+		/// beginning and ending on one spot.
+		/// </summary>
+		static void Tap(FieldTask field, Vector3 world)
+		{
+			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
+			VirtualPadInputData touch = new VirtualPadInputData() { phase = VirtualPadInputData.InputPhase.Began, position = new Vector2(screen.x, screen.y) };
+			field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+			touch.phase = VirtualPadInputData.InputPhase.Ended;
+			field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>A monster of the zone, once its model is up.</summary>
+		static NPCCharacter Monster(FieldTask field, uint uMonster)
+		{
+			NPCCharacter found = null;
+			FieldLogin.RunUntil(() => (found = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == uMonster && n.IsLoadEnd() && !n.IsDead())) != null);
+			return found;
+		}
+
+		static bool Shown(string text)
+		{
+			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
+		}
+
+		/// <summary>
+		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
+		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
+		/// dead, gives its exp, counts in the monster library and drops its drop.xml item into the bag.
+		/// </summary>
+		[Fact]
+		public void TapsOnAMonsterFightItUntilItDiesAndDrops()
+		{
+			try
+			{
+				FieldTask field = Enter("Mona", out MainStatus status);
+				Character mona = FieldLogin.Server.m_Characters[GData.Self.Id];
+				NPCCharacter slime = Monster(field, SLIME);
+				Monster(field, WOLF);
+				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
+				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+
+				Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => target.nHP == 70);
+				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
+				Assert.Same(slime, FieldTask.m_FocusNPC);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 3);
+
+				for (int hp = 60; hp >= 0; hp -= 10)
+				{
+					Tap(field, slime.GetPosition());
+					FieldLogin.RunUntil(() => target.nHP == hp);
+				}
+				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
+				Assert.Null(FieldTask.m_FocusNPC);
+				Assert.Equal(1, GData.m_MonsterLibrary[1]);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
+				Assert.Equal(Character.MAX_HP - 7 * 3, mona.nHP);
+
+				// the body goes and the generator pops another
+				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
+				Monster(field, SLIME);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A Mage learns Fire Bolt, puts it on the first quick key, taps a slime and the key: the
+		/// cast is answered with its damage, its MP and OCP cost and its cooldown, which greys the key.
+		/// </summary>
+		[Fact]
+		public void ADamageSkillOnItsQuickKeyHitsTheTappedMonster()
+		{
+			try
+			{
+				FieldTask field = Enter("Sera", out MainStatus status);
+				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
+
+				// the skill window: Fire Bolt (the Mage's third group) takes the job point
+				status.OpenSkillWnd();
+				SkillWnd wnd = status.m_SkillWnd;
+				SkillButton bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
+				bolt.OnCheckMagic();
+				FieldLogin.Touch(wnd.m_AddButton);
+				FieldLogin.Touch(wnd.m_PointButton);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
+				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
+
+				// held, dragged over the first key and let go
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				PlayerLoop.RunFrames(2);
+				bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
+				bolt.OnButtonPress();
+				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
+				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
+				bolt.m_Button.OnInput(ref drag);
+				bolt.OnButtonReleaseOff();
+				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				PlayerLoop.RunFrames(2);
+
+				// a slime is tapped (focused, hit once), then the key
+				NPCCharacter slime = Monster(field, SLIME);
+				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+				Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => target.nHP == 70);
+				QuickWnd bar = status.m_QuickWnd1;
+				Assert.Equal("Unlit/Transparent Cutout", bar.m_QuickButton[0].renderer.material.shader.name);
+				FieldLogin.Touch(bar.m_QuickButton[0]);
+				FieldLogin.RunUntil(() => target.nHP == 0);
+				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == Character.MAX_MP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
+				Assert.True(GData.GetCooldownTime(4) > 0);
+				PlayerLoop.RunFrames(2);
+				Assert.Equal("FY/Cooldown", bar.m_QuickButton[0].renderer.material.shader.name);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The wolf strikes back hard: the second strike kills, the revive window opens with the
+		/// reborn map's name; its first button revives the player at the map's reborn spot.
+		/// </summary>
+		[Fact]
+		public void KilledByAMonsterThePlayerRevivesFromTheReviveWindow()
+		{
+			try
+			{
+				FieldTask field = Enter("Tam", out MainStatus status);
+				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
+				NPCCharacter wolf = Monster(field, WOLF);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 55);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
+				Assert.Equal(0, tam.nHP);
+				Assert.Equal("Revive in Starting Village", field.m_RebornWnd.m_RebornByMap.Text);
+
+				// a dead player's attack is not answered
+				Tap(field, wolf.GetPosition());
+				PlayerLoop.RunFrames(10);
+				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+
+				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);
+				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
+				tam.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(spot.pos.x, x);
+				Assert.Equal(spot.pos.y, y);
+				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - y) < 0.01f);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

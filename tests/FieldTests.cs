@@ -70,7 +70,7 @@ namespace Tests
 				Character mona = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter slime = Monster(field, SLIME);
 				Monster(field, WOLF);
-				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
+				Assert.Equal(2, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
 				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
 
 				Tap(field, slime.GetPosition());
@@ -187,6 +187,106 @@ namespace Tests
 				Assert.Equal(spot.pos.x, x);
 				Assert.Equal(spot.pos.y, y);
 				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - y) < 0.01f);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+		/// <summary>
+		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
+		/// every answer of its event, and the exit closes the talk.
+		/// </summary>
+		[Fact]
+		public void EachNpcTalksWithEveryAnswerShown()
+		{
+			try
+			{
+				FieldTask field = Enter("Ria", out MainStatus status);
+				foreach (byte cTag in new byte[] { 1, 2, 3, 4 })
+				{
+					_OBJECTDATA_ npc = _OBJECTDATA_.GetData(1, cTag);
+					_EVENTDATA_ talk = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+					Tap(field, new Vector3(npc.pos.x, 0, npc.pos.y));
+					FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+					PlayerLoop.RunFrame();
+					TalkWnd wnd = field.m_TalkWndObject.GetComponent<TalkWnd>();
+					EZUIButton speech = wnd.m_Msg.GetComponent<EZUIButton>();
+					Assert.Equal(talk.pSpeech, speech.Text);
+					FieldLogin.Touch(speech);
+					MonoBehaviour[] answers = { wnd.m_Select1, wnd.m_Select2, wnd.m_Select3 };
+					for (int i = 0; i < answers.Length; i++)
+					{
+						Assert.Equal(!string.IsNullOrEmpty(talk.pSelect[i]), answers[i].gameObject.activeSelf);
+						if (answers[i].gameObject.activeSelf) Assert.Equal(talk.pSelect[i], ((EZUIButton)answers[i]).Text);
+					}
+					Assert.True(wnd.m_ExitBtn.activeSelf);
+					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<EZUIButton>());
+					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+				}
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The settings window's second channel button takes the character to channel 2 of its map,
+		/// where it stands where it stood; the field comes back up there.
+		/// </summary>
+		[Fact]
+		public void AChannelButtonChangesTheChannelAndKeepsTheMap()
+		{
+			try
+			{
+				FieldTask field = Enter("Lio", out MainStatus status);
+				Character lio = FieldLogin.Server.m_Characters[GData.Self.Id];
+				lio.GetPosition(DateTime.Now, out float x, out float y);
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				UIRadioBtn second = status.m_SystemWnd.m_Shunt[1];
+				Assert.Equal("Channel 2", second.Text);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(second);
+				FieldLogin.RunUntil(() => lio.cChannel == 2);
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd() && FieldLogin.Server.m_MapSessions.Count == 1, 15000);
+				Assert.Equal(1u, lio.uZone);
+				Assert.Equal(1u, GData.PlayerParams.ulMapID);
+				lio.GetPosition(DateTime.Now, out float x2, out float y2);
+				Assert.Equal(x, x2);
+				Assert.Equal(y, y2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The village's portal stands where its collider row says; a tap on the ground there walks
+		/// the character into it, which takes it to the Green Field at the spot of the portal back,
+		/// among that field's monsters.
+		/// </summary>
+		[Fact]
+		public void AWalkIntoThePortalChangesTheMap()
+		{
+			try
+			{
+				FieldTask field = Enter("Kai", out MainStatus status);
+				Character kai = FieldLogin.Server.m_Characters[GData.Self.Id];
+				_OBJECTDATA_ portal = _OBJECTDATA_.GetData(1, 7);
+				Vector3 at = new Vector3(portal.pos.x, 0, portal.pos.y);
+				FieldLogin.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => ((GameObject)o).name.StartsWith("80101") && ((GameObject)o).transform.position == at));
+
+				Tap(field, at);
+				FieldLogin.RunUntil(() => kai.uZone == 5);
+				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
+				_OBJECTDATA_ back = _OBJECTDATA_.GetData(5, 2);
+				kai.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(back.pos.x, x);
+				Assert.Equal(back.pos.y, y);
+				Monster((FieldTask)GData.GetTask(TaskType.FieldTask), SLIME);
+				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 5));
 			}
 			finally
 			{

@@ -43,9 +43,9 @@ namespace Tests
 			Assert.Contains("Finish [Slime Hunt] first (Starting Village, Elder)", quest.pTakeTipNarrate);
 			Assert.Contains("Swordsman", quest.pTakeTipNarrate);
 
-			// the generator of area 5 put its location on the first monster of group 1
-			Assert.Equal(4, _OBJECTDATA_.RangeData(1).Count);
-			Assert.Single(_MONSTERDATA_.GetDataByGroup(1).m_Location);
+			// the generators of areas 1 and 5 put their locations on the first monster of group 1
+			Assert.Equal(7, _OBJECTDATA_.RangeData(1).Count);
+			Assert.Equal(2, _MONSTERDATA_.GetDataByGroup(1).m_Location.Count);
 
 			Assert.Equal(2, _EXPDATA_.g_PlayerExp.FindLevel(150));
 			Assert.Contains(2u, _GAMEDATA_<uint, _JOBDATA_>.GetData(1).uPassiveMagic);

@@ -1,12 +1,17 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using GameServerStandIn;
+using Oblefen.BlueOdyssey;
 using Oblefen.GameData;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
 using Xunit;
+
+// The engine stand-in is one static world: test classes take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -20,6 +25,8 @@ namespace Tests
 		public static GameServer Server;
 		public static PatchServer Patch;
 		public static TitleWnd Title;
+		/// <summary>The device the program runs on (its Java side), where the user answers the native prompts.</summary>
+		public static Android.UnityPlayerActivity Device;
 
 		/// <summary>Runs frames until the game got there; the servers answer in real time.</summary>
 		public static void RunUntil(Func<bool> done, int ms = 10000)
@@ -33,7 +40,7 @@ namespace Tests
 			Assert.True(done());
 		}
 
-		/// <summary>What the widget library sends a button (or radio button) the player touches.</summary>
+		/// <summary>What the widget library sends a button the player touches.</summary>
 		public static void Touch(AutoSpriteControlBase button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
 		{
 			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
@@ -41,13 +48,45 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Opens a window of the field as the player does: the status panel's menu button is touched,
-		/// then the menu's entry whose handler is the one named. INTERIM: until the menu's view holds
-		/// its entries, this sends the handler's name to the panel as the entry would.
+		/// Fingers on the screen, played into the device's Input: put down at from[i], slid to to[i]
+		/// over the given frames, then lifted; the game's own Update code reads them.
+		/// </summary>
+		public static void Touches(Vector2[] from, Vector2[] to, int frames = 1)
+		{
+			int[] fingers = Array.ConvertAll(from, p => Input.TouchDown(p));
+			PlayerLoop.RunFrame();
+			for (int f = 1; f <= frames; f++)
+			{
+				for (int i = 0; i < fingers.Length; i++) Input.TouchMove(fingers[i], Vector2.Lerp(from[i], to[i], (float)f / frames));
+				PlayerLoop.RunFrame();
+			}
+			foreach (int finger in fingers) Input.TouchUp(finger);
+			PlayerLoop.RunFrames(2);
+		}
+
+		/// <summary>A finger taps the screen at a point.</summary>
+		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
+
+		/// <summary>
+		/// Opens a window of the field as the player does: the status panel's menu button is touched
+		/// (unless the menu is up), then the menu's entry whose button calls the handler named.
 		/// </summary>
 		public static void OpenFromMenu(MainStatus status, string handler)
 		{
-			status.gameObject.SendMessage(handler, null);
+			if (!status.m_MenuWnd.activeInHierarchy)
+			{
+				Assert.True(status.m_StatusMenuBtn.gameObject.activeInHierarchy);
+				Touch(status.m_StatusMenuBtn);
+				PlayerLoop.RunFrame();
+			}
+			EZUIButton entry = null;
+			for (int i = 0; i < status.m_MenuScroll.Count && entry == null; i++)
+			{
+				EZUIButton button = status.m_MenuScroll.GetItem(i).gameObject.GetComponentInChildren<EZUIButton>();
+				if (button.methodToInvoke == handler) entry = button;
+			}
+			Assert.NotNull(entry);
+			Touch(entry);
 			PlayerLoop.RunFrame();
 		}
 
@@ -56,21 +95,44 @@ namespace Tests
 		{
 			StartServers();
 			Program.CreateFirstScene();
-			PlayerLoop.RunFrame();
+			AcceptTerms();
 			RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 		}
 
-		/// <summary>The servers' stand-in in-process, for a fresh start of the program.</summary>
+		/// <summary>
+		/// The servers' stand-in in-process, for a fresh start of the program on a device where the
+		/// terms of service were not answered yet.
+		/// </summary>
 		public static void StartServers()
 		{
 			PlayerLoop.Reset();
+			Device = Android.Plugins.RegisterAll();
+			string answer = Path.Combine(Application.persistentDataPath, "android", OblefenBlueOdyssey.ServiceConfirm);
+			if (File.Exists(answer)) File.Delete(answer);
 			Server = new GameServer();
 			Patch = new PatchServer();
 			Server.Start(GameServer.SIGNIN_PORT, GameServer.LOGIN_PORT, GameServer.MAP_PORT);
 			Patch.Start(PatchServer.PATCH_PORT);
 			// the table load of a fresh process, which LoadXml waits for
+			FreshStageGroups();
+			_ITEMDATA_.m_ContribList.Clear();
 			GameData.Instance.m_bLoadXmlEnd = false;
+		}
+
+		/// <summary>The stage table's groups and tower floors, which its rows fill as they load, as a fresh process has them.</summary>
+		static void FreshStageGroups()
+		{
+			_STAGEDATA_.g_StageGroup = new System.Collections.Generic.List<_STAGEDATA_>[256];
+			_STAGEDATA_.g_uMaxStageGroup = 0;
+			_STAGEDATA_.g_Towers = new _STAGEDATA_[101];
+		}
+
+		/// <summary>After the news page, the terms of service prompt shows; the user taps to accept them.</summary>
+		public static void AcceptTerms()
+		{
+			RunUntil(() => Device.TermsOfServiceShown);
+			Device.AnswerTermsOfService(true);
 		}
 
 		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>
@@ -100,21 +162,62 @@ namespace Tests
 			RunUntil(() => Title.m_CharListWnd.activeSelf);
 		}
 
-		/// <summary>An empty slot opens the creation after the prologue, which a held touch skips; the first job is chosen.</summary>
+		/// <summary>Creates the character in the first slot by the creation page's steps.</summary>
 		public static void CreateChar(string name)
 		{
-			Touch(Title.m_CreateButton[0]);
+			CreateChar(name, 0);
+		}
+
+		/// <summary>
+		/// The creation page's steps, by taps: a birthday from the month and day lists, a gender, the
+		/// name typed and checked, a guardian, the guardian's talk, an alignment and the talk to the
+		/// end, which sends the character. The job step is passed over, the first job stays chosen.
+		/// </summary>
+		public static void CreateChar(string name, int slot)
+		{
+			OpenCreation(slot);
+			Touch(Title.m_BtnMonth);
+			Touch((UIListItem)Title.m_MonthTable.GetComponent<UIScrollList>().GetItem(11));
+			Touch(Title.m_BtnDay);
+			Touch((UIListItem)Title.m_DayTable.GetComponent<UIScrollList>().GetItem(24));
+			Touch(TitleButton("m_CreateCharWnd/BtnGirl"));
+			Touch(CheckName(name).m_ButtonConfirm);
+			Touch(Title.m_RButtonGuardian[0]);
+			Touch(Title.m_BtnNextStep);
+			EZUIButton talk = Title.m_MsgWnd.GetComponent<EZUIButton>();
+			Touch(talk);
+			Touch(talk);
+			Touch(Title.m_RButtonAlign[0]);
+			Touch(Title.m_BtnNextStep);
+			Touch(Title.m_BtnNextStep);
+			Touch(talk);
+			RunUntil(() => Title.m_TargetButton[slot].methodToInvoke == "LoginChar" + (slot + 1));
+		}
+
+		/// <summary>An empty slot's create button opens the creation after the prologue, which a held touch skips.</summary>
+		public static void OpenCreation(int slot)
+		{
+			Touch(Title.m_CreateButton[slot]);
 			RunUntil(() =>
 			{
 				Touch(Title.m_FullBlackWnd, POINTER_INFO.INPUT_EVENT.PRESS);
 				return Title.m_CreateCharWnd.activeSelf && !Title.m_FullBlackWnd.gameObject.activeSelf;
 			});
-			Title.m_RButtonJob[0].Value = true;
+		}
+
+		/// <summary>The name is typed and the check button touched; returns the check's window once it answered.</summary>
+		public static CommonWndEx CheckName(string name)
+		{
 			Title.m_CreateName.Text = name;
-			Title.m_BtnMonth.Text = "12";
-			Title.m_BtnDay.Text = "25";
-			Title.CreateChar();
-			RunUntil(() => Title.m_TargetButton[0].methodToInvoke == "LoginChar1");
+			Touch(TitleButton("m_CreateCharWnd/BtnNameCheck"));
+			RunUntil(() => Title.m_CheckObject != null && Title.m_CheckObject.GetComponent<CommonWndEx>().m_ButtonCancel.gameObject.activeSelf);
+			return Title.m_CheckObject.GetComponent<CommonWndEx>();
+		}
+
+		/// <summary>A button of the title window that no field names.</summary>
+		public static EZUIButton TitleButton(string path)
+		{
+			return Title.transform.Find(path).GetComponent<EZUIButton>();
 		}
 
 		/// <summary>Touches the first slot's character: the map login, then the field.</summary>
@@ -130,7 +233,9 @@ namespace Tests
 			try
 			{
 				PlayerLoop.Reset();
+				FreshStageGroups();
 				GameData.Instance.m_bLoadXmlEnd = false;
+				_ITEMDATA_.m_ContribList.Clear();
 				GameData.Instance.LoadDataFromXML(1);
 				RunUntil(() => GameData.Instance.m_bLoadXmlEnd);
 				_QUESTDATA_.InitTakeNarrate();

@@ -4,7 +4,6 @@ using GameServerStandIn;
 using Oblefen.GameData;
 using Solleren.Characters;
 using Solleren.FieldTasks;
-using Solleren.GUI.VirtualPadInput;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
@@ -29,18 +28,11 @@ namespace Tests
 			return field;
 		}
 
-		/// <summary>
-		/// A tap on the screen where that point of the field shows: the pad reports the touch
-		/// beginning and ending on one spot.
-		/// </summary>
+		/// <summary>A finger taps the screen where that point of the field shows.</summary>
 		static void Tap(FieldTask field, Vector3 world)
 		{
 			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
-			VirtualPadInputData touch = new VirtualPadInputData() { phase = VirtualPadInputData.InputPhase.Began, position = new Vector2(screen.x, screen.y) };
-			field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
-			touch.phase = VirtualPadInputData.InputPhase.Ended;
-			field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
-			PlayerLoop.RunFrame();
+			FieldLogin.Tap(new Vector2(screen.x, screen.y));
 		}
 
 		/// <summary>A monster of the zone, once its model is up.</summary>

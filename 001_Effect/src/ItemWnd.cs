@@ -303,6 +303,19 @@ public class ItemWnd : MonoBehaviour
 			return 0;
 	}
 	/// <summary>
+	/// Sum of the counts of one item over the package's slots.
+	/// </summary>
+	public uint GetItemsCount(uint uItemID)
+	{
+		uint uCount = 0;
+		foreach(DB_ITEM_DATA dbdata in g_ItemPackage.Values)
+		{
+			if(dbdata.uItemID == uItemID)
+				uCount += dbdata.uItemCount;
+		}
+		return uCount;
+	}
+	/// <summary>
 	/// Linear scan over every slot; returns null when no item has that unique ID.
 	/// </summary>
 	public static DB_ITEM_DATA FindItemByUniqueID(ulong unique_id)
@@ -537,7 +550,7 @@ public class ItemWnd : MonoBehaviour
 					
 				// Fills the level range, gender (2 = either) and job limits. Its result decides
 				// whether the equipment comment layout and the equip wording are used.
-				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref maxLevel, ref job);
+				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref job, ref maxLevel);
 				
 				EZUIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
 				goItemInfoDetail.Text = GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData( 278 ).pString;				

@@ -1,7 +1,7 @@
 // Stand-in for the widget library's button (EZUIButton) and the controls built on it: UIListItem,
 // UIRadioBtn, UIStateToggleBtn and UIProgressBar. A tap (OnInput with TAP, the default
 // whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke
-// (a button's and a radio button's);
+// (a radio button and a toggle too, after their change);
 // each scriptWithMethod entry is called on its own event. Nothing draws.
 using UnityEngine;
 
@@ -166,15 +166,15 @@ public class UIListItem : EZUIButton, IUIListObject
 public class UIRadioBtn : AutoSpriteControlBase
 {
 	public bool defaultValue;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
+	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 	protected bool m_value;
 	protected bool m_started;
 	/// <summary>The icons shown when off and when on.</summary>
 	protected uint m_offIcon;
 	protected uint m_onIcon;
 	public uint m_nIcon;
-	public MonoBehaviour scriptWithMethodToInvoke;
-	public string methodToInvoke = "";
-	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 
 	public virtual void Start()
 	{
@@ -243,6 +243,9 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 	/// <summary>How many states the button has.</summary>
 	public int stateCount = 2;
 	protected int m_curState;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
+	public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
 
 	public int StateNum
 	{
@@ -264,6 +267,8 @@ public class UIStateToggleBtn : AutoSpriteControlBase
 			m_curState = stateCount > 0 ? (m_curState + 1) % stateCount : 0;
 			CallChangeDelegate();
 		}
+		if (ptr.evt == whenToInvoke)
+			InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 	}
 }
 

@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using Oblefen.GameData;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class HudTests
+	{
+		public HudTests() { PlayerLoop.Reset(); }
+
+		static bool Shown<T>(Component root) where T : Component
+		{
+			return root.GetComponentInChildren<T>() != null;
+		}
+
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window.</summary>
+		[Fact]
+		public void EachMenuEntryOpensItsWindow()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Hud");
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				Dictionary<string, Func<bool>> opened = new Dictionary<string, Func<bool>>()
+				{
+					{ "OpenAttribWnd", () => status.n_AttribWnd != null },
+					{ "OpenItemWnd", () => status.m_ItemWnd.gameObject.activeSelf },
+					{ "OpenEquipmentWnd", () => status.m_EquipmentWnd.gameObject.activeSelf },
+					{ "OpenVItemWnd", () => Shown<VItemWnd>(status) },
+					{ "OpenSkillWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenQuestWnd", () => status.m_QuestWnd.gameObject.activeSelf },
+					{ "OpenQuestRecommendWnd", () => status.m_QuestRecommendWnd.gameObject.activeSelf || status.m_QuestProgress.gameObject.activeSelf },
+					{ "OpenMapWnd", () => Shown<MapWnd>(status) },
+					{ "OpenMonsterLibraryWnd", () => Shown<MonsterLibrary>(status) },
+					{ "OpenSubsetWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenActionWnd", () => status.m_ActionWnd.activeSelf },
+					{ "OpenEmotWnd", () => status.m_EmotWnd.activeSelf },
+					{ "OpenChatWnd", () => status.m_ChatWnd.gameObject.activeSelf },
+					{ "OpenInstantMsgWnd", () => status.m_InstantMsgWnd.gameObject.activeSelf },
+					{ "OpenFriendGroupWnd", () => status.m_FriendGroupWnd.gameObject.activeSelf },
+					// no guild yet: the create-guild dialog opens
+					{ "OpenGuildWnd", () => gui.GetComponentInChildren<CommonWnd>() != null },
+					{ "TryAskForMallStore", () => status.m_MallStore.gameObject.activeSelf },
+					{ "OpenHelpWnd", () => Shown<HelpWnd>(status) },
+					{ "OpenSystemWnd", () => status.m_SystemWnd.gameObject.activeSelf },
+				};
+				foreach (KeyValuePair<string, Func<bool>> entry in opened)
+				{
+					FieldLogin.OpenFromMenu(status, entry.Key);
+					FieldLogin.RunUntil(entry.Value);
+				}
+				Assert.Equal(opened.Count, status.m_MenuScroll.Count);
+				FieldLogin.Touch(status.m_StatusMenuBtn);
+				Assert.False(status.m_MenuWnd.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// With no servers the version check's connect fails: the warning (string 3401) closes from
+		/// its button (the check shows it again while the connection stays down).
+		/// </summary>
+		[Fact]
+		public void WarningWindowClosesFromItsButton()
+		{
+			try
+			{
+				GameData.Instance.m_bLoadXmlEnd = false;
+				Program.CreateFirstScene();
+				FieldLogin.RunUntil(() => GameObject.Find("WarningWnd") != null);
+				CommonWnd warning = GameObject.Find("WarningWnd").GetComponent<CommonWnd>();
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString, warning.GetComponent<EZUIButton>().Text);
+				FieldLogin.Touch(warning.m_ButtonConfirm);
+				PlayerLoop.RunFrame();
+				Assert.True(warning == null);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>Another player's party invitation opens its dialog; the accept button answers it and the party forms.</summary>
+		[Fact]
+		public void PartyInvitationIsAcceptedFromItsDialog()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Cid");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
+				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+				bo.WaitFor(ProtocolID.PRT_ResponseTargetAction);
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -37,7 +37,6 @@ namespace Tests
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
 				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
 				slider.Value = 1f / slider.TotalContainer;
-				wnd.m_BuySlider.OnConfirmSlider();
 				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
 
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);

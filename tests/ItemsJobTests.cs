@@ -131,12 +131,25 @@ namespace Tests
 			finally { FieldLogin.Stop(); }
 		}
 
+		/// <summary>The shop's list line of that item: tapped, then its buy command; the slider dragged to nCount of its range (all when -1).</summary>
+		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount)
+		{
+			StoreItem line = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == uItemID);
+			line.OnButtonTap();
+			FieldLogin.Touch(line.m_ItemButton);
+			Assert.True(store.m_Confirm.gameObject.activeSelf);
+			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
+			slider.Value = nCount < 0 ? 1f : (float)nCount / slider.TotalContainer;	// the knob dragged
+			TapShown(store.m_Confirm.m_BuyButton);
+		}
+
 		/// <summary>
-		/// At the shop the merchant opens when asked for his wares, the player picks the potion, sets two on the slider and buys:
-		/// the gold goes down by their price and they join the bag's potions.
+		/// At the shop the merchant opens when asked for his wares, the player buys a sword and two potions on the
+		/// slider, then as many potions as the gold pays for. A potion sold from the bag brings its recycle price, which
+		/// the shop's gold label shows; the sword is then refused for want of gold.
 		/// </summary>
 		[Fact]
-		public void ShopSellsTwoPotionsForTheirPrice()
+		public void ShopBuysTwoKindsSellsOneAndRefusesWithoutGold()
 		{
 			try
 			{
@@ -146,19 +159,31 @@ namespace Tests
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
 				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
 
-				StoreItem potion = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == POTION);
-				potion.OnButtonTap();
-				FieldLogin.Touch(potion.m_ItemButton);
-				Assert.True(store.m_Confirm.gameObject.activeSelf);
-				// the knob dragged to two, then the buy button
-				UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
-				slider.Value = 2f / slider.TotalContainer;
-				store.m_Confirm.OnConfirmSlider();
-				FieldLogin.Touch(store.m_Confirm.m_BuyButton);
+				BuyAtShop(store, SWORD, 1);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);
+				BuyAtShop(store, POTION, 2);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 5 && store.m_SelfMoney.GetComponent<SpriteText>().Text == "880G");
+				BuyAtShop(store, POTION, -1);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 0);
+				Assert.Equal(93u, ItemWnd.GetItemTotalCount(POTION));
 
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 5);
-				Assert.Equal(980u, ItemWnd.GetItemTotalCount(GOLD));
-				Assert.Equal("980G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
+				// one potion sold from the bag while the shop is open
+				MainStatus status = Field.m_StatusObject;
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				ItemWnd bag = status.m_ItemWnd;
+				TapSlot(bag, BAG + 2);
+				TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
+				bag.m_ItemSellSlider.m_Slider.Value = 0f;
+				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 2);
+				FieldLogin.RunUntil(() => store.m_SelfMoney.GetComponent<SpriteText>().Text == "2G");
+
+				// the sword is refused: the confirm stays closed
+				StoreItem sword = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == SWORD);
+				sword.OnButtonTap();
+				FieldLogin.Touch(sword.m_ItemButton);
+				Assert.False(store.m_Confirm.gameObject.activeSelf);
+				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == "You do not have enough gold.");
 			}
 			finally { FieldLogin.Stop(); }
 		}

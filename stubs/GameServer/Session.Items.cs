@@ -115,7 +115,8 @@ namespace GameServerStandIn
 			switch (id)
 			{
 				case ProtocolID.RequestItemCommand:
-					ItemCommand(Read<RequestItemCommand>(body), pushes);
+					// a sale to the open shop ends as its buys do: the shop window counts its gold again
+					if (ItemCommand(Read<RequestItemCommand>(body), pushes)) id = ProtocolID.RequestBuyShopItem;
 					break;
 				case ProtocolID.RequestBuyShopItem:
 					BuyShopItems(Read<RequestBuyShopItem>(body), pushes);
@@ -220,7 +221,8 @@ namespace GameServerStandIn
 			if (other != null) pushes.Add(Update(other));
 		}
 
-		private void ItemCommand(RequestItemCommand req, List<PushItem> pushes)
+		/// <summary>Carries out the command; true when it sold an item to the open shop.</summary>
+		private bool ItemCommand(RequestItemCommand req, List<PushItem> pushes)
 		{
 			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
 			DB_ITEM_DATA item;
@@ -263,7 +265,7 @@ namespace GameServerStandIn
 						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
 						Take(pack, item, uCount, pushes);
 						if (m_wShopID != 0 && data != null && data.uRecycle > 0)
-							Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
+							return Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
 					}
 					break;
 				case RequestItemCommand.COMMAND.COMMAND_SORT:
@@ -287,6 +289,7 @@ namespace GameServerStandIn
 					}
 					break;
 			}
+			return false;
 		}
 
 		/// <summary>The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the character and its zone.</summary>

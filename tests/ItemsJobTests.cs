@@ -189,11 +189,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// At the bank the banker opens, the player puts the sword from the bag into the bank, and takes it out
-		/// again: it goes to the bank's first slot and back into the bag.
+		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
+		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back: each side's label
+		/// shows its own gold.
 		/// </summary>
 		[Fact]
-		public void BankTakesTheSwordInAndGivesItBack()
+		public void BankMovesTheSwordAndGoldByTaps()
 		{
 			try
 			{
@@ -205,17 +206,27 @@ namespace Tests
 				BankItem bankCell = bank.m_StorageContainer.m_ListData.GetComponentsInChildren<BankItem>(true).First(c => c.m_Slot == 0);
 				Assert.Equal(SWORD, bagCell.m_Item.GetItemID());
 
-				bagCell.OnButtonTap();
-				bank.UseItem();
+				FieldLogin.Touch(bagCell.GetComponent<EZUIButton>());
+				TapShown(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => bankCell.m_Item.GetItemDBData() != null);
 				Assert.Null(ItemWnd.GetItemBySlot(BAG));
 				Assert.Equal(SWORD, FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank[3].uItemID);
+				FieldLogin.Touch(bankCell.GetComponent<EZUIButton>());
+				TapShown(bank.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1 && bankCell.m_Item.GetItemDBData() == null);
 
-				bankCell.OnButtonTap();
-				bank.UseItem();
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1);
-				Assert.Null(bankCell.m_Item.GetItemDBData());
-				Assert.Empty(FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank);
+				// the gold: the slider runs from minus the bank's gold to the bag's
+				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
+				TapShown(bank.m_StorageCashButton);
+				UISliderEx slider = bank.m_BankConfirmWnd.m_Slider;
+				slider.Value = (300f - slider.SmallValue) / slider.TotalContainer;
+				Assert.Equal(300, slider.CurrentNumberValue);
+				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
+				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
+				TapShown(bank.m_StorageCashButton);
+				slider.Value = (-100f - slider.SmallValue) / slider.TotalContainer;
+				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
+				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -16,8 +16,9 @@ namespace Tests
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
 		/// <summary>
-		/// The merchant's second answer opens his exchange shop; the player picks the sword's trade, sets one on
-		/// the slider and exchanges: two potions and 50 gold leave the bag and a second sword joins it.
+		/// The merchant's second answer opens his exchange shop; the player taps the sword's trade, looks where
+		/// its potions are found, sets one on the slider and exchanges: two potions and 50 gold leave the bag and a
+		/// second sword joins it.
 		/// </summary>
 		[Fact]
 		public void ExchangeGivesTheSwordForPotionsAndGold()
@@ -33,6 +34,15 @@ namespace Tests
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (wnd = Field.m_TalkWndObject.GetComponentInChildren<ExchangeWnd>()) != null);
 
 				ExchangeItemContainer trade = wnd.m_ExchangeList.GetComponentsInChildren<ExchangeItemContainer>(true).Single();
+				FieldLogin.Touch(trade.m_ExchangeItemIcon);
+				Assert.Same(trade, wnd.m_SelectedItem);
+				// the needed potion's button shows where potions are found; a second tap closes it
+				FieldLogin.Touch(wnd.m_NeedItems[0]);
+				Assert.True(wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
+				Assert.Equal("Red Potion", wnd.m_ExchangedMatrialName.Text);
+				Assert.Single(wnd.m_NeedItemTargetList.GetComponentsInChildren<ExchangeNeedItemTargetContainer>(true));
+				FieldLogin.Touch(wnd.m_NeedItems[0]);
+				Assert.False(wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
 				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;

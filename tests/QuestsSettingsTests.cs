@@ -28,7 +28,7 @@ namespace Tests
 		/// <summary>
 		/// Quest 102 from the Elder: her talk opens her quest list, the player picks the quest and
 		/// takes it; a talk to the Guard meets its goal; back at the Elder it is handed in for its
-		/// rewards.
+		/// rewards, and its film plays.
 		/// </summary>
 		[Fact]
 		public void QuestTakenFromAnNpcIsFinishedThereForItsRewards()
@@ -52,6 +52,21 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.PlayerParams.Exp == 20L);
 				Assert.Equal(uGold + 50, chara.Pack()[Character.GOLD_SLOT].uItemCount);
 				Assert.Equal(uPotions + 3, Count(chara, 30001001));
+
+				// the quest's finish plays its film: each photo waits for a tap on the screen
+				FilmWnd film = null;
+				FieldLogin.RunUntil(() => (film = (FilmWnd)System.Array.Find(Object.FindObjectsOfType(typeof(FilmWnd)), o => true)) != null);
+				EZUIButton screen = film.m_BlockWnd;
+				int nTaps = 0;
+				FieldLogin.RunUntil(() =>
+				{
+					if (film == null) return true;
+					POINTER_INFO tap = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.TAP };
+					screen.OnInput(ref tap);
+					nTaps++;
+					return false;
+				});
+				Assert.True(nTaps > 2);
 			}
 			finally
 			{

@@ -5,7 +5,7 @@
 // allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
 // as PushQuest: lFinishTime 0 runs, -1 has its goals met, above 0 is finished
-// (QuestButton.GetQuestState).
+// (QuestButton.GetQuestState). A quest whose finish action names a film plays it.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -54,6 +54,13 @@ namespace GameServerStandIn
 						DB_QUEST_DATA quest;
 						if (m_Character.m_Quests.TryGetValue(uQuestID, out quest)) FinishQuest(uQuestID);
 						else AddQuest(uQuestID);
+						return true;
+					}
+				case ProtocolID.RequestPlayNextEvent:
+					{
+						// After a film: the event its first target names opens as the NPC's talk.
+						_EVENTDATA_ next = _GAMEDATA_<uint, _EVENTDATA_>.GetData(Read<RequestPlayNextEvent>(body).nextEventID);
+						if (next != null) Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
 						return true;
 					}
 				case ProtocolID.CMD_RequestAddQuest:
@@ -169,6 +176,14 @@ namespace GameServerStandIn
 					Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, data.uPrizeItem[i], Math.Max(1u, data.uPrizeItemNum[i]), pushes);
 			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 			Send(new PushQuest() { QuestData = quest });
+			// A finish action FINISH_ACT_FILM plays the film of the npctalk event its first
+			// parameter names (the event's params are the photos) for the character.
+			for (int i = 0; i < data.cFinishAct.Length; i++)
+				if (data.cFinishAct[i] == FINISH_ACT_FILM && _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)data.nFinishActParam[i, 0]) != null)
+					Send(new PushPlayPhoto() { id = m_Character.uID, uEventId = (uint)data.nFinishActParam[i, 0] });
 		}
+
+		/// <summary>quest.xml's finish_act value that plays a film.</summary>
+		private const byte FINISH_ACT_FILM = 1;
 	}
 }

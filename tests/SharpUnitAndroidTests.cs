@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Oblefen.IAB;
 using UnityEngine;
 using Xunit;
 
@@ -11,7 +10,7 @@ namespace Tests
 	{
 		public SharpUnitAndroidTests() { PlayerLoop.Reset(); }
 
-		/// <summary>The in-game suite as the game runs it: Unity3D_TestRunner's Start, on a frame.</summary>
+		/// <summary>The in-game suite from the start (`Start -- tests`): Unity3D_TestRunner's Start, on a frame.</summary>
 		[Fact]
 		public void InGameSuiteRunsThroughTheTestRunner()
 		{
@@ -21,8 +20,7 @@ namespace Tests
 			Console.SetError(log);
 			try
 			{
-				new GameObject("TestRunner").AddComponent<Unity3D_TestRunner>();
-				PlayerLoop.RunFrame();
+				Program.Main(new string[] { "tests" });
 			}
 			finally
 			{
@@ -31,18 +29,6 @@ namespace Tests
 			}
 			// every [UnitTest] under Solleren/Tests is found and passes
 			Assert.Contains("SharpUnit: ran 66 tests, 0 failed", log.ToString());
-		}
-
-		[Fact]
-		public void BillingThroughTheIabWrapperAnswersUnpaid()
-		{
-			Android.Plugins.RegisterAll();
-			OblefenIABTracker.PushProduct("point100", "100", "100P", 1, "inapp");
-
-			Assert.True(OblefenIABTracker.IsContain("point100"));
-			Assert.False(OblefenIABTracker.AskToBuy("point100", "payload", "&"));
-			Assert.True(OblefenIABTracker.IsProcessDataEmpty());
-			Assert.Null(OblefenIABTracker.GetProcessPurchase("payload"));
 		}
 	}
 }

@@ -25,8 +25,8 @@ namespace Tests
 
 		/// <summary>
 		/// The guild menu offers to create one; the named guild then shows in the guild window with
-		/// the player leading it, another player invited from the window joins its member list, and
-		/// a potion given on the donation page goes to the guild's experience.
+		/// the player leading it, another player invited from the window joins its member list, a
+		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -74,6 +74,15 @@ namespace Tests
 				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
+
+				// the leader disbands it, once the question is answered
+				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnDisband.GetComponent<EZUIButton>());
+				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
+				Assert.Equal("Disband the guild?", question.m_Text.Text);
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 0 && guild.m_GuildName.Text == "");
+				Assert.Empty(FieldLogin.Server.m_Guilds);
 			}
 			finally
 			{

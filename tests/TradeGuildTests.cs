@@ -92,38 +92,41 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The player invites another player of the map (a second client speaking the protocol) to
-		/// trade and drags an item of the bag onto the trade; the other offers a stack of its own;
-		/// both confirm and the items change bags.
+		/// Another player of the map (a second client speaking the protocol) asks the player to
+		/// trade, who accepts in the invitation's dialog; the player drags an item of the bag onto
+		/// the trade and offers a gold piece in the gold dialog, the other offers a stack of its
+		/// own; both confirm and the offers change bags.
 		/// </summary>
 		[Fact]
-		public void PlayerTradesAnItemWithAnotherPlayer()
+		public void PlayerTradesAnItemAndGoldWithAnotherPlayer()
 		{
 			SecondPlayer bo = null;
 			try
 			{
-				FieldLogin.Start();
-				FieldLogin.EnterField("Ann");
-				MainStatus status = Status();
+				MainStatus status = FieldLogin.StartInField("Ann");
 				TradeWnd trade = status.m_TradeWnd;
 				bo = new SecondPlayer("Bo");
 				DB_ITEM_DATA boStack = bo.m_Character.Pack()[27];
+				uint uBoGold = bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount;
 
-				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
-				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnTrade").GetComponent<EZUIButton>());
-				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
-				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				bo.Send(new CMD_RequestTargetActionByName() { cType = 0, pTargetName = "Ann" });
+				CommonWnd invite = null;
+				FieldLogin.RunUntil(() => (invite = Array.Find(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.m_cType == (byte)ALL_DEFINE.fromGG.TRADE_INVITE)) != null);
+				FieldLogin.Touch(invite.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => trade.gameObject.activeInHierarchy && trade.m_TargetName.Text == "Bo");
 
-				// the bag's first item (slot 26) dragged onto the own trade slots
+				// the bag's first item (slot 26) pressed, dragged onto the own trade slots and let go there
 				TradeButton bagSlot = Array.Find(trade.GetComponentsInChildren<TradeButton>(true), b => b.m_OwnerType == TradeButton.OWNERWND.ITEMWND && b.m_Slot == 0);
 				uint uGiven = bagSlot.m_Item.GetItemDBData().uItemID;
-				bagSlot.OnButtonPress();
+				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.PRESS);
 				Vector3 target = trade.m_SelfItems[0].transform.position;
 				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });
-				bagSlot.OnButtonReleaseOff();
+				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
+				FieldLogin.Touch(trade.transform.Find("BtnGold").GetComponent<EZUIButton>());
+				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_IncreaseButton);
+				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_InTradeButton);
 				bo.Send(new CMD_RequestPushTradeData() { DBItemData = boStack });
-				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null);
+				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null && trade.m_uCurrentGiveMoney == 1);
 
 				FieldLogin.Touch(trade.m_SelfConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTradeConfirm);
@@ -133,6 +136,7 @@ namespace Tests
 				Assert.Equal(0u, ItemWnd.GetItemTotalCount(uGiven));
 				Assert.Equal(2, bo.m_Character.Items().Count(item => item.uItemID == uGiven));
 				Assert.DoesNotContain(bo.m_Character.Items(), item => item.uItemID == boStack.uItemID);
+				Assert.Equal(uBoGold + 1, bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount);
 			}
 			finally
 			{

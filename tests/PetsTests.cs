@@ -1,7 +1,7 @@
-using Oblefen.GameData;
+using Solleren.Characters;
+using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Network.Protocols.Structure;
-using Solleren.NetworkTasks;
+using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
 
@@ -12,31 +12,51 @@ namespace Tests
 	{
 		public PetsTests() { PlayerLoop.Reset(); }
 
+		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
+		const uint FOOD = 50002001;
+
+		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
+
 		/// <summary>
-		/// A pet item in the bag is used as the item window uses it: the pet of its data is summoned
-		/// and the pet window shows it; holding it calls it back.
+		/// The Wolf Whistle of the starting kit, used from the bag, summons the Little Wolf: its
+		/// model comes into the field and the group window's pet row opens the pet window. There the
+		/// player feeds it (one pet food less, fuller), sets each AI and holds it back.
 		/// </summary>
 		[Fact]
-		public void PetItemSummonsThePetIntoPetWnd()
+		public void StartingWhistleSummonsFeedsSetsAIAndHoldsThePet()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Pia");
-				GameServerStandIn.Session session = FieldLogin.Server.m_MapSessions[0];
-				DB_ITEM_DATA item = GameServerStandIn.Session.NewItem(session.m_Character.uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 40, 50001001, 1);
-				lock (FieldLogin.Server.m_Lock)
-				{
-					session.m_Character.Pack().Add(item.nSlot, item);
-					session.Send(new M2Cc_PushItems() { PushItems = new[] { new PushItem() { cUpdateType = (byte)PushItem.UPDATETYPE.ALL_UPDATE, ItemData = item } } });
-				}
-				NetworkTask.PostPacket(new RequestItemCommand() { cCommand = (byte)RequestItemCommand.COMMAND.COMMAND_USE, nSlot = item.nSlot, nParam1 = GData.ITEM_WEAR_INDEX_ERROR, nParam2 = GData.ITEM_WEAR_INDEX_ERROR });
-				FieldLogin.RunUntil(() => GData.PetParams != null);
-				Assert.Equal("Little Wolf", status.m_PetWnd.m_PetName.Text);
-				Assert.Equal("100", status.m_PetWnd.m_HP.Text);
-				Assert.True(session.m_Character.Pack().ContainsKey(item.nSlot));
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				ItemWnd bag = status.m_ItemWnd;
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 3) != null);
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				Assert.Equal("Wolf Whistle", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.RunUntil(() => GData.PetParams != null && status.m_GroupWnd.m_PetWnd != null);
+				uint uPet = GData.PetParams.id;
+				FieldLogin.RunUntil(() => Field.NPCObjectList.FindById(uPet) is NPCCharacter);
+				Assert.Equal("Little Wolf", ((NPCCharacter)Field.NPCObjectList.FindById(uPet)).DisplayName);
 
-				NetworkTask.PostPacket(new RequestHoldPet() { id = GData.PetParams.id });
-				FieldLogin.RunUntil(() => GData.PetParams == null);
+				FieldLogin.Touch(status.m_GroupWnd.m_PetWnd.m_PartnerBtn);
+				PetWnd pet = status.m_PetWnd;
+				Assert.True(pet.gameObject.activeInHierarchy);
+				Assert.Equal("Little Wolf", pet.m_PetName.Text);
+				Assert.Equal("127", pet.m_Repletion.Text);
+
+				FieldLogin.Touch(pet.transform.Find("m_RepletionBtn").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => pet.m_Repletion.Text == "147" && ItemWnd.GetItemTotalCount(FOOD) == 2);
+				for (int ai = 2; ai >= 0; ai--)
+				{
+					FieldLogin.Touch(pet.m_AIBtn[ai]);
+					FieldLogin.RunUntil(() => GData.PetParams.ai == ai);
+					Assert.True(pet.m_AIBtn[ai].Value && !pet.m_AIBtn[(ai + 1) % 3].Value);
+				}
+
+				FieldLogin.Touch(pet.transform.Find("m_HoldBtn").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.PetParams == null && Field.NPCObjectList.FindById(uPet) == null);
+				Assert.False(pet.gameObject.activeInHierarchy);
 			}
 			finally
 			{

@@ -21,7 +21,7 @@ namespace GameServerStandIn
 		/// <summary>Pack slots the bag has (ResponseCurrentGameStatus.TotalValidSlot).</summary>
 		public const int PACK_SLOTS = 30;
 		/// <summary>What a new character starts with in the bag: item id and count.</summary>
-		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 } };
+		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 }, { 50001001, 1 }, { 50002001, 3 } };
 		/// <summary>The pack by slot (ITEM_CHARPACKAGE); made with the starting gold and kit at the first look.</summary>
 		public SortedDictionary<int, DB_ITEM_DATA> m_Pack;
 
@@ -66,7 +66,7 @@ namespace GameServerStandIn
 		public static DB_ITEM_DATA NewItem(uint uOwner, DB_ITEM_DATA.STORAGETYPE storage, int nSlot, uint uItemID, uint uCount)
 		{
 			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
-			return new DB_ITEM_DATA()
+			DB_ITEM_DATA item = new DB_ITEM_DATA()
 			{
 				cStorageType = (byte)storage,
 				cItemType = data == null ? (byte)0 : data.cType,
@@ -77,6 +77,8 @@ namespace GameServerStandIn
 				nSlot = nSlot,
 				uItemCount = uCount
 			};
+			if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_PET) NewPet(item);
+			return item;
 		}
 
 		/// <summary>The NPC's talk opens its shop in the talk window.</summary>

@@ -1,6 +1,12 @@
-// Stand-in for the game's map server, its pet part: using a pet item (ITEMTYPE_PET, its pet in
-// typeparam1) from the bag summons that pet (PushCharacterSelfPetPop, the item stays in the bag);
-// RequestHoldPet calls it back (PushCharacterSelfPetDepop).
+// Stand-in for the game's map server, its pet part. A pet item (ITEMTYPE_PET, its pet in
+// typeparam1; one is in the starting kit) keeps its pet in its params (level and AI, exp, HP, MP,
+// repletion and loyalty, as DB_ITEM_DATA's GetParam_Pet_* read them): a new one holds a level 1
+// pet in full health. Using the item from the bag summons that pet (PushCharacterSelfPetPop to the
+// owner, its model PushCharacterPetPop to the zone; the item stays in the bag), unless its HP is
+// gone; a pet food (ITEMTYPE_REPLETION) feeds the summoned pet by its typeparam1, RequestPetAI sets
+// its AI (each change is kept in the item and shown again); RequestHoldPet calls it back
+// (PushCharacterSelfPetDepop, its model leaves the zone). C2Mc_RequestPetReborn gives a pet item
+// without HP its health back for GetPetRebornPrice of its level in gold.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -12,10 +18,24 @@ namespace GameServerStandIn
 {
 	public partial class Session
 	{
-		/// <summary>Pet instance ids, above the characters' ids.</summary>
-		private static uint s_uNextPet = 0x40000000;
-		/// <summary>The summoned pet (null none).</summary>
+		/// <summary>Pet instance ids, above the characters' and the monsters' ids.</summary>
+		private static uint s_uNextPet = 0x60000000;
+		/// <summary>The summoned pet (null none) and the item that keeps it.</summary>
 		private PushCharacterSelfPetPop m_Pet;
+		private DB_ITEM_DATA m_PetItem;
+
+		/// <summary>A new pet item's pet: level 1, full health, fed half way, fully loyal.</summary>
+		public static void NewPet(DB_ITEM_DATA item)
+		{
+			item.SetParam_Pet_Level(1);
+			item.SetParam_Pet_HP(MaxHP(1));
+			item.SetParam_Pet_MP(MaxMP(1));
+			item.SetParam_Pet_Repletion(byte.MaxValue / 2);
+			item.SetParam_Pet_Loyalty(PushCharacterSelfPetPop.PET_MAX_LOYALTY);
+		}
+
+		private static int MaxHP(byte level) { return 100 * level; }
+		private static int MaxMP(byte level) { return 50 * level; }
 
 		private bool HandlePets(ProtocolID id, byte[] body)
 		{
@@ -27,48 +47,85 @@ namespace GameServerStandIn
 						DB_ITEM_DATA item;
 						if (req.cCommand != (byte)RequestItemCommand.COMMAND.COMMAND_USE || !m_Character.Pack().TryGetValue(req.nSlot, out item)) return false;
 						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
+						if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_REPLETION)
+						{
+							// food with no pet out stays in the bag
+							if (m_Pet == null) return true;
+							List<PushItem> pushes = new List<PushItem>();
+							Take(m_Character.Pack(), item, 1, pushes);
+							m_PetItem.SetParam_Pet_Repletion((ushort)Math.Min(byte.MaxValue, m_PetItem.GetParam_Pet_Repletion() + data.GetRepletionAdd()));
+							pushes.Add(Update(m_PetItem));
+							Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+							ShowPet();
+							return true;
+						}
 						if (data == null || data.cType != _ITEMDATA_.ITEMTYPE_PET) return false;
-						if (m_Pet != null) Send(new PushCharacterSelfPetDepop());
-						m_Pet = Summon(item, data.GetPetDataID());
-						Send(m_Pet);
+						// a pet without HP waits for its rebirth
+						if (item.GetParam_Pet_HP() <= 0) return true;
+						if (m_Pet != null) HoldPet();
+						m_PetItem = item;
+						m_Pet = new PushCharacterSelfPetPop() { id = ++s_uNextPet, pet = (ushort)data.GetPetDataID(), item_unique_id = item.lUniqueID };
+						ShowPet();
+						SendZone(new PushCharacterPetPop() { id = m_Pet.id, pet = m_Pet.pet, mobility = MobilityOf(m_Character), buffdata = new SEND_BUFF_DATA[0] });
+						return true;
+					}
+				case ProtocolID.RequestPetAI:
+					{
+						byte ai = Read<RequestPetAI>(body).ai;
+						if (m_Pet == null || ai > PushCharacterSelfPetPop.PETAI_FOLLOW) return true;
+						m_PetItem.SetParam_Pet_AI(ai);
+						Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_PetItem) } });
+						ShowPet();
 						return true;
 					}
 				case ProtocolID.RequestHoldPet:
-					if (m_Pet == null || Read<RequestHoldPet>(body).id != m_Pet.id) return true;
-					m_Pet = null;
-					Send(new PushCharacterSelfPetDepop());
+					if (m_Pet != null && Read<RequestHoldPet>(body).id == m_Pet.id) HoldPet();
 					return true;
+				case ProtocolID.C2Mc_RequestPetReborn:
+					{
+						DB_ITEM_DATA item, gold;
+						SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+						if (!pack.TryGetValue(Read<C2Mc_RequestPetReborn>(body).nPetItemSlot, out item) || item.cItemType != _ITEMDATA_.ITEMTYPE_PET || item.GetParam_Pet_HP() > 0) return true;
+						byte level = Math.Max((byte)1, item.GetParam_Pet_Level());
+						uint uPrice = (uint)_ITEMDATA_.GetPetRebornPrice(level);
+						if (!pack.TryGetValue(Character.GOLD_SLOT, out gold) || gold.uItemCount < uPrice) return true;
+						List<PushItem> pushes = new List<PushItem>();
+						Take(pack, gold, uPrice, pushes);
+						item.SetParam_Pet_HP(MaxHP(level));
+						pushes.Add(Update(item));
+						Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+						return true;
+					}
 				default:
 					return false;
 			}
 		}
 
-		/// <summary>The pet as its item keeps it; a new item's pet is level 1 with full health.</summary>
-		private static PushCharacterSelfPetPop Summon(DB_ITEM_DATA item, uint uPet)
+		/// <summary>The summoned pet, as its item keeps it, to its owner.</summary>
+		private void ShowPet()
 		{
-			byte level = Math.Max((byte)1, item.GetParam_Pet_Level());
-			int max_hp = 100 * level, max_mp = 50 * level;
-			return new PushCharacterSelfPetPop()
-			{
-				id = ++s_uNextPet,
-				pet = (ushort)uPet,
-				item_unique_id = item.lUniqueID,
-				level = level,
-				ai = item.GetParam_Pet_AI(),
-				exp = item.GetParam_Pet_Exp(),
-				hp = item.GetParam_Pet_HP() > 0 ? item.GetParam_Pet_HP() : max_hp,
-				mp = item.GetParam_Pet_MP() > 0 ? item.GetParam_Pet_MP() : max_mp,
-				max_hp = max_hp,
-				max_mp = max_mp,
-				attack = (short)(10 * level),
-				defend = (short)(5 * level),
-				magic_attack = (short)(10 * level),
-				magic_defend = (short)(5 * level),
-				hit = (short)(10 * level),
-				dodge = (short)(5 * level),
-				repletion = 100,
-				loyalty = PushCharacterSelfPetPop.PET_MAX_LOYALTY
-			};
+			byte level = Math.Max((byte)1, m_PetItem.GetParam_Pet_Level());
+			m_Pet.level = level;
+			m_Pet.ai = m_PetItem.GetParam_Pet_AI();
+			m_Pet.exp = m_PetItem.GetParam_Pet_Exp();
+			m_Pet.hp = m_PetItem.GetParam_Pet_HP();
+			m_Pet.mp = m_PetItem.GetParam_Pet_MP();
+			m_Pet.max_hp = MaxHP(level);
+			m_Pet.max_mp = MaxMP(level);
+			m_Pet.attack = m_Pet.magic_attack = m_Pet.hit = (short)(10 * level);
+			m_Pet.defend = m_Pet.magic_defend = m_Pet.dodge = (short)(5 * level);
+			m_Pet.repletion = (byte)m_PetItem.GetParam_Pet_Repletion();
+			m_Pet.loyalty = m_PetItem.GetParam_Pet_Loyalty();
+			Send(m_Pet);
+		}
+
+		/// <summary>The pet goes back into its item: away from its owner's windows and from the zone.</summary>
+		private void HoldPet()
+		{
+			Send(new PushCharacterSelfPetDepop());
+			SendZone(new PushCharacterDepop() { id = m_Pet.id, fadeout = true });
+			m_Pet = null;
+			m_PetItem = null;
 		}
 	}
 }

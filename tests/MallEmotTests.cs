@@ -12,9 +12,12 @@ namespace Tests
 	{
 		public MallEmotTests() { PlayerLoop.Reset(); }
 
-		/// <summary>The quick emote panel's first button sends its emote; the server's answer plays it on the avatar with its speech bubble.</summary>
+		/// <summary>
+		/// Each button of the quick emote panel sends its emote; the server's answer plays it on the
+		/// avatar with its speech bubble. The menu's emote window plays each of the 21 emotes.
+		/// </summary>
 		[Fact]
-		public void QuickEmoteIsPlayedByTheAvatar()
+		public void EachEmoteIsPlayedByTheAvatar()
 		{
 			try
 			{
@@ -24,11 +27,25 @@ namespace Tests
 				QuickEmot quick = status.m_QuickEmotWnd.GetComponent<QuickEmot>();
 				Assert.Equal("Hi", quick.m_QuickEmotButton[0].Text);
 
-				FieldLogin.Touch(quick.m_QuickEmotButton[0]);
 				NPCCharacter self = GData.Self;
-				// the first icon, 3012, is emote 12
-				FieldLogin.RunUntil(() => self.m_nAnim == (int)PLAY_ANIME.CASUAL + 12);
-				Assert.Equal("Hi", self.m_EmotChat.GetComponent<EmotChat>().SpeakContext.Text);
+				// the page's icons 3012, 3013, 3011, 3010, 3003 are emotes 12, 13, 11, 10, 3
+				int[] quickEmots = { 12, 13, 11, 10, 3 };
+				for (int i = 0; i < quickEmots.Length; i++)
+				{
+					FieldLogin.Touch(quick.m_QuickEmotButton[i]);
+					FieldLogin.RunUntil(() => self.m_nAnim == (int)PLAY_ANIME.CASUAL + quickEmots[i]);
+					Assert.Equal(quick.m_QuickEmotButton[i].Text, self.m_EmotChat.GetComponent<EmotChat>().SpeakContext.Text);
+				}
+
+				FieldLogin.OpenFromMenu(status, "OpenEmotWnd");
+				EmotWnd emots = status.m_EmotWnd.GetComponent<EmotWnd>();
+				Assert.True(emots.gameObject.activeInHierarchy);
+				for (int n = 1; n <= emots.EmotBtns.Length; n++)
+				{
+					FieldLogin.Touch(emots.EmotBtns[n - 1]);
+					FieldLogin.RunUntil(() => self.m_nAnim == (int)PLAY_ANIME.CASUAL + n);
+				}
+				Assert.Equal(21, emots.EmotBtns.Length);
 			}
 			finally
 			{

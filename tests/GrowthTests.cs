@@ -32,6 +32,7 @@ namespace Tests
 				AttribWnd wnd = status.n_AttribWnd;
 				PlayerLoop.RunFrames(3);
 				Assert.Equal("3", wnd.m_BtnPoint.Text);
+				int nStr = int.Parse(wnd.TotalSTR.Text), nVit = int.Parse(wnd.TotalVIT.Text);
 				Tap(wnd, "BtnPoint");
 				Assert.True(wnd.m_PointPage.activeSelf);
 				Tap(wnd, "m_PointPage/AddSTR");
@@ -42,8 +43,8 @@ namespace Tests
 				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
 				Assert.Equal("+0", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
 				FieldLogin.Touch(wnd.m_BtnOK);
-				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == "7");
-				Assert.Equal("6", wnd.TotalVIT.Text);
+				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == (nStr + 2).ToString());
+				Assert.Equal((nVit + 1).ToString(), wnd.TotalVIT.Text);
 				Assert.Equal(0, atlas.uBasicPoint);
 				Assert.Equal(0u, GData.PlayerParams.m_uBasicPoint);
 			}

@@ -21,7 +21,7 @@ namespace GameServerStandIn
 		/// <summary>Pack slots the bag has (ResponseCurrentGameStatus.TotalValidSlot).</summary>
 		public const int PACK_SLOTS = 30;
 		/// <summary>What a new character starts with in the bag: item id and count.</summary>
-		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 } };
+		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 }, { 50001001, 1 }, { 50002001, 3 } };
 		/// <summary>The pack by slot (ITEM_CHARPACKAGE); made with the starting gold and kit at the first look.</summary>
 		public SortedDictionary<int, DB_ITEM_DATA> m_Pack;
 
@@ -66,7 +66,7 @@ namespace GameServerStandIn
 		public static DB_ITEM_DATA NewItem(uint uOwner, DB_ITEM_DATA.STORAGETYPE storage, int nSlot, uint uItemID, uint uCount)
 		{
 			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
-			return new DB_ITEM_DATA()
+			DB_ITEM_DATA item = new DB_ITEM_DATA()
 			{
 				cStorageType = (byte)storage,
 				cItemType = data == null ? (byte)0 : data.cType,
@@ -77,6 +77,8 @@ namespace GameServerStandIn
 				nSlot = nSlot,
 				uItemCount = uCount
 			};
+			if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_PET) NewPet(item);
+			return item;
 		}
 
 		/// <summary>The NPC's talk opens its shop in the talk window.</summary>
@@ -115,7 +117,8 @@ namespace GameServerStandIn
 			switch (id)
 			{
 				case ProtocolID.RequestItemCommand:
-					ItemCommand(Read<RequestItemCommand>(body), pushes);
+					// a sale to the open shop ends as its buys do: the shop window counts its gold again
+					if (ItemCommand(Read<RequestItemCommand>(body), pushes)) id = ProtocolID.RequestBuyShopItem;
 					break;
 				case ProtocolID.RequestBuyShopItem:
 					BuyShopItems(Read<RequestBuyShopItem>(body), pushes);
@@ -220,7 +223,8 @@ namespace GameServerStandIn
 			if (other != null) pushes.Add(Update(other));
 		}
 
-		private void ItemCommand(RequestItemCommand req, List<PushItem> pushes)
+		/// <summary>Carries out the command; true when it sold an item to the open shop.</summary>
+		private bool ItemCommand(RequestItemCommand req, List<PushItem> pushes)
 		{
 			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
 			DB_ITEM_DATA item;
@@ -263,7 +267,7 @@ namespace GameServerStandIn
 						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
 						Take(pack, item, uCount, pushes);
 						if (m_wShopID != 0 && data != null && data.uRecycle > 0)
-							Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
+							return Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
 					}
 					break;
 				case RequestItemCommand.COMMAND.COMMAND_SORT:
@@ -287,6 +291,7 @@ namespace GameServerStandIn
 					}
 					break;
 			}
+			return false;
 		}
 
 		/// <summary>The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the character and its zone.</summary>

@@ -367,11 +367,9 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.CMD_ChangeMapByClient:
 					{
-						// The character leaves its zone and stands at the new map's origin; the
-						// client reconnects with its login id. A subset change names no map.
-						CMD_ChangeMapByClient req = Read<CMD_ChangeMapByClient>(body);
-						if (req.uMapID == 0) ChangeSubset(req.cSubSet);
-						else ChangeMap(req.uMapID, 0.0f, 0.0f);
+						// The character leaves its zone for the new map, or for another channel of
+						// its map; the client reconnects with its login id.
+						ChangeMap(Read<CMD_ChangeMapByClient>(body));
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -391,6 +389,7 @@ namespace GameServerStandIn
 					}
 					SendTalkables();
 					SendMonsters();
+					SendPortals();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -405,6 +404,7 @@ namespace GameServerStandIn
 						PushMove move = new PushMove() { id = chara.uID, mobility = MobilityOf(chara) };
 						Send(move);
 						foreach (Session other in ZoneSessions()) other.Send(move);
+						WalkToPortal();
 					}
 					break;
 				case ProtocolID.RequestChat:
@@ -588,7 +588,7 @@ namespace GameServerStandIn
 		{
 			List<Session> list = new List<Session>();
 			foreach (Session other in m_Server.m_MapSessions)
-				if (other != this && other.m_Character.uZone == m_Character.uZone && other.m_Character.cSubSet == m_Character.cSubSet) list.Add(other);
+				if (other != this && other.m_Character.uZone == m_Character.uZone && other.m_Character.cChannel == m_Character.cChannel) list.Add(other);
 			return list;
 		}
 
@@ -615,17 +615,12 @@ namespace GameServerStandIn
 		{
 			float x, y;
 			chara.GetPosition(DateTime.Now, out x, out y);
-			return new ResponseCurrentGameStatus()
+			return WithStats(new ResponseCurrentGameStatus()
 			{
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = Character.MAX_MP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
-				basic_point = chara.uBasicPoint,
-				basic_str = chara.m_cBasic[0], basic_vit = chara.m_cBasic[1], basic_int = chara.m_cBasic[2], basic_fai = chara.m_cBasic[3], basic_dex = chara.m_cBasic[4], basic_agi = chara.m_cBasic[5],
-				total_str = chara.m_cBasic[0], total_vit = chara.m_cBasic[1], total_int = chara.m_cBasic[2], total_fai = chara.m_cBasic[3], total_dex = chara.m_cBasic[4], total_agi = chara.m_cBasic[5],
-				max_weight = 1000,
-				ui_flag = chara.cUIFlag,
+				hp = chara.nHP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
 				reborn_map = chara.uRebornMap,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
@@ -638,7 +633,7 @@ namespace GameServerStandIn
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
 				TotalValidSlot = 30
-			};
+			}, chara);
 		}
 		#endregion
 

@@ -53,5 +53,26 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+
+		/// <summary>The subset window's third button takes the character to subset 3 of its map.</summary>
+		[Fact]
+		public void TheSubsetWindowMovesToASubsetOfTheMap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Subi");
+				Character subi = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenSubsetWnd");
+				Tap(status.m_SubsetWnd, "Button3");
+				FieldLogin.RunUntil(() => subi.cChannel == 3);
+				FieldLogin.RunUntil(() => GData.Self != null && GData.Self.IsLoadEnd() && FieldLogin.Server.m_MapSessions.Count == 1, 15000);
+				Assert.Equal(1u, subi.uZone);
+				Assert.False(status.m_SubsetWnd.gameObject.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

@@ -74,5 +74,27 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+	
+		/// <summary>The help window lists the help options; a tap on the first plays its film.</summary>
+		[Fact]
+		public void AHelpOptionIsReadByATap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Hela");
+				FieldLogin.OpenFromMenu(status, "OpenHelpWnd");
+				PlayerLoop.RunFrame();
+				HelpWnd help = status.GetComponentInChildren<HelpWnd>();
+				Assert.Equal(3, help.m_HelpMenu.Count);
+				HelpOption first = help.m_HelpMenu.GetItem(0).gameObject.GetComponent<HelpOption>();
+				Assert.Equal("Moving and talking", first.m_Selection.Text);
+				FieldLogin.Touch(first.m_Selection);
+				FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(FilmWnd)).Length == 1);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

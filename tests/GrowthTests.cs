@@ -96,5 +96,27 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+	
+		/// <summary>A party invitation the other player refuses is told in the instant message window.</summary>
+		[Fact]
+		public void ARefusedInvitationIsTold()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ada");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+				bo.WaitFor(Solleren.Network.Protocols.ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new Solleren.Network.Protocols.GameClient.GameServer.CMD_ResponseTargetAction() { cResponse = 0 });
+				FieldLogin.RunUntil(() => System.Array.Exists(status.m_InstantMsgWnd.GetComponentsInChildren<InstantMsgContainer>(true), msg => msg.m_TextMsg.Text == "Bo declined your invitation."));
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

@@ -16,11 +16,17 @@ namespace Tests
 			return Object.FindObjectsOfType(typeof(SkillShell)).Length;
 		}
 
+		static void Touch(SkillButton skill, POINTER_INFO.INPUT_EVENT evt, Vector3 at)
+		{
+			POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
+			skill.m_Button.OnInput(ref ptr);
+		}
+
 		/// <summary>
-		/// A Mage learns First Aid in the skill window with its job point, drags it onto the first
-		/// quick key and taps the key in the field: the server keeps the level and the key, accepts
-		/// the cast on the caster and heals it by the magic table's amount, and the cast and hit
-		/// scripts run to their end on the avatar.
+		/// A Mage learns First Aid in the skill window with its job points and levels it to 2, drags
+		/// it onto the third quick key and taps the key in the field: the server keeps the level and
+		/// the key, accepts the cast on the caster and heals it by the magic table's amount, and the
+		/// cast and hit scripts run to their end on the avatar.
 		/// </summary>
 		[Fact]
 		public void ALearnedSkillOnAQuickKeyCastsAndItsScriptsRun()
@@ -34,40 +40,44 @@ namespace Tests
 				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
 				MainStatus status = field.m_StatusObject;
 
-				// the Mage's tree: Guard, First Aid; one point goes in with + and the point button
+				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped (the tree, made anew
+				// after each learn, selects its first skill), a point goes in with + and the point
+				// button, twice
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].OnCheckMagic();
-				FieldLogin.Touch(wnd.m_AddButton);
-				FieldLogin.Touch(wnd.m_PointButton);
-				// the level and the job's points come in two pushes
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
-				Assert.Equal(1, sera.MagicLevel(3));
+				for (byte level = 1; level <= 2; level++)
+				{
+					FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
+					FieldLogin.Touch(wnd.m_AddButton);
+					FieldLogin.Touch(wnd.m_PointButton);
+					FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == level);
+				}
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[2].point == 0);
+				Assert.Equal(2, sera.MagicLevel(3));
 
-				// the quick-key set opens; the skill is held, dragged over the first key and let go
+				// the quick-key set opens; the skill is held, dragged over the third key and let go
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				SkillButton firstAid = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1];
-				firstAid.OnButtonPress();
-				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
-				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
-				firstAid.m_Button.OnInput(ref drag);
-				firstAid.OnButtonReleaseOff();
-				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[2].transform.position;
+				Touch(firstAid, POINTER_INFO.INPUT_EVENT.PRESS, firstAid.m_Button.transform.position);
+				Touch(firstAid, POINTER_INFO.INPUT_EVENT.DRAG, key);
+				Touch(firstAid, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, key);
+				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[2] == GData.QuickKey.qQuickData[2]);
 				ulong uGroup;
-				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out uGroup));
+				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(2, out uGroup));
 				Assert.Equal(3ul, uGroup);
 
-				// back on the field the first key of the bar is tapped
+				// back on the field the third key of the bar is tapped
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				QuickWnd bar = status.m_QuickWnd1;
-				FieldLogin.Touch(bar.m_QuickButton[0]);
+				FieldLogin.Touch(bar.m_QuickButton[2]);
 				FieldLogin.RunUntil(() => Shells() == 2);
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))
-					Assert.Contains("_M3001_E1002_", shell.name);
+					Assert.Contains("_M3002_E1002_", shell.name);
 				// the heal the server computed from the table jumps from the avatar
-				FieldLogin.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType(typeof(SpriteText)), text => ((SpriteText)text).text == "20"));
+				FieldLogin.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType(typeof(SpriteText)), text => ((SpriteText)text).text == "30"));
 				FieldLogin.RunUntil(() => Shells() == 0, 6000);
 				Assert.Equal(Character.MAX_HP, sera.nHP);
 				Assert.Equal(sera.nHP, GData.PlayerParams.m_nHP);

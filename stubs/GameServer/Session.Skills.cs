@@ -1,5 +1,5 @@
 // Stand-in for the game's map server, its skill part: the character's jobs (its own job from level
-// 1, with a point to learn with), the levels of its magic groups, its quick keys and its HP. A
+// 1, with two points to learn with), the levels of its magic groups, its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
 // and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
@@ -17,7 +17,7 @@ namespace GameServerStandIn
 		/// <summary>HP of a character at full health (ResponseCurrentGameStatus.max_hp).</summary>
 		public const int MAX_HP = 100;
 		/// <summary>Job points a job starts with at level 1.</summary>
-		public const ushort START_JOB_POINT = 1;
+		public const ushort START_JOB_POINT = 2;
 
 		public int nHP = MAX_HP;
 		/// <summary>Level of each learned magic group.</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: the sign-in server (oauth login, active check, mall), the login
 // server (accounts, character list, create/delete, area entry) and the map server (map login,
-// game status, others in the zone, move, chat, emotes, map change, target actions, friends,
-// quests),
+// game status, others in the zone, move, chat, emotes, map and channel change, portals, target
+// actions, friends, quests, the zone's monsters and fighting them: Session.Combat.cs),
 // each on its own port of 127.0.0.1 only. It speaks the game's own protocol classes over
 // TcpEndPoint's framing and keeps a small in-memory state.
 // The patch server beside them: PatchServer.cs.

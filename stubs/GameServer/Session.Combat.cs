@@ -180,17 +180,22 @@ namespace GameServerStandIn
 						Monster monster = m_Server.m_Monsters.Find(m => m.uID == req.target);
 						if (monster == null) return false;
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
-						if (magic == null || monster.uZone != m_Character.uZone || monster.nHP <= 0 || m_Character.nHP <= 0
-							|| m_Character.MagicLevel(magic.uGroup) < magic.cLevel || m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
-							return true;
-						int nDamage = -HitValue(magic);
-						if (nDamage <= 0) return true;
-						m_Character.nMP -= magic.nCostMP;
-						m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
-						if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
-						if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
-						if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
-						Strike(monster, magic, nDamage);
+						if (monster.uZone == m_Character.uZone && monster.nHP > 0 && PayCast(magic))
+							Strike(monster, magic, -HitValue(magic));
+					}
+					return true;
+				case ProtocolID.RequestCastPos:
+					{
+						// A damage magic cast on a point hits the living monsters within its
+						// circle there.
+						RequestCastPos req = Read<RequestCastPos>(body);
+						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
+						if (!PayCast(magic)) return true;
+						SendZone(new PushCastPos() { id = m_Character.uID, time = 1000, magic = magic.id, pos = req.pos });
+						float fRange = magic.GetRange_TargetCircle_X();
+						foreach (Monster monster in m_Server.m_Monsters.FindAll(m => m.uZone == m_Character.uZone && m.nHP > 0))
+							if (req.pos.GetDistanceDouble(new Vector2D(monster.fX, monster.fY)) <= fRange * fRange)
+								Hit(monster, magic, -HitValue(magic));
 					}
 					return true;
 				case ProtocolID.RequestReborn:
@@ -208,20 +213,46 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The character's magic hits the monster for that attack less the monster's defence; a
-		/// living monster strikes back, a killed one pays and goes.
+		/// A damage magic the living character knows is cast: its MP and OCP are paid (PushUpdateMP,
+		/// PushUpdateOCP) and its cooldown starts (PushCooldown); false when it can't be.
 		/// </summary>
+		private bool PayCast(_MAGICDATA_ magic)
+		{
+			if (magic == null || m_Character.nHP <= 0 || HitValue(magic) >= 0 || m_Character.MagicLevel(magic.uGroup) < magic.cLevel
+				|| m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
+				return false;
+			m_Character.nMP -= magic.nCostMP;
+			m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
+			if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
+			if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
+			if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
+			return true;
+		}
+
+		/// <summary>The character casts its magic on the monster, which it hits.</summary>
 		private void Strike(Monster monster, _MAGICDATA_ magic, int nAttack)
+		{
+			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
+			Hit(monster, magic, nAttack);
+		}
+
+		/// <summary>
+		/// The character's magic hits the monster for that attack less the monster's defence, and
+		/// puts the buff the magic attaches on it (PushBuff); a living monster strikes back, a
+		/// killed one pays and goes.
+		/// </summary>
+		private void Hit(Monster monster, _MAGICDATA_ magic, int nAttack)
 		{
 			int nDefend = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.DEFEND);
 			int nDamage = Math.Max(1, nAttack - nDefend);
 			monster.nHP = Math.Max(0, monster.nHP - nDamage);
-			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
 			SendZone(new PushHitTarget()
 			{
 				magic = magic.id, attacker = m_Character.uID, defender = monster.uID, type = (byte)PushHitTarget.Type.HP,
 				hitValue = -nDamage, currentValue = (int)((long)monster.nHP * int.MaxValue / monster.nMaxHP), hitIndex = 0
 			});
+			if (magic.uAttachBuff != 0 && monster.nHP > 0)
+				SendZone(new PushBuff() { target = monster.uID, magic = magic.uAttachBuff, time = magic.qAttachTime });
 			if (monster.nHP > 0) StrikeBack(monster);
 			else Killed(monster);
 		}

@@ -285,5 +285,35 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+		/// <summary>
+		/// The quest window's go-to button takes the player to the chosen quest's NPC (the map
+		/// change lands at its spot); once there, the talk it booked opens on the NPC's speech.
+		/// </summary>
+		[Fact]
+		public void TheQuestWindowsGoToTakesThePlayerToTheQuestsNpcAndTalks()
+		{
+			try
+			{
+				FieldTask field = Enter("Ivo", out MainStatus status);
+				Character ivo = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
+				QuestButton goTo = status.m_QuestWnd.m_ButtonGoTo;
+				FieldLogin.RunUntil(() => goTo.gameObject.activeInHierarchy && goTo.m_cType == (byte)QuestButton.QuestButtonType.SrcNpc);
+				_OBJECTDATA_ npc = _OBJECTDATA_.GetData((uint)goTo.m_nParam2, (byte)goTo.m_nParam3);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(goTo.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
+				ivo.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(npc.pos.x, x);
+				Assert.Equal(npc.pos.y, y);
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

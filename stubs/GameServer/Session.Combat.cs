@@ -1,15 +1,19 @@
 // Stand-in for the game's map server, its fighting part: the monsters of a zone, popped from the
 // object.xml generators (type GEN: the monster in param1, how many at once in param3) at a point
 // within the row's range, with the HP of their monster.xml attributes. A normal attack
-// (RequestNormalAttack: the job's normal attack magic) or a cast (RequestCastTarget on a monster)
-// takes the attack of the attacker's job attributes, or the magic's damage, less the defence; the
-// zone sees PushCastTarget and PushHitTarget (a monster's current HP scaled to int.MaxValue, as
-// the field's HP bar reads it), the caster PushUpdateMP, PushUpdateOCP and PushCooldown from the
-// magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
+// (RequestNormalAttack: the job's normal attack magic) or a damage cast on a monster
+// (RequestCastTarget) or on a point (RequestCastPos: the monsters in the magic's circle) takes the
+// attack of the attacker's job attributes, or the magic's damage, less the defence; the zone sees
+// PushChargeTarget/PushChargePos (a magic with a charge time), PushCastTarget/PushCastPos,
+// PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
+// PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
+// from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
 // PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
-// the reborn item.
+// the reborn item; entering a zone whose stage revives elsewhere sends PushUpdateRebornMap. Also
+// here: channel change (the map and spot stay), portals (COLLIDER rows shown by PushCreateStatic;
+// a walk into one changes map) and the talk a quest's go-to booked (RequestTalkByTag).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -191,6 +195,8 @@ namespace GameServerStandIn
 						RequestCastPos req = Read<RequestCastPos>(body);
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
 						if (!PayCast(magic)) return true;
+						if (magic.uChargeTime != 0)
+							SendZone(new PushChargePos() { id = m_Character.uID, time = (ushort)magic.uChargeTime, magic = magic.id, pos = req.pos });
 						SendZone(new PushCastPos() { id = m_Character.uID, time = 1000, magic = magic.id, pos = req.pos });
 						float fRange = magic.GetRange_TargetCircle_X();
 						foreach (Monster monster in m_Server.m_Monsters.FindAll(m => m.uZone == m_Character.uZone && m.nHP > 0))
@@ -229,9 +235,11 @@ namespace GameServerStandIn
 			return true;
 		}
 
-		/// <summary>The character casts its magic on the monster, which it hits.</summary>
+		/// <summary>The character casts its magic (charged first for its charge time) on the monster, which it hits.</summary>
 		private void Strike(Monster monster, _MAGICDATA_ magic, int nAttack)
 		{
+			if (magic.uChargeTime != 0)
+				SendZone(new PushChargeTarget() { id = m_Character.uID, time = (ushort)magic.uChargeTime, target = monster.uID, magic = magic.id });
 			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
 			Hit(monster, magic, nAttack);
 		}

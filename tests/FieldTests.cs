@@ -150,7 +150,8 @@ namespace Tests
 
 		/// <summary>
 		/// The wolf strikes back hard: the second strike kills, the revive window opens with the
-		/// reborn map's name; its first button revives the player at the map's reborn spot.
+		/// reborn map's name; its item button needs the reborn item, its map button revives the
+		/// player at the map's reborn spot.
 		/// </summary>
 		[Fact]
 		public void KilledByAMonsterThePlayerRevivesFromTheReviveWindow()
@@ -171,6 +172,12 @@ namespace Tests
 				Tap(field, wolf.GetPosition());
 				PlayerLoop.RunFrames(10);
 				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+
+				// without the reborn item in the bag, its button revives nothing
+				FieldLogin.Touch(field.m_RebornWnd.m_RebornByItem);
+				PlayerLoop.RunFrames(10);
+				Assert.Equal(0, tam.nHP);
+				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);

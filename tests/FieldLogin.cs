@@ -68,6 +68,20 @@ namespace Tests
 		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
 
 		/// <summary>
+		/// A finger taps an object of the field by its name (an NPC, an avatar) where the field's camera
+		/// shows it, once the field is up (its touch pad on) and the object is there.
+		/// </summary>
+		public static void TapOn(string name)
+		{
+			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
+			RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable && GameObject.Find(name) != null);
+			Vector3 point = field.FieldCamera.camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+			Assert.InRange(point.x, 0f, Screen.width);
+			Assert.InRange(point.y, 0f, Screen.height);
+			Tap(point);
+		}
+
+		/// <summary>
 		/// Opens a window of the field as the player does: the status panel's menu button is touched
 		/// (unless the menu is up), then the menu's entry whose button calls the handler named.
 		/// </summary>

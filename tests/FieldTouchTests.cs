@@ -49,10 +49,7 @@ namespace Tests
 			try
 			{
 				FieldTask field = EnterField("Tia");
-				Vector3 elder = field.FieldCamera.camera.WorldToScreenPoint(GameObject.Find("Elder").transform.position);
-				Assert.InRange(elder.x, 0f, Screen.width);
-				Assert.InRange(elder.y, 0f, Screen.height);
-				FieldLogin.Tap(elder);
+				FieldLogin.TapOn("Elder");
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
 				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(1u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);

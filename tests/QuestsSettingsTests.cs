@@ -67,7 +67,7 @@ namespace Tests
 			return uCount;
 		}
 
-		/// <summary>What the field sends for a touch on the NPC of that tag: its talk window opens on its speech.</summary>
+		/// <summary>A tap on the NPC of that tag: its talk window opens on its speech.</summary>
 		internal static TalkWnd TalkTo(FieldTask field, byte cTag)
 		{
 			if (field.m_TalkWndObject != null)
@@ -75,7 +75,7 @@ namespace Tests
 				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 			}
-			NetworkTask.PostPacket(new RequestTalk() { target = Session.TalkableID(1, cTag) });
+			FieldLogin.TapOn(_OBJECTDATA_.RangeData(1, cTag)[0].pName);
 			FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
 			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();

@@ -31,7 +31,9 @@ namespace Tests
 				bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
-				status.ShowTargetPlayerWnd(uBo, "Bo");
+				// the other player's field is up, so the player sees its avatar and taps it
+				bo.Send(new SendInitializedField());
+				FieldLogin.TapOn("Npc_" + uBo);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });

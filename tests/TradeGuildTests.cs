@@ -100,7 +100,9 @@ namespace Tests
 				bo = new SecondPlayer("Bo");
 				DB_ITEM_DATA boStack = bo.m_Character.Pack()[27];
 
-				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
+				// the other player's field is up, so the player sees its avatar and taps it
+				bo.Send(new SendInitializedField());
+				FieldLogin.TapOn("Npc_" + bo.m_Character.uID);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnTrade").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
@@ -146,6 +148,7 @@ namespace Tests
 				{
 					m_Character = FieldLogin.Server.NewCharacter();
 					m_Character.pName = pName;
+					m_Character.cJob = 1;
 					FieldLogin.Server.m_Entries.Add(m_Character.uID);
 				}
 				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };

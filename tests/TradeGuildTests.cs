@@ -159,6 +159,7 @@ namespace Tests
 				{
 					m_Character = FieldLogin.Server.NewCharacter();
 					m_Character.pName = pName;
+					m_Character.cJob = 1;
 					FieldLogin.Server.m_Entries.Add(m_Character.uID);
 				}
 				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };

@@ -15,6 +15,51 @@ namespace Tests
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
+		const int BAG = (int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
+
+		/// <summary>
+		/// In the bag the player taps the refine stone and its refine button: the refine window opens with it; a tap
+		/// on the sword and the stone puts them in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby
+		/// then put in asks 1000 gold for embedding, more than is left: the message box says so and its OK closes it.
+		/// </summary>
+		[Fact]
+		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ref");
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 4) != null);
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				ItemWnd bag = status.m_ItemWnd;
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
+				Assert.True(bag.m_ItemInfoWnd.m_RefineButton.gameObject.activeInHierarchy);
+				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);
+				RefineWnd refine = bag.m_RefineWnd;
+				Assert.True(refine.gameObject.activeInHierarchy);
+				PlayerLoop.RunFrame();
+
+				// the sword and the stone tapped put into the window
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				Assert.Equal("Refine", refine.m_RefineButton.Text);
+				Assert.Equal("535 G", refine.m_displayPrice.Text);
+				FieldLogin.Touch(refine.m_RefineButton);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG).GetParam_Equip_Refine() == 1);
+				Assert.Equal(465u, ItemWnd.GetItemTotalCount(GOLD));
+				Assert.Null(ItemWnd.GetItemBySlot(BAG + 3));
+
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 4).GetComponent<EZUIButton>());
+				Assert.Equal("Embed", refine.m_RefineButton.Text);
+				FieldLogin.Touch(refine.m_RefineButton);
+				Assert.True(bag.m_ItemMsgWnd.gameObject.activeInHierarchy);
+				Assert.Equal("You need 1000 gold.", bag.m_ItemMsgWnd.m_Msg.Text);
+				FieldLogin.Touch(bag.m_ItemMsgWnd.m_MsgConfirm);
+				Assert.False(bag.m_ItemMsgWnd.gameObject.activeSelf);
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
 		/// <summary>
 		/// The merchant's second answer opens his exchange shop; the player taps the sword's trade, looks where
 		/// its potions are found, sets one on the slider and exchanges: two potions and 50 gold leave the bag and a

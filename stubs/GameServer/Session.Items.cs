@@ -1,8 +1,8 @@
 // Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
 // slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
 // commands (use/equip, swap, sort, delete, which sells while a shop is open; a medicine's use is
-// noted; a change of what is worn is pushed to the zone), the NPC shop (shop.xml: buy with gold)
-// and the bank (in/out). Each change goes to the client as M2Cc_PushItems with PushItem's
+// noted; a change of what is worn is pushed to the zone), refining and gem embedding, the NPC shop
+// (shop.xml: buy with gold) and the bank (in/out). Each change goes to the client as M2Cc_PushItems with PushItem's
 // update/delete values.
 using System;
 using System.Collections.Generic;
@@ -21,7 +21,7 @@ namespace GameServerStandIn
 		/// <summary>Pack slots the bag has (ResponseCurrentGameStatus.TotalValidSlot).</summary>
 		public const int PACK_SLOTS = 30;
 		/// <summary>What a new character starts with in the bag: item id and count.</summary>
-		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 } };
+		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 }, { 34001001, 1 }, { 33001001, 1 } };
 		/// <summary>The pack by slot (ITEM_CHARPACKAGE); made with the starting gold and kit at the first look.</summary>
 		public SortedDictionary<int, DB_ITEM_DATA> m_Pack;
 
@@ -123,6 +123,12 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestBankActive:
 					BankActive(Read<RequestBankActive>(body), pushes);
+					break;
+				case ProtocolID.RequestRefine:
+					Refine(Read<RequestRefine>(body), pushes);
+					break;
+				case ProtocolID.RequestGemEmbedding:
+					EmbedGem(Read<RequestGemEmbedding>(body), pushes);
 					break;
 				case ProtocolID.TalkEvent:
 					// Leaving the talk closes the shop; the talk itself is answered elsewhere.
@@ -302,6 +308,68 @@ namespace GameServerStandIn
 			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
 			Send(push);
 			foreach (Session other in ZoneSessions()) other.Send(push);
+		}
+
+		/// <summary>
+		/// Refines a bag or worn weapon or equipment with a refine stone that fits it (type, quality): the stone
+		/// and the price (by quality and the level reached, as the refine window shows it) go, and at the stone's
+		/// rate the refine level rises by one.
+		/// </summary>
+		private void Refine(RequestRefine req, List<PushItem> pushes)
+		{
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			DB_ITEM_DATA equip, stone, gold;
+			if (!pack.TryGetValue(req.nEquipSlot, out equip) || !pack.TryGetValue(req.nRefineStoneSlot, out stone) || !pack.TryGetValue(Character.GOLD_SLOT, out gold)) return;
+			_ITEMDATA_ equipData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(equip.uItemID), stoneData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(stone.uItemID);
+			if (equipData == null || stoneData == null || stoneData.cType != _ITEMDATA_.ITEMTYPE_REINFORCE || stoneData.GetReinforceType() != (int)REINFORCE_TYPE.WEAPON_REFINE) return;
+			bool bWeapon = _ITEMDATA_.IsWeapon(equipData.cType), bEquipment = _ITEMDATA_.IsEquipment(equipData.cType);
+			int nTarget = stoneData.GetReinforceEquipType();
+			if (!(bWeapon && nTarget == (int)_ITEMDATA_.ReinforceEquipType.Weapon) && !(bEquipment && nTarget == (int)_ITEMDATA_.ReinforceEquipType.Armor)
+				&& !(nTarget == (int)_ITEMDATA_.ReinforceEquipType.Both && (bWeapon || bEquipment))) return;
+			if (equipData.cQuality > stoneData.cQuality) return;
+			uint uPrice = RefinePrice(equipData.cQuality, equip.GetParam_Equip_Refine() + 1, bEquipment);
+			if (gold.uItemCount < uPrice) return;
+			Take(pack, stone, 1, pushes);
+			Take(pack, gold, uPrice, pushes);
+			if (new Random().Next(100) < stoneData.GetReinforceRate()) equip.nParam[0]++;
+			pushes.Add(Update(equip));
+		}
+
+		/// <summary>The refine price in gold by the equipment's quality and the level it reaches; equipment (not weapons) pays a part.</summary>
+		private static uint RefinePrice(byte cQuality, int n, bool bEquipment)
+		{
+			int nPrice = 0, nPart = 1;
+			switch (cQuality)
+			{
+				case _ITEMDATA_.ITEMQUALITY_D: nPrice = 500 + n * n * 5 + n * 30; nPart = 5; break;
+				case _ITEMDATA_.ITEMQUALITY_C: nPrice = (6000 + n * n * 75 + n * 390) / 8; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_B: nPrice = (3000 + n * n * 75 + n * 210) / 2; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_A: nPrice = 3000 + n * n * 150 + n * 225; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_AA: nPrice = (19500 + n * n * 1300 + n * 1560) / 3; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_S: nPrice = 12000 + n * n * 2400 + n * 1080; nPart = 4; break;
+				case _ITEMDATA_.ITEMQUALITY_SS: nPrice = 20000 + n * n * 10000 + n * 2000; nPart = 3; break;
+			}
+			return (uint)(bEquipment ? nPrice / nPart : nPrice);
+		}
+
+		/// <summary>The gold an embedding costs (the refine window's price).</summary>
+		private const uint EMBED_PRICE = 1000;
+
+		/// <summary>Embeds a gem that fits the equipment's type into its next free socket, for the price.</summary>
+		private void EmbedGem(RequestGemEmbedding req, List<PushItem> pushes)
+		{
+			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
+			DB_ITEM_DATA equip, gem, gold;
+			if (req.bRemove || !pack.TryGetValue(req.nEquipSlot, out equip) || !pack.TryGetValue(req.nGemSlot, out gem) || !pack.TryGetValue(Character.GOLD_SLOT, out gold)) return;
+			_ITEMDATA_ equipData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(equip.uItemID), gemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(gem.uItemID);
+			if (equipData == null || gemData == null || gemData.cType != _ITEMDATA_.ITEMTYPE_GEM || !gemData.IsGemEquipType(equipData.cType) || gold.uItemCount < EMBED_PRICE) return;
+			int nSlots = 0;
+			_ITEMDATA_.SlotsReturn(equipData, ref nSlots);
+			if (equip.GetParam_Equip_Gem_Number() >= Math.Min(nSlots, _ITEMDATA_.ITEM_MAX_SLOTSNUM)) return;
+			equip.SetParam_Equip_Gem(gem.uItemID);
+			Take(pack, gem, 1, pushes);
+			Take(pack, gold, EMBED_PRICE, pushes);
+			pushes.Add(Update(equip));
 		}
 
 		/// <summary>

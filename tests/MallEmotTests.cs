@@ -19,7 +19,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Emi");
-				status.OpenQuickEmotWnd();
+				FieldLogin.Touch(status.m_QuickEmotBtn);
 				PlayerLoop.RunFrame();
 				QuickEmot quick = status.m_QuickEmotWnd.GetComponent<QuickEmot>();
 				Assert.Equal("Hi", quick.m_QuickEmotButton[0].Text);

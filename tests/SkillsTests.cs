@@ -35,13 +35,13 @@ namespace Tests
 				MainStatus status = field.m_StatusObject;
 
 				// the Mage's tree: Guard, First Aid; one point goes in with + and the point button
-				status.OpenSkillWnd();
+				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].OnCheckMagic();
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1);
-				Assert.Equal(0, GData.PlayerParams.m_Jobs[2].point);
+				// the level and the job's points come in two pushes
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
 				Assert.Equal(1, sera.MagicLevel(3));
 
 				// the quick-key set opens; the skill is held, dragged over the first key and let go
@@ -58,12 +58,10 @@ namespace Tests
 				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out uGroup));
 				Assert.Equal(3ul, uGroup);
 
-				// back on the field the first key of the bar is tapped (its sprite's material is art
-				// the prefab view does not hold)
+				// back on the field the first key of the bar is tapped
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				QuickWnd bar = status.m_QuickWnd1;
-				bar.m_QuickButton[0].renderer.material = new Material(Shader.Find("Unlit/Transparent Cutout"));
 				FieldLogin.Touch(bar.m_QuickButton[0]);
 				FieldLogin.RunUntil(() => Shells() == 2);
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))

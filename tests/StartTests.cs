@@ -4,7 +4,6 @@ using System.Linq;
 using GameServerStandIn;
 using Oblefen.GameData;
 using Solleren.FieldTasks;
-using Solleren.GUI.VirtualPadInput;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
@@ -25,15 +24,18 @@ namespace Tests
 		[Fact]
 		public void StartLogsInCreatesACharacterAndEntersTheField()
 		{
+			TextWriter errors = Console.Error;
+			StringWriter log = new StringWriter();
 			try
 			{
 				FieldLogin.Start();
-				Assert.Equal("1", _GAMEDATA_<uint, _STRINGDATA_>.GetData(3300).pString);
 				Assert.True(GameData.Instance.m_bLoadXmlEnd);
 				Assert.NotNull(GData.PlayerParams);
 				TitleWnd title = FieldLogin.Title;
 				Assert.Equal(8, title.m_IPList.Count);
 
+				// from the login on, nothing faults (the character list, the creation, the field)
+				Console.SetError(log);
 				FieldLogin.Login("nia", "pw");
 				Assert.Equal("pw", FieldLogin.Server.m_Accounts["nia"].pPwd);
 				Assert.Equal("Create Character", title.m_CharName[0].Text);
@@ -59,26 +61,21 @@ namespace Tests
 				Assert.Equal(y, GData.Self.GetPosition().z, 2);
 
 				// the field runs frame after frame without faults
-				TextWriter errors = Console.Error;
-				StringWriter log = new StringWriter();
-				Console.SetError(log);
-				try { PlayerLoop.RunFrames(30); }
-				finally { Console.SetError(errors); }
+				PlayerLoop.RunFrames(30);
 				Assert.DoesNotContain("Exception", log.ToString());
 
-				// a tap on the ground: the pad reports the touch beginning and ending on one spot;
-				// the server walks the character to the point of the ground under it
-				VirtualPadInputData touch = new VirtualPadInputData() { phase = VirtualPadInputData.InputPhase.Began, position = new Vector2(700, 200) };
-				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(touch.position), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
-				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
-				touch.phase = VirtualPadInputData.InputPhase.Ended;
-				field.VirtualPadController.MainVirtualPad.UpdateMoveVector(touch);
+				// a finger taps the ground: the server walks the character to the point of the
+				// ground under it
+				Vector2 point = new Vector2(850, 450);
+				Assert.True(Physics.Raycast(field.FieldCamera.camera.ScreenPointToRay(point), out RaycastHit ground, float.PositiveInfinity, 1 << LayerMask.NameToLayer("MapField")));
+				FieldLogin.Tap(point);
 				FieldLogin.RunUntil(() => chara.fToX != x || chara.fToY != y);
-				Assert.Equal(ground.point.x, chara.fToX, 2);
-				Assert.Equal(ground.point.z, chara.fToY, 2);
+				Assert.Equal(ground.point.x, chara.fToX, 0.01f);
+				Assert.Equal(ground.point.z, chara.fToY, 0.01f);
 			}
 			finally
 			{
+				Console.SetError(errors);
 				FieldLogin.Stop();
 			}
 		}

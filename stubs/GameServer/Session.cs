@@ -133,13 +133,11 @@ namespace GameServerStandIn
 						});
 					}
 					break;
-				// The point store: its packs and a pack's buy (Session.MallEmot.cs); the billing's
-				// confirmation never comes paid here, so a confirm is answered as failed.
+				// The title's point store (Session.PointStore.cs); a confirm follows only a paid
+				// purchase, which billing never makes, so it is answered as failed.
 				case ProtocolID.C2A_RequestMallStoreStatus:
-					PointStoreStatus(Read<C2A_RequestMallStoreStatus>(body));
-					break;
 				case ProtocolID.C2A_RequestBuyVirtualPoint:
-					BuyVirtualPoint(Read<C2A_RequestBuyVirtualPoint>(body));
+					HandlePointStore(id, body);
 					break;
 				case ProtocolID.C2A_RequestVirtualConfirm:
 					Send(new A2C_ResponseMallStoreFailed() { cActiveType = (byte)C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM });
@@ -189,14 +187,19 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestCreateChar:
 					{
+						// A refused name is answered as the name check answers it (why), then the slot stays empty.
 						RequestCreateChar req = Read<RequestCreateChar>(body);
 						ResponseCreateChar reply = new ResponseCreateChar() { cCharIndex = req.cCharIndex, charBaseInfo = new CharacterBaseInformation() };
-						if (m_Account != null && req.cCharIndex < GameServer.SLOT_COUNT && m_Account.aSlot[req.cCharIndex] == null
-							&& CheckName(req.pName) == E2C_CreateNameCheck.NAMERESULT.Yes)
+						E2C_CreateNameCheck.NAMERESULT nameResult = CheckName(req.pName);
+						if (nameResult != E2C_CreateNameCheck.NAMERESULT.Yes)
+							Send(new E2C_CreateNameCheck() { cResult = (byte)nameResult });
+						else if (m_Account != null && req.cCharIndex < GameServer.SLOT_COUNT && m_Account.aSlot[req.cCharIndex] == null)
 						{
 							Character chara = m_Server.NewCharacter();
 							chara.pName = req.pName;
-							chara.cJob = req.cJob;
+							// no job the table holds (the page passes over its job step, no radio is on): the
+							// page's first job, which its first radio sends (TitleWnd.CreateChar: index + 2)
+							chara.cJob = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._JOBDATA_>.GetData(req.cJob) != null ? req.cJob : (byte)2;
 							chara.cGender = (byte)(req.bSex ? 1 : 0);
 							chara.aAvaBase = new uint[] { req.cPic, req.cHairStyle, req.uHairColor, (uint)(req.cMonth << 8 | req.cDay) };
 							chara.cGuardian = req.cGuardian;
@@ -242,8 +245,14 @@ namespace GameServerStandIn
 				case ProtocolID.C2E_InputInviteCode:
 					{
 						string pCode = Read<C2E_InputInviteCode>(body).pInvitedCode;
-						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited.
+						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited; the skip code (InviteCodeTitle's
+						// "000000") registers the account as one that goes without an inviter.
 						byte cReturn = 0;
+						if (m_Account != null && pCode == SKIP_INVITE_CODE)
+						{
+							m_Account.bInvited = true;
+							cReturn = 1;
+						}
 						foreach (Account inviter in m_Server.m_Accounts.Values)
 						{
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
@@ -289,6 +298,8 @@ namespace GameServerStandIn
 			}
 			return reply;
 		}
+
+		private const string SKIP_INVITE_CODE = "000000";
 
 		private static string InviteCode(Account account)
 		{
@@ -356,18 +367,9 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.CMD_ChangeMapByClient:
 					{
-						// The character leaves its zone and stands at the new map's origin; the
-						// client reconnects with its login id.
-						uint uMapID = Read<CMD_ChangeMapByClient>(body).uMapID;
-						m_Server.m_MapSessions.Remove(this);
-						foreach (Session other in m_Server.m_MapSessions)
-							if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
-						m_Character.uZone = uMapID;
-						m_Character.fToX = m_Character.fToY = 0.0f;
-						m_Character.uMoveMs = 0;
-						m_Server.m_Entries.Add(m_Character.uID);
-						Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
-						m_Character = null;
+						// The character leaves its zone for the new map, or for another channel of
+						// its map; the client reconnects with its login id.
+						ChangeMap(Read<CMD_ChangeMapByClient>(body));
 					}
 					break;
 				case ProtocolID.RequestEmot:
@@ -386,6 +388,8 @@ namespace GameServerStandIn
 						other.Send(Pop(m_Character));
 					}
 					SendTalkables();
+					SendMonsters();
+					SendPortals();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -400,18 +404,19 @@ namespace GameServerStandIn
 						PushMove move = new PushMove() { id = chara.uID, mobility = MobilityOf(chara) };
 						Send(move);
 						foreach (Session other in ZoneSessions()) other.Send(move);
+						WalkToPortal();
 					}
 					break;
 				case ProtocolID.RequestChat:
 					{
-						// A chat with a private name goes to that character and back to the sender;
-						// any other goes to the whole zone.
+						// Each line goes to its channel's listeners (ChatListeners); a whisper reaches
+						// the named character and comes back to its sender as Tell, from that name.
 						RequestChat req = Read<RequestChat>(body);
 						ResponseChat reply = new ResponseChat() { type = req.type, from = m_Character.pName, message = req.message };
-						Send(reply);
-						foreach (Session other in string.IsNullOrEmpty(req.pPrivateName) ? ZoneSessions() : m_Server.m_MapSessions)
-							if (other != this && (string.IsNullOrEmpty(req.pPrivateName) || other.m_Character.pName == req.pPrivateName))
-								other.Send(reply);
+						List<Session> listeners = ChatListeners(req.type, req.pPrivateName);
+						foreach (Session other in listeners) other.Send(reply);
+						if (req.type == CHAT_SECRET && listeners.Count > 0)
+							Send(new ResponseChat() { type = CHAT_TELL, from = req.pPrivateName, message = req.message });
 					}
 					break;
 				case ProtocolID.CMD_RequestTargetAction:
@@ -451,14 +456,18 @@ namespace GameServerStandIn
 				case ProtocolID.RequestFriendRelationActive:
 					{
 						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
-						// removed; the changed entry is sent back.
+						// removed (also the detail panel's REMOVEFRIENDGROUP); the changed entry is
+						// sent back. A name no character has changes nothing.
 						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
 						if (string.IsNullOrEmpty(req.pRequestName)) break;
-						switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
+						bool bKnown = false;
+						foreach (Character chara in m_Server.m_Characters.Values) bKnown |= chara.pName == req.pRequestName;
+						if (bKnown) switch ((RequestFriendRelationActive.ACTIVETYPE)req.cActiveType)
 						{
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOGOODFRIEND: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_GOODFRIEND; break;
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
-							case RequestFriendRelationActive.ACTIVETYPE.REMOVE: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+							case RequestFriendRelationActive.ACTIVETYPE.REMOVE:
+							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
 						}
 						Send(FriendList(new string[] { req.pRequestName }));
 						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)
@@ -483,7 +492,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -536,12 +545,50 @@ namespace GameServerStandIn
 			return true;
 		}
 
+		/// <summary>The character leaves its zone for that point of the map; the client reconnects with its login id.</summary>
+		private void ChangeMap(uint uMapID, float fX, float fY)
+		{
+			m_Server.m_MapSessions.Remove(this);
+			foreach (Session other in m_Server.m_MapSessions)
+				if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+			m_Character.uZone = uMapID;
+			m_Character.fFromX = m_Character.fToX = fX;
+			m_Character.fFromY = m_Character.fToY = fY;
+			m_Character.uMoveMs = 0;
+			m_Server.m_Entries.Add(m_Character.uID);
+			Send(new PRT_ChangeMap() { pIP = GameServer.HOST, wPort = m_Server.MapPort, uLoginID = m_Character.uID });
+			m_Character = null;
+		}
+
+		// ChatControllerScript.ChatChannel values.
+		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+
+		/// <summary>
+		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in
+		/// the map (none without one), the named character (a whisper), or the whole map.
+		/// </summary>
+		private List<Session> ChatListeners(byte cType, string pPrivateName)
+		{
+			Guild guild = m_Server.GuildOf(m_Character);
+			switch (cType)
+			{
+				case CHAT_GUILD: return m_Server.m_MapSessions.FindAll(other => guild != null && guild.m_Members.Contains(other.m_Character));
+				case CHAT_GROUP: return m_Party == null ? new List<Session>() : new List<Session>(m_Party.m_Members);
+				case CHAT_SECRET: return m_Server.m_MapSessions.FindAll(other => other != this && other.m_Character.pName == pPrivateName);
+				case CHAT_WHOLE: return new List<Session>(m_Server.m_MapSessions);
+				default:
+					List<Session> zone = ZoneSessions();
+					zone.Add(this);
+					return zone;
+			}
+		}
+
 		/// <summary>The other map sessions in this character's zone.</summary>
 		private List<Session> ZoneSessions()
 		{
 			List<Session> list = new List<Session>();
 			foreach (Session other in m_Server.m_MapSessions)
-				if (other != this && other.m_Character.uZone == m_Character.uZone) list.Add(other);
+				if (other != this && other.m_Character.uZone == m_Character.uZone && other.m_Character.cChannel == m_Character.cChannel) list.Add(other);
 			return list;
 		}
 
@@ -568,16 +615,13 @@ namespace GameServerStandIn
 		{
 			float x, y;
 			chara.GetPosition(DateTime.Now, out x, out y);
-			return new ResponseCurrentGameStatus()
+			return WithStats(new ResponseCurrentGameStatus()
 			{
 				characterInfo = BaseInfo(chara),
 				zone_id = chara.uZone,
 				position = new Vector2D(x, y),
-				max_hp = Character.MAX_HP, hp = chara.nHP, max_mp = 50, mp = 50,
-				basic_str = 5, basic_vit = 5, basic_int = 5, basic_fai = 5, basic_dex = 5, basic_agi = 5,
-				total_str = 5, total_vit = 5, total_int = 5, total_fai = 5, total_dex = 5, total_agi = 5,
-				max_weight = 1000,
-				reborn_map = GameServer.START_ZONE,
+				hp = chara.nHP, mp = chara.nMP, ocp = chara.nOCP, exp = chara.lExp,
+				reborn_map = chara.uRebornMap,
 				cGuardian = chara.cGuardian,
 				cAlign = chara.cAlign,
 				QuestData = new List<DB_QUEST_DATA>(chara.m_Quests.Values).ToArray(),
@@ -589,7 +633,7 @@ namespace GameServerStandIn
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
 				TotalValidSlot = 30
-			};
+			}, chara);
 		}
 		#endregion
 

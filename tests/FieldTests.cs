@@ -1,0 +1,289 @@
+using System;
+using System.Linq;
+using GameServerStandIn;
+using Oblefen.GameData;
+using Solleren.Characters;
+using Solleren.FieldTasks;
+using Solleren.Tasks.Base;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>The field's monsters, fighting, drops, death and revive, channels, portals and NPC talk.</summary>
+	[Collection("Engine")]
+	public class FieldTests
+	{
+		public FieldTests() { PlayerLoop.Reset(); }
+
+		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001;
+
+		/// <summary>Into the field, once it runs (the pad is on).</summary>
+		static FieldTask Enter(string name, out MainStatus status)
+		{
+			status = FieldLogin.StartInField(name);
+			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+			FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
+			PlayerLoop.RunFrames(2);
+			return field;
+		}
+
+		/// <summary>A finger taps the screen where that point of the field shows.</summary>
+		static void Tap(FieldTask field, Vector3 world)
+		{
+			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
+			FieldLogin.Tap(new Vector2(screen.x, screen.y));
+		}
+
+		/// <summary>A monster of the zone, once its model is up.</summary>
+		static NPCCharacter Monster(FieldTask field, uint uMonster)
+		{
+			NPCCharacter found = null;
+			FieldLogin.RunUntil(() => (found = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == uMonster && n.IsLoadEnd() && !n.IsDead())) != null);
+			return found;
+		}
+
+		static bool Shown(string text)
+		{
+			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
+		}
+
+		/// <summary>
+		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
+		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
+		/// dead, gives its exp, counts in the monster library and drops its drop.xml item into the bag.
+		/// </summary>
+		[Fact]
+		public void TapsOnAMonsterFightItUntilItDiesAndDrops()
+		{
+			try
+			{
+				FieldTask field = Enter("Mona", out MainStatus status);
+				Character mona = FieldLogin.Server.m_Characters[GData.Self.Id];
+				NPCCharacter slime = Monster(field, SLIME);
+				Monster(field, WOLF);
+				Assert.Equal(2, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
+				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+
+				Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => target.nHP == 70);
+				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
+				Assert.Same(slime, FieldTask.m_FocusNPC);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 3);
+
+				for (int hp = 60; hp >= 0; hp -= 10)
+				{
+					Tap(field, slime.GetPosition());
+					FieldLogin.RunUntil(() => target.nHP == hp);
+				}
+				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
+				Assert.Null(FieldTask.m_FocusNPC);
+				Assert.Equal(1, GData.m_MonsterLibrary[1]);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
+				Assert.Equal(Character.MAX_HP - 7 * 3, mona.nHP);
+
+				// the body goes and the generator pops another
+				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
+				Monster(field, SLIME);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A Mage learns Fire Bolt, puts it on the first quick key, taps a slime and the key: the
+		/// cast is answered with its damage, its MP and OCP cost and its cooldown, which greys the key.
+		/// </summary>
+		[Fact]
+		public void ADamageSkillOnItsQuickKeyHitsTheTappedMonster()
+		{
+			try
+			{
+				FieldTask field = Enter("Sera", out MainStatus status);
+				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
+
+				// the skill window: Fire Bolt (the Mage's third group) takes the job point
+				status.OpenSkillWnd();
+				SkillWnd wnd = status.m_SkillWnd;
+				SkillButton bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
+				bolt.OnCheckMagic();
+				FieldLogin.Touch(wnd.m_AddButton);
+				FieldLogin.Touch(wnd.m_PointButton);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
+				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
+
+				// held, dragged over the first key and let go
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				PlayerLoop.RunFrames(2);
+				bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
+				bolt.OnButtonPress();
+				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
+				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
+				bolt.m_Button.OnInput(ref drag);
+				bolt.OnButtonReleaseOff();
+				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				PlayerLoop.RunFrames(2);
+
+				// a slime is tapped (focused, hit once), then the key
+				NPCCharacter slime = Monster(field, SLIME);
+				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+				Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => target.nHP == 70);
+				QuickWnd bar = status.m_QuickWnd1;
+				Assert.Equal("Unlit/Transparent Cutout", bar.m_QuickButton[0].renderer.material.shader.name);
+				FieldLogin.Touch(bar.m_QuickButton[0]);
+				FieldLogin.RunUntil(() => target.nHP == 0);
+				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == Character.MAX_MP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
+				Assert.True(GData.GetCooldownTime(4) > 0);
+				PlayerLoop.RunFrames(2);
+				Assert.Equal("FY/Cooldown", bar.m_QuickButton[0].renderer.material.shader.name);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The wolf strikes back hard: the second strike kills, the revive window opens with the
+		/// reborn map's name; its first button revives the player at the map's reborn spot.
+		/// </summary>
+		[Fact]
+		public void KilledByAMonsterThePlayerRevivesFromTheReviveWindow()
+		{
+			try
+			{
+				FieldTask field = Enter("Tam", out MainStatus status);
+				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
+				NPCCharacter wolf = Monster(field, WOLF);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 55);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
+				Assert.Equal(0, tam.nHP);
+				Assert.Equal("Revive in Starting Village", field.m_RebornWnd.m_RebornByMap.Text);
+
+				// a dead player's attack is not answered
+				Tap(field, wolf.GetPosition());
+				PlayerLoop.RunFrames(10);
+				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+
+				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);
+				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
+				tam.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(spot.pos.x, x);
+				Assert.Equal(spot.pos.y, y);
+				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - y) < 0.01f);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+		/// <summary>
+		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
+		/// every answer of its event, and the exit closes the talk.
+		/// </summary>
+		[Fact]
+		public void EachNpcTalksWithEveryAnswerShown()
+		{
+			try
+			{
+				FieldTask field = Enter("Ria", out MainStatus status);
+				foreach (byte cTag in new byte[] { 1, 2, 3, 4 })
+				{
+					_OBJECTDATA_ npc = _OBJECTDATA_.GetData(1, cTag);
+					_EVENTDATA_ talk = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+					Tap(field, new Vector3(npc.pos.x, 0, npc.pos.y));
+					FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+					PlayerLoop.RunFrame();
+					TalkWnd wnd = field.m_TalkWndObject.GetComponent<TalkWnd>();
+					EZUIButton speech = wnd.m_Msg.GetComponent<EZUIButton>();
+					Assert.Equal(talk.pSpeech, speech.Text);
+					FieldLogin.Touch(speech);
+					MonoBehaviour[] answers = { wnd.m_Select1, wnd.m_Select2, wnd.m_Select3 };
+					for (int i = 0; i < answers.Length; i++)
+					{
+						Assert.Equal(!string.IsNullOrEmpty(talk.pSelect[i]), answers[i].gameObject.activeSelf);
+						if (answers[i].gameObject.activeSelf) Assert.Equal(talk.pSelect[i], ((EZUIButton)answers[i]).Text);
+					}
+					Assert.True(wnd.m_ExitBtn.activeSelf);
+					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<EZUIButton>());
+					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+				}
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The settings window's second channel button takes the character to channel 2 of its map,
+		/// where it stands where it stood; the field comes back up there.
+		/// </summary>
+		[Fact]
+		public void AChannelButtonChangesTheChannelAndKeepsTheMap()
+		{
+			try
+			{
+				FieldTask field = Enter("Lio", out MainStatus status);
+				Character lio = FieldLogin.Server.m_Characters[GData.Self.Id];
+				lio.GetPosition(DateTime.Now, out float x, out float y);
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				UIRadioBtn second = status.m_SystemWnd.m_Shunt[1];
+				Assert.Equal("Channel 2", second.Text);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(second);
+				FieldLogin.RunUntil(() => lio.cChannel == 2);
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd() && FieldLogin.Server.m_MapSessions.Count == 1, 15000);
+				Assert.Equal(1u, lio.uZone);
+				Assert.Equal(1u, GData.PlayerParams.ulMapID);
+				lio.GetPosition(DateTime.Now, out float x2, out float y2);
+				Assert.Equal(x, x2);
+				Assert.Equal(y, y2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The village's portal stands where its collider row says; a tap on the ground there walks
+		/// the character into it, which takes it to the Green Field at the spot of the portal back,
+		/// among that field's monsters.
+		/// </summary>
+		[Fact]
+		public void AWalkIntoThePortalChangesTheMap()
+		{
+			try
+			{
+				FieldTask field = Enter("Kai", out MainStatus status);
+				Character kai = FieldLogin.Server.m_Characters[GData.Self.Id];
+				_OBJECTDATA_ portal = _OBJECTDATA_.GetData(1, 7);
+				Vector3 at = new Vector3(portal.pos.x, 0, portal.pos.y);
+				FieldLogin.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => ((GameObject)o).name.StartsWith("80101") && ((GameObject)o).transform.position == at));
+
+				Tap(field, at);
+				FieldLogin.RunUntil(() => kai.uZone == 5);
+				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
+				_OBJECTDATA_ back = _OBJECTDATA_.GetData(5, 2);
+				kai.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(back.pos.x, x);
+				Assert.Equal(back.pos.y, y);
+				Monster((FieldTask)GData.GetTask(TaskType.FieldTask), SLIME);
+				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 5));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -131,6 +131,39 @@ namespace Tests
 			finally { FieldLogin.Stop(); }
 		}
 
+		/// <summary>The system notes the chat holds.</summary>
+		static System.Collections.Generic.IEnumerable<string> Notes()
+		{
+			return GData.ChatGUIController.ChatObject.chatDataList.Cast<Solleren.Data.ChatInfo>().Select(i => i.main);
+		}
+
+		/// <summary>
+		/// The V item window from the menu: the draw of a V item asks for its code in a text field dialog; the code typed
+		/// and OK tapped, the server answers that it knows no such code. The event items' draw answers that there is none.
+		/// </summary>
+		[Fact]
+		public void VItemWindowDrawsByCodeAndEvent()
+		{
+			try
+			{
+				Enter("Vio");
+				MainStatus status = Field.m_StatusObject;
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
+				FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
+				CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
+				Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
+				dialog.m_Field.Text = "ABC123";
+				FieldLogin.Touch(dialog.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => Notes().Contains("Unknown code: ABC123"));
+
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => Notes().Contains("There is no event item to draw."));
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
 		/// <summary>The shop's list line of that item: tapped, then its buy command; the slider dragged to nCount of its range (all when -1).</summary>
 		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount)
 		{

@@ -1,9 +1,10 @@
 // Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
 // slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
 // commands (use/equip, swap, sort, delete, which sells while a shop is open; a medicine's use is
-// noted; a change of what is worn is pushed to the zone), refining and gem embedding, the NPC shop
-// (shop.xml: buy with gold) and the bank (in/out). Each change goes to the client as M2Cc_PushItems with PushItem's
-// update/delete values.
+// noted; a change of what is worn is pushed to the zone), refining and gem embedding, the V item
+// window's draws (the invite gifts as event items; no reward items or V item codes are issued
+// here), the NPC shop (shop.xml: buy with gold) and the bank (in/out). Each change goes to the
+// client as M2Cc_PushItems with PushItem's update/delete values.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -50,6 +51,10 @@ namespace GameServerStandIn
 
 	public partial class Account
 	{
+		/// <summary>The account whose invite code this one entered (null: none).</summary>
+		public Account Inviter;
+		/// <summary>The invite gifts (invite_gift.xml ids) this account has drawn.</summary>
+		public HashSet<uint> m_DrawnGifts = new HashSet<uint>();
 		/// <summary>Bank slots for items, from slot 3 on.</summary>
 		public const int BANK_SLOTS = 30;
 		/// <summary>The account's bank by slot (ITEM_ACCOUNTSTORAGE).</summary>
@@ -123,6 +128,16 @@ namespace GameServerStandIn
 					break;
 				case ProtocolID.RequestBankActive:
 					BankActive(Read<RequestBankActive>(body), pushes);
+					break;
+				case ProtocolID.C2M_DrawEventItem:
+					DrawInviteGifts(pushes);
+					break;
+				case ProtocolID.C2M_DrawRItem:
+					Note("There is no reward item to draw.");
+					break;
+				case ProtocolID.C2M_DrawVItem:
+					// no V item code is issued here (they come with purchases outside the game)
+					Note("Unknown code: " + Read<C2M_DrawVItem>(body).pVItemID);
 					break;
 				case ProtocolID.RequestRefine:
 					Refine(Read<RequestRefine>(body), pushes);
@@ -308,6 +323,34 @@ namespace GameServerStandIn
 			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
 			Send(push);
 			foreach (Session other in ZoneSessions()) other.Send(push);
+		}
+
+		/// <summary>A system note to the player (string 801 shows its one argument).</summary>
+		private void Note(string pText)
+		{
+			Send(new ResponseNote() { uNoteID = 801, type = (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_SYSTEM, Params = new string[] { pText } });
+		}
+
+		/// <summary>
+		/// The event items: the invite gifts (invite_gift.xml) for the number of accounts that entered this
+		/// account's invite code, each drawn once, into the bag.
+		/// </summary>
+		private void DrawInviteGifts(List<PushItem> pushes)
+		{
+			Account account = m_Server.FindByCharacter(m_Character.uID);
+			int nInvited = 0;
+			foreach (Account other in m_Server.m_Accounts.Values) if (other.Inviter == account) nInvited++;
+			int nDrawn = 0;
+			foreach (_INVITEGIFTDATA_ gift in _GAMEDATA_<_INVITEGIFTDATA_>.RangeData(0, uint.MaxValue))
+			{
+				if (gift.uNumber > nInvited || account.m_DrawnGifts.Contains(gift.id)) continue;
+				account.m_DrawnGifts.Add(gift.id);
+				nDrawn++;
+				for (int i = 0; i < _INVITEGIFTDATA_.GIFT_NUM; i++)
+					if (gift.uGiftItem[i] != 0)
+						Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, gift.uGiftItem[i], gift.uGiftNum[i], pushes);
+			}
+			Note(nDrawn == 0 ? "There is no event item to draw." : "Event items drawn: " + nDrawn);
 		}
 
 		/// <summary>

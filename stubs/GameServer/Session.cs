@@ -258,6 +258,7 @@ namespace GameServerStandIn
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
 							{
 								m_Account.bInvited = true;
+								m_Account.Inviter = inviter;
 								cReturn = 1;
 							}
 						}

@@ -28,10 +28,10 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ref");
-				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 4) != null);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 6) != null);
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 5).GetComponent<EZUIButton>());
 				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
 				Assert.True(bag.m_ItemInfoWnd.m_RefineButton.gameObject.activeInHierarchy);
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);
@@ -41,15 +41,15 @@ namespace Tests
 
 				// the sword and the stone tapped put into the window
 				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 5).GetComponent<EZUIButton>());
 				Assert.Equal("Refine", refine.m_RefineButton.Text);
 				Assert.Equal("535 G", refine.m_displayPrice.Text);
 				FieldLogin.Touch(refine.m_RefineButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG).GetParam_Equip_Refine() == 1);
 				Assert.Equal(465u, ItemWnd.GetItemTotalCount(GOLD));
-				Assert.Null(ItemWnd.GetItemBySlot(BAG + 3));
+				Assert.Null(ItemWnd.GetItemBySlot(BAG + 5));
 
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 4).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 6).GetComponent<EZUIButton>());
 				Assert.Equal("Embed", refine.m_RefineButton.Text);
 				FieldLogin.Touch(refine.m_RefineButton);
 				Assert.True(bag.m_ItemMsgWnd.gameObject.activeInHierarchy);

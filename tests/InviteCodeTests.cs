@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using GameServerStandIn;
+using Solleren.Network;
+using Solleren.Network.Protocols;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class InviteCodeTests
+	{
+		public InviteCodeTests() { PlayerLoop.Reset(); }
+
+		const uint POTION = 30001001;
+
+		/// <summary>
+		/// The friend window's invite-code row shows the player's code; a new player enters it at
+		/// the title of another device. The gift page then counts one invited and offers its gift:
+		/// claimed, the gift's items come into the bag and the row shows it received.
+		/// </summary>
+		[Fact]
+		public void InviteCodeUsedGivesItsGift()
+		{
+			TcpEndPoint other = new TcpEndPoint();
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ivy");
+				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
+				FriendGroupWnd friends = status.m_FriendGroupWnd;
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count > 0);
+				FieldLogin.Touch((UIListItem)friends.m_FirendGroupList.GetItem(0));
+				InviteCodeWnd invite = friends.m_InviteCodeWnd;
+				Assert.True(invite.m_Page[0].activeInHierarchy);
+				PlayerLoop.RunFrame();
+				string pCode = invite.m_CodeField.Text;
+				Assert.NotEqual(string.Empty, pCode);
+
+				// the new player's device: its login, then the code typed on its title's invite page
+				List<byte[]> received = new List<byte[]>();
+				other.BinaryReceived += (s, e) => received.Add(e.binary);
+				bool bConnected = false;
+				other.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
+				other.StartConnect(GameServer.HOST, FieldLogin.Server.LoginPort, 5000);
+				FieldLogin.RunUntil(() => { other.Think(); return bConnected; });
+				other.SendProtocol(new RequestLogin() { pAccount = "newcomer", pPwd = "pw" });
+				other.SendProtocol(new C2E_InputInviteCode() { pInvitedCode = pCode });
+				FieldLogin.RunUntil(() => { other.Think(); return received.Exists(b => ProtocolBase.UnpackProtocolID(b) == ProtocolID.E2C_InputInviteCode); });
+
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => invite.m_Page[1].activeInHierarchy && invite.m_uNumber == 1);
+				InviteCodeGift gift = invite.m_GiftList.GetItem(0).gameObject.GetComponent<InviteCodeGift>();
+				Assert.Equal("1 invited", gift.m_Condition.Text);
+				Assert.Equal("Red Potion", gift.m_ItemName[0].Text);
+				Assert.Equal("Claim", gift.m_GetGiftBtn.Text);
+
+				uint uPotions = ItemWnd.GetItemTotalCount(POTION);
+				FieldLogin.Touch(gift.m_GetGiftBtn);
+				FieldLogin.RunUntil(() => gift.m_GetGiftBtn.Text == "Received");
+				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
+			}
+			finally
+			{
+				other.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using GameServerStandIn;
+using Solleren.FieldTasks;
 using Solleren.Network;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +65,46 @@ namespace Tests
 			finally
 			{
 				other.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A player in the Green Field invites the player, who stands in the village, to a party;
+		/// accepted, the leader's ask to come over shows; a tap on it takes the player to the
+		/// leader's map, where it is in the party again.
+		/// </summary>
+		[Fact]
+		public void PartyLeaderInAnotherMapAsksTheMemberOver()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ola");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				uint uBo = bo.m_Character.uID;
+				bo.Send(new CMD_ChangeMapByClient() { uMapID = 5 });
+				bo.WaitFor(ProtocolID.PRT_ChangeMap);
+				bo.Send(new RequestRelogin() { login_id = uBo });
+				bo.WaitFor(ProtocolID.ResponseRelogin);
+				bo.Send(new CMD_RequestTargetActionByName() { cType = (byte)CMD_RequestTargetActionByName.ACTIONTYPE.GROUP_INVITE, pTargetName = "Ola" });
+
+				CommonWnd question = null;
+				FieldLogin.RunUntil(() => (question = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>()) != null);
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				ExInviteCollection ask = status.m_ExInviteWnd;
+				FieldLogin.RunUntil(() => ask.gameObject.activeInHierarchy);
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(ask.GetComponent<EZUIButton>());
+
+				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
+				GroupWnd group = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_GroupWnd;
+				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(uBo));
+				Assert.False(GroupWnd.g_bLeader);
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

@@ -391,6 +391,7 @@ namespace GameServerStandIn
 					SendTalkables();
 					SendMonsters();
 					SendPortals();
+					RejoinParty();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -445,6 +446,7 @@ namespace GameServerStandIn
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
 						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
 						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
+						if (cResponse == 1 && m_Party != null) AskToGoToLeader();
 						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;

@@ -51,10 +51,6 @@ namespace GameServerStandIn
 
 	public partial class Account
 	{
-		/// <summary>The account whose invite code this one entered (null: none).</summary>
-		public Account Inviter;
-		/// <summary>The invite gifts (invite_gift.xml ids) this account has drawn.</summary>
-		public HashSet<uint> m_DrawnGifts = new HashSet<uint>();
 		/// <summary>Bank slots for items, from slot 3 on.</summary>
 		public const int BANK_SLOTS = 30;
 		/// <summary>The account's bank by slot (ITEM_ACCOUNTSTORAGE).</summary>
@@ -340,13 +336,12 @@ namespace GameServerStandIn
 		private void DrawInviteGifts(List<PushItem> pushes)
 		{
 			Account account = m_Server.FindByCharacter(m_Character.uID);
-			int nInvited = 0;
-			foreach (Account other in m_Server.m_Accounts.Values) if (other.Inviter == account) nInvited++;
+			uint nInvited = InvitedBy(account);
 			int nDrawn = 0;
 			foreach (_INVITEGIFTDATA_ gift in _GAMEDATA_<_INVITEGIFTDATA_>.RangeData(0, uint.MaxValue))
 			{
-				if (gift.uNumber > nInvited || account.m_DrawnGifts.Contains(gift.id)) continue;
-				account.m_DrawnGifts.Add(gift.id);
+				if (gift.uNumber > nInvited || account.m_InviteGifts.Contains(gift.uNumber)) continue;
+				account.m_InviteGifts.Add(gift.uNumber);
 				nDrawn++;
 				for (int i = 0; i < _INVITEGIFTDATA_.GIFT_NUM; i++)
 					if (gift.uGiftItem[i] != 0)

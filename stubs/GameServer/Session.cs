@@ -258,7 +258,7 @@ namespace GameServerStandIn
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
 							{
 								m_Account.bInvited = true;
-								m_Account.Inviter = inviter;
+								m_Account.m_Inviter = inviter;
 								cReturn = 1;
 							}
 						}
@@ -391,6 +391,7 @@ namespace GameServerStandIn
 					SendTalkables();
 					SendMonsters();
 					SendPortals();
+					RejoinParty();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -445,6 +446,7 @@ namespace GameServerStandIn
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
 						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
 						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
+						if (cResponse == 1 && m_Party != null) AskToGoToLeader();
 						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -493,7 +495,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleInvite };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.

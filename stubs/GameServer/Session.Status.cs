@@ -18,7 +18,7 @@ namespace GameServerStandIn
 		/// </summary>
 		public byte cUIFlag = (byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Map | MainStatus.MainUI.Recommend);
 		/// <summary>Points not yet put into the stats; none come with a level-up, as no table of the game gives a number a level.</summary>
-		public ushort uBasicPoint;
+		public ushort uBasicPoint = START_BASIC_POINT;
 		/// <summary>Points put into STR, VIT, INT, FAI, DEX and AGI (ePP_INDEX order).</summary>
 		public byte[] m_cBasic = new byte[6];
 

@@ -1,0 +1,78 @@
+using GameServerStandIn;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	[Collection("Engine")]
+	public class GrowthTests
+	{
+		public GrowthTests() { PlayerLoop.Reset(); }
+
+		/// <summary>Taps the button at that path of the window; the frame after it runs.</summary>
+		static void Tap(Component wnd, string path)
+		{
+			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// The attribute window's point page: the character's points go on STR and VIT by the +
+		/// buttons, a further + finds none left, OK sends them; the server keeps them and the
+		/// totals and the points left come back.
+		/// </summary>
+		[Fact]
+		public void PointsGoOnTwoAttributesUntilNoneIsLeft()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Atlas");
+				Character atlas = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+				AttribWnd wnd = status.n_AttribWnd;
+				PlayerLoop.RunFrames(3);
+				Assert.Equal("3", wnd.m_BtnPoint.Text);
+				int nStr = int.Parse(wnd.TotalSTR.Text), nVit = int.Parse(wnd.TotalVIT.Text);
+				Tap(wnd, "BtnPoint");
+				Assert.True(wnd.m_PointPage.activeSelf);
+				Tap(wnd, "m_PointPage/AddSTR");
+				Tap(wnd, "m_PointPage/AddSTR");
+				Tap(wnd, "m_PointPage/AddVIT");
+				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
+				Tap(wnd, "m_PointPage/AddINT");
+				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
+				Assert.Equal("+0", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				FieldLogin.Touch(wnd.m_BtnOK);
+				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == (nStr + 2).ToString());
+				Assert.Equal((nVit + 1).ToString(), wnd.TotalVIT.Text);
+				Assert.Equal(0, atlas.uBasicPoint);
+				Assert.Equal(0u, GData.PlayerParams.m_uBasicPoint);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>The subset window's third button takes the character to subset 3 of its map.</summary>
+		[Fact]
+		public void TheSubsetWindowMovesToASubsetOfTheMap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Subi");
+				Character subi = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenSubsetWnd");
+				Tap(status.m_SubsetWnd, "Button3");
+				FieldLogin.RunUntil(() => subi.cChannel == 3);
+				FieldLogin.RunUntil(() => GData.Self != null && GData.Self.IsLoadEnd() && FieldLogin.Server.m_MapSessions.Count == 1, 15000);
+				Assert.Equal(1u, subi.uZone);
+				Assert.False(status.m_SubsetWnd.gameObject.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	}
+}

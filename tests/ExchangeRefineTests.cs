@@ -91,7 +91,7 @@ namespace Tests
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
 				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
-				slider.Value = 1f / slider.TotalContainer;
+				FieldLogin.DragKnob(slider, 1f / slider.TotalContainer);
 				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
 
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);

@@ -48,6 +48,23 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The slider's knob taken and dragged to that value along the slider's width (its view gives
+		/// the width). A frame runs before, as the knob is there once the slider has started, and
+		/// after, as the slider calls its method later, before the user's next tap.
+		/// </summary>
+		public static void DragKnob(EZUISlider slider, float value)
+		{
+			PlayerLoop.RunFrame();
+			UIScrollKnob knob = slider.GetComponentInChildren<UIScrollKnob>();
+			Vector3 at = slider.transform.TransformPoint(new Vector3((value - 0.5f) * slider.width, 0, 0));
+			POINTER_INFO ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = new Ray(knob.transform.position - slider.transform.forward * 5, slider.transform.forward) };
+			knob.OnInput(ref ptr);
+			ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(at - slider.transform.forward * 5, slider.transform.forward) };
+			knob.OnInput(ref ptr);
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
 		/// Fingers on the screen, played into the device's Input: put down at from[i], slid to to[i]
 		/// over the given frames, then lifted; the game's own Update code reads them.
 		/// </summary>

@@ -89,7 +89,7 @@ namespace Tests
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
 				TapShown(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
-				slider.Value = 0f;	// the knob dragged down to one
+				FieldLogin.DragKnob(slider, 0f);	// down to one
 				Assert.Equal(1, slider.CurrentNumberValue);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
@@ -172,7 +172,7 @@ namespace Tests
 			FieldLogin.Touch(line.m_ItemButton);
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
-			slider.Value = nCount < 0 ? 1f : (float)nCount / slider.TotalContainer;	// the knob dragged
+			FieldLogin.DragKnob(slider, nCount < 0 ? 1f : (float)nCount / slider.TotalContainer);
 			TapShown(store.m_Confirm.m_BuyButton);
 		}
 
@@ -206,7 +206,7 @@ namespace Tests
 				ItemWnd bag = status.m_ItemWnd;
 				TapSlot(bag, BAG + 2);
 				TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
-				bag.m_ItemSellSlider.m_Slider.Value = 0f;
+				FieldLogin.DragKnob(bag.m_ItemSellSlider.m_Slider, 0f);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 2);
 				FieldLogin.RunUntil(() => store.m_SelfMoney.GetComponent<SpriteText>().Text == "2G");
@@ -252,12 +252,12 @@ namespace Tests
 				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
 				TapShown(bank.m_StorageCashButton);
 				UISliderEx slider = bank.m_BankConfirmWnd.m_Slider;
-				slider.Value = (300f - slider.SmallValue) / slider.TotalContainer;
+				FieldLogin.DragKnob(slider, (300f - slider.SmallValue) / slider.TotalContainer);
 				Assert.Equal(300, slider.CurrentNumberValue);
 				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
 				TapShown(bank.m_StorageCashButton);
-				slider.Value = (-100f - slider.SmallValue) / slider.TotalContainer;
+				FieldLogin.DragKnob(slider, (-100f - slider.SmallValue) / slider.TotalContainer);
 				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
 			}

@@ -1,7 +1,9 @@
 using System.Linq;
+using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
@@ -14,24 +16,29 @@ namespace Tests
 		public PartyTests() { PlayerLoop.Reset(); }
 
 		/// <summary>
-		/// The player invites another player of the map to a party from the target menu; once it
-		/// accepts, the group window shows it as a partner row under the player's lead; when it
-		/// leaves, the row is gone.
+		/// The player taps another player's avatar on the screen and invites it to a party from the
+		/// target window; once it accepts, the group window shows it as a partner row under the
+		/// player's lead. The row's commands promote it to lead, then the player leaves: the
+		/// party of two is over.
 		/// </summary>
 		[Fact]
-		public void PlayerInvitesAPartnerWhoJoinsAndLeaves()
+		public void PlayerInvitesAPartnerPromotesItAndLeaves()
 		{
 			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
-				FieldLogin.Start();
-				FieldLogin.EnterField("Ann");
-				MainStatus status = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject;
+				MainStatus status = FieldLogin.StartInField("Ann");
+				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 				GroupWnd group = status.m_GroupWnd;
 				bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
-				status.ShowTargetPlayerWnd(uBo, "Bo");
+				// the other player walks off the spot where both came in, then is tapped
+				bo.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
+				NPCCharacter avatar = null;
+				FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uBo) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
+				FieldLogin.Tap(field.FieldCamera.camera.WorldToScreenPoint(avatar.GetPosition()));
+				Assert.True(status.m_TargetPlayerWnd.activeSelf);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
@@ -44,10 +51,17 @@ namespace Tests
 				Assert.False(row.m_Leader.activeSelf);
 				Assert.True(GroupWnd.g_bLeader);
 
-				bo.Send(new CMD_GroupCommand() { cType = ENCMD_GroupCommand.SERVANT_KICK, uFromLoginID = uBo, uTargetLoginID = uBo });
+				FieldLogin.Touch(row.m_PartnerBtn);
+				Assert.True(row.m_Kick_Promote.activeSelf);
+				FieldLogin.Touch(row.m_Kick_Promote.transform.Find("BtnPromote").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !GroupWnd.g_bLeader && group.m_uLeaderLoginID == uBo);
+
+				FieldLogin.Touch(row.m_PartnerBtn);
+				Assert.True(row.m_Leave.activeSelf);
+				FieldLogin.Touch(row.m_Leave.transform.Find("BtnLeave").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => group.m_PartnerList.Count == 0);
 				Assert.Empty(group.m_Partners);
-				Assert.Null(FieldLogin.Server.m_MapSessions.First().m_Party);
+				Assert.All(FieldLogin.Server.m_MapSessions, session => Assert.Null(session.m_Party));
 			}
 			finally
 			{

@@ -157,8 +157,12 @@ namespace Tests
 			{
 				lock (FieldLogin.Server.m_Lock)
 				{
+					// made as the creation page makes the player's own: the same job and looks
+					Character first = FieldLogin.Server.m_Characters.Values.First();
 					m_Character = FieldLogin.Server.NewCharacter();
 					m_Character.pName = pName;
+					m_Character.cJob = first.cJob;
+					m_Character.aAvaBase = (uint[])first.aAvaBase.Clone();
 					FieldLogin.Server.m_Entries.Add(m_Character.uID);
 				}
 				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };
@@ -168,6 +172,8 @@ namespace Tests
 				FieldLogin.RunUntil(() => { m_End.Think(); return bConnected; });
 				Send(new RequestMapLogin() { login_id = m_Character.uID });
 				WaitFor(ProtocolID.ResponseMapLogin);
+				// its field is up: the others of the zone see it
+				Send(new SendInitializedField());
 			}
 
 			public void Send(ProtocolBase protocol)

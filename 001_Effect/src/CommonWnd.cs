@@ -32,7 +32,8 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_CACHE_PASSWORD_TRADE = 9,
         REQUEST_TYPE_UNHAND = 10,
         REQUEST_TYPE_UNTAMERINVITE = 11,
-        REQUEST_TYPE_PET_REBORN = 12,
+        // the pet's rebirth question sends its prepared protocol on OK, as the relation's end does
+        REQUEST_TYPE_PET_REBORN = REQUEST_TYPE_UNTAMERINVITE,
         REQUEST_TYPE_FRIEND = 2,
         REQUEST_TYPE_FRIENDDEL = 21,
         REQUEST_TYPE_FRIENDADD = 22,
@@ -254,7 +255,6 @@ public class CommonWnd : MonoBehaviour
                 });
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_UNTAMERINVITE://解除關係
-            case REQUEST_TYPE.REQUEST_TYPE_PET_REBORN:
             {
                 if( m_protocol != null )
                 {

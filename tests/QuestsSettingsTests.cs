@@ -47,6 +47,15 @@ namespace Tests
 				TalkTo(field, 2);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
 
+				// the quest window, from the menu, shows it with its goal met
+				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
+				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+				FieldLogin.OpenFromMenu(field.m_StatusObject, "OpenQuestWnd");
+				QuestWnd wnd = field.m_StatusObject.m_QuestWnd;
+				QuestButton row = System.Array.Find(wnd.GetComponentsInChildren<QuestButton>(true), b => b.m_cType == (byte)QuestButton.QuestButtonType.Quest && b.m_nParam1 == 102);
+				FieldLogin.Touch(row.m_QuestItem);
+				Assert.Equal("Greet the Guard", wnd.m_QuestInfoItem.Text);
+
 				Pick(Quests(TalkTo(field, 1)), 102);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 2);
 				FieldLogin.RunUntil(() => GData.PlayerParams.Exp == 20L);

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using Solleren.Network;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -128,6 +130,50 @@ namespace Tests
 			finally
 			{
 				if (rin != null) rin.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// Another account enters the player's invite code at its title; the friend window's invite
+		/// row shows the code, its reward page the tier now reached, whose gift is taken into the bag.
+		/// </summary>
+		[Fact]
+		public void InviteCodeUsedByAnotherAccountGivesItsGift()
+		{
+			TcpEndPoint other = new TcpEndPoint();
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ivy");
+				string pCode = InviteCodeWnd.g_InviteCode;
+				uint uPotions = ItemWnd.GetItemTotalCount(30001001);
+
+				// the other account's title: its login, then the code typed on its invite page
+				List<ProtocolID> received = new List<ProtocolID>();
+				other.BinaryReceived += (o, e) => received.Add(ProtocolBase.UnpackProtocolID(e.binary));
+				other.StartConnect(GameServerStandIn.GameServer.HOST, FieldLogin.Server.LoginPort, 5000);
+				FieldLogin.RunUntil(() => { other.Think(); return other.SendProtocol(new RequestLogin() { pAccount = "bo", pPwd = "pw" }) == NetworkError.Success; });
+				FieldLogin.RunUntil(() => { other.Think(); return received.Contains(ProtocolID.ResponseLogin); });
+				other.SendProtocol(new C2E_InputInviteCode() { pInvitedCode = pCode });
+				FieldLogin.RunUntil(() => { other.Think(); return received.Contains(ProtocolID.E2C_InputInviteCode); });
+
+				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
+				FriendGroupWnd friends = status.m_FriendGroupWnd;
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count > 0);
+				FieldLogin.Touch(friends.m_FirendGroupList.GetItem(0).gameObject.GetComponent<UIListItem>());
+				InviteCodeWnd invite = friends.m_InviteCodeWnd;
+				PlayerLoop.RunFrame();
+				Assert.Equal(pCode, invite.m_CodeField.Text);
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<EZUIButton>());
+				InviteCodeGift tier = invite.m_GiftList.GetItem(0).gameObject.GetComponent<InviteCodeGift>();
+				FieldLogin.RunUntil(() => invite.m_Page[1].activeSelf && tier.m_GetGiftBtn.methodToInvoke == "OnGetGift");
+				FieldLogin.Touch(tier.m_GetGiftBtn);
+				FieldLogin.RunUntil(() => tier.m_GetGiftBtn.Text == "Taken");
+				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(30001001));
+			}
+			finally
+			{
+				other.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

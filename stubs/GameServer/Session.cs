@@ -258,6 +258,7 @@ namespace GameServerStandIn
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
 							{
 								m_Account.bInvited = true;
+								inviter.uInvitees++;
 								cReturn = 1;
 							}
 						}
@@ -492,7 +493,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleInvite };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.

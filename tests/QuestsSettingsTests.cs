@@ -48,7 +48,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
 
 				// the quest window, from the menu, shows it with its goal met
-				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				FieldLogin.OpenFromMenu(field.m_StatusObject, "OpenQuestWnd");
 				QuestWnd wnd = field.m_StatusObject.m_QuestWnd;

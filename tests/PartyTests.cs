@@ -69,5 +69,45 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+
+		/// <summary>
+		/// A player in another map invites the player to its party, who accepts in the invitation's
+		/// dialog; the new leader's call to come over shows as an invitation from afar, whose tap
+		/// takes the player to the leader's map, still in the party.
+		/// </summary>
+		[Fact]
+		public void LeaderInAnotherMapCallsTheNewPartnerOver()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ann");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				// the other player goes to the Green Field (stage 5) and comes back into the map there
+				bo.Send(new CMD_ChangeMapByClient() { uMapID = 5 });
+				bo.WaitFor(ProtocolID.PRT_ChangeMap);
+				bo.Send(new RequestRelogin() { login_id = bo.m_Character.uID });
+				bo.WaitFor(ProtocolID.ResponseRelogin);
+				uint uAnn = FieldLogin.Server.m_Characters.Values.First(c => c.pName == "Ann").uID;
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = uAnn });
+
+				CommonWnd invite = null;
+				FieldLogin.RunUntil(() => (invite = System.Array.Find(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.m_Text.Text == "Bo invites you to a party.")) != null);
+				FieldLogin.Touch(invite.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => status.m_ExInviteWnd.gameObject.activeSelf && status.m_GroupWnd.m_uLeaderLoginID == bo.m_Character.uID);
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(status.m_ExInviteWnd.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID % 65536 == 5);
+				Assert.Equal(5u, FieldLogin.Server.m_Characters[uAnn].uZone);
+				// there, still in the party
+				GroupWnd group = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_GroupWnd;
+				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(bo.m_Character.uID));
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

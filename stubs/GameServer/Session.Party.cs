@@ -2,12 +2,20 @@
 // puts the invited player into the asker's party (a new one led by the asker); every member is told
 // the leader (PRT_GroupCommand promote) and each other member's PARTNER_DATA. CMD_GroupCommand
 // kicks (a member leaving kicks itself; others only the leader may kick) or promotes (leader only).
+// A member in another map than the leader's is asked over (PRT_RequestPushExInvite); accepting
+// (CMD_ResponsePushExInvite) takes it to the leader's map.
 using System.Collections.Generic;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 
 namespace GameServerStandIn
 {
+	public partial class GameServer
+	{
+		/// <summary>Parties of characters on their way to the leader's map, by character id.</summary>
+		public readonly Dictionary<uint, Session.Party> m_Rejoining = new Dictionary<uint, Session.Party>();
+	}
+
 	public partial class Session
 	{
 		public sealed class Party
@@ -34,6 +42,23 @@ namespace GameServerStandIn
 
 		private bool HandleParty(ProtocolID id, byte[] body)
 		{
+			if (id == ProtocolID.CMD_ResponsePushExInvite)
+			{
+				// An accepted call to the leader takes the member to the leader's map, while the
+				// leader is there.
+				CMD_ResponsePushExInvite answer = Read<CMD_ResponsePushExInvite>(body);
+				if (answer.bAccept && m_Party != null && m_Party.m_Leader.m_Character != null && m_Party.m_Leader.m_Character.uZone == answer.uMapID && m_Character.uZone != answer.uMapID)
+				{
+					float fX, fY;
+					m_Party.m_Leader.m_Character.GetPosition(System.DateTime.Now, out fX, out fY);
+					// the party waits for the character's login in the new map (RejoinParty)
+					m_Server.m_Rejoining[m_Character.uID] = m_Party;
+					m_Party.m_Members.Remove(this);
+					m_Party = null;
+					ChangeMap(answer.uMapID, fX, fY);
+				}
+				return true;
+			}
 			if (id != ProtocolID.CMD_GroupCommand) return false;
 			CMD_GroupCommand req = Read<CMD_GroupCommand>(body);
 			Party party = m_Party;
@@ -47,6 +72,18 @@ namespace GameServerStandIn
 				SendPartyChanged(party);
 			}
 			return true;
+		}
+
+		/// <summary>A character that went to its leader's map is back in its party once its field is up there.</summary>
+		private void RejoinParty()
+		{
+			Party party;
+			if (!m_Server.m_Rejoining.TryGetValue(m_Character.uID, out party)) return;
+			m_Server.m_Rejoining.Remove(m_Character.uID);
+			if (!party.m_Members.Contains(party.m_Leader)) return;
+			m_Party = party;
+			party.m_Members.Add(this);
+			SendPartyChanged(party);
 		}
 
 		/// <summary>
@@ -66,7 +103,7 @@ namespace GameServerStandIn
 				last.Send(new PRT_GroupCommand() { cType = ENCMD_GroupCommand.SERVANT_KICK, uFromLoginID = last.m_Character.uID, uTargetLoginID = last.m_Character.uID, pTargetName = last.m_Character.pName });
 				last.m_Party = null;
 			}
-			else if (party.m_Leader == this)
+			else if (party.m_Leader == this && party.m_Members.Count > 0)
 			{
 				party.m_Leader = party.m_Members[0];
 				SendPartyChanged(party);
@@ -82,6 +119,9 @@ namespace GameServerStandIn
 				member.Send(new PRT_GroupCommand() { cType = ENCMD_GroupCommand.SERVANT_PROMOTE, uFromLoginID = leader.uID, uTargetLoginID = leader.uID, pTargetName = leader.pName });
 				foreach (Session other in party.m_Members)
 					if (other != member) member.Send(PartnerData(other.m_Character));
+				// a member in another map is asked over to the leader's (ExInviteCollection)
+				if (member.m_Character.uZone != leader.uZone)
+					member.Send(new PRT_RequestPushExInvite() { nListIndex = 0, cInviteType = (byte)PRT_RequestPushExInvite.EXINVITETYPE.EXTYPE_ASKGOTOLEADER, uMapAreaID = leader.uZone, pInviterName = leader.pName, bClearWhenChangeMap = true });
 			}
 		}
 

@@ -389,6 +389,7 @@ namespace GameServerStandIn
 						other.Send(Pop(m_Character));
 					}
 					SendTalkables();
+					RejoinParty();
 					SendMonsters();
 					SendPortals();
 					break;

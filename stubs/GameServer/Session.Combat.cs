@@ -1,15 +1,19 @@
 // Stand-in for the game's map server, its fighting part: the monsters of a zone, popped from the
 // object.xml generators (type GEN: the monster in param1, how many at once in param3) at a point
 // within the row's range, with the HP of their monster.xml attributes. A normal attack
-// (RequestNormalAttack: the job's normal attack magic) or a cast (RequestCastTarget on a monster)
-// takes the attack of the attacker's job attributes, or the magic's damage, less the defence; the
-// zone sees PushCastTarget and PushHitTarget (a monster's current HP scaled to int.MaxValue, as
-// the field's HP bar reads it), the caster PushUpdateMP, PushUpdateOCP and PushCooldown from the
-// magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
+// (RequestNormalAttack: the job's normal attack magic) or a damage cast on a monster
+// (RequestCastTarget) or on a point (RequestCastPos: the monsters in the magic's circle) takes the
+// attack of the attacker's job attributes, or the magic's damage, less the defence; the zone sees
+// PushChargeTarget/PushChargePos (a magic with a charge time), PushCastTarget/PushCastPos,
+// PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
+// PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
+// from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
 // PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
-// the reborn item.
+// the reborn item; entering a zone whose stage revives elsewhere sends PushUpdateRebornMap. Also
+// here: channel change (the map and spot stay), portals (COLLIDER rows shown by PushCreateStatic;
+// a walk into one changes map) and the talk a quest's go-to booked (RequestTalkByTag).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -180,17 +184,24 @@ namespace GameServerStandIn
 						Monster monster = m_Server.m_Monsters.Find(m => m.uID == req.target);
 						if (monster == null) return false;
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
-						if (magic == null || monster.uZone != m_Character.uZone || monster.nHP <= 0 || m_Character.nHP <= 0
-							|| m_Character.MagicLevel(magic.uGroup) < magic.cLevel || m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
-							return true;
-						int nDamage = -HitValue(magic);
-						if (nDamage <= 0) return true;
-						m_Character.nMP -= magic.nCostMP;
-						m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
-						if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
-						if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
-						if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
-						Strike(monster, magic, nDamage);
+						if (monster.uZone == m_Character.uZone && monster.nHP > 0 && PayCast(magic))
+							Strike(monster, magic, -HitValue(magic));
+					}
+					return true;
+				case ProtocolID.RequestCastPos:
+					{
+						// A damage magic cast on a point hits the living monsters within its
+						// circle there.
+						RequestCastPos req = Read<RequestCastPos>(body);
+						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
+						if (!PayCast(magic)) return true;
+						if (magic.uChargeTime != 0)
+							SendZone(new PushChargePos() { id = m_Character.uID, time = (ushort)magic.uChargeTime, magic = magic.id, pos = req.pos });
+						SendZone(new PushCastPos() { id = m_Character.uID, time = 1000, magic = magic.id, pos = req.pos });
+						float fRange = magic.GetRange_TargetCircle_X();
+						foreach (Monster monster in m_Server.m_Monsters.FindAll(m => m.uZone == m_Character.uZone && m.nHP > 0))
+							if (req.pos.GetDistanceDouble(new Vector2D(monster.fX, monster.fY)) <= fRange * fRange)
+								Hit(monster, magic, -HitValue(magic));
 					}
 					return true;
 				case ProtocolID.RequestReborn:
@@ -208,20 +219,48 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The character's magic hits the monster for that attack less the monster's defence; a
-		/// living monster strikes back, a killed one pays and goes.
+		/// A damage magic the living character knows is cast: its MP and OCP are paid (PushUpdateMP,
+		/// PushUpdateOCP) and its cooldown starts (PushCooldown); false when it can't be.
 		/// </summary>
+		private bool PayCast(_MAGICDATA_ magic)
+		{
+			if (magic == null || m_Character.nHP <= 0 || HitValue(magic) >= 0 || m_Character.MagicLevel(magic.uGroup) < magic.cLevel
+				|| m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
+				return false;
+			m_Character.nMP -= magic.nCostMP;
+			m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
+			if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
+			if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
+			if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
+			return true;
+		}
+
+		/// <summary>The character casts its magic (charged first for its charge time) on the monster, which it hits.</summary>
 		private void Strike(Monster monster, _MAGICDATA_ magic, int nAttack)
+		{
+			if (magic.uChargeTime != 0)
+				SendZone(new PushChargeTarget() { id = m_Character.uID, time = (ushort)magic.uChargeTime, target = monster.uID, magic = magic.id });
+			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
+			Hit(monster, magic, nAttack);
+		}
+
+		/// <summary>
+		/// The character's magic hits the monster for that attack less the monster's defence, and
+		/// puts the buff the magic attaches on it (PushBuff); a living monster strikes back, a
+		/// killed one pays and goes.
+		/// </summary>
+		private void Hit(Monster monster, _MAGICDATA_ magic, int nAttack)
 		{
 			int nDefend = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.DEFEND);
 			int nDamage = Math.Max(1, nAttack - nDefend);
 			monster.nHP = Math.Max(0, monster.nHP - nDamage);
-			SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
 			SendZone(new PushHitTarget()
 			{
 				magic = magic.id, attacker = m_Character.uID, defender = monster.uID, type = (byte)PushHitTarget.Type.HP,
 				hitValue = -nDamage, currentValue = (int)((long)monster.nHP * int.MaxValue / monster.nMaxHP), hitIndex = 0
 			});
+			if (magic.uAttachBuff != 0 && monster.nHP > 0)
+				SendZone(new PushBuff() { target = monster.uID, magic = magic.uAttachBuff, time = magic.qAttachTime });
 			if (monster.nHP > 0) StrikeBack(monster);
 			else Killed(monster);
 		}

@@ -1,3 +1,4 @@
+using System.Linq;
 using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -13,9 +14,21 @@ namespace Tests
 		public PetsTests() { PlayerLoop.Reset(); }
 
 		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
-		const uint FOOD = 50002001;
+		const uint FOOD = 50002001, GOLD = 256;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
+
+		/// <summary>The bag (from the menu unless open), the whistle's slot tapped, then the use button; the info window.</summary>
+		static ItemInfoWnd UseWhistle(MainStatus status)
+		{
+			if (!status.m_ItemWnd.gameObject.activeInHierarchy) FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+			ItemWnd bag = status.m_ItemWnd;
+			FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 3) != null);
+			FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+			Assert.Equal("Wolf Whistle", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+			FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
+			return bag.m_ItemInfoWnd;
+		}
 
 		/// <summary>
 		/// The Wolf Whistle of the starting kit, used from the bag, summons the Little Wolf: its
@@ -28,12 +41,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Pia");
-				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
-				ItemWnd bag = status.m_ItemWnd;
-				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 3) != null);
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
-				Assert.Equal("Wolf Whistle", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
-				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
+				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null && status.m_GroupWnd.m_PetWnd != null);
 				uint uPet = GData.PetParams.id;
 				FieldLogin.RunUntil(() => Field.NPCObjectList.FindById(uPet) is NPCCharacter);
@@ -62,6 +70,59 @@ namespace Tests
 			{
 				FieldLogin.Stop();
 			}
+		}
+
+		/// <summary>
+		/// The pet fights for its owner (its AI as it comes, initiate): the wolf the player taps
+		/// strikes the pet back until it falls. The whistle then asks for its rebirth; confirmed,
+		/// its price is paid in gold and the pet comes out again in full health.
+		/// </summary>
+		[Fact]
+		public void PetFallenInAFightIsRevivedForGold()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Rex");
+				FieldTask field = Field;
+				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
+				UseWhistle(status);
+				FieldLogin.RunUntil(() => GData.PetParams != null);
+				// the bag closed again from the menu, the field in sight
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				Assert.False(status.m_ItemWnd.gameObject.activeInHierarchy);
+
+				NPCCharacter wolf = null;
+				FieldLogin.RunUntil(() => (wolf = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == 3 && n.IsLoadEnd())) != null);
+				// the wolf's attack 60 less the pet's defence 5
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => GData.PetParams.hp == 45);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => GData.PetParams == null);
+
+				ItemInfoWnd info = UseWhistle(status);
+				Assert.Equal("Revive", info.m_UseButton.Text);
+				CommonWnd question = null;
+				FieldLogin.RunUntil(() => (question = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>()) != null);
+				Assert.Equal("Revive the pet for 500 gold?", question.m_Text.Text);
+				uint uGold = ItemWnd.GetItemTotalCount(GOLD);
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == uGold - 500);
+
+				UseWhistle(status);
+				FieldLogin.RunUntil(() => GData.PetParams != null);
+				Assert.Equal(100, GData.PetParams.hp);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>A finger taps the screen where that point of the field shows.</summary>
+		static void Tap(FieldTask field, Vector3 world)
+		{
+			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
+			FieldLogin.Tap(new Vector2(screen.x, screen.y));
 		}
 	}
 }

@@ -222,7 +222,7 @@ namespace GameServerStandIn
 				magic = magic.id, attacker = m_Character.uID, defender = monster.uID, type = (byte)PushHitTarget.Type.HP,
 				hitValue = -nDamage, currentValue = (int)((long)monster.nHP * int.MaxValue / monster.nMaxHP), hitIndex = 0
 			});
-			if (monster.nHP > 0) StrikeBack(monster);
+			if (monster.nHP > 0 && !PetTakesStrike(monster)) StrikeBack(monster);
 			else Killed(monster);
 		}
 

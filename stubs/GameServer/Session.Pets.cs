@@ -5,8 +5,10 @@
 // owner, its model PushCharacterPetPop to the zone; the item stays in the bag), unless its HP is
 // gone; a pet food (ITEMTYPE_REPLETION) feeds the summoned pet by its typeparam1, RequestPetAI sets
 // its AI (each change is kept in the item and shown again); RequestHoldPet calls it back
-// (PushCharacterSelfPetDepop, its model leaves the zone). C2Mc_RequestPetReborn gives a pet item
-// without HP its health back for GetPetRebornPrice of its level in gold.
+// (PushCharacterSelfPetDepop, its model leaves the zone). A pet that fights (AI initiate or assist)
+// takes the strike back of the monster its owner hits, its attack less the pet's defence; at 0 HP
+// it goes back into its item. C2Mc_RequestPetReborn gives a pet item without HP its health back
+// for GetPetRebornPrice of its level in gold.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -99,6 +101,26 @@ namespace GameServerStandIn
 				default:
 					return false;
 			}
+		}
+
+		/// <summary>A pet that fights takes the living monster's strike back for its owner (true when it did).</summary>
+		private bool PetTakesStrike(Monster monster)
+		{
+			if (m_Pet == null || m_Pet.ai == PushCharacterSelfPetPop.PETAI_FOLLOW) return false;
+			int nAttack = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.ATTACK);
+			int nDamage = Math.Max(1, nAttack - m_Pet.defend);
+			m_Pet.hp = Math.Max(0, m_Pet.hp - nDamage);
+			m_PetItem.SetParam_Pet_HP(m_Pet.hp);
+			SendZone(new PushHitTarget()
+			{
+				// a strike without a magic of its own: no hurt effect to play
+				attacker = monster.uID, defender = m_Pet.id, type = (byte)PushHitTarget.Type.UNINTERRUPT_HP,
+				hitValue = -nDamage, currentValue = m_Pet.hp, hitIndex = 0
+			});
+			if (m_Pet.hp > 0) return true;
+			Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_PetItem) } });
+			HoldPet();
+			return true;
 		}
 
 		/// <summary>The summoned pet, as its item keeps it, to its owner.</summary>

@@ -18,13 +18,17 @@ using Solleren.Network.Protocols.Structure;
 
 namespace GameServerStandIn
 {
+	public partial class Character
+	{
+		/// <summary>The summoned pet (null none), which follows its owner from map to map, and the item that keeps it.</summary>
+		public PushCharacterSelfPetPop m_Pet;
+		public DB_ITEM_DATA m_PetItem;
+	}
+
 	public partial class Session
 	{
 		/// <summary>Pet instance ids, above the characters' and the monsters' ids.</summary>
 		private static uint s_uNextPet = 0x60000000;
-		/// <summary>The summoned pet (null none) and the item that keeps it.</summary>
-		private PushCharacterSelfPetPop m_Pet;
-		private DB_ITEM_DATA m_PetItem;
 
 		/// <summary>A new pet item's pet: level 1, full health, fed half way, fully loyal.</summary>
 		public static void NewPet(DB_ITEM_DATA item)
@@ -52,11 +56,11 @@ namespace GameServerStandIn
 						if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_REPLETION)
 						{
 							// food with no pet out stays in the bag
-							if (m_Pet == null) return true;
+							if (m_Character.m_Pet == null) return true;
 							List<PushItem> pushes = new List<PushItem>();
 							Take(m_Character.Pack(), item, 1, pushes);
-							m_PetItem.SetParam_Pet_Repletion((ushort)Math.Min(byte.MaxValue, m_PetItem.GetParam_Pet_Repletion() + data.GetRepletionAdd()));
-							pushes.Add(Update(m_PetItem));
+							m_Character.m_PetItem.SetParam_Pet_Repletion((ushort)Math.Min(byte.MaxValue, m_Character.m_PetItem.GetParam_Pet_Repletion() + data.GetRepletionAdd()));
+							pushes.Add(Update(m_Character.m_PetItem));
 							Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 							ShowPet();
 							return true;
@@ -64,24 +68,24 @@ namespace GameServerStandIn
 						if (data == null || data.cType != _ITEMDATA_.ITEMTYPE_PET) return false;
 						// a pet without HP waits for its rebirth
 						if (item.GetParam_Pet_HP() <= 0) return true;
-						if (m_Pet != null) HoldPet();
-						m_PetItem = item;
-						m_Pet = new PushCharacterSelfPetPop() { id = ++s_uNextPet, pet = (ushort)data.GetPetDataID(), item_unique_id = item.lUniqueID };
+						if (m_Character.m_Pet != null) HoldPet();
+						m_Character.m_PetItem = item;
+						m_Character.m_Pet = new PushCharacterSelfPetPop() { id = ++s_uNextPet, pet = (ushort)data.GetPetDataID(), item_unique_id = item.lUniqueID };
 						ShowPet();
-						SendZone(new PushCharacterPetPop() { id = m_Pet.id, pet = m_Pet.pet, mobility = MobilityOf(m_Character), buffdata = new SEND_BUFF_DATA[0] });
+						SendZone(PetPop());
 						return true;
 					}
 				case ProtocolID.RequestPetAI:
 					{
 						byte ai = Read<RequestPetAI>(body).ai;
-						if (m_Pet == null || ai > PushCharacterSelfPetPop.PETAI_FOLLOW) return true;
-						m_PetItem.SetParam_Pet_AI(ai);
-						Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_PetItem) } });
+						if (m_Character.m_Pet == null || ai > PushCharacterSelfPetPop.PETAI_FOLLOW) return true;
+						m_Character.m_PetItem.SetParam_Pet_AI(ai);
+						Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_Character.m_PetItem) } });
 						ShowPet();
 						return true;
 					}
 				case ProtocolID.RequestHoldPet:
-					if (m_Pet != null && Read<RequestHoldPet>(body).id == m_Pet.id) HoldPet();
+					if (m_Character.m_Pet != null && Read<RequestHoldPet>(body).id == m_Character.m_Pet.id) HoldPet();
 					return true;
 				case ProtocolID.C2Mc_RequestPetReborn:
 					{
@@ -106,48 +110,72 @@ namespace GameServerStandIn
 		/// <summary>A pet that fights takes the living monster's strike back for its owner (true when it did).</summary>
 		private bool PetTakesStrike(Monster monster)
 		{
-			if (m_Pet == null || m_Pet.ai == PushCharacterSelfPetPop.PETAI_FOLLOW) return false;
+			if (m_Character.m_Pet == null || m_Character.m_Pet.ai == PushCharacterSelfPetPop.PETAI_FOLLOW) return false;
 			int nAttack = monster.data.Attr == null ? 0 : monster.data.Attr.Get((uint)_ATTRIBDATA_.Index.ATTACK);
-			int nDamage = Math.Max(1, nAttack - m_Pet.defend);
-			m_Pet.hp = Math.Max(0, m_Pet.hp - nDamage);
-			m_PetItem.SetParam_Pet_HP(m_Pet.hp);
+			int nDamage = Math.Max(1, nAttack - m_Character.m_Pet.defend);
+			m_Character.m_Pet.hp = Math.Max(0, m_Character.m_Pet.hp - nDamage);
+			m_Character.m_PetItem.SetParam_Pet_HP(m_Character.m_Pet.hp);
 			SendZone(new PushHitTarget()
 			{
 				// a strike without a magic of its own: no hurt effect to play
-				attacker = monster.uID, defender = m_Pet.id, type = (byte)PushHitTarget.Type.UNINTERRUPT_HP,
-				hitValue = -nDamage, currentValue = m_Pet.hp, hitIndex = 0
+				attacker = monster.uID, defender = m_Character.m_Pet.id, type = (byte)PushHitTarget.Type.UNINTERRUPT_HP,
+				hitValue = -nDamage, currentValue = m_Character.m_Pet.hp, hitIndex = 0
 			});
-			if (m_Pet.hp > 0) return true;
-			Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_PetItem) } });
+			if (m_Character.m_Pet.hp > 0) return true;
+			Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_Character.m_PetItem) } });
 			HoldPet();
 			return true;
+		}
+
+		/// <summary>The pet's model, beside its owner.</summary>
+		private PushCharacterPetPop PetPop()
+		{
+			return new PushCharacterPetPop() { id = m_Character.m_Pet.id, pet = m_Character.m_Pet.pet, mobility = MobilityOf(m_Character), buffdata = new SEND_BUFF_DATA[0] };
+		}
+
+		/// <summary>The field is up: the pets of the zone show; the owner's pet came along (its window, its model).</summary>
+		private void SendPets()
+		{
+			foreach (Session other in ZoneSessions())
+				if (other.m_Character.m_Pet != null) Send(other.PetPop());
+			if (m_Character.m_Pet == null) return;
+			ShowPet();
+			SendZone(PetPop());
+		}
+
+		/// <summary>The owner leaves the zone (its pet with it): the others no longer see the pet.</summary>
+		private void PetLeavesZone()
+		{
+			if (m_Character.m_Pet == null) return;
+			foreach (Session other in ZoneSessions())
+				other.Send(new PushCharacterDepop() { id = m_Character.m_Pet.id, fadeout = true });
 		}
 
 		/// <summary>The summoned pet, as its item keeps it, to its owner.</summary>
 		private void ShowPet()
 		{
-			byte level = Math.Max((byte)1, m_PetItem.GetParam_Pet_Level());
-			m_Pet.level = level;
-			m_Pet.ai = m_PetItem.GetParam_Pet_AI();
-			m_Pet.exp = m_PetItem.GetParam_Pet_Exp();
-			m_Pet.hp = m_PetItem.GetParam_Pet_HP();
-			m_Pet.mp = m_PetItem.GetParam_Pet_MP();
-			m_Pet.max_hp = MaxHP(level);
-			m_Pet.max_mp = MaxMP(level);
-			m_Pet.attack = m_Pet.magic_attack = m_Pet.hit = (short)(10 * level);
-			m_Pet.defend = m_Pet.magic_defend = m_Pet.dodge = (short)(5 * level);
-			m_Pet.repletion = (byte)m_PetItem.GetParam_Pet_Repletion();
-			m_Pet.loyalty = m_PetItem.GetParam_Pet_Loyalty();
-			Send(m_Pet);
+			byte level = Math.Max((byte)1, m_Character.m_PetItem.GetParam_Pet_Level());
+			m_Character.m_Pet.level = level;
+			m_Character.m_Pet.ai = m_Character.m_PetItem.GetParam_Pet_AI();
+			m_Character.m_Pet.exp = m_Character.m_PetItem.GetParam_Pet_Exp();
+			m_Character.m_Pet.hp = m_Character.m_PetItem.GetParam_Pet_HP();
+			m_Character.m_Pet.mp = m_Character.m_PetItem.GetParam_Pet_MP();
+			m_Character.m_Pet.max_hp = MaxHP(level);
+			m_Character.m_Pet.max_mp = MaxMP(level);
+			m_Character.m_Pet.attack = m_Character.m_Pet.magic_attack = m_Character.m_Pet.hit = (short)(10 * level);
+			m_Character.m_Pet.defend = m_Character.m_Pet.magic_defend = m_Character.m_Pet.dodge = (short)(5 * level);
+			m_Character.m_Pet.repletion = (byte)m_Character.m_PetItem.GetParam_Pet_Repletion();
+			m_Character.m_Pet.loyalty = m_Character.m_PetItem.GetParam_Pet_Loyalty();
+			Send(m_Character.m_Pet);
 		}
 
 		/// <summary>The pet goes back into its item: away from its owner's windows and from the zone.</summary>
 		private void HoldPet()
 		{
 			Send(new PushCharacterSelfPetDepop());
-			SendZone(new PushCharacterDepop() { id = m_Pet.id, fadeout = true });
-			m_Pet = null;
-			m_PetItem = null;
+			SendZone(new PushCharacterDepop() { id = m_Character.m_Pet.id, fadeout = true });
+			m_Character.m_Pet = null;
+			m_Character.m_PetItem = null;
 		}
 	}
 }

@@ -68,6 +68,7 @@ namespace GameServerStandIn
 					m_Character.lLogoutTime = DateTime.Now.Ticks;
 					foreach (Session other in ZoneSessions())
 						other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}
 			m_Client.Close();
@@ -392,6 +393,7 @@ namespace GameServerStandIn
 					SendMonsters();
 					SendPortals();
 					RejoinParty();
+					SendPets();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -554,6 +556,7 @@ namespace GameServerStandIn
 			m_Server.m_MapSessions.Remove(this);
 			foreach (Session other in m_Server.m_MapSessions)
 				if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+			PetLeavesZone();
 			m_Character.uZone = uMapID;
 			m_Character.fFromX = m_Character.fToX = fX;
 			m_Character.fFromY = m_Character.fToY = fY;

@@ -8,7 +8,8 @@
 // (PushCharacterSelfPetDepop, its model leaves the zone). A pet that fights (AI initiate or assist)
 // takes the strike back of the monster its owner hits, its attack less the pet's defence; at 0 HP
 // it goes back into its item. C2Mc_RequestPetReborn gives a pet item without HP its health back
-// for GetPetRebornPrice of its level in gold.
+// for GetPetRebornPrice of its level in gold. The pet follows its owner to another map; it goes
+// back into its item when the owner leaves the game.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;

@@ -261,7 +261,7 @@ namespace GameServerStandIn
 			});
 			if (magic.uAttachBuff != 0 && monster.nHP > 0)
 				SendZone(new PushBuff() { target = monster.uID, magic = magic.uAttachBuff, time = magic.qAttachTime });
-			if (monster.nHP > 0) StrikeBack(monster);
+			if (monster.nHP > 0 && !PetTakesStrike(monster)) StrikeBack(monster);
 			else Killed(monster);
 		}
 

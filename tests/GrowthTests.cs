@@ -74,5 +74,49 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+	
+		/// <summary>The help window lists the help options; a tap on the first plays its film.</summary>
+		[Fact]
+		public void AHelpOptionIsReadByATap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Hela");
+				FieldLogin.OpenFromMenu(status, "OpenHelpWnd");
+				PlayerLoop.RunFrame();
+				HelpWnd help = status.GetComponentInChildren<HelpWnd>();
+				Assert.Equal(3, help.m_HelpMenu.Count);
+				HelpOption first = help.m_HelpMenu.GetItem(0).gameObject.GetComponent<HelpOption>();
+				Assert.Equal("Moving and talking", first.m_Selection.Text);
+				FieldLogin.Touch(first.m_Selection);
+				FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(FilmWnd)).Length == 1);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+	
+		/// <summary>A party invitation the other player refuses is told in the instant message window.</summary>
+		[Fact]
+		public void ARefusedInvitationIsTold()
+		{
+			TradeGuildTests.SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ada");
+				bo = new TradeGuildTests.SecondPlayer("Bo");
+				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+				bo.WaitFor(Solleren.Network.Protocols.ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new Solleren.Network.Protocols.GameClient.GameServer.CMD_ResponseTargetAction() { cResponse = 0 });
+				FieldLogin.RunUntil(() => System.Array.Exists(status.m_InstantMsgWnd.GetComponentsInChildren<InstantMsgContainer>(true), msg => msg.m_TextMsg.Text == "Bo declined your invitation."));
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

@@ -92,6 +92,46 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Another player's guild invitation is accepted in its dialog; the guild window then shows
+		/// the player as a member, and its leave button, once the question is answered, takes the
+		/// player out.
+		/// </summary>
+		[Fact]
+		public void PlayerJoinsAnotherPlayersGuildAndLeavesIt()
+		{
+			SecondPlayer bo = null;
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Gil");
+				GuildWnd guild = status.m_GuildWnd;
+				bo = new SecondPlayer("Bo");
+				bo.Send(new CMD_CreateGuild() { pGuildName = "Rangers" });
+				bo.WaitFor(ProtocolID.PRT_GuildInfo);
+				bo.Send(new CMD_RequestTargetActionByName() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GUILD_INVITE, pTargetName = "Gil" });
+				CommonWnd invite = null;
+				FieldLogin.RunUntil(() => (invite = Array.Find(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.m_Text.Text == "Bo invites you into the guild Rangers.")) != null);
+				FieldLogin.Touch(invite.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Rangers" && guild.m_MemberList.Count == 2);
+
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				Assert.Equal("Bo", guild.m_LeaderName.Text);
+				Assert.True(guild.m_BtnLeave.activeSelf);
+				Assert.False(guild.m_BtnDisband.activeSelf);
+				FieldLogin.Touch(guild.m_BtnLeave.GetComponent<EZUIButton>());
+				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
+				Assert.Equal("Leave the guild?", question.m_Text.Text);
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 0 && guild.m_GuildName.Text == "");
+				Assert.Single(Assert.Single(FieldLogin.Server.m_Guilds).m_Members);
+			}
+			finally
+			{
+				if (bo != null) bo.m_End.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
 		/// Another player of the map (a second client speaking the protocol) asks the player to
 		/// trade, who accepts in the invitation's dialog; the player drags an item of the bag onto
 		/// the trade and offers a gold piece in the gold dialog, the other offers a stack of its

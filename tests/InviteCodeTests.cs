@@ -17,6 +17,20 @@ namespace Tests
 
 		const uint POTION = 30001001;
 
+		/// <summary>A new player's device (its own connection): its login, then the code typed on its title's invite page.</summary>
+		internal static void EnterCodeAtTitle(TcpEndPoint other, string pCode)
+		{
+			List<byte[]> received = new List<byte[]>();
+			other.BinaryReceived += (s, e) => received.Add(e.binary);
+			bool bConnected = false;
+			other.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
+			other.StartConnect(GameServer.HOST, FieldLogin.Server.LoginPort, 5000);
+			FieldLogin.RunUntil(() => { other.Think(); return bConnected; });
+			other.SendProtocol(new RequestLogin() { pAccount = "newcomer", pPwd = "pw" });
+			other.SendProtocol(new C2E_InputInviteCode() { pInvitedCode = pCode });
+			FieldLogin.RunUntil(() => { other.Think(); return received.Exists(b => ProtocolBase.UnpackProtocolID(b) == ProtocolID.E2C_InputInviteCode); });
+		}
+
 		/// <summary>
 		/// The friend window's invite-code row shows the player's code; a new player enters it at
 		/// the title of another device. The gift page then counts one invited and offers its gift:
@@ -39,16 +53,7 @@ namespace Tests
 				string pCode = invite.m_CodeField.Text;
 				Assert.NotEqual(string.Empty, pCode);
 
-				// the new player's device: its login, then the code typed on its title's invite page
-				List<byte[]> received = new List<byte[]>();
-				other.BinaryReceived += (s, e) => received.Add(e.binary);
-				bool bConnected = false;
-				other.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
-				other.StartConnect(GameServer.HOST, FieldLogin.Server.LoginPort, 5000);
-				FieldLogin.RunUntil(() => { other.Think(); return bConnected; });
-				other.SendProtocol(new RequestLogin() { pAccount = "newcomer", pPwd = "pw" });
-				other.SendProtocol(new C2E_InputInviteCode() { pInvitedCode = pCode });
-				FieldLogin.RunUntil(() => { other.Think(); return received.Exists(b => ProtocolBase.UnpackProtocolID(b) == ProtocolID.E2C_InputInviteCode); });
+				EnterCodeAtTitle(other, pCode);
 
 				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[1].activeInHierarchy && invite.m_uNumber == 1);

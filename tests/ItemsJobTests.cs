@@ -139,10 +139,10 @@ namespace Tests
 
 		/// <summary>
 		/// The V item window from the menu: the draw of a V item asks for its code in a text field dialog; the code typed
-		/// and OK tapped, the server answers that it knows no such code. The event items' draw answers that there is none.
+		/// and OK tapped, the server answers that it knows no such code.
 		/// </summary>
 		[Fact]
-		public void VItemWindowDrawsByCodeAndEvent()
+		public void VItemWindowDrawsByCode()
 		{
 			try
 			{
@@ -156,12 +156,39 @@ namespace Tests
 				dialog.m_Field.Text = "ABC123";
 				FieldLogin.Touch(dialog.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => Notes().Contains("Unknown code: ABC123"));
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>
+		/// A second player enters the player's invite code at its title; the player's event-item draw in the V item
+		/// window then brings the invite gift's items into the bag, and a second draw finds nothing left.
+		/// </summary>
+		[Fact]
+		public void VItemWindowDrawsTheInviteGiftOnce()
+		{
+			Solleren.Network.TcpEndPoint other = new Solleren.Network.TcpEndPoint();
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Vera");
+				InviteCodeTests.EnterCodeAtTitle(other, InviteCodeWnd.g_InviteCode);
+				uint uPotions = ItemWnd.GetItemTotalCount(POTION);
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == uPotions + 5);
+				Assert.Contains("Event items drawn: 1", Notes());
 
 				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
 				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => Notes().Contains("There is no event item to draw."));
+				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
 			}
-			finally { FieldLogin.Stop(); }
+			finally
+			{
+				other.CloseConnect();
+				FieldLogin.Stop();
+			}
 		}
 
 		/// <summary>The shop's list line of that item: tapped, then its buy command; the slider dragged to nCount of its range (all when -1).</summary>

@@ -48,6 +48,23 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The slider's knob taken and dragged to that value along the slider's width (its view gives
+		/// the width). A frame runs before, as the knob is there once the slider has started, and
+		/// after, as the slider calls its method later, before the user's next tap.
+		/// </summary>
+		public static void DragKnob(EZUISlider slider, float value)
+		{
+			PlayerLoop.RunFrame();
+			UIScrollKnob knob = slider.GetComponentInChildren<UIScrollKnob>();
+			Vector3 at = slider.transform.TransformPoint(new Vector3((value - 0.5f) * slider.width, 0, 0));
+			POINTER_INFO ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = new Ray(knob.transform.position - slider.transform.forward * 5, slider.transform.forward) };
+			knob.OnInput(ref ptr);
+			ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(at - slider.transform.forward * 5, slider.transform.forward) };
+			knob.OnInput(ref ptr);
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
 		/// Fingers on the screen, played into the device's Input: put down at from[i], slid to to[i]
 		/// over the given frames, then lifted; the game's own Update code reads them.
 		/// </summary>
@@ -66,6 +83,20 @@ namespace Tests
 
 		/// <summary>A finger taps the screen at a point.</summary>
 		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
+
+		/// <summary>
+		/// A finger taps an object of the field by its name (an NPC, an avatar) where the field's camera
+		/// shows it, once the field is up (its touch pad on) and the object is there.
+		/// </summary>
+		public static void TapOn(string name)
+		{
+			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
+			RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable && GameObject.Find(name) != null);
+			Vector3 point = field.FieldCamera.camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+			Assert.InRange(point.x, 0f, Screen.width);
+			Assert.InRange(point.y, 0f, Screen.height);
+			Tap(point);
+		}
 
 		/// <summary>
 		/// Opens a window of the field as the player does: the status panel's menu button is touched

@@ -150,7 +150,8 @@ namespace Tests
 
 		/// <summary>
 		/// The wolf strikes back hard: the second strike kills, the revive window opens with the
-		/// reborn map's name; its first button revives the player at the map's reborn spot.
+		/// reborn map's name; its item button needs the reborn item, its map button revives the
+		/// player at the map's reborn spot.
 		/// </summary>
 		[Fact]
 		public void KilledByAMonsterThePlayerRevivesFromTheReviveWindow()
@@ -171,6 +172,12 @@ namespace Tests
 				Tap(field, wolf.GetPosition());
 				PlayerLoop.RunFrames(10);
 				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+
+				// without the reborn item in the bag, its button revives nothing
+				FieldLogin.Touch(field.m_RebornWnd.m_RebornByItem);
+				PlayerLoop.RunFrames(10);
+				Assert.Equal(0, tam.nHP);
+				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);
@@ -279,6 +286,36 @@ namespace Tests
 				Assert.Equal(back.pos.y, y);
 				Monster((FieldTask)GData.GetTask(TaskType.FieldTask), SLIME);
 				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 5));
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+		/// <summary>
+		/// The quest window's go-to button takes the player to the chosen quest's NPC (the map
+		/// change lands at its spot); once there, the talk it booked opens on the NPC's speech.
+		/// </summary>
+		[Fact]
+		public void TheQuestWindowsGoToTakesThePlayerToTheQuestsNpcAndTalks()
+		{
+			try
+			{
+				FieldTask field = Enter("Ivo", out MainStatus status);
+				Character ivo = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
+				QuestButton goTo = status.m_QuestWnd.m_ButtonGoTo;
+				FieldLogin.RunUntil(() => goTo.gameObject.activeInHierarchy && goTo.m_cType == (byte)QuestButton.QuestButtonType.SrcNpc);
+				_OBJECTDATA_ npc = _OBJECTDATA_.GetData((uint)goTo.m_nParam2, (byte)goTo.m_nParam3);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(goTo.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
+				ivo.GetPosition(DateTime.Now, out float x, out float y);
+				Assert.Equal(npc.pos.x, x);
+				Assert.Equal(npc.pos.y, y);
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
 			}
 			finally
 			{

@@ -89,7 +89,7 @@ namespace Tests
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
 				TapShown(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
-				slider.Value = 0f;	// the knob dragged down to one
+				FieldLogin.DragKnob(slider, 0f);	// down to one
 				Assert.Equal(1, slider.CurrentNumberValue);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
@@ -131,6 +131,66 @@ namespace Tests
 			finally { FieldLogin.Stop(); }
 		}
 
+		/// <summary>The system notes the chat holds.</summary>
+		static System.Collections.Generic.IEnumerable<string> Notes()
+		{
+			return GData.ChatGUIController.ChatObject.chatDataList.Cast<Solleren.Data.ChatInfo>().Select(i => i.main);
+		}
+
+		/// <summary>
+		/// The V item window from the menu: the draw of a V item asks for its code in a text field dialog; the code typed
+		/// and OK tapped, the server answers that it knows no such code.
+		/// </summary>
+		[Fact]
+		public void VItemWindowDrawsByCode()
+		{
+			try
+			{
+				Enter("Vio");
+				MainStatus status = Field.m_StatusObject;
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
+				FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
+				CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
+				Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
+				dialog.m_Field.Text = "ABC123";
+				FieldLogin.Touch(dialog.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => Notes().Contains("Unknown code: ABC123"));
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>
+		/// A second player enters the player's invite code at its title; the player's event-item draw in the V item
+		/// window then brings the invite gift's items into the bag, and a second draw finds nothing left.
+		/// </summary>
+		[Fact]
+		public void VItemWindowDrawsTheInviteGiftOnce()
+		{
+			Solleren.Network.TcpEndPoint other = new Solleren.Network.TcpEndPoint();
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Vera");
+				InviteCodeTests.EnterCodeAtTitle(other, InviteCodeWnd.g_InviteCode);
+				uint uPotions = ItemWnd.GetItemTotalCount(POTION);
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == uPotions + 5);
+				Assert.Contains("Event items drawn: 1", Notes());
+
+				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => Notes().Contains("There is no event item to draw."));
+				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
+			}
+			finally
+			{
+				other.CloseConnect();
+				FieldLogin.Stop();
+			}
+		}
+
 		/// <summary>The shop's list line of that item: tapped, then its buy command; the slider dragged to nCount of its range (all when -1).</summary>
 		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount)
 		{
@@ -139,7 +199,7 @@ namespace Tests
 			FieldLogin.Touch(line.m_ItemButton);
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
-			slider.Value = nCount < 0 ? 1f : (float)nCount / slider.TotalContainer;	// the knob dragged
+			FieldLogin.DragKnob(slider, nCount < 0 ? 1f : (float)nCount / slider.TotalContainer);
 			TapShown(store.m_Confirm.m_BuyButton);
 		}
 
@@ -173,7 +233,7 @@ namespace Tests
 				ItemWnd bag = status.m_ItemWnd;
 				TapSlot(bag, BAG + 2);
 				TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
-				bag.m_ItemSellSlider.m_Slider.Value = 0f;
+				FieldLogin.DragKnob(bag.m_ItemSellSlider.m_Slider, 0f);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 2);
 				FieldLogin.RunUntil(() => store.m_SelfMoney.GetComponent<SpriteText>().Text == "2G");
@@ -219,12 +279,12 @@ namespace Tests
 				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
 				TapShown(bank.m_StorageCashButton);
 				UISliderEx slider = bank.m_BankConfirmWnd.m_Slider;
-				slider.Value = (300f - slider.SmallValue) / slider.TotalContainer;
+				FieldLogin.DragKnob(slider, (300f - slider.SmallValue) / slider.TotalContainer);
 				Assert.Equal(300, slider.CurrentNumberValue);
 				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
 				TapShown(bank.m_StorageCashButton);
-				slider.Value = (-100f - slider.SmallValue) / slider.TotalContainer;
+				FieldLogin.DragKnob(slider, (-100f - slider.SmallValue) / slider.TotalContainer);
 				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
 			}

@@ -47,6 +47,15 @@ namespace Tests
 				TalkTo(field, 2);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
 
+				// the quest window, from the menu, shows it with its goal met
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+				FieldLogin.OpenFromMenu(field.m_StatusObject, "OpenQuestWnd");
+				QuestWnd wnd = field.m_StatusObject.m_QuestWnd;
+				QuestButton row = System.Array.Find(wnd.GetComponentsInChildren<QuestButton>(true), b => b.m_cType == (byte)QuestButton.QuestButtonType.Quest && b.m_nParam1 == 102);
+				FieldLogin.Touch(row.m_QuestItem);
+				Assert.Equal("Greet the Guard", wnd.m_QuestInfoItem.Text);
+
 				Pick(Quests(TalkTo(field, 1)), 102);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 2);
 				FieldLogin.RunUntil(() => GData.PlayerParams.Exp == 20L);
@@ -82,7 +91,7 @@ namespace Tests
 			return uCount;
 		}
 
-		/// <summary>What the field sends for a touch on the NPC of that tag: its talk window opens on its speech.</summary>
+		/// <summary>A tap on the NPC of that tag: its talk window opens on its speech.</summary>
 		internal static TalkWnd TalkTo(FieldTask field, byte cTag)
 		{
 			if (field.m_TalkWndObject != null)
@@ -90,7 +99,7 @@ namespace Tests
 				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 			}
-			NetworkTask.PostPacket(new RequestTalk() { target = Session.TalkableID(1, cTag) });
+			FieldLogin.TapOn(_OBJECTDATA_.RangeData(1, cTag)[0].pName);
 			FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
 			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();

@@ -68,6 +68,7 @@ namespace GameServerStandIn
 					m_Character.lLogoutTime = DateTime.Now.Ticks;
 					foreach (Session other in ZoneSessions())
 						other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}
 			m_Client.Close();
@@ -258,6 +259,7 @@ namespace GameServerStandIn
 							if (m_Account != null && inviter != m_Account && InviteCode(inviter) == pCode)
 							{
 								m_Account.bInvited = true;
+								m_Account.m_Inviter = inviter;
 								cReturn = 1;
 							}
 						}
@@ -390,6 +392,8 @@ namespace GameServerStandIn
 					SendTalkables();
 					SendMonsters();
 					SendPortals();
+					RejoinParty();
+					SendPets();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -444,6 +448,7 @@ namespace GameServerStandIn
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
 						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
 						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
+						if (cResponse == 1 && m_Party != null) AskToGoToLeader();
 						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -492,7 +497,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleGrowth };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleInvite, HandleGrowth };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
@@ -551,6 +556,7 @@ namespace GameServerStandIn
 			m_Server.m_MapSessions.Remove(this);
 			foreach (Session other in m_Server.m_MapSessions)
 				if (other.m_Character.uZone == m_Character.uZone) other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+			PetLeavesZone();
 			m_Character.uZone = uMapID;
 			m_Character.fFromX = m_Character.fToX = fX;
 			m_Character.fFromY = m_Character.fToY = fY;

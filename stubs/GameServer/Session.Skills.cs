@@ -3,7 +3,7 @@
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
 // and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
-// magic table's rule and param1 take or give.
+// magic table's rule and param1 take or give, and a buff magic's PushBuff for its attach time.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -121,10 +121,13 @@ namespace GameServerStandIn
 						};
 						List<Session> zone = ZoneSessions();
 						zone.Add(this);
+						// a buff stays on the target for the magic's attach time (ms)
+						PushBuff buff = magic.cRule == _MAGICDATA_.CASTRULE_BUFF && magic.qAttachTime > 0 ? new PushBuff() { target = defender.uID, magic = magic.id, time = magic.qAttachTime } : null;
 						foreach (Session other in zone)
 						{
 							other.Send(cast);
 							other.Send(hit);
+							if (buff != null) other.Send(buff);
 						}
 					}
 					return true;

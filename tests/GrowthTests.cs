@@ -118,5 +118,29 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+	
+		/// <summary>
+		/// The job menu's arrow opens the job window with a button a further job slot, none of which
+		/// changes job while the character holds only its own; the arrow closes it again.
+		/// </summary>
+		[Fact]
+		public void TheJobMenuListsTheJobSlots()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Jobo");
+				JobMenu menu = status.m_JobMenu;
+				Tap(menu, "BtnNextPage");
+				Assert.True(menu.m_JobWnd.activeSelf);
+				Assert.Equal(GData.PlayerParams.m_cJobSlot - 1, menu.m_List.Count);
+				Assert.Equal("", menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>().methodToInvoke);
+				Tap(menu, "BtnNextPage");
+				Assert.False(menu.m_JobWnd.activeSelf);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

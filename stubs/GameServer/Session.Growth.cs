@@ -1,7 +1,10 @@
 // Stand-in for the game's map server, its growth part: the character's six basic stats and the
 // points it has to spend on them. RequestAddPoint puts the asked points on the stats when the
 // character has them all and no stat passes 99 (AttribWnd's slider scale), and answers the points
-// left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx).
+// left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). RequestChangeJob changes to
+// another job of the job table that the character holds (at a level above 0): its zone sees
+// PushChangeJob, and the character gets its status again for the new job.
+using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 
@@ -44,6 +47,19 @@ namespace GameServerStandIn
 							adjust_flag = PushSelfEx.STR | PushSelfEx.VIT | PushSelfEx.INT | PushSelfEx.FAI | PushSelfEx.DEX | PushSelfEx.AGI,
 							total_str = stats.total_str, total_vit = stats.total_vit, total_int = stats.total_int, total_fai = stats.total_fai, total_dex = stats.total_dex, total_agi = stats.total_agi
 						});
+					}
+					return true;
+				case ProtocolID.RequestChangeJob:
+					{
+						RequestChangeJob req = Read<RequestChangeJob>(body);
+						DB_JOB_DATA held;
+						if (req.job == m_Character.cJob || _GAMEDATA_<uint, _JOBDATA_>.GetData(req.job) == null || !m_Character.Jobs().TryGetValue((byte)req.job, out held) || held.level == 0)
+							break;
+						m_Character.cJob = (byte)req.job;
+						PushChangeJob change = new PushChangeJob() { id = m_Character.uID, job = m_Character.cJob };
+						Send(change);
+						foreach (Session other in ZoneSessions()) other.Send(change);
+						Send(GameStatus(m_Character));
 					}
 					return true;
 			}

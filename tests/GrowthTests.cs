@@ -142,5 +142,45 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+	
+		/// <summary>
+		/// The bag's quick button opens the quick-key set; the sword is held, dragged onto the second
+		/// key and let go; back on the field a tap on that key of the bar wields it.
+		/// </summary>
+		[Fact]
+		public void AnItemOnAQuickKeyIsUsedByATap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Quin");
+				Character quin = FieldLogin.Server.m_Characters[GData.Self.Id];
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				ItemWnd bag = status.m_ItemWnd;
+				FieldLogin.Touch(bag.m_QuickButton);
+				PlayerLoop.RunFrames(2);
+				Assert.True(bag.m_QuickWndSet.gameObject.activeInHierarchy);
+				const uint SWORD = 10001001;
+				int nSlot = ItemWnd.FindItemByFunc(item => item.uItemID == SWORD).nSlot;
+				EZUIButton sword = bag.GetItemButtont(nSlot).GetComponent<EZUIButton>();
+				Vector3 key = bag.m_QuickWndSet.m_QuickButton[1].transform.position;
+				foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
+				{
+					Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? sword.transform.position : key;
+					POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
+					sword.OnInput(ref ptr);
+				}
+				FieldLogin.RunUntil(() => quin.m_QuickKey.qQuickData[1] != 0 && quin.m_QuickKey.qQuickData[1] == GData.QuickKey.qQuickData[1]);
+				FieldLogin.Touch(bag.m_QuickButton);
+				status.CloseWnd();
+				PlayerLoop.RunFrames(2);
+				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[1]);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null);
+				Assert.Equal(SWORD, quin.Pack()[(int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_MAIN].uItemID);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

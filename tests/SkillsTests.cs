@@ -89,7 +89,7 @@ namespace Tests
 		}
 	
 		/// <summary>
-		/// Guard, learned and put on the first quick key, is cast by a tap on the key: the buff
+		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: the buff
 		/// window shows its buff, and a press on the buff opens its tooltip with the time left.
 		/// </summary>
 		[Fact]
@@ -101,17 +101,17 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.Self.IsLoadEnd());
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[0].m_Button);
+				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[3].m_Button);
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(2) == 1);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(5) == 1);
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
-				SkillButton guard = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[0];
+				SkillButton blessing = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[3];
 				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
-				Touch(guard, POINTER_INFO.INPUT_EVENT.PRESS, guard.m_Button.transform.position);
-				Touch(guard, POINTER_INFO.INPUT_EVENT.DRAG, key);
-				Touch(guard, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, key);
+				Touch(blessing, POINTER_INFO.INPUT_EVENT.PRESS, blessing.m_Button.transform.position);
+				Touch(blessing, POINTER_INFO.INPUT_EVENT.DRAG, key);
+				Touch(blessing, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, key);
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[0]);
@@ -121,7 +121,7 @@ namespace Tests
 				EZUIButton buff = buffs.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>();
 				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.True(buffs.m_Tooltip.gameObject.activeInHierarchy);
-				Assert.StartsWith("Guard\n", buffs.m_Tooltip.m_Text.Text);
+				Assert.StartsWith("Blessing\n", buffs.m_Tooltip.m_Text.Text);
 				Assert.Contains(" s left", buffs.m_Tooltip.m_Text.Text);
 			}
 			finally

@@ -3,7 +3,8 @@
 // character has them all and no stat passes 99 (AttribWnd's slider scale), and answers the points
 // left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). RequestChangeJob changes to
 // another job of the job table that the character holds (at a level above 0): its zone sees
-// PushChangeJob, and the character gets its status again for the new job.
+// PushChangeJob, and the character gets its status again for the new job. The beginner tutorial's
+// steps: a finished step (RequestBeginnerStepFin) is kept and answered with the next one.
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -16,6 +17,9 @@ namespace GameServerStandIn
 		public const ushort START_BASIC_POINT = 3;
 		/// <summary>The highest a basic stat goes.</summary>
 		public const byte MAX_BASIC = 99;
+
+		/// <summary>The beginner tutorial's next step.</summary>
+		public byte cBeginnerStep;
 	}
 
 	public partial class Session
@@ -60,6 +64,13 @@ namespace GameServerStandIn
 						Send(change);
 						foreach (Session other in ZoneSessions()) other.Send(change);
 						Send(GameStatus(m_Character));
+					}
+					return true;
+				case ProtocolID.RequestBeginnerStepFin:
+					{
+						RequestBeginnerStepFin req = Read<RequestBeginnerStepFin>(body);
+						m_Character.cBeginnerStep = (byte)(req.cStep + 1);
+						Send(new ResponseBeginnerStepFin() { cNextStep = m_Character.cBeginnerStep });
 					}
 					return true;
 			}

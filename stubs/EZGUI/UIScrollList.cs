@@ -1,5 +1,6 @@
 // Stand-in for the widget library's scroll list (UIScrollList) and its item holder
-// (UIListItemContainer). The list holds its items in order as children, lays them out one after
+// (UIListItemContainer). The list holds its items in order as children of its child "Mover" (as the
+// library does: an item's parent is the mover, the mover's the list), lays them out one after
 // another along its orientation (each as long as its sprites, itemSpacing apart), and scrolls them
 // through viewableArea: ScrollPosition is the share (0..1) of the scroll range, kept in step with
 // the list's slider. ScrollToItem glides to an item over the given time, snaps to it and then
@@ -173,10 +174,25 @@ public class UIScrollList : MonoBehaviour, IUIObject
 		index = Mathf.Clamp(index, 0, items.Count);
 		// as the library does by default, an item added to the list is activated
 		item.gameObject.SetActive(true);
-		item.transform.parent = transform;
+		item.transform.parent = Mover();
 		item.List = this;
 		items.Insert(index, item);
 		PositionItems();
+	}
+
+	/// <summary>The child that holds the items, made with the first item.</summary>
+	Transform Mover()
+	{
+		Transform mover = transform.Find("Mover");
+		if (mover == null)
+		{
+			mover = new GameObject("Mover").transform;
+			mover.parent = transform;
+			mover.localPosition = Vector3.zero;
+			mover.localRotation = Quaternion.identity;
+			mover.localScale = Vector3.one;
+		}
+		return mover;
 	}
 
 	public IUIListObject GetItem(int index)

@@ -258,6 +258,17 @@ namespace Tests
 			RunUntil(() => GData.TryGetTask(TaskType.FieldTask));
 		}
 
+		static TextWriter s_Console;
+
+		/// <summary>From now until Stop, what the game logs to the console as faults (Debug.LogException, LogError) is kept here.</summary>
+		public static StringWriter KeepErrors()
+		{
+			StringWriter log = new StringWriter();
+			s_Console = Console.Error;
+			Console.SetError(log);
+			return log;
+		}
+
 		/// <summary>Ends the scene and the servers; GameMainObject.OnDestroy empties the tables, which the other tests read loaded.</summary>
 		public static void Stop()
 		{
@@ -273,6 +284,8 @@ namespace Tests
 			}
 			finally
 			{
+				if (s_Console != null) Console.SetError(s_Console);
+				s_Console = null;
 				if (Server != null) Server.Dispose();
 				if (Patch != null) Patch.Dispose();
 				Server = null;

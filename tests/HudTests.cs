@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -25,6 +26,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Hud");
+				StringWriter errors = FieldLogin.KeepErrors();
 				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
 				Dictionary<string, Func<bool>> opened = new Dictionary<string, Func<bool>>()
 				{
@@ -64,6 +66,7 @@ namespace Tests
 				Assert.True(status.m_NewsWnd.m_SkillNumber.gameObject.activeInHierarchy);
 				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
 				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{
@@ -103,6 +106,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Cid");
+				StringWriter errors = FieldLogin.KeepErrors();
 				bo = new TradeGuildTests.SecondPlayer("Bo");
 				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
@@ -110,6 +114,7 @@ namespace Tests
 				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
 				bo.WaitFor(ProtocolID.PRT_ResponseTargetAction);
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

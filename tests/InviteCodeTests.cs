@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using GameServerStandIn;
 using Solleren.FieldTasks;
 using Solleren.Network;
@@ -86,6 +87,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ola");
+				StringWriter errors = FieldLogin.KeepErrors();
 				bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 				bo.Send(new CMD_ChangeMapByClient() { uMapID = 5 });
@@ -106,6 +108,7 @@ namespace Tests
 				GroupWnd group = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_GroupWnd;
 				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(uBo));
 				Assert.False(GroupWnd.g_bLeader);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

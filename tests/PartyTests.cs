@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Solleren.Characters;
 using Solleren.FieldTasks;
@@ -28,6 +29,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ann");
+				StringWriter errors = FieldLogin.KeepErrors();
 				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 				GroupWnd group = status.m_GroupWnd;
 				bo = new TradeGuildTests.SecondPlayer("Bo");
@@ -62,6 +64,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => group.m_PartnerList.Count == 0);
 				Assert.Empty(group.m_Partners);
 				Assert.All(FieldLogin.Server.m_MapSessions, session => Assert.Null(session.m_Party));
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Solleren.Characters;
 using Solleren.FieldTasks;
@@ -41,6 +42,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Pia");
+				StringWriter errors = FieldLogin.KeepErrors();
 				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null && status.m_GroupWnd.m_PetWnd != null);
 				uint uPet = GData.PetParams.id;
@@ -65,6 +67,7 @@ namespace Tests
 				FieldLogin.Touch(pet.transform.Find("m_HoldBtn").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => GData.PetParams == null && Field.NPCObjectList.FindById(uPet) == null);
 				Assert.False(pet.gameObject.activeInHierarchy);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{
@@ -83,6 +86,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Rex");
+				StringWriter errors = FieldLogin.KeepErrors();
 				FieldTask field = Field;
 				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
 				UseWhistle(status);
@@ -111,6 +115,7 @@ namespace Tests
 				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null);
 				Assert.Equal(100, GData.PetParams.hp);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

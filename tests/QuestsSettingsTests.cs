@@ -36,6 +36,7 @@ namespace Tests
 			try
 			{
 				FieldTask field = EnterField("Quin");
+				StringWriter errors = FieldLogin.KeepErrors();
 				Character chara = FieldLogin.Server.m_MapSessions[0].m_Character;
 				uint uGold = chara.Pack()[Character.GOLD_SLOT].uItemCount;
 				uint uPotions = Count(chara, 30001001);
@@ -76,6 +77,7 @@ namespace Tests
 					return false;
 				});
 				Assert.True(nTaps > 2);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

@@ -19,7 +19,7 @@ namespace Tests
 		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001;
 
 		/// <summary>Into the field, once it runs (the pad is on).</summary>
-		static FieldTask Enter(string name, out MainStatus status)
+		internal static FieldTask Enter(string name, out MainStatus status)
 		{
 			status = FieldLogin.StartInField(name);
 			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
@@ -29,14 +29,14 @@ namespace Tests
 		}
 
 		/// <summary>A finger taps the screen where that point of the field shows.</summary>
-		static void Tap(FieldTask field, Vector3 world)
+		internal static void Tap(FieldTask field, Vector3 world)
 		{
 			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
 			FieldLogin.Tap(new Vector2(screen.x, screen.y));
 		}
 
 		/// <summary>A monster of the zone, once its model is up.</summary>
-		static NPCCharacter Monster(FieldTask field, uint uMonster)
+		internal static NPCCharacter Monster(FieldTask field, uint uMonster)
 		{
 			NPCCharacter found = null;
 			FieldLogin.RunUntil(() => (found = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == uMonster && n.IsLoadEnd() && !n.IsDead())) != null);

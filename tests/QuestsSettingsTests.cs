@@ -1,6 +1,7 @@
 using System.IO;
 using GameServerStandIn;
 using Oblefen.GameData;
+using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
@@ -76,6 +77,50 @@ namespace Tests
 					return false;
 				});
 				Assert.True(nTaps > 2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The recommended quests, from the menu: the Slime Cull row's go button takes the player to
+		/// the Elder, whose list gives the quest; a slime killed by taps counts, and the menu's entry
+		/// then shows the hunt in progress in this map with its count.
+		/// </summary>
+		[Fact]
+		public void ARecommendedHuntQuestIsTakenAndItsKillsShowInTheProgressWindow()
+		{
+			try
+			{
+				FieldTask field = FieldTests.Enter("Hunt", out MainStatus status);
+				FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");
+				QuestRecommendItem row = System.Array.Find(status.m_QuestRecommendWnd.GetComponentsInChildren<QuestRecommendItem>(), r => r.m_QuestData.id == 103);
+				Assert.Equal("Slime Cull", row.m_QuestName.Text);
+				Assert.Equal("Take", row.m_GotoText.Text);
+				FieldLogin.Touch(row.m_BtnGoto);
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 103);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 1);
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+
+				NPCCharacter slime = FieldTests.Monster(field, 1);
+				Monster target = FieldLogin.Server.m_Monsters.Find(m => m.uID == slime.Id);
+				while (target.nHP > 0)
+				{
+					int nHP = target.nHP;
+					FieldTests.Tap(field, slime.GetPosition());
+					FieldLogin.RunUntil(() => target.nHP < nHP);
+				}
+				FieldLogin.RunUntil(() => QuestWnd.GetQuest(103).nGoalParam[0] == 1);
+
+				status = field.m_StatusObject;
+				FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");
+				Assert.True(status.m_QuestProgress.gameObject.activeInHierarchy);
+				Assert.Equal("Slime Cull (1/2)", status.m_QuestProgress.m_List.GetItem(0).gameObject.GetComponentInChildren<SpriteText>().Text);
 			}
 			finally
 			{

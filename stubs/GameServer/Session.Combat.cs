@@ -8,7 +8,8 @@
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary),
+// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary) and
+// for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
 // the reborn item; entering a zone whose stage revives elsewhere sends PushUpdateRebornMap. Also
@@ -293,6 +294,7 @@ namespace GameServerStandIn
 			m_Character.m_Kills.TryGetValue(monster.data.uGroup, out nKills);
 			m_Character.m_Kills[monster.data.uGroup] = ++nKills;
 			Send(new PushUpdateMonsterLibrary() { group = (ushort)monster.data.uGroup, count = nKills });
+			CountKill(monster.data);
 
 			List<PushItem> pushes = new List<PushItem>();
 			foreach (int nDrop in monster.data.nDrops)

@@ -2,7 +2,8 @@
 // rows of type TALKABLE) are sent as talkables when the field is up; a talk to one opens its npctalk
 // event (the object's action); an answer whose jump leads to a shop or bank event opens that window,
 // and past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
-// allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, and a quest whose goals
+// allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, a kill of a monster of the
+// group a KILL_NPC goal names counts in the record's goal counter up to the goal's number, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
 // as PushQuest: lFinishTime 0 runs, -1 has its goals met, above 0 is finished
 // (QuestButton.GetQuestState). A quest whose finish action names a film plays it.
@@ -147,7 +148,7 @@ namespace GameServerStandIn
 				DB_QUEST_DATA pre;
 				if (uPre > 0 && (!m_Character.m_Quests.TryGetValue(uPre, out pre) || pre.lFinishTime <= 0)) return;
 			}
-			DB_QUEST_DATA quest = new DB_QUEST_DATA() { uOwnerID = m_Character.uID, uQuestID = uQuestID, lStartTime = DateTime.Now.Ticks, nGoalParam = new int[0] };
+			DB_QUEST_DATA quest = new DB_QUEST_DATA() { uOwnerID = m_Character.uID, uQuestID = uQuestID, lStartTime = DateTime.Now.Ticks, nGoalParam = new int[3] };
 			m_Character.m_Quests.Add(uQuestID, quest);
 			Send(new PushQuest() { QuestData = quest });
 		}
@@ -181,6 +182,34 @@ namespace GameServerStandIn
 			for (int i = 0; i < data.cFinishAct.Length; i++)
 				if (data.cFinishAct[i] == FINISH_ACT_FILM && _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)data.nFinishActParam[i, 0]) != null)
 					Send(new PushPlayPhoto() { id = m_Character.uID, uEventId = (uint)data.nFinishActParam[i, 0] });
+		}
+
+		/// <summary>
+		/// A monster killed: the running quests with a KILL_NPC goal on its group count it (the
+		/// record's counter of that goal, up to the goal's number in param3); with every such goal
+		/// reached the quest's goals are met.
+		/// </summary>
+		private void CountKill(_MONSTERDATA_ monster)
+		{
+			foreach (DB_QUEST_DATA quest in m_Character.m_Quests.Values)
+			{
+				_QUESTDATA_ data = _GAMEDATA_<uint, _QUESTDATA_>.GetData(quest.uQuestID);
+				if (quest.lFinishTime != 0 || data == null) continue;
+				bool bCounted = false, bMet = true;
+				for (int j = 0; j < quest.nGoalParam.Length; j++)
+				{
+					if (data.cGoalType[j] != (byte)_QUESTDATA_.QuestGoalType.KILL_NPC) continue;
+					if (data.nGoalParam[j, 1] == monster.uGroup && quest.nGoalParam[j] < data.nGoalParam[j, 2])
+					{
+						quest.nGoalParam[j]++;
+						bCounted = true;
+					}
+					bMet &= quest.nGoalParam[j] >= data.nGoalParam[j, 2];
+				}
+				if (!bCounted) continue;
+				if (bMet) quest.lFinishTime = -1;
+				Send(new PushQuest() { QuestData = quest });
+			}
 		}
 
 		/// <summary>quest.xml's finish_act value that plays a film.</summary>

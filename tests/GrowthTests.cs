@@ -106,7 +106,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Ada");
 				bo = new TradeGuildTests.SecondPlayer("Bo");
-				status.ShowTargetPlayerWnd(bo.m_Character.uID, "Bo");
+				PartyTests.TapAvatar(bo);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(Solleren.Network.Protocols.ProtocolID.PRT_RequestTargetAction);
 				bo.Send(new Solleren.Network.Protocols.GameClient.GameServer.CMD_ResponseTargetAction() { cResponse = 0 });

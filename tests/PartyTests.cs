@@ -16,6 +16,17 @@ namespace Tests
 	{
 		public PartyTests() { PlayerLoop.Reset(); }
 
+		/// <summary>The other player walks off the spot where both came in, then the player taps its avatar.</summary>
+		internal static void TapAvatar(TradeGuildTests.SecondPlayer other)
+		{
+			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+			uint uID = other.m_Character.uID;
+			other.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
+			NPCCharacter avatar = null;
+			FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uID) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
+			FieldLogin.Tap(field.FieldCamera.camera.WorldToScreenPoint(avatar.GetPosition()));
+		}
+
 		/// <summary>
 		/// The player taps another player's avatar on the screen and invites it to a party from the
 		/// target window; once it accepts, the group window shows it as a partner row under the
@@ -30,16 +41,11 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Ann");
 				StringWriter errors = FieldLogin.KeepErrors();
-				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 				GroupWnd group = status.m_GroupWnd;
 				bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
-				// the other player walks off the spot where both came in, then is tapped
-				bo.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
-				NPCCharacter avatar = null;
-				FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uBo) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
-				FieldLogin.Tap(field.FieldCamera.camera.WorldToScreenPoint(avatar.GetPosition()));
+				TapAvatar(bo);
 				Assert.True(status.m_TargetPlayerWnd.activeSelf);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);

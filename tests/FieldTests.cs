@@ -105,10 +105,10 @@ namespace Tests
 				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
 
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
-				status.OpenSkillWnd();
+				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				SkillButton bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				bolt.OnCheckMagic();
+				FieldLogin.Touch(bolt.m_Button);
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
@@ -118,11 +118,11 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);
 				bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				bolt.OnButtonPress();
+				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.PRESS);
 				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
 				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
 				bolt.m_Button.OnInput(ref drag);
-				bolt.OnButtonReleaseOff();
+				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
 				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				PlayerLoop.RunFrames(2);

@@ -171,7 +171,7 @@ namespace Tests
 				}
 				FieldLogin.RunUntil(() => quin.m_QuickKey.qQuickData[1] != 0 && quin.m_QuickKey.qQuickData[1] == GData.QuickKey.qQuickData[1]);
 				FieldLogin.Touch(bag.m_QuickButton);
-				status.CloseWnd();
+				FieldLogin.Touch(status.m_StatusMenuBtn);
 				PlayerLoop.RunFrames(2);
 				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null);

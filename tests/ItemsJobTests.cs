@@ -191,11 +191,10 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The shop's list line of that item: tapped, then its buy command; the slider dragged to nCount of its range (all when -1).</summary>
+		/// <summary>The shop's list line of that item tapped (it is selected and asks to buy it); the slider dragged to nCount of its range (all when -1).</summary>
 		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount)
 		{
 			StoreItem line = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == uItemID);
-			line.OnButtonTap();
 			FieldLogin.Touch(line.m_ItemButton);
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
@@ -240,7 +239,6 @@ namespace Tests
 
 				// the sword is refused: the confirm stays closed
 				StoreItem sword = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == SWORD);
-				sword.OnButtonTap();
 				FieldLogin.Touch(sword.m_ItemButton);
 				Assert.False(store.m_Confirm.gameObject.activeSelf);
 				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == "You do not have enough gold.");

@@ -5,7 +5,6 @@ using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
-using Solleren.NetworkTasks;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
@@ -143,7 +142,9 @@ namespace Tests
 		{
 			if (field.m_TalkWndObject != null)
 			{
-				NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Exit });
+				GameObject exit = field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn;
+				Assert.True(exit.activeInHierarchy);
+				FieldLogin.Touch(exit.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 			}
 			FieldLogin.TapOn(_OBJECTDATA_.RangeData(1, cTag)[0].pName);
@@ -203,7 +204,7 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_BtnTrade);
 				Assert.Equal("Hidden", wnd.m_TextExp.Text);
 				Assert.Equal("Trade refused", wnd.m_TextTrade.Text);
-				status.CloseWnd();
+				FieldLogin.Touch(status.m_StatusMenuBtn);
 				string[] saved = File.ReadAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
 				Assert.Contains("BGM\t0.25", saved);
 				FieldLogin.Stop();

@@ -185,7 +185,10 @@ namespace Tests
 			}
 		}
 
-		/// <summary>Another player in the map: a new character (with the starting bag), logged into the map over the protocol.</summary>
+		/// <summary>
+		/// Another player in the map, on a device of its own: its login, a character made with the
+		/// player's job and looks, the entry and the map login, all over the protocol.
+		/// </summary>
 		internal sealed class SecondPlayer
 		{
 			public readonly TcpEndPoint m_End = new TcpEndPoint();
@@ -195,25 +198,32 @@ namespace Tests
 
 			public SecondPlayer(string pName)
 			{
-				lock (FieldLogin.Server.m_Lock)
-				{
-					// made as the creation page makes the player's own: the same job and looks
-					Character first = FieldLogin.Server.m_Characters.Values.First();
-					m_Character = FieldLogin.Server.NewCharacter();
-					m_Character.pName = pName;
-					m_Character.cJob = first.cJob;
-					m_Character.aAvaBase = (uint[])first.aAvaBase.Clone();
-					FieldLogin.Server.m_Entries.Add(m_Character.uID);
-				}
 				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };
-				bool bConnected = false;
-				m_End.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
-				m_End.StartConnect(GameServer.HOST, FieldLogin.Server.MapPort, 5000);
-				FieldLogin.RunUntil(() => { m_End.Think(); return bConnected; });
+				Connect(FieldLogin.Server.LoginPort);
+				Send(new RequestLogin() { pAccount = pName.ToLowerInvariant(), pPwd = "pw" });
+				WaitFor(ProtocolID.ResponseLogin);
+				Character first = FieldLogin.Server.m_Characters.Values.First();
+				Send(new RequestCreateChar() { cCharIndex = 0, pName = pName, cJob = first.cJob, cPic = (byte)first.aAvaBase[0], cHairStyle = (byte)first.aAvaBase[1], uHairColor = first.aAvaBase[2], cMonth = 1, cDay = 1 });
+				WaitFor(ProtocolID.ResponseCreateChar);
+				Send(new RequestEntryArea() { cCharIndex = 0 });
+				WaitFor(ProtocolID.ResponseEntryArea);
+				m_End.CloseConnect();
+				m_Character = FieldLogin.Server.m_Accounts[pName.ToLowerInvariant()].aSlot[0];
+				Connect(FieldLogin.Server.MapPort);
 				Send(new RequestMapLogin() { login_id = m_Character.uID });
 				WaitFor(ProtocolID.ResponseMapLogin);
 				// its field is up: the others of the zone see it
 				Send(new SendInitializedField());
+			}
+
+			void Connect(ushort wPort)
+			{
+				bool bConnected = false;
+				EventHandler<ConnectedEventArgs> connected = (s, e) => bConnected = e.result == ConnectedResult.Success;
+				m_End.Connected += connected;
+				m_End.StartConnect(GameServer.HOST, wPort, 5000);
+				FieldLogin.RunUntil(() => { m_End.Think(); return bConnected; });
+				m_End.Connected -= connected;
 			}
 
 			public void Send(ProtocolBase protocol)

@@ -120,22 +120,28 @@ namespace Tests
 		}
 	
 		/// <summary>
-		/// The job menu's arrow opens the job window with a button a further job slot, none of which
-		/// changes job while the character holds only its own; the arrow closes it again.
+		/// The job menu's arrow opens the job window with a button a further job slot; the first
+		/// holds the other job the character has (the table's first), the next none. A tap on it
+		/// changes to that job, and the skill window shows it; the window offers the old job then.
 		/// </summary>
 		[Fact]
-		public void TheJobMenuListsTheJobSlots()
+		public void TheJobMenuChangesToAnotherJobHeld()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Jobo");
+				uint uOwnJob = GData.Self.JobData.id;
 				JobMenu menu = status.m_JobMenu;
 				Tap(menu, "BtnNextPage");
 				Assert.True(menu.m_JobWnd.activeSelf);
 				Assert.Equal(GData.PlayerParams.m_cJobSlot - 1, menu.m_List.Count);
-				Assert.Equal("", menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>().methodToInvoke);
-				Tap(menu, "BtnNextPage");
+				Assert.Equal("", menu.m_List.GetItem(1).gameObject.GetComponentInChildren<EZUIButton>().methodToInvoke);
+				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self.JobData.id == 1 && FieldLogin.Server.m_Characters[GData.Self.Id].cJob == 1);
 				Assert.False(menu.m_JobWnd.activeSelf);
+				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
+				Assert.Equal("Swordsman", status.m_SkillWnd.m_SelJobText.Text);
+				Assert.Equal(200 + uOwnJob, menu.m_List.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true)[0].m_nIcon);
 			}
 			finally
 			{

@@ -1,4 +1,4 @@
-// Stand-in for the game's map server, its skill part: the character's jobs (its own job from level
+// Stand-in for the game's map server, its skill part: the character's jobs (its own job and the table's first from level
 // 1, with two points to learn with), the levels of its magic groups, its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
@@ -23,7 +23,7 @@ namespace GameServerStandIn
 		/// <summary>Level of each learned magic group.</summary>
 		public SortedDictionary<uint, byte> m_MagicLevels = new SortedDictionary<uint, byte>();
 		public DB_QUICK_KEY_DATA m_QuickKey = new DB_QUICK_KEY_DATA();
-		/// <summary>The jobs held, by job id; made with the character's own job at the first look.</summary>
+		/// <summary>The jobs held, by job id; made with the character's own job and the table's first at the first look.</summary>
 		private SortedDictionary<byte, DB_JOB_DATA> m_Jobs;
 
 		public SortedDictionary<byte, DB_JOB_DATA> Jobs()
@@ -33,6 +33,12 @@ namespace GameServerStandIn
 				_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
 				m_Jobs = new SortedDictionary<byte, DB_JOB_DATA>();
 				m_Jobs.Add(cJob, new DB_JOB_DATA() { levellimit = job == null ? (byte)0 : job.cLevelLimit, level = 1, point = START_JOB_POINT });
+				// and the table's first job (the knight), which the creation page doesn't offer (its
+				// radios send index + 2) and which the beginner tutorial's prologue changes every new
+				// character to, so that its job window's first button changes back to the own job
+				_JOBDATA_ first = _GAMEDATA_<uint, _JOBDATA_>.GetByIndex(0);
+				if (first != null && !m_Jobs.ContainsKey((byte)first.id))
+					m_Jobs.Add((byte)first.id, new DB_JOB_DATA() { levellimit = first.cLevelLimit, level = 1, point = START_JOB_POINT });
 			}
 			return m_Jobs;
 		}

@@ -1,4 +1,5 @@
 using GameServerStandIn;
+using Oblefen.GameData;
 using UnityEngine;
 using Xunit;
 
@@ -176,6 +177,43 @@ namespace Tests
 				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null);
 				Assert.Equal(SWORD, quin.Pack()[(int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_MAIN].uItemID);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The beginner tutorial's stat stage, started by a talk with the Tutor: the pointer leads to
+		/// the menu, the attribute entry, the point button and OK; a point spent there ends the stage,
+		/// and the event after it opens.
+		/// </summary>
+		[Fact]
+		public void TheTutorsStageLeadsToSpendingAPoint()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Tuto");
+				System.IO.StringWriter errors = FieldLogin.KeepErrors();
+				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
+				FieldLogin.TapOn("Tutor");
+				FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject == null);
+				PlayerLoop.RunFrames(3);
+				FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+				FieldLogin.RunUntil(() => status.n_AttribWnd != null && !status.m_MenuWnd.activeInHierarchy);
+				AttribWnd wnd = status.n_AttribWnd;
+				PlayerLoop.RunFrames(3);
+				Tap(wnd, "BtnPoint");
+				Tap(wnd, "m_PointPage/AddSTR");
+				PlayerLoop.RunFrames(2);
+				Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
+				FieldLogin.Touch(wnd.m_BtnOK);
+				FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+				Assert.Equal(2, GData.PlayerParams.m_uBasicPoint);
+				Assert.Equal("", errors.ToString());
 			}
 			finally
 			{

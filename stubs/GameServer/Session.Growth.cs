@@ -4,7 +4,8 @@
 // left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). RequestChangeJob changes to
 // another job of the job table that the character holds (at a level above 0): its zone sees
 // PushChangeJob, and the character gets its status again for the new job. The beginner tutorial's
-// steps: a finished step (RequestBeginnerStepFin) is kept and answered with the next one.
+// steps: a finished step (RequestBeginnerStepFin) is kept and answered with the next one. A beginner
+// event (npctalk.xml action 6) that a talk opens plays its tutorial stage (param1) by PushEffect.
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -75,6 +76,17 @@ namespace GameServerStandIn
 					return true;
 			}
 			return false;
+		}
+
+		// npctalk.xml's action code of a beginner event that plays a tutorial stage.
+		private const int ACTION_BEGINNER = 6;
+
+		/// <summary>A beginner event (of the tutorial's range) plays its stage (param1) as it opens.</summary>
+		private void BeginnerEffect(uint uEventID)
+		{
+			_EVENTDATA_ evt = _GAMEDATA_<uint, _EVENTDATA_>.GetData(uEventID);
+			if (evt != null && evt.nAction == ACTION_BEGINNER && _EVENTDATA_.IsBeginnerTutorialID(uEventID))
+				Send(new PushEffect() { bBeginnerEffect = (byte)evt.nParam[0], uEventId = uEventID });
 		}
 	}
 }

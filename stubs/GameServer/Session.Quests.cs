@@ -112,6 +112,7 @@ namespace GameServerStandIn
 			}
 			m_cTalkTag = cTag;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = npc.nAction });
+			BeginnerEffect((uint)npc.nAction);
 		}
 
 		// npctalk.xml's action codes of the events that open a window in the talk: the shop (its id

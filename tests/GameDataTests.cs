@@ -44,7 +44,7 @@ namespace Tests
 			Assert.Contains("Swordsman", quest.pTakeTipNarrate);
 
 			// the generators of areas 1 and 5 put their locations on the first monster of group 1
-			Assert.Equal(7, _OBJECTDATA_.RangeData(1).Count);
+			Assert.Equal(8, _OBJECTDATA_.RangeData(1).Count);
 			Assert.Equal(2, _MONSTERDATA_.GetDataByGroup(1).m_Location.Count);
 
 			Assert.Equal(2, _EXPDATA_.g_PlayerExp.FindLevel(150));

@@ -70,6 +70,7 @@ namespace GameServerStandIn
 				case ProtocolID.RequestBeginnerStepFin:
 					{
 						RequestBeginnerStepFin req = Read<RequestBeginnerStepFin>(body);
+						if (TutorialEndStep(req.cStep)) return true;
 						m_Character.cBeginnerStep = (byte)(req.cStep + 1);
 						Send(new ResponseBeginnerStepFin() { cNextStep = m_Character.cBeginnerStep });
 					}

@@ -13,8 +13,8 @@ namespace GameServerStandIn
 	{
 		/// <summary>
 		/// The HUD's switches (MainStatus.SwitchUI): the menu button, the map/quest/quick-point
-		/// switches and the quest recommend button. The stand-in runs no beginner tutorial, so a
-		/// character has them all from the start.
+		/// switches and the quest recommend button. A character has them all from the start; the
+		/// beginner tutorial holds some back in the training ground (UIFlag, Session.TutorialEnd.cs).
 		/// </summary>
 		public byte cUIFlag = (byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Map | MainStatus.MainUI.Recommend);
 		/// <summary>Points not yet put into the stats; none come with a level-up, as no table of the game gives a number a level.</summary>
@@ -54,9 +54,9 @@ namespace GameServerStandIn
 			byte[] total = new byte[6];
 			for (int i = 0; i < total.Length; i++)
 				total[i] = (byte)Math.Min(byte.MaxValue, chara.m_cBasic[i] + attr.Get((uint)_ATTRIBDATA_.Index.STR + (uint)i));
-			status.ui_flag = chara.cUIFlag;
+			status.ui_flag = chara.UIFlag();
 			status.basic_point = chara.uBasicPoint;
-			status.job_slot = Character.JobSlots();
+			status.job_slot = chara.JobSlotsNow();
 			status.basic_str = chara.m_cBasic[0]; status.basic_vit = chara.m_cBasic[1]; status.basic_int = chara.m_cBasic[2];
 			status.basic_fai = chara.m_cBasic[3]; status.basic_dex = chara.m_cBasic[4]; status.basic_agi = chara.m_cBasic[5];
 			status.total_str = total[0]; status.total_vit = total[1]; status.total_int = total[2];

@@ -1,0 +1,86 @@
+// Stand-in for the game's map server, the end of the beginner tutorial (BeginnerTutorial.Tutorial
+// steps 7-13). Step 7 puts two items of the bag on quick keys: the answer that starts it gives the
+// character those items (1013, 1014). Step 10 takes the beginner quest (quest.xml 2 for alignment
+// 1, 1 otherwise) by the quest window's go-to, which leaves the training ground; step 11 follows
+// the quest's goal back into the training ground and reports nothing: its entry starts step 12,
+// which goes to the quest's NPC again and ends the tutorial (13). Until then the HUD's status answer
+// keeps the menu button and the quest recommend button off in the training ground (the stages turn
+// the menu button on where they lead to it) and gives a job slot for each job held; at the end
+// PushUISwitch turns everything on.
+using System.Collections.Generic;
+using Oblefen.GameData;
+using Solleren.Network.Protocols.GameClient.GameServer;
+using Solleren.Network.Protocols.Structure;
+
+namespace GameServerStandIn
+{
+	public partial class Character
+	{
+		/// <summary>The stage the tutorial takes place in (BeginnerTutorial reads its spots).</summary>
+		public const uint TRAINING_GROUND = 1100;
+		/// <summary>The tutorial's last step (Tutorial(13) completes it): a character kept at it has finished.</summary>
+		public const byte BEGINNER_END = 13;
+
+		/// <summary>The HUD's switches: in the training ground, before the tutorial's end, the menu and recommend buttons are off.</summary>
+		public byte UIFlag()
+		{
+			if (uZone == TRAINING_GROUND && cBeginnerStep < BEGINNER_END)
+				return (byte)(cUIFlag & ~(byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Recommend));
+			return cUIFlag;
+		}
+
+		/// <summary>
+		/// The job slots: in the training ground, before the tutorial's end, a slot for each job held
+		/// (the job stage's window shows the own job alone beside the knight, and hides every entry
+		/// after its first); else JobSlots.
+		/// </summary>
+		public byte JobSlotsNow()
+		{
+			if (uZone == TRAINING_GROUND && cBeginnerStep < BEGINNER_END)
+				return (byte)Jobs().Count;
+			return JobSlots();
+		}
+	}
+
+	public partial class Session
+	{
+		/// <summary>The items the tutorial's step 7 puts on the quick keys (its defaults).</summary>
+		private static readonly uint[] BEGINNER_ITEMS = { 1013, 1014 };
+
+		/// <summary>
+		/// The answers of the tutorial's end to a finished step; false leaves the answer (the next
+		/// step) to the caller.
+		/// </summary>
+		private bool TutorialEndStep(byte cStep)
+		{
+			switch (cStep)
+			{
+				case 6:
+					{
+						// step 7 finds the items in the bag
+						List<PushItem> pushes = new List<PushItem>();
+						foreach (uint uItemID in BEGINNER_ITEMS)
+							Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, uItemID, 1, pushes);
+						if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+					}
+					return false;
+				case 10:
+					// step 11 reports nothing: the entry into the training ground that it leads to starts step 12
+					m_Character.cBeginnerStep = 12;
+					Send(new ResponseBeginnerStepFin() { cNextStep = 11 });
+					return true;
+				case 12:
+					m_Character.cBeginnerStep = Character.BEGINNER_END;
+					Send(new ResponseBeginnerStepFin() { cNextStep = Character.BEGINNER_END });
+					Send(new PushUISwitch()
+					{
+						id = m_Character.uID,
+						OpenStatusMenu = true, OpenMapWnd = true, OpenQuestWnd = true, OpenQuestRecommendWnd = true,
+						OpenChangeChannel = true, OpenAttribQuickBtn = true, OpenSkillQuickBtn = true
+					});
+					return true;
+			}
+			return false;
+		}
+	}
+}

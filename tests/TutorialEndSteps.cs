@@ -24,6 +24,11 @@ namespace Tests
 			ItemsOnQuickKeys(status);
 			SecondFight(field, status);
 			ChangeJob(status);
+			uint uQuest = GData.PlayerParams.cAlign == 1 ? 2u : 1u;
+			_QUESTDATA_ quest = _GAMEDATA_<uint, _QUESTDATA_>.GetData(uQuest);
+			TakeQuest(field, status, quest);
+			FollowQuest(field, status, quest);
+			BringQuestHome(field, status, quest);
 		}
 
 		/// <summary>Step 7: the bag's quick set; items 1013 and 1014 dragged onto keys 1 and 2.</summary>
@@ -46,10 +51,96 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// Step 10: the quest window, the beginner quest's row, its info scrolled to the end and the
+		/// go-to, which leads out of the training ground to the quest's NPC; its list gives the quest.
+		/// </summary>
+		static void TakeQuest(FieldTask field, MainStatus status, _QUESTDATA_ quest)
+		{
+			ChooseQuest(status, quest);
+			QuestWnd wnd = status.m_QuestWnd;
+			FieldLogin.RunUntil(() => Pointed(wnd.m_ButtonGoTo));
+			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<EZUIButton>());
+			TalkWnd talk = Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
+			PickQuest(talk, quest);
+			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 1);
+		}
+
+		/// <summary>
+		/// Step 11: the quest window again; the button of the quest's goal takes the player back into
+		/// the training ground, to the NPC the goal names, and the talk meets the goal.
+		/// </summary>
+		static void FollowQuest(FieldTask field, MainStatus status, _QUESTDATA_ quest)
+		{
+			ChooseQuest(status, quest);
+			QuestWnd wnd = status.m_QuestWnd;
+			FieldLogin.RunUntil(() => Pointed(wnd.m_BeginnerQB[2]));
+			FieldLogin.Touch(wnd.m_BeginnerQB[2].GetComponent<EZUIButton>());
+			Arrive(field, (uint)quest.nGoalParam[0, 0], (byte)quest.nGoalParam[0, 1]);
+			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 5);
+		}
+
+		/// <summary>
+		/// Step 12: the quest window's go-to takes the player home to the quest's NPC, which ends the
+		/// tutorial (13): its window goes, the HUD's menu button is on again; the NPC takes the quest.
+		/// </summary>
+		static void BringQuestHome(FieldTask field, MainStatus status, _QUESTDATA_ quest)
+		{
+			ChooseQuest(status, quest);
+			QuestWnd wnd = status.m_QuestWnd;
+			FieldLogin.RunUntil(() => Pointed(wnd.m_ButtonGoTo));
+			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<EZUIButton>());
+			TalkWnd talk = Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
+			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && status.m_StatusMenuBtn.gameObject.activeInHierarchy && status.QuestWndSwitch);
+			PickQuest(talk, quest);
+			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 2);
+		}
+
+		/// <summary>The speech tapped, and its first answer if it has answers (the tutorial hides the talk's exit).</summary>
+		static void Answer(TalkWnd talk)
+		{
+			FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
+			PlayerLoop.RunFrame();
+			if (talk.m_Select1.gameObject.activeInHierarchy) FieldLogin.Touch(talk.m_Select1.GetComponent<EZUIButton>());
+		}
+
+		/// <summary>The speech tapped (and its answer, if it has one) leads to the NPC's quests: the quest's row, then accept.</summary>
+		static void PickQuest(TalkWnd talk, _QUESTDATA_ quest)
+		{
+			Answer(talk);
+			FieldLogin.RunUntil(() => talk.m_QuestListExWnd != null);
+			QuestListEx list = talk.m_QuestListExWnd.GetComponent<QuestListEx>();
+			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
+				if (button.m_nParam1 == (int)quest.id) FieldLogin.Touch(button.m_QuestText);
+			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<EZUIButton>());
+		}
+
+		/// <summary>The menu's quest entry; the quest's row once the stage points at it, then its info scrolled to the end.</summary>
+		static void ChooseQuest(MainStatus status, _QUESTDATA_ quest)
+		{
+			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy && status.m_Beginner.m_BlockWnd.gameObject.activeInHierarchy);
+			FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
+			QuestWnd wnd = status.m_QuestWnd;
+			QuestButton row = null;
+			FieldLogin.RunUntil(() => (row = Array.Find(wnd.GetComponentsInChildren<QuestButton>(), b => b.m_cType == (byte)QuestButton.QuestButtonType.Quest && b.m_nParam1 == (int)quest.id)) != null && Pointed(row) && wnd.m_SelectedButton == null);
+			FieldLogin.Touch(row.m_QuestItem);
+			FieldLogin.RunUntil(() => Pointed(wnd.m_QuestInfoList));
+			FieldLogin.Touch(wnd.m_QuestInfoItem);
+		}
+
+		/// <summary>The map change: the field of that stage up, and the talk the go-to booked open on its speech.</summary>
+		static TalkWnd Arrive(FieldTask field, uint uStage, byte cTag)
+		{
+			string speech = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_OBJECTDATA_.GetData(uStage, cTag).nAction).pSpeech;
+			FieldLogin.RunUntil(() => field.m_StageData.id == uStage && field.m_TalkWndObject != null
+				&& field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text == speech, 15000);
+			return field.m_TalkWndObject.GetComponent<TalkWnd>();
+		}
+
 		/// <summary>The tutorial's pointer (object 80011) shows on the widget.</summary>
 		static bool Pointed(Component widget)
 		{
-			return widget.GetComponentsInChildren<Transform>().Any(t => t.name == "80011");
+			return widget.GetComponentsInChildren<Transform>(true).Any(t => t.name == "80011" && t.gameObject.activeSelf);
 		}
 
 		/// <summary>The item held, dragged to that point and let go, as the widget library delivers it.</summary>

@@ -69,7 +69,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => target.nHP == 70);
 				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
 				Assert.Same(slime, FieldTask.m_FocusNPC);
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 3);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 3);
 
 				for (int hp = 60; hp >= 0; hp -= 10)
 				{
@@ -80,7 +80,7 @@ namespace Tests
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
-				Assert.Equal(Character.MAX_HP - 7 * 3, mona.nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, mona.nHP);
 
 				// the body goes and the generator pops another
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
@@ -137,7 +137,7 @@ namespace Tests
 				FieldLogin.Touch(bar.m_QuickButton[0]);
 				FieldLogin.RunUntil(() => target.nHP == 0);
 				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == Character.MAX_MP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
 				Assert.True(GData.GetCooldownTime(4) > 0);
 				PlayerLoop.RunFrames(2);
 				Assert.Equal("FY/Cooldown", bar.m_QuickButton[0].renderer.material.shader.name);
@@ -162,7 +162,7 @@ namespace Tests
 				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter wolf = Monster(field, WOLF);
 				Tap(field, wolf.GetPosition());
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 55);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 55);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
 				Assert.Equal(0, tam.nHP);
@@ -180,7 +180,7 @@ namespace Tests
 				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP && !field.m_RebornWnd.gameObject.activeSelf);
 				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
 				tam.GetPosition(DateTime.Now, out float x, out float y);
 				Assert.Equal(spot.pos.x, x);

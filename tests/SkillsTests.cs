@@ -79,7 +79,7 @@ namespace Tests
 				// the heal the server computed from the table jumps from the avatar
 				FieldLogin.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType(typeof(SpriteText)), text => ((SpriteText)text).text == "30"));
 				FieldLogin.RunUntil(() => Shells() == 0, 6000);
-				Assert.Equal(Character.MAX_HP, sera.nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP, sera.nHP);
 				Assert.Equal(sera.nHP, GData.PlayerParams.m_nHP);
 			}
 			finally

@@ -40,10 +40,9 @@ namespace GameServerStandIn
 
 	public partial class Character
 	{
-		public int nMP = MAX_MP;
+		/// <summary>MP now; full (MaxMP) from the character's making.</summary>
+		public int nMP;
 		public int nOCP;
-		/// <summary>MP at full (ResponseCurrentGameStatus.max_mp).</summary>
-		public const int MAX_MP = 50;
 		/// <summary>The map a dead character revives in.</summary>
 		public uint uRebornMap = GameServer.START_ZONE;
 		/// <summary>The channel (subset server) of the map the character is in, 0 the first.</summary>
@@ -353,8 +352,8 @@ namespace GameServerStandIn
 				uMap = m_Character.uRebornMap;
 				if (spot != null) { fX = spot.pos.x; fY = spot.pos.y; }
 			}
-			m_Character.nHP = Character.MAX_HP;
-			m_Character.nMP = Character.MAX_MP;
+			m_Character.nHP = m_Character.MaxHP();
+			m_Character.nMP = m_Character.MaxMP();
 			if (uMap != m_Character.uZone)
 			{
 				ChangeMap(uMap, fX, fY);

@@ -2,6 +2,7 @@
 // puts the invited player into the asker's party (a new one led by the asker); every member is told
 // the leader (PRT_GroupCommand promote) and each other member's PARTNER_DATA. CMD_GroupCommand
 // kicks (a member leaving kicks itself; others only the leader may kick) or promotes (leader only).
+using System;
 using System.Collections.Generic;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -91,7 +92,7 @@ namespace GameServerStandIn
 			return new PARTNER_DATA()
 			{
 				uLoginID = chara.uID, pName = chara.pName, cJob = chara.cJob, cLevel = chara.cLevel, ulMapID = chara.uZone,
-				nHP = (int)((long)int.MaxValue * chara.nHP / Character.MAX_HP), nMP = int.MaxValue,
+				nHP = (int)((long)int.MaxValue * chara.nHP / Math.Max(1, chara.MaxHP())), nMP = (int)((long)int.MaxValue * chara.nMP / Math.Max(1, chara.MaxMP())),
 			};
 		}
 	}

@@ -14,12 +14,11 @@ namespace GameServerStandIn
 {
 	public partial class Character
 	{
-		/// <summary>HP of a character at full health (ResponseCurrentGameStatus.max_hp).</summary>
-		public const int MAX_HP = 100;
 		/// <summary>Job points a job starts with at level 1.</summary>
 		public const ushort START_JOB_POINT = 2;
 
-		public int nHP = MAX_HP;
+		/// <summary>HP now; full (MaxHP) from the character's making.</summary>
+		public int nHP;
 		/// <summary>Level of each learned magic group.</summary>
 		public SortedDictionary<uint, byte> m_MagicLevels = new SortedDictionary<uint, byte>();
 		public DB_QUICK_KEY_DATA m_QuickKey = new DB_QUICK_KEY_DATA();
@@ -115,7 +114,7 @@ namespace GameServerStandIn
 							break;
 						int nHitValue = HitValue(magic);
 						Character defender = target.m_Character;
-						defender.nHP = Math.Max(0, Math.Min(Character.MAX_HP, defender.nHP + nHitValue));
+						defender.nHP = Math.Max(0, Math.Min(defender.MaxHP(), defender.nHP + nHitValue));
 						// time 1000: the cast at the normal speed (FieldTask reads it as a rate in ms).
 						PushCastTarget cast = new PushCastTarget() { id = m_Character.uID, time = 1000, target = defender.uID, magic = magic.id };
 						PushHitTarget hit = new PushHitTarget()

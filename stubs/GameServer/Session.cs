@@ -201,6 +201,8 @@ namespace GameServerStandIn
 							// no job the table holds (the page passes over its job step, no radio is on): the
 							// page's first job, which its first radio sends (TitleWnd.CreateChar: index + 2)
 							chara.cJob = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._JOBDATA_>.GetData(req.cJob) != null ? req.cJob : (byte)2;
+							chara.nHP = chara.MaxHP();
+							chara.nMP = chara.MaxMP();
 							chara.cGender = (byte)(req.bSex ? 1 : 0);
 							chara.aAvaBase = new uint[] { req.cPic, req.cHairStyle, req.uHairColor, (uint)(req.cMonth << 8 | req.cDay) };
 							chara.cGuardian = req.cGuardian;

@@ -3,8 +3,6 @@
 // slots and the stats, which come from the job's attributes at its level (job.xml's attr, rows of
 // attrib.xml) and the attributes of the items worn, on top of the points put into the six stats.
 using System;
-using System.Collections.Generic;
-using System.Xml;
 using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
@@ -36,7 +34,7 @@ namespace GameServerStandIn
 		public _ATTRIBDATA_ Attributes()
 		{
 			_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
-			_ATTRIBDATA_ attr = job == null ? _ATTRIBDATA_.g_EmptyAttrib : JobAttributes(Jobs()[cJob].level);
+			_ATTRIBDATA_ attr = job == null ? _ATTRIBDATA_.g_EmptyAttrib : job.LerpAttrib(Jobs()[cJob].level);
 			foreach (DB_ITEM_DATA item in Pack().Values)
 			{
 				_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
@@ -44,34 +42,6 @@ namespace GameServerStandIn
 					attr = attr + data.Attr;
 			}
 			return attr;
-		}
-
-		/// <summary>
-		/// The job's attributes at that job level as _JOBDATA_.LerpAttrib reckons them (the pair of
-		/// that level; else between the pairs around it, from none at level 1 below the first, on from
-		/// the last two above the last) from job.xml's attr pairs (level, attrib.xml row), read here:
-		/// the client's load builds the job rows before attrib.xml, so their pairs find no row.
-		/// </summary>
-		public _ATTRIBDATA_ JobAttributes(byte cLevel)
-		{
-			SortedList<byte, _ATTRIBDATA_> keys = new SortedList<byte, _ATTRIBDATA_>();
-			foreach (XmlElement row in GameServer.Rows("job", "JOB", cJob))
-			{
-				string[] pairs = row.GetAttribute("attr").Split(',');
-				for (int i = 1; i < pairs.Length; i += 2)
-				{
-					_ATTRIBDATA_ attr = byte.TryParse(pairs[i - 1], out byte cKey) && uint.TryParse(pairs[i], out uint uAttr) ? _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uAttr) : null;
-					if (attr != null) keys[cKey] = attr;
-				}
-			}
-			if (cLevel == 0 || keys.Count == 0) return _ATTRIBDATA_.g_EmptyAttrib;
-			if (keys.ContainsKey(cLevel)) return keys[cLevel];
-			if (keys.Count == 1) return keys.Values[0];
-			int n = 0;
-			while (n < keys.Count && keys.Keys[n] < cLevel) n++;	// the first pair above the level
-			if (n == 0) return _ATTRIBDATA_.Lerp(_ATTRIBDATA_.g_EmptyAttrib, keys.Values[0], cLevel - 1, keys.Keys[0] - 1);
-			n = Math.Min(n, keys.Count - 1);
-			return _ATTRIBDATA_.Lerp(keys.Values[n - 1], keys.Values[n], cLevel - keys.Keys[n - 1], keys.Keys[n] - keys.Keys[n - 1]);
 		}
 
 		/// <summary>HP at full health: the attributes' MAX_HP, the status answer's max_hp.</summary>

@@ -175,8 +175,8 @@ namespace Oblefen.GameData
 			_GAMEDATA_<_ITEMDATA_>.Load (LoadData (queue.Dequeue ()));
 			_MAGICDATA_.Load (LoadData (queue.Dequeue ()));
 			_EXPDATA_.Load (LoadData (queue.Dequeue ()));
-			_GAMEDATA_<_JOBDATA_>.Load (LoadData (queue.Dequeue ()));
 			_ATTRIBDATA_.Load (LoadData (queue.Dequeue ()));
+			_GAMEDATA_<_JOBDATA_>.Load (LoadData (queue.Dequeue ()));
 			_MONSTERDATA_.Load (LoadData (queue.Dequeue ()));
 			_GAMEDATA_<_AIEVENTDATA_>.Load (LoadData (queue.Dequeue ()));
 			_STAGEDATA_.Load (LoadData (queue.Dequeue ()));
@@ -221,8 +221,8 @@ namespace Oblefen.GameData
 				queue.Enqueue (LoadResourcesData (prefix + "item"));
 				queue.Enqueue (LoadResourcesData (prefix + "magic"));
 				queue.Enqueue (LoadResourcesData (prefix + "exp"));
-				queue.Enqueue (LoadResourcesData (prefix + "job"));
 				queue.Enqueue (LoadResourcesData (prefix + "attrib"));
+				queue.Enqueue (LoadResourcesData (prefix + "job"));
 				queue.Enqueue (LoadResourcesData (prefix + "monster"));
 				queue.Enqueue (LoadResourcesData (prefix + "aievent"));
 				queue.Enqueue (LoadResourcesData (prefix + "stage"));

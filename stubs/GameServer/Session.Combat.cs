@@ -150,18 +150,10 @@ namespace GameServerStandIn
 			foreach (Session other in Zone()) other.Send(push);
 		}
 
-		/// <summary>The character's attribute: of the job's attr pair (level, attrib.xml row) of the highest level it reached.</summary>
+		/// <summary>The character's attribute, as its status shows it (the job's at its level and the items worn).</summary>
 		private int Attrib(_ATTRIBDATA_.Index index)
 		{
-			_ATTRIBDATA_ attr = null;
-			foreach (XmlElement job in GameServer.Rows("job", "JOB", m_Character.cJob))
-			{
-				string[] pairs = job.GetAttribute("attr").Split(',');
-				for (int i = 1; i < pairs.Length; i += 2)
-					if (byte.TryParse(pairs[i - 1], out byte cLevel) && cLevel <= m_Character.cLevel && uint.TryParse(pairs[i], out uint uAttr))
-						attr = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uAttr) ?? attr;
-			}
-			return attr == null ? 0 : attr.Get((uint)index);
+			return m_Character.Attributes().Get((uint)index);
 		}
 
 		private bool HandleCombat(ProtocolID id, byte[] body)

@@ -268,7 +268,12 @@ namespace GameServerStandIn
 							Take(pack, item, 1, pushes);			// one used up
 							// a medicine's note in the item messages: what it restored (string 801 shows its one argument)
 							if (data != null && data.cType == _ITEMDATA_.ITEMTYPE_MEDICINE)
+							{
+								// the medicine restores its effect's HP, up to the full
+								m_Character.nHP = Math.Min(m_Character.MaxHP(), m_Character.nHP + data.GetMedicineEffectNumber());
+								SendZone(new PushUpdateHP() { id = m_Character.uID, hp = m_Character.nHP });
 								Send(new ResponseNote() { uNoteID = 801, type = (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_ITEM, actType = (uint)Protocol.ACT_RECOVER_HP, Params = new string[] { data.pName + ": HP +" + data.GetMedicineEffectNumber() } });
+							}
 						}
 					}
 					break;

@@ -97,9 +97,9 @@ namespace Tests
 
 				NPCCharacter wolf = null;
 				FieldLogin.RunUntil(() => (wolf = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == 3 && n.IsLoadEnd())) != null);
-				// the wolf's attack 60 less the pet's defence 5
+				// the wolf's attack 60 (the pet's attributes give it no defence)
 				Tap(field, wolf.GetPosition());
-				FieldLogin.RunUntil(() => GData.PetParams.hp == 45);
+				FieldLogin.RunUntil(() => GData.PetParams.hp == GData.PetParams.max_hp - 60);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams == null);
 
@@ -114,7 +114,7 @@ namespace Tests
 
 				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null);
-				Assert.Equal(100, GData.PetParams.hp);
+				Assert.Equal(GData.PetParams.max_hp, GData.PetParams.hp);
 				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally

@@ -1,7 +1,8 @@
 // Stand-in for the game's map server, its pet part. A pet item (ITEMTYPE_PET, its pet in
 // typeparam1; one is in the starting kit) keeps its pet in its params (level and AI, exp, HP, MP,
 // repletion and loyalty, as DB_ITEM_DATA's GetParam_Pet_* read them): a new one holds a level 1
-// pet in full health. Using the item from the bag summons that pet (PushCharacterSelfPetPop to the
+// pet in full health (its health and stats: pet.xml's attributes at its level). Using the item
+// from the bag summons that pet (PushCharacterSelfPetPop to the
 // owner, its model PushCharacterPetPop to the zone; the item stays in the bag), unless its HP is
 // gone; a pet food (ITEMTYPE_REPLETION) feeds the summoned pet by its typeparam1, RequestPetAI sets
 // its AI (each change is kept in the item and shown again); RequestHoldPet calls it back
@@ -35,14 +36,19 @@ namespace GameServerStandIn
 		public static void NewPet(DB_ITEM_DATA item)
 		{
 			item.SetParam_Pet_Level(1);
-			item.SetParam_Pet_HP(MaxHP(1));
-			item.SetParam_Pet_MP(MaxMP(1));
+			item.SetParam_Pet_HP(PetAttrib(item).Get((uint)_ATTRIBDATA_.Index.MAX_HP));
+			item.SetParam_Pet_MP(PetAttrib(item).Get((uint)_ATTRIBDATA_.Index.MAX_MP));
 			item.SetParam_Pet_Repletion(byte.MaxValue / 2);
 			item.SetParam_Pet_Loyalty(PushCharacterSelfPetPop.PET_MAX_LOYALTY);
 		}
 
-		private static int MaxHP(byte level) { return 100 * level; }
-		private static int MaxMP(byte level) { return 50 * level; }
+		/// <summary>The pet item's pet's attributes at its level (pet.xml's attr, rows of attrib.xml).</summary>
+		private static _ATTRIBDATA_ PetAttrib(DB_ITEM_DATA item)
+		{
+			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
+			_PETDATA_ pet = data == null ? null : _GAMEDATA_<uint, _PETDATA_>.GetData((uint)data.GetPetDataID());
+			return pet == null ? _ATTRIBDATA_.g_EmptyAttrib : pet.LerpAttrib(Math.Max((byte)1, item.GetParam_Pet_Level()));
+		}
 
 		private bool HandlePets(ProtocolID id, byte[] body)
 		{
@@ -98,7 +104,7 @@ namespace GameServerStandIn
 						if (!pack.TryGetValue(Character.GOLD_SLOT, out gold) || gold.uItemCount < uPrice) return true;
 						List<PushItem> pushes = new List<PushItem>();
 						Take(pack, gold, uPrice, pushes);
-						item.SetParam_Pet_HP(MaxHP(level));
+						item.SetParam_Pet_HP(PetAttrib(item).Get((uint)_ATTRIBDATA_.Index.MAX_HP));
 						pushes.Add(Update(item));
 						Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 						return true;
@@ -161,10 +167,15 @@ namespace GameServerStandIn
 			m_Character.m_Pet.exp = m_Character.m_PetItem.GetParam_Pet_Exp();
 			m_Character.m_Pet.hp = m_Character.m_PetItem.GetParam_Pet_HP();
 			m_Character.m_Pet.mp = m_Character.m_PetItem.GetParam_Pet_MP();
-			m_Character.m_Pet.max_hp = MaxHP(level);
-			m_Character.m_Pet.max_mp = MaxMP(level);
-			m_Character.m_Pet.attack = m_Character.m_Pet.magic_attack = m_Character.m_Pet.hit = (short)(10 * level);
-			m_Character.m_Pet.defend = m_Character.m_Pet.magic_defend = m_Character.m_Pet.dodge = (short)(5 * level);
+			_ATTRIBDATA_ attr = PetAttrib(m_Character.m_PetItem);
+			m_Character.m_Pet.max_hp = attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP);
+			m_Character.m_Pet.max_mp = attr.Get((uint)_ATTRIBDATA_.Index.MAX_MP);
+			m_Character.m_Pet.attack = (short)attr.Get((uint)_ATTRIBDATA_.Index.ATTACK);
+			m_Character.m_Pet.magic_attack = (short)attr.Get((uint)_ATTRIBDATA_.Index.MAGIC_ATTACK);
+			m_Character.m_Pet.hit = (short)attr.Get((uint)_ATTRIBDATA_.Index.HIT);
+			m_Character.m_Pet.defend = (short)attr.Get((uint)_ATTRIBDATA_.Index.DEFEND);
+			m_Character.m_Pet.magic_defend = (short)attr.Get((uint)_ATTRIBDATA_.Index.MAGIC_DEFEND);
+			m_Character.m_Pet.dodge = (short)attr.Get((uint)_ATTRIBDATA_.Index.DODGE);
 			m_Character.m_Pet.repletion = (byte)m_Character.m_PetItem.GetParam_Pet_Repletion();
 			m_Character.m_Pet.loyalty = m_Character.m_PetItem.GetParam_Pet_Loyalty();
 			Send(m_Character.m_Pet);

@@ -295,6 +295,7 @@ namespace GameServerStandIn
 			m_Character.m_Kills[monster.data.uGroup] = ++nKills;
 			Send(new PushUpdateMonsterLibrary() { group = (ushort)monster.data.uGroup, count = nKills });
 			CountKill(monster.data);
+			BeginnerKill(monster);
 
 			List<PushItem> pushes = new List<PushItem>();
 			foreach (int nDrop in monster.data.nDrops)

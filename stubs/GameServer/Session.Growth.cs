@@ -3,8 +3,7 @@
 // character has them all and no stat passes 99 (AttribWnd's slider scale), and answers the points
 // left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). RequestChangeJob changes to
 // another job of the job table that the character holds (at a level above 0): its zone sees
-// PushChangeJob, and the character gets its status again for the new job. The beginner tutorial's
-// steps: a finished step (RequestBeginnerStepFin) is kept and answered with the next one. A beginner
+// PushChangeJob, and the character gets its status again for the new job. A beginner
 // event (npctalk.xml action 6) that a talk opens plays its tutorial stage (param1) by PushEffect.
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
@@ -18,9 +17,6 @@ namespace GameServerStandIn
 		public const ushort START_BASIC_POINT = 3;
 		/// <summary>The highest a basic stat goes.</summary>
 		public const byte MAX_BASIC = 99;
-
-		/// <summary>The beginner tutorial's next step.</summary>
-		public byte cBeginnerStep;
 	}
 
 	public partial class Session
@@ -65,13 +61,6 @@ namespace GameServerStandIn
 						Send(change);
 						foreach (Session other in ZoneSessions()) other.Send(change);
 						Send(GameStatus(m_Character));
-					}
-					return true;
-				case ProtocolID.RequestBeginnerStepFin:
-					{
-						RequestBeginnerStepFin req = Read<RequestBeginnerStepFin>(body);
-						m_Character.cBeginnerStep = (byte)(req.cStep + 1);
-						Send(new ResponseBeginnerStepFin() { cNextStep = m_Character.cBeginnerStep });
 					}
 					return true;
 			}

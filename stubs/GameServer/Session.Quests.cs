@@ -129,6 +129,7 @@ namespace GameServerStandIn
 			_OBJECTDATA_ npc = _OBJECTDATA_.GetData(m_Character.uZone, m_cTalkTag);
 			_EVENTDATA_ talk = npc == null ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
 			_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
+			if (next != null && TalkMove(next)) return true;
 			if (next == null || (next.nAction != ACTION_SHOP && next.nAction != ACTION_BANK)) return false;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
 			if (next.nAction == ACTION_SHOP) OpenShop((ushort)next.nParam[0]);

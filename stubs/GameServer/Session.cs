@@ -394,6 +394,7 @@ namespace GameServerStandIn
 					SendPortals();
 					RejoinParty();
 					SendPets();
+					ResumeTutorial();
 					break;
 				case ProtocolID.RequestMove:
 					{
@@ -497,7 +498,7 @@ namespace GameServerStandIn
 		/// <summary>The handlers of the field's windows (items, trade, guild...), each true when it answered.</summary>
 		private List<Func<ProtocolID, byte[], bool>> FieldHandlers()
 		{
-			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleInvite, HandleGrowth };
+			return new List<Func<ProtocolID, byte[], bool>>() { HandleExchange, HandlePets, HandleItems, HandleTradeGuild, HandleQuests, HandleCombat, HandleSkills, HandleParty, HandleMallEmot, HandleInvite, HandleGrowth, HandleTutorial };
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.

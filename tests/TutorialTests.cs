@@ -15,7 +15,7 @@ namespace Tests
 	{
 		public TutorialTests() { PlayerLoop.Reset(); }
 
-		const uint TRAINING_GROUND = 1100, DUMMY = 4;
+		const uint TRAINING_GROUND = 1100, DUMMY = 4, SWORD = 10001001;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
@@ -34,9 +34,12 @@ namespace Tests
 				StringWriter errors = FieldLogin.KeepErrors();
 				Character tutee = FieldLogin.Server.m_Characters[GData.Self.Id];
 				MainStatus status = IntoTheTrainingGround(tutee);
-				Prologue(status, tutee);
-				MoveToTheSpot(status, tutee);
-				Fight(status, tutee);
+				Prologue(tutee);
+				MoveToTheSpot(tutee);
+				Fight(tutee);
+				SpendAPoint(status, tutee);
+				WearTheWeapon(status, tutee);
+				LearnTheFirstSkill(status, tutee);
 				// steps 7-13: TutorialEndSteps.Walk
 				Assert.Equal("", errors.ToString());
 			}
@@ -62,34 +65,104 @@ namespace Tests
 		}
 
 		/// <summary>Steps 0 and 1: the start is reported, the prologue changes the job to the knight.</summary>
-		static void Prologue(MainStatus status, Character tutee)
+		static void Prologue(Character tutee)
 		{
 			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 2 && GData.Self.JobData.id == 1);
 		}
 
 		/// <summary>Step 2: the move button the stage puts up walks the avatar to the training spot.</summary>
-		static void MoveToTheSpot(MainStatus status, Character tutee)
+		static void MoveToTheSpot(Character tutee)
 		{
-			EZUIButton move = null;
-			FieldLogin.RunUntil(() => (move = System.Array.Find((EZUIButton[])Object.FindObjectsOfType(typeof(EZUIButton)), b => b.methodToInvoke == "Stage_Move1" && b.gameObject.activeInHierarchy && b.name.EndsWith("(Clone)"))) != null);
-			FieldLogin.Touch(move);
+			System.Func<EZUIButton> move = () => System.Array.Find((EZUIButton[])Object.FindObjectsOfType(typeof(EZUIButton)), b => b.methodToInvoke == "Stage_Move1" && b.gameObject.activeInHierarchy && b.name.EndsWith("(Clone)"));
+			FieldLogin.RunUntil(() => move() != null);
+			FieldLogin.Touch(move());
 			_OBJECTDATA_ spot = _OBJECTDATA_.GetData(TRAINING_GROUND, 21);
-			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 3, 20000);
+			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 3);
 			Assert.Equal(spot.pos.x, GData.Self.GetPosition().x, 2);
 			Assert.Equal(spot.pos.y, GData.Self.GetPosition().z, 2);
+			PlayerLoop.RunFrame();
+			Assert.Null(move());
 		}
 
 		/// <summary>Step 3: the block is lifted; taps on a dummy fight it down, and the server sends step 4.</summary>
-		static void Fight(MainStatus status, Character tutee)
+		static void Fight(Character tutee)
 		{
 			FieldLogin.RunUntil(() => tutee.bBeginnerFight);
 			NPCCharacter dummy = FieldTests.Monster(Field, DUMMY);
-			while (!dummy.IsDead())
+			for (int nTaps = 0; nTaps < 10 && !dummy.IsDead(); nTaps++)
 			{
 				FieldTests.Tap(Field, dummy.GetPosition());
 				PlayerLoop.RunFrames(5);
 			}
-			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 4);
+			FieldLogin.RunUntil(() => dummy.IsDead() && tutee.cBeginnerStep == 4);
+			Assert.Equal(_GAMEDATA_<uint, _MONSTERDATA_>.GetData(DUMMY).uExp, (uint)GData.PlayerParams.Exp);
+		}
+
+		/// <summary>The tutorial's pointer (object 80011) shows on that widget.</summary>
+		static bool PointerOn(Component widget)
+		{
+			return System.Array.Exists(widget.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("80011"));
+		}
+
+		static void Tap(Component wnd, string path)
+		{
+			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
+			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>Step 4: the pointer leads to the menu, the attribute entry, the point button and OK; a point goes on STR.</summary>
+		static void SpendAPoint(MainStatus status, Character tutee)
+		{
+			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy);
+			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+			FieldLogin.RunUntil(() => status.n_AttribWnd != null && !status.m_MenuWnd.activeInHierarchy);
+			AttribWnd wnd = status.n_AttribWnd;
+			PlayerLoop.RunFrames(3);
+			Tap(wnd, "BtnPoint");
+			Tap(wnd, "m_PointPage/AddSTR");
+			PlayerLoop.RunFrames(2);
+			Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
+			FieldLogin.Touch(wnd.m_BtnOK);
+			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 5);
+			Assert.Equal(Character.START_BASIC_POINT - 1, GData.PlayerParams.m_uBasicPoint);
+		}
+
+		/// <summary>Step 5: the equipment window from the menu; the sword is worn by the command button, and the window closed.</summary>
+		static void WearTheWeapon(MainStatus status, Character tutee)
+		{
+			PlayerLoop.RunFrames(3);
+			FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
+			EquipmentWnd wnd = status.m_EquipmentWnd;
+			EquipmentButton sword = null;
+			FieldLogin.RunUntil(() => (sword = System.Array.Find(wnd.m_EquipmentSelectList.GetComponentsInChildren<EquipmentButton>(true), b => b.m_Item.GetItemID() == SWORD)) != null);
+			FieldLogin.RunUntil(() => PointerOn(sword));
+			FieldLogin.Touch(sword.m_Icon);
+			FieldLogin.RunUntil(() => PointerOn(wnd.m_CommandButton));
+			FieldLogin.Touch(wnd.m_CommandButton);
+			FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
+			Tap(wnd, "BtnClose");
+			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 6);
+		}
+
+		/// <summary>Step 6: the skill window from the menu; the sword's first skill is learnt with the job's point and lands on quick key 0.</summary>
+		static void LearnTheFirstSkill(MainStatus status, Character tutee)
+		{
+			PlayerLoop.RunFrames(3);
+			FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
+			SkillWnd wnd = status.m_SkillWnd;
+			PlayerLoop.RunFrames(3);
+			SkillButton first = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[0];
+			uint uGroup = ((_MAGICDATA_)first.m_Button.m_AppData).uGroup;
+			FieldLogin.Touch(first.m_Button);
+			PlayerLoop.RunFrames(2);
+			FieldLogin.Touch(wnd.m_AddButton);
+			FieldLogin.Touch(wnd.m_PointButton);
+			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 7);
+			Assert.Equal(1, GData.PlayerParams.GetMagicLevel(uGroup));
+			ulong uKey;
+			Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out uKey));
+			Assert.Equal(uGroup, uKey);
+			FieldLogin.RunUntil(() => tutee.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
 		}
 	}
 }

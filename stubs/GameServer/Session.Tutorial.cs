@@ -2,10 +2,12 @@
 // 0-13). The training ground (area 1100, the area the tutorial's stages read) is reached from a
 // talk: an answer whose jump leads to a map move event (npctalk.xml action 5: the map in param1,
 // the tag of the spot there in param2) takes the character there. A character whose tutorial is
-// not finished gets its step (ResponseBeginnerStepFin) once its field is up in the training ground,
-// step 0 the first time. A finished step (RequestBeginnerStepFin) is kept and answered with the
-// next one; after a fight step the server judges the fight itself: the next step comes once the
-// character has killed a monster in the training ground.
+// not finished gets step 0 (ResponseBeginnerStepFin), the tutorial's start, once its field is up in
+// the training ground (each field has its tutorial window anew). A finished step
+// (RequestBeginnerStepFin) is kept and answered with the next one, or with the step the character
+// had reached before (so a tutorial left goes on where it was); after a fight step the server
+// judges the fight itself: the next step comes once the character has killed a monster in the
+// training ground.
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -14,7 +16,7 @@ namespace GameServerStandIn
 {
 	public partial class Character
 	{
-		/// <summary>The beginner tutorial's next step.</summary>
+		/// <summary>The beginner tutorial's next step (the one the character reached).</summary>
 		public byte cBeginnerStep;
 		/// <summary>A fight step was reported: the next step waits for a kill in the training ground.</summary>
 		public bool bBeginnerFight;
@@ -39,17 +41,17 @@ namespace GameServerStandIn
 				m_Character.bBeginnerFight = true;
 				return true;
 			}
-			m_Character.cBeginnerStep = (byte)(req.cStep + 1);
+			m_Character.cBeginnerStep = (byte)System.Math.Max(m_Character.cBeginnerStep, req.cStep + 1);
 			Send(new ResponseBeginnerStepFin() { cNextStep = m_Character.cBeginnerStep });
 			return true;
 		}
 
-		/// <summary>The field is up: in the training ground an unfinished tutorial goes on from its step.</summary>
-		private void ResumeTutorial()
+		/// <summary>The field is up: in the training ground an unfinished tutorial starts (step 0).</summary>
+		private void StartTutorial()
 		{
 			m_Character.bBeginnerFight = false;
 			if (m_Character.uZone == TRAINING_GROUND && m_Character.cBeginnerStep < BEGINNER_END)
-				Send(new ResponseBeginnerStepFin() { cNextStep = m_Character.cBeginnerStep });
+				Send(new ResponseBeginnerStepFin() { cNextStep = 0 });
 		}
 
 		/// <summary>A monster killed in the training ground ends the fight step that waits for it.</summary>

@@ -394,7 +394,7 @@ namespace GameServerStandIn
 					SendPortals();
 					RejoinParty();
 					SendPets();
-					ResumeTutorial();
+					StartTutorial();
 					break;
 				case ProtocolID.RequestMove:
 					{

@@ -40,10 +40,9 @@ namespace GameServerStandIn
 
 	public partial class Character
 	{
-		public int nMP = MAX_MP;
+		/// <summary>MP now; full (MaxMP) from the character's making.</summary>
+		public int nMP;
 		public int nOCP;
-		/// <summary>MP at full (ResponseCurrentGameStatus.max_mp).</summary>
-		public const int MAX_MP = 50;
 		/// <summary>The map a dead character revives in.</summary>
 		public uint uRebornMap = GameServer.START_ZONE;
 		/// <summary>The channel (subset server) of the map the character is in, 0 the first.</summary>
@@ -151,18 +150,10 @@ namespace GameServerStandIn
 			foreach (Session other in Zone()) other.Send(push);
 		}
 
-		/// <summary>The character's attribute: of the job's attr pair (level, attrib.xml row) of the highest level it reached.</summary>
+		/// <summary>The character's attribute, as its status shows it (the job's at its level and the items worn).</summary>
 		private int Attrib(_ATTRIBDATA_.Index index)
 		{
-			_ATTRIBDATA_ attr = null;
-			foreach (XmlElement job in GameServer.Rows("job", "JOB", m_Character.cJob))
-			{
-				string[] pairs = job.GetAttribute("attr").Split(',');
-				for (int i = 1; i < pairs.Length; i += 2)
-					if (byte.TryParse(pairs[i - 1], out byte cLevel) && cLevel <= m_Character.cLevel && uint.TryParse(pairs[i], out uint uAttr))
-						attr = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uAttr) ?? attr;
-			}
-			return attr == null ? 0 : attr.Get((uint)index);
+			return m_Character.Attributes().Get((uint)index);
 		}
 
 		private bool HandleCombat(ProtocolID id, byte[] body)
@@ -354,8 +345,8 @@ namespace GameServerStandIn
 				uMap = m_Character.uRebornMap;
 				if (spot != null) { fX = spot.pos.x; fY = spot.pos.y; }
 			}
-			m_Character.nHP = Character.MAX_HP;
-			m_Character.nMP = Character.MAX_MP;
+			m_Character.nHP = m_Character.MaxHP();
+			m_Character.nMP = m_Character.MaxMP();
 			if (uMap != m_Character.uZone)
 			{
 				ChangeMap(uMap, fX, fY);

@@ -43,6 +43,18 @@ namespace GameServerStandIn
 			}
 			return attr;
 		}
+
+		/// <summary>HP at full health: the attributes' MAX_HP, the status answer's max_hp.</summary>
+		public int MaxHP()
+		{
+			return Attributes().Get((uint)_ATTRIBDATA_.Index.MAX_HP);
+		}
+
+		/// <summary>MP at full: the attributes' MAX_MP, the status answer's max_mp.</summary>
+		public int MaxMP()
+		{
+			return Attributes().Get((uint)_ATTRIBDATA_.Index.MAX_MP);
+		}
 	}
 
 	public partial class Session

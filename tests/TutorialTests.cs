@@ -23,7 +23,7 @@ namespace Tests
 		/// A new character asks the Guard for the training ground and is taken there; the tutorial
 		/// starts and each step is done by taps: the prologue makes it a knight, the move button
 		/// walks it to the training spot, a dummy is fought down, a point is spent, the weapon worn,
-		/// the first skill learnt (and put on quick key 0)...
+		/// the first skill learnt (and put on quick key 0); no fault is logged on the way.
 		/// </summary>
 		[Fact]
 		public void TheTutorialIsWalkedFromTheTrainingGround()

@@ -47,6 +47,17 @@ namespace Tests
 			button.OnInput(ref ptr);
 		}
 
+		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there.</summary>
+		public static void Drag(AutoSpriteControlBase button, Vector3 to)
+		{
+			foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
+			{
+				Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? button.transform.position : to;
+				POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
+				button.OnInput(ref ptr);
+			}
+		}
+
 		/// <summary>
 		/// The slider's knob taken and dragged to that value along the slider's width (its view gives
 		/// the width). A frame runs before, as the knob is there once the slider has started, and

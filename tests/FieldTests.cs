@@ -107,25 +107,13 @@ namespace Tests
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				SkillButton bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				FieldLogin.Touch(bolt.m_Button);
-				FieldLogin.Touch(wnd.m_AddButton);
-				FieldLogin.Touch(wnd.m_PointButton);
+				SkillsTests.Learn(wnd, 2);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
 				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
 
 				// held, dragged over the first key and let go
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
-				bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.PRESS);
-				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
-				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
-				bolt.m_Button.OnInput(ref drag);
-				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
+				SkillsTests.PutOnQuickKey(wnd, 2, 0);
 				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
 
 				// a slime is tapped (focused, hit once), then the key
 				NPCCharacter slime = Monster(field, SLIME);

@@ -24,7 +24,7 @@ namespace Tests
 			other.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
 			NPCCharacter avatar = null;
 			FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uID) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
-			FieldLogin.Tap(field.FieldCamera.camera.WorldToScreenPoint(avatar.GetPosition()));
+			FieldTests.Tap(field, avatar.GetPosition());
 		}
 
 		/// <summary>

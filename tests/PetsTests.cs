@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -95,12 +94,11 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				Assert.False(status.m_ItemWnd.gameObject.activeInHierarchy);
 
-				NPCCharacter wolf = null;
-				FieldLogin.RunUntil(() => (wolf = field.NPCObjectList.Cast<NPCCharacter>().FirstOrDefault(n => n.m_bEnemy && n.MonsterData.id == 3 && n.IsLoadEnd())) != null);
+				NPCCharacter wolf = FieldTests.Monster(field, 3);
 				// the wolf's attack 60 less the pet's defence 5
-				Tap(field, wolf.GetPosition());
+				FieldTests.Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams.hp == 45);
-				Tap(field, wolf.GetPosition());
+				FieldTests.Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams == null);
 
 				ItemInfoWnd info = UseWhistle(status);
@@ -121,13 +119,6 @@ namespace Tests
 			{
 				FieldLogin.Stop();
 			}
-		}
-
-		/// <summary>A finger taps the screen where that point of the field shows.</summary>
-		static void Tap(FieldTask field, Vector3 world)
-		{
-			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
-			FieldLogin.Tap(new Vector2(screen.x, screen.y));
 		}
 	}
 }

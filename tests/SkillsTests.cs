@@ -16,10 +16,26 @@ namespace Tests
 			return Object.FindObjectsOfType(typeof(SkillShell)).Length;
 		}
 
-		static void Touch(SkillButton skill, POINTER_INFO.INPUT_EVENT evt, Vector3 at)
+		/// <summary>The skill at that place of the window's tree tapped, a point put in with + and the point button.</summary>
+		internal static void Learn(SkillWnd wnd, int nSkill)
 		{
-			POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
-			skill.m_Button.OnInput(ref ptr);
+			FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[nSkill].m_Button);
+			FieldLogin.Touch(wnd.m_AddButton);
+			FieldLogin.Touch(wnd.m_PointButton);
+		}
+
+		/// <summary>
+		/// The window's quick-key set opened; the skill at that place of the tree held, dragged over
+		/// the key and let go; the set closed, back to the field's bar.
+		/// </summary>
+		internal static void PutOnQuickKey(SkillWnd wnd, int nSkill, int nKey)
+		{
+			FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+			PlayerLoop.RunFrames(2);
+			SkillButton skill = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[nSkill];
+			FieldLogin.Drag(skill.m_Button, wnd.m_QuickWndSet.m_QuickButton[nKey].transform.position);
+			FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+			PlayerLoop.RunFrames(2);
 		}
 
 		/// <summary>
@@ -47,30 +63,20 @@ namespace Tests
 				SkillWnd wnd = status.m_SkillWnd;
 				for (byte level = 1; level <= 2; level++)
 				{
-					FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
-					FieldLogin.Touch(wnd.m_AddButton);
-					FieldLogin.Touch(wnd.m_PointButton);
+					Learn(wnd, 1);
 					FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == level);
 				}
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[2].point == 0);
 				Assert.Equal(2, sera.MagicLevel(3));
 
 				// the quick-key set opens; the skill is held, dragged over the third key and let go
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
-				SkillButton firstAid = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1];
-				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[2].transform.position;
-				Touch(firstAid, POINTER_INFO.INPUT_EVENT.PRESS, firstAid.m_Button.transform.position);
-				Touch(firstAid, POINTER_INFO.INPUT_EVENT.DRAG, key);
-				Touch(firstAid, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, key);
+				PutOnQuickKey(wnd, 1, 2);
 				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[2] == GData.QuickKey.qQuickData[2]);
 				ulong uGroup;
 				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(2, out uGroup));
 				Assert.Equal(3ul, uGroup);
 
 				// back on the field the third key of the bar is tapped
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
 				QuickWnd bar = status.m_QuickWnd1;
 				FieldLogin.Touch(bar.m_QuickButton[2]);
 				FieldLogin.RunUntil(() => Shells() == 2);
@@ -101,19 +107,9 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.Self.IsLoadEnd());
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[3].m_Button);
-				FieldLogin.Touch(wnd.m_AddButton);
-				FieldLogin.Touch(wnd.m_PointButton);
+				Learn(wnd, 3);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(5) == 1);
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
-				SkillButton blessing = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[3];
-				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
-				Touch(blessing, POINTER_INFO.INPUT_EVENT.PRESS, blessing.m_Button.transform.position);
-				Touch(blessing, POINTER_INFO.INPUT_EVENT.DRAG, key);
-				Touch(blessing, POINTER_INFO.INPUT_EVENT.RELEASE_OFF, key);
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
+				PutOnQuickKey(wnd, 3, 0);
 				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[0]);
 
 				BuffWnd buffs = status.m_BuffWnd;

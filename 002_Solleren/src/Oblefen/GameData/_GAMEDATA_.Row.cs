@@ -24,99 +24,45 @@ public partial class _GAMEDATA_
 		return value == null ? string.Empty : Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
-	public static int GetInt(string name, int nDefault = 0)
+	/// <summary>The column as a T, or the default when it is missing.</summary>
+	static T Get<T>(string name, T tDefault)
 	{
 		object value = GetValue(name);
-		return value == null ? nDefault : Convert.ToInt32(value, CultureInfo.InvariantCulture);
+		return value == null ? tDefault : (T)Convert.ChangeType(value, typeof(T), CultureInfo.InvariantCulture);
 	}
 
-	public static uint GetUInt(string name, uint uDefault = 0)
+	public static int GetInt(string name, int nDefault = 0) { return Get(name, nDefault); }
+	public static uint GetUInt(string name, uint uDefault = 0) { return Get(name, uDefault); }
+	public static short GetShort(string name, short wDefault = 0) { return Get(name, wDefault); }
+	public static ushort GetUShort(string name, ushort wDefault = 0) { return Get(name, wDefault); }
+	public static byte GetByte(string name, byte cDefault = 0) { return Get(name, cDefault); }
+	public static long GetLong(string name, long qDefault = 0) { return Get(name, qDefault); }
+	public static float GetFloat(string name, float fDefault = 0f) { return Get(name, fDefault); }
+
+	/// <summary>The comma separated list of the column, each entry a T.</summary>
+	static T[] GetArray<T>(string name)
 	{
-		object value = GetValue(name);
-		return value == null ? uDefault : Convert.ToUInt32(value, CultureInfo.InvariantCulture);
+		string[] entries = GetString(name).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+		return Array.ConvertAll(entries, s => (T)Convert.ChangeType(s.Trim(), typeof(T), CultureInfo.InvariantCulture));
 	}
 
-	public static short GetShort(string name, short wDefault = 0)
-	{
-		object value = GetValue(name);
-		return value == null ? wDefault : Convert.ToInt16(value, CultureInfo.InvariantCulture);
-	}
+	public static int[] GetIntArray(string name) { return GetArray<int>(name); }
+	public static uint[] GetUIntArray(string name) { return GetArray<uint>(name); }
+	public static float[] GetFloatArray(string name) { return GetArray<float>(name); }
 
-	public static ushort GetUShort(string name, ushort wDefault = 0)
+	/// <summary>The numbered columns name1 .. name{count}, each read by read.</summary>
+	static T[] GetNumbered<T>(string name, int count, Func<string, T> read)
 	{
-		object value = GetValue(name);
-		return value == null ? wDefault : Convert.ToUInt16(value, CultureInfo.InvariantCulture);
-	}
-
-	public static byte GetByte(string name, byte cDefault = 0)
-	{
-		object value = GetValue(name);
-		return value == null ? cDefault : Convert.ToByte(value, CultureInfo.InvariantCulture);
-	}
-
-	public static long GetLong(string name, long qDefault = 0)
-	{
-		object value = GetValue(name);
-		return value == null ? qDefault : Convert.ToInt64(value, CultureInfo.InvariantCulture);
-	}
-
-	public static float GetFloat(string name, float fDefault = 0f)
-	{
-		object value = GetValue(name);
-		return value == null ? fDefault : Convert.ToSingle(value, CultureInfo.InvariantCulture);
-	}
-
-	static string[] SplitList(string name)
-	{
-		return GetString(name).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-	}
-
-	public static int[] GetIntArray(string name)
-	{
-		return Array.ConvertAll(SplitList(name), s => int.Parse(s.Trim(), CultureInfo.InvariantCulture));
-	}
-
-	public static uint[] GetUIntArray(string name)
-	{
-		return Array.ConvertAll(SplitList(name), s => uint.Parse(s.Trim(), CultureInfo.InvariantCulture));
-	}
-
-	public static float[] GetFloatArray(string name)
-	{
-		return Array.ConvertAll(SplitList(name), s => float.Parse(s.Trim(), CultureInfo.InvariantCulture));
-	}
-
-	public static int[] GetintToArray(string name, int count)
-	{
-		int[] values = new int[count];
+		T[] values = new T[count];
 		for (int i = 0; i < count; i++)
-			values[i] = GetInt(name + (i + 1));
+			values[i] = read(name + (i + 1));
 		return values;
 	}
 
-	public static uint[] GetUIntToArray(string name, int count)
-	{
-		uint[] values = new uint[count];
-		for (int i = 0; i < count; i++)
-			values[i] = GetUInt(name + (i + 1));
-		return values;
-	}
-
-	public static byte[] GetByteToArray(string name, int count)
-	{
-		byte[] values = new byte[count];
-		for (int i = 0; i < count; i++)
-			values[i] = GetByte(name + (i + 1));
-		return values;
-	}
-
-	public static string[] GetStringToArray(string name, int count)
-	{
-		string[] values = new string[count];
-		for (int i = 0; i < count; i++)
-			values[i] = GetString(name + (i + 1));
-		return values;
-	}
+	public static int[] GetintToArray(string name, int count) { return GetNumbered(name, count, n => GetInt(n)); }
+	public static uint[] GetUIntToArray(string name, int count) { return GetNumbered(name, count, n => GetUInt(n)); }
+	public static byte[] GetByteToArray(string name, int count) { return GetNumbered(name, count, n => GetByte(n)); }
+	public static string[] GetStringToArray(string name, int count) { return GetNumbered(name, count, GetString); }
 
 	/// <summary>
 	/// ("cond", 3, "_param", 2) reads cond1_param1, cond1_param2, cond2_param1 ... into [3,2].

@@ -40,12 +40,11 @@ namespace Tests
 		[Fact]
 		public void ChatLinesGoToTheirChannels()
 		{
-			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
 				ChatControllerScript chat = status.m_ChatWnd;
-				bo = new TradeGuildTests.SecondPlayer("Bo");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				chat.m_inputStr.SetInputText("hello badword");
 				FieldLogin.Touch(chat.m_sendInputStr);
 				Assert.Equal("", chat.m_inputStr.Text);
@@ -83,7 +82,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
@@ -96,11 +94,10 @@ namespace Tests
 		[Fact]
 		public void FriendIsAddedBlacklistedAndDeleted()
 		{
-			TradeGuildTests.SecondPlayer rin = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
-				rin = new TradeGuildTests.SecondPlayer("Rin");
+				TradeGuildTests.SecondPlayer rin = new TradeGuildTests.SecondPlayer("Rin");
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
 				AskName(friends.m_RelationActiveButton, "Nobody");
@@ -127,7 +124,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (rin != null) rin.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

@@ -271,6 +271,9 @@ namespace Tests
 
 		static TextWriter s_Console;
 
+		/// <summary>The connections of other players' devices a test opened (TradeGuildTests.SecondPlayer); Stop closes them.</summary>
+		public static readonly System.Collections.Generic.List<Solleren.Network.TcpEndPoint> Others = new System.Collections.Generic.List<Solleren.Network.TcpEndPoint>();
+
 		/// <summary>From now until Stop, what the game logs to the console as faults (Debug.LogException, LogError) is kept here.</summary>
 		public static StringWriter KeepErrors()
 		{
@@ -297,6 +300,8 @@ namespace Tests
 			{
 				if (s_Console != null) Console.SetError(s_Console);
 				s_Console = null;
+				foreach (Solleren.Network.TcpEndPoint other in Others) other.CloseConnect();
+				Others.Clear();
 				if (Server != null) Server.Dispose();
 				if (Patch != null) Patch.Dispose();
 				Server = null;

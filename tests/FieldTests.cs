@@ -43,7 +43,8 @@ namespace Tests
 			return found;
 		}
 
-		static bool Shown(string text)
+		/// <summary>A text shows on the screen (a damage or a heal that jumps from a character).</summary>
+		internal static bool Shown(string text)
 		{
 			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
 		}

@@ -102,12 +102,11 @@ namespace Tests
 		[Fact]
 		public void PartyInvitationIsAcceptedFromItsDialog()
 		{
-			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Cid");
 				StringWriter errors = FieldLogin.KeepErrors();
-				bo = new TradeGuildTests.SecondPlayer("Bo");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
 				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
@@ -118,7 +117,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

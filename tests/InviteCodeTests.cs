@@ -1,8 +1,5 @@
-using System.Collections.Generic;
 using System.IO;
-using GameServerStandIn;
 using Solleren.FieldTasks;
-using Solleren.Network;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Tasks.Base;
@@ -19,17 +16,11 @@ namespace Tests
 		const uint POTION = 30001001;
 
 		/// <summary>A new player's device (its own connection): its login, then the code typed on its title's invite page.</summary>
-		internal static void EnterCodeAtTitle(TcpEndPoint other, string pCode)
+		internal static void EnterCodeAtTitle(string pCode)
 		{
-			List<byte[]> received = new List<byte[]>();
-			other.BinaryReceived += (s, e) => received.Add(e.binary);
-			bool bConnected = false;
-			other.Connected += (s, e) => bConnected = e.result == ConnectedResult.Success;
-			other.StartConnect(GameServer.HOST, FieldLogin.Server.LoginPort, 5000);
-			FieldLogin.RunUntil(() => { other.Think(); return bConnected; });
-			other.SendProtocol(new RequestLogin() { pAccount = "newcomer", pPwd = "pw" });
-			other.SendProtocol(new C2E_InputInviteCode() { pInvitedCode = pCode });
-			FieldLogin.RunUntil(() => { other.Think(); return received.Exists(b => ProtocolBase.UnpackProtocolID(b) == ProtocolID.E2C_InputInviteCode); });
+			TradeGuildTests.SecondPlayer newcomer = new TradeGuildTests.SecondPlayer("newcomer", false);
+			newcomer.Send(new C2E_InputInviteCode() { pInvitedCode = pCode });
+			newcomer.WaitFor(ProtocolID.E2C_InputInviteCode);
 		}
 
 		/// <summary>
@@ -40,7 +31,6 @@ namespace Tests
 		[Fact]
 		public void InviteCodeUsedGivesItsGift()
 		{
-			TcpEndPoint other = new TcpEndPoint();
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ivy");
@@ -54,7 +44,7 @@ namespace Tests
 				string pCode = invite.m_CodeField.Text;
 				Assert.NotEqual(string.Empty, pCode);
 
-				EnterCodeAtTitle(other, pCode);
+				EnterCodeAtTitle(pCode);
 
 				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[1].activeInHierarchy && invite.m_uNumber == 1);
@@ -70,7 +60,6 @@ namespace Tests
 			}
 			finally
 			{
-				other.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
@@ -83,12 +72,11 @@ namespace Tests
 		[Fact]
 		public void PartyLeaderInAnotherMapAsksTheMemberOver()
 		{
-			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ola");
 				StringWriter errors = FieldLogin.KeepErrors();
-				bo = new TradeGuildTests.SecondPlayer("Bo");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 				bo.Send(new CMD_ChangeMapByClient() { uMapID = 5 });
 				bo.WaitFor(ProtocolID.PRT_ChangeMap);
@@ -112,7 +100,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

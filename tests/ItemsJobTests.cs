@@ -167,11 +167,10 @@ namespace Tests
 		[Fact]
 		public void VItemWindowDrawsTheInviteGiftOnce()
 		{
-			Solleren.Network.TcpEndPoint other = new Solleren.Network.TcpEndPoint();
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Vera");
-				InviteCodeTests.EnterCodeAtTitle(other, InviteCodeWnd.g_InviteCode);
+				InviteCodeTests.EnterCodeAtTitle(InviteCodeWnd.g_InviteCode);
 				uint uPotions = ItemWnd.GetItemTotalCount(POTION);
 				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
 				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
@@ -186,7 +185,6 @@ namespace Tests
 			}
 			finally
 			{
-				other.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

@@ -36,13 +36,12 @@ namespace Tests
 		[Fact]
 		public void PlayerInvitesAPartnerPromotesItAndLeaves()
 		{
-			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ann");
 				StringWriter errors = FieldLogin.KeepErrors();
 				GroupWnd group = status.m_GroupWnd;
-				bo = new TradeGuildTests.SecondPlayer("Bo");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
 				TapAvatar(bo);
@@ -74,7 +73,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}

@@ -83,7 +83,7 @@ namespace Tests
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))
 					Assert.Contains("_M3002_E1002_", shell.name);
 				// the heal the server computed from the table jumps from the avatar
-				FieldLogin.RunUntil(() => System.Array.Exists(Object.FindObjectsOfType(typeof(SpriteText)), text => ((SpriteText)text).text == "30"));
+				FieldLogin.RunUntil(() => FieldTests.Shown("30"));
 				FieldLogin.RunUntil(() => Shells() == 0, 6000);
 				Assert.Equal(Character.MAX_HP, sera.nHP);
 				Assert.Equal(sera.nHP, GData.PlayerParams.m_nHP);

@@ -31,7 +31,6 @@ namespace Tests
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
 		{
-			SecondPlayer bo = null;
 			try
 			{
 				FieldLogin.Start();
@@ -53,7 +52,7 @@ namespace Tests
 				Assert.Equal("Gil", row.m_MemberName.Text);
 				Assert.Equal("Guild master", row.m_Rank.Text);
 
-				bo = new SecondPlayer("Bo");
+				SecondPlayer bo = new SecondPlayer("Bo");
 				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());
 				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
 				invite.m_Field.SetInputText("Bo");
@@ -86,7 +85,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
@@ -99,12 +97,11 @@ namespace Tests
 		[Fact]
 		public void PlayerJoinsAnotherPlayersGuildAndLeavesIt()
 		{
-			SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Gil");
 				GuildWnd guild = status.m_GuildWnd;
-				bo = new SecondPlayer("Bo");
+				SecondPlayer bo = new SecondPlayer("Bo");
 				bo.Send(new CMD_CreateGuild() { pGuildName = "Rangers" });
 				bo.WaitFor(ProtocolID.PRT_GuildInfo);
 				bo.Send(new CMD_RequestTargetActionByName() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GUILD_INVITE, pTargetName = "Gil" });
@@ -126,7 +123,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
@@ -140,12 +136,11 @@ namespace Tests
 		[Fact]
 		public void PlayerTradesAnItemAndGoldWithAnotherPlayer()
 		{
-			SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ann");
 				TradeWnd trade = status.m_TradeWnd;
-				bo = new SecondPlayer("Bo");
+				SecondPlayer bo = new SecondPlayer("Bo");
 				DB_ITEM_DATA boStack = bo.m_Character.Pack()[27];
 				uint uBoGold = bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount;
 
@@ -180,14 +175,14 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
 
 		/// <summary>
 		/// Another player in the map, on a device of its own: its login, a character made with the
-		/// player's job and looks, the entry and the map login, all over the protocol.
+		/// player's job and looks, the entry and the map login, all over the protocol. FieldLogin.Stop
+		/// closes its connection.
 		/// </summary>
 		internal sealed class SecondPlayer
 		{
@@ -196,12 +191,17 @@ namespace Tests
 			readonly List<ProtocolID> m_Received = new List<ProtocolID>();
 			readonly List<byte[]> m_Bodies = new List<byte[]>();
 
-			public SecondPlayer(string pName)
+			public SecondPlayer(string pName) : this(pName, true) { }
+
+			/// <summary>With bEnter false the device stays at its title, logged in.</summary>
+			public SecondPlayer(string pName, bool bEnter)
 			{
+				FieldLogin.Others.Add(m_End);
 				m_End.BinaryReceived += (s, e) => { m_Received.Add(ProtocolBase.UnpackProtocolID(e.binary)); m_Bodies.Add(e.binary); };
 				Connect(FieldLogin.Server.LoginPort);
 				Send(new RequestLogin() { pAccount = pName.ToLowerInvariant(), pPwd = "pw" });
 				WaitFor(ProtocolID.ResponseLogin);
+				if (!bEnter) return;
 				Character first = FieldLogin.Server.m_Characters.Values.First();
 				Send(new RequestCreateChar() { cCharIndex = 0, pName = pName, cJob = first.cJob, cPic = (byte)first.aAvaBase[0], cHairStyle = (byte)first.aAvaBase[1], uHairColor = first.aAvaBase[2], cMonth = 1, cDay = 1 });
 				WaitFor(ProtocolID.ResponseCreateChar);

@@ -47,6 +47,17 @@ namespace Tests
 			button.OnInput(ref ptr);
 		}
 
+		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there.</summary>
+		public static void Drag(AutoSpriteControlBase button, Vector3 to)
+		{
+			foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
+			{
+				Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? button.transform.position : to;
+				POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
+				button.OnInput(ref ptr);
+			}
+		}
+
 		/// <summary>
 		/// The slider's knob taken and dragged to that value along the slider's width (its view gives
 		/// the width). A frame runs before, as the knob is there once the slider has started, and
@@ -260,6 +271,9 @@ namespace Tests
 
 		static TextWriter s_Console;
 
+		/// <summary>The connections of other players' devices a test opened (TradeGuildTests.SecondPlayer); Stop closes them.</summary>
+		public static readonly System.Collections.Generic.List<Solleren.Network.TcpEndPoint> Others = new System.Collections.Generic.List<Solleren.Network.TcpEndPoint>();
+
 		/// <summary>From now until Stop, what the game logs to the console as faults (Debug.LogException, LogError) is kept here.</summary>
 		public static StringWriter KeepErrors()
 		{
@@ -286,6 +300,8 @@ namespace Tests
 			{
 				if (s_Console != null) Console.SetError(s_Console);
 				s_Console = null;
+				foreach (Solleren.Network.TcpEndPoint other in Others) other.CloseConnect();
+				Others.Clear();
 				if (Server != null) Server.Dispose();
 				if (Patch != null) Patch.Dispose();
 				Server = null;

@@ -43,7 +43,8 @@ namespace Tests
 			return found;
 		}
 
-		static bool Shown(string text)
+		/// <summary>A text shows on the screen (a damage or a heal that jumps from a character).</summary>
+		internal static bool Shown(string text)
 		{
 			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
 		}
@@ -69,7 +70,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => target.nHP == 70);
 				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
 				Assert.Same(slime, FieldTask.m_FocusNPC);
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 3);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 3);
 
 				for (int hp = 60; hp >= 0; hp -= 10)
 				{
@@ -80,7 +81,7 @@ namespace Tests
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
-				Assert.Equal(Character.MAX_HP - 7 * 3, mona.nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, mona.nHP);
 
 				// the body goes and the generator pops another
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
@@ -107,25 +108,13 @@ namespace Tests
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				SkillButton bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				FieldLogin.Touch(bolt.m_Button);
-				FieldLogin.Touch(wnd.m_AddButton);
-				FieldLogin.Touch(wnd.m_PointButton);
+				SkillsTests.Learn(wnd, 2);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
 				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
 
 				// held, dragged over the first key and let go
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
-				bolt = wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[2];
-				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.PRESS);
-				Vector3 key = wnd.m_QuickWndSet.m_QuickButton[0].transform.position;
-				POINTER_INFO drag = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(key - Vector3.forward * 5, Vector3.forward) };
-				bolt.m_Button.OnInput(ref drag);
-				FieldLogin.Touch(bolt.m_Button, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
+				SkillsTests.PutOnQuickKey(wnd, 2, 0);
 				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
-				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				PlayerLoop.RunFrames(2);
 
 				// a slime is tapped (focused, hit once), then the key
 				NPCCharacter slime = Monster(field, SLIME);
@@ -137,7 +126,7 @@ namespace Tests
 				FieldLogin.Touch(bar.m_QuickButton[0]);
 				FieldLogin.RunUntil(() => target.nHP == 0);
 				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == Character.MAX_MP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
 				Assert.True(GData.GetCooldownTime(4) > 0);
 				PlayerLoop.RunFrames(2);
 				Assert.Equal("FY/Cooldown", bar.m_QuickButton[0].renderer.material.shader.name);
@@ -162,7 +151,7 @@ namespace Tests
 				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter wolf = Monster(field, WOLF);
 				Tap(field, wolf.GetPosition());
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP - 55);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 55);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
 				Assert.Equal(0, tam.nHP);
@@ -180,7 +169,7 @@ namespace Tests
 				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == Character.MAX_HP && !field.m_RebornWnd.gameObject.activeSelf);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP && !field.m_RebornWnd.gameObject.activeSelf);
 				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
 				tam.GetPosition(DateTime.Now, out float x, out float y);
 				Assert.Equal(spot.pos.x, x);

@@ -34,7 +34,7 @@ namespace Tests
 		/// <summary>Step 7: the bag's quick set; items 1013 and 1014 dragged onto keys 1 and 2.</summary>
 		static void ItemsOnQuickKeys(MainStatus status)
 		{
-			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy && ItemWnd.GetItemTotalCount(1014) > 0);
+			FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(1013) > 0 && ItemWnd.GetItemTotalCount(1014) > 0 && Pointed(status.m_StatusMenuBtn));
 			FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 			ItemWnd bag = status.m_ItemWnd;
 			FieldLogin.RunUntil(() => Pointed(bag.m_QuickButton));
@@ -118,7 +118,7 @@ namespace Tests
 		/// <summary>The menu's quest entry; the quest's row once the stage points at it, then its info scrolled to the end.</summary>
 		static void ChooseQuest(MainStatus status, _QUESTDATA_ quest)
 		{
-			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy && status.m_Beginner.m_BlockWnd.gameObject.activeInHierarchy);
+			FieldLogin.RunUntil(() => Pointed(status.m_StatusMenuBtn));
 			FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
 			QuestWnd wnd = status.m_QuestWnd;
 			QuestButton row = null;

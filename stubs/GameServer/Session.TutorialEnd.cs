@@ -8,42 +8,33 @@
 // the menu button on where they lead to it) and gives a job slot for each job held; at the end
 // PushUISwitch turns everything on.
 using System.Collections.Generic;
-using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
 
 namespace GameServerStandIn
 {
-	public partial class Character
+	public partial class Session
 	{
-		/// <summary>The stage the tutorial takes place in (BeginnerTutorial reads its spots).</summary>
-		public const uint TRAINING_GROUND = 1100;
-		/// <summary>The tutorial's last step (Tutorial(13) completes it): a character kept at it has finished.</summary>
-		public const byte BEGINNER_END = 13;
-
 		/// <summary>The HUD's switches: in the training ground, before the tutorial's end, the menu and recommend buttons are off.</summary>
-		public byte UIFlag()
+		private static byte UIFlag(Character chara)
 		{
-			if (uZone == TRAINING_GROUND && cBeginnerStep < BEGINNER_END)
-				return (byte)(cUIFlag & ~(byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Recommend));
-			return cUIFlag;
+			if (chara.uZone == TRAINING_GROUND && chara.cBeginnerStep < BEGINNER_END)
+				return (byte)(chara.cUIFlag & ~(byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Recommend));
+			return chara.cUIFlag;
 		}
 
 		/// <summary>
 		/// The job slots: in the training ground, before the tutorial's end, a slot for each job held
 		/// (the job stage's window shows the own job alone beside the knight, and hides every entry
-		/// after its first); else JobSlots.
+		/// after its first); else Character.JobSlots.
 		/// </summary>
-		public byte JobSlotsNow()
+		private static byte JobSlots(Character chara)
 		{
-			if (uZone == TRAINING_GROUND && cBeginnerStep < BEGINNER_END)
-				return (byte)Jobs().Count;
-			return JobSlots();
+			if (chara.uZone == TRAINING_GROUND && chara.cBeginnerStep < BEGINNER_END)
+				return (byte)chara.Jobs().Count;
+			return Character.JobSlots();
 		}
-	}
 
-	public partial class Session
-	{
 		/// <summary>The items the tutorial's step 7 puts on the quick keys (its defaults).</summary>
 		private static readonly uint[] BEGINNER_ITEMS = { 1013, 1014 };
 
@@ -70,8 +61,8 @@ namespace GameServerStandIn
 					Send(new ResponseBeginnerStepFin() { cNextStep = 11 });
 					return true;
 				case 12:
-					m_Character.cBeginnerStep = Character.BEGINNER_END;
-					Send(new ResponseBeginnerStepFin() { cNextStep = Character.BEGINNER_END });
+					m_Character.cBeginnerStep = BEGINNER_END;
+					Send(new ResponseBeginnerStepFin() { cNextStep = BEGINNER_END });
 					Send(new PushUISwitch()
 					{
 						id = m_Character.uID,

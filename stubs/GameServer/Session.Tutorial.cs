@@ -35,6 +35,7 @@ namespace GameServerStandIn
 		{
 			if (id != ProtocolID.RequestBeginnerStepFin) return false;
 			RequestBeginnerStepFin req = Read<RequestBeginnerStepFin>(body);
+			if (TutorialEndStep(req.cStep)) return true;
 			if (System.Array.IndexOf(BEGINNER_FIGHTS, req.cStep) >= 0)
 			{
 				m_Character.cBeginnerStep = req.cStep;
@@ -46,9 +47,14 @@ namespace GameServerStandIn
 			return true;
 		}
 
-		/// <summary>The field is up: in the training ground an unfinished tutorial starts (step 0).</summary>
+		/// <summary>The tutorial was started on this connection (a status answer, as a job change sends, brings the field up again).</summary>
+		private bool m_bTutorialStarted;
+
+		/// <summary>The field is up: in the training ground an unfinished tutorial starts (step 0), once a map entry.</summary>
 		private void StartTutorial()
 		{
+			if (m_bTutorialStarted) return;
+			m_bTutorialStarted = true;
 			m_Character.bBeginnerFight = false;
 			if (m_Character.uZone == TRAINING_GROUND && m_Character.cBeginnerStep < BEGINNER_END)
 				Send(new ResponseBeginnerStepFin() { cNextStep = 0 });

@@ -177,19 +177,19 @@ namespace Tests
 			Device.AnswerTermsOfService(true);
 		}
 
-		/// <summary>Logs in (account = name in lower case), creates the character in the first slot and enters with it.</summary>
-		public static void EnterField(string name)
+		/// <summary>Logs in (account = name in lower case), creates the character (of that alignment) in the first slot and enters with it.</summary>
+		public static void EnterField(string name, int nAlign = 1)
 		{
 			Login(name.ToLowerInvariant(), "pw");
-			CreateChar(name);
+			CreateChar(name, 0, nAlign);
 			SelectChar();
 		}
 
 		/// <summary>Start, then EnterField; waits until the status screen and the avatar are up.</summary>
-		public static MainStatus StartInField(string name)
+		public static MainStatus StartInField(string name, int nAlign = 1)
 		{
 			Start();
-			EnterField(name);
+			EnterField(name, nAlign);
 			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
 			RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.playAnimeList != null);
 			return field.m_StatusObject;
@@ -212,10 +212,11 @@ namespace Tests
 
 		/// <summary>
 		/// The creation page's steps, by taps: a birthday from the month and day lists, a gender, the
-		/// name typed and checked, a guardian, the guardian's talk, an alignment and the talk to the
-		/// end, which sends the character. The job step is passed over, the first job stays chosen.
+		/// name typed and checked, a guardian, the guardian's talk, an alignment (1 or 2, its radio)
+		/// and the talk to the end, which sends the character. The job step is passed over, the first
+		/// job stays chosen.
 		/// </summary>
-		public static void CreateChar(string name, int slot)
+		public static void CreateChar(string name, int slot, int nAlign = 1)
 		{
 			OpenCreation(slot);
 			Touch(Title.m_BtnMonth);
@@ -229,7 +230,7 @@ namespace Tests
 			EZUIButton talk = Title.m_MsgWnd.GetComponent<EZUIButton>();
 			Touch(talk);
 			Touch(talk);
-			Touch(Title.m_RButtonAlign[0]);
+			Touch(Title.m_RButtonAlign[nAlign - 1]);
 			Touch(Title.m_BtnNextStep);
 			Touch(Title.m_BtnNextStep);
 			Touch(talk);

@@ -24,14 +24,17 @@ namespace Tests
 		/// starts and each step is done by taps: the prologue makes it a knight, the move button
 		/// walks it to the training spot, a dummy is fought down, a point is spent, the weapon worn,
 		/// the first skill learnt (and put on quick key 0), and the steps after (TutorialEndSteps) to
-		/// the tutorial's end; no fault is logged on the way.
+		/// the tutorial's end, whose beginner quest is its alignment's; no fault is logged on the way.
 		/// </summary>
-		[Fact]
-		public void TheTutorialIsWalkedFromTheTrainingGround()
+		[Theory]
+		[InlineData(1)]
+		[InlineData(2)]
+		public void TheTutorialIsWalkedFromTheTrainingGround(int nAlign)
 		{
 			try
 			{
-				FieldLogin.StartInField("Tutee");
+				FieldLogin.StartInField("Tutee", nAlign);
+				Assert.Equal(nAlign, GData.PlayerParams.cAlign);
 				StringWriter errors = FieldLogin.KeepErrors();
 				Character tutee = FieldLogin.Server.m_Characters[GData.Self.Id];
 				MainStatus status = IntoTheTrainingGround(tutee);
@@ -124,7 +127,7 @@ namespace Tests
 			PlayerLoop.RunFrames(2);
 			Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
 			FieldLogin.Touch(wnd.m_BtnOK);
-			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 5);
+			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 5 && GData.PlayerParams.m_uBasicPoint < Character.START_BASIC_POINT);
 			Assert.Equal(Character.START_BASIC_POINT - 1, GData.PlayerParams.m_uBasicPoint);
 		}
 

@@ -1,15 +1,14 @@
 // Stand-in for the game's map server, the end of the beginner tutorial (BeginnerTutorial.Tutorial
 // steps 7-13). Step 7 puts two items of the bag on quick keys: the answer that starts it gives the
-// character those items (1013, 1014). Step 10 takes the beginner quest (quest.xml 2, the one the
-// stage picks for alignment 1; quest 1, the other alignment's, would be on the quest window's
-// second page, whose maps stage.xml lacks) by the quest window's go-to, which leaves the training
-// ground; step 11 follows the quest's goal back into the training ground and reports nothing: its
-// entry starts the tutorial again, and the start's report is answered with step 12 (kept with the
-// answer to 10), which goes to the quest's NPC again and ends the tutorial (13). Until then the
-// HUD's status answer keeps the menu button and the quest recommend button off in the training
-// ground (the stages turn the menu button on where they lead to it) and gives a job slot for each
-// job held; at the end PushUISwitch turns everything on, for the character itself (the field looks
-// the id up among its characters).
+// character those items (1013, 1014). Step 10 takes the beginner quest of the character's alignment
+// (quest.xml 2 for alignment 1, on the quest window's first page; 1 for alignment 2, on its second)
+// by the quest window's go-to, which leaves the training ground; step 11 follows the quest's goal
+// back into the training ground and reports nothing: its entry starts the tutorial again, and the
+// start's report is answered with step 12 (kept with the answer to 10), which goes to the quest's
+// NPC again and ends the tutorial (13). Until then the HUD's status answer keeps the menu button
+// and the quest recommend button off in the training ground (the stages turn the menu button on
+// where they lead to it) and gives a job slot for each job held; at the end PushUISwitch turns
+// everything on, for the character itself (the field looks the id up among its characters).
 using System.Collections.Generic;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;

@@ -11,10 +11,27 @@ namespace Tests
 		public GrowthTests() { PlayerLoop.Reset(); }
 
 		/// <summary>Taps the button at that path of the window; the frame after it runs.</summary>
-		static void Tap(Component wnd, string path)
+		internal static void Tap(Component wnd, string path)
 		{
 			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
 			PlayerLoop.RunFrame();
+		}
+
+		/// <summary>
+		/// The tutorial's point stage, as its pointer leads: the attribute window from the menu, the
+		/// point button, a point on STR, then OK, which shows once a point is put.
+		/// </summary>
+		internal static void SpendAPointAsLed(MainStatus status)
+		{
+			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+			FieldLogin.RunUntil(() => status.n_AttribWnd != null && !status.m_MenuWnd.activeInHierarchy);
+			AttribWnd wnd = status.n_AttribWnd;
+			PlayerLoop.RunFrames(3);
+			Tap(wnd, "BtnPoint");
+			Tap(wnd, "m_PointPage/AddSTR");
+			PlayerLoop.RunFrames(2);
+			Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
+			FieldLogin.Touch(wnd.m_BtnOK);
 		}
 
 		/// <summary>
@@ -206,15 +223,7 @@ namespace Tests
 				FieldLogin.TapOn("Tutor");
 				FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject == null);
 				PlayerLoop.RunFrames(3);
-				FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
-				FieldLogin.RunUntil(() => status.n_AttribWnd != null && !status.m_MenuWnd.activeInHierarchy);
-				AttribWnd wnd = status.n_AttribWnd;
-				PlayerLoop.RunFrames(3);
-				Tap(wnd, "BtnPoint");
-				Tap(wnd, "m_PointPage/AddSTR");
-				PlayerLoop.RunFrames(2);
-				Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
-				FieldLogin.Touch(wnd.m_BtnOK);
+				SpendAPointAsLed(status);
 				FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
 				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);

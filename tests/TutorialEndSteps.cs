@@ -46,7 +46,7 @@ namespace Tests
 				int nKey = i + 1;
 				EZUIButton item = bag.GetItemButtont(ItemWnd.FindItemByFunc(it => it.uItemID == items[i]).nSlot).GetComponent<EZUIButton>();
 				FieldLogin.RunUntil(() => Pointed(item) && Pointed(bag.m_QuickWndSet.m_QuickButton[nKey]));
-				Drag(item, bag.m_QuickWndSet.m_QuickButton[nKey].transform.position);
+				FieldLogin.Drag(item, bag.m_QuickWndSet.m_QuickButton[nKey].transform.position);
 				FieldLogin.RunUntil(() => GData.QuickKey.GetQuickKey(nKey, out ulong value) == DB_QUICK_KEY_DATA.Type.ITEM_PROTO && value == items[i]);
 			}
 		}
@@ -138,20 +138,9 @@ namespace Tests
 		}
 
 		/// <summary>The tutorial's pointer (object 80011) shows on the widget.</summary>
-		static bool Pointed(Component widget)
+		internal static bool Pointed(Component widget)
 		{
-			return widget.GetComponentsInChildren<Transform>(true).Any(t => t.name == "80011" && t.gameObject.activeSelf);
-		}
-
-		/// <summary>The item held, dragged to that point and let go, as the widget library delivers it.</summary>
-		static void Drag(EZUIButton item, Vector3 to)
-		{
-			foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
-			{
-				Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? item.transform.position : to;
-				POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
-				item.OnInput(ref ptr);
-			}
+			return widget.GetComponentsInChildren<Transform>().Any(t => t.name.StartsWith("80011"));
 		}
 
 		/// <summary>Step 8: a monster of the training ground tapped until it dies.</summary>

@@ -102,31 +102,11 @@ namespace Tests
 			Assert.Equal(_GAMEDATA_<uint, _MONSTERDATA_>.GetData(DUMMY).uExp, (uint)GData.PlayerParams.Exp);
 		}
 
-		/// <summary>The tutorial's pointer (object 80011) shows on that widget.</summary>
-		static bool PointerOn(Component widget)
-		{
-			return System.Array.Exists(widget.GetComponentsInChildren<Transform>(), t => t.name.StartsWith("80011"));
-		}
-
-		static void Tap(Component wnd, string path)
-		{
-			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
-			PlayerLoop.RunFrame();
-		}
-
 		/// <summary>Step 4: the pointer leads to the menu, the attribute entry, the point button and OK; a point goes on STR.</summary>
 		static void SpendAPoint(MainStatus status, Character tutee)
 		{
 			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy);
-			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
-			FieldLogin.RunUntil(() => status.n_AttribWnd != null && !status.m_MenuWnd.activeInHierarchy);
-			AttribWnd wnd = status.n_AttribWnd;
-			PlayerLoop.RunFrames(3);
-			Tap(wnd, "BtnPoint");
-			Tap(wnd, "m_PointPage/AddSTR");
-			PlayerLoop.RunFrames(2);
-			Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
-			FieldLogin.Touch(wnd.m_BtnOK);
+			GrowthTests.SpendAPointAsLed(status);
 			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 5 && GData.PlayerParams.m_uBasicPoint < Character.START_BASIC_POINT);
 			Assert.Equal(Character.START_BASIC_POINT - 1, GData.PlayerParams.m_uBasicPoint);
 		}
@@ -139,12 +119,12 @@ namespace Tests
 			EquipmentWnd wnd = status.m_EquipmentWnd;
 			EquipmentButton sword = null;
 			FieldLogin.RunUntil(() => (sword = System.Array.Find(wnd.m_EquipmentSelectList.GetComponentsInChildren<EquipmentButton>(true), b => b.m_Item.GetItemID() == SWORD)) != null);
-			FieldLogin.RunUntil(() => PointerOn(sword));
+			FieldLogin.RunUntil(() => TutorialEndSteps.Pointed(sword));
 			FieldLogin.Touch(sword.m_Icon);
-			FieldLogin.RunUntil(() => PointerOn(wnd.m_CommandButton));
+			FieldLogin.RunUntil(() => TutorialEndSteps.Pointed(wnd.m_CommandButton));
 			FieldLogin.Touch(wnd.m_CommandButton);
 			FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
-			Tap(wnd, "BtnClose");
+			GrowthTests.Tap(wnd, "BtnClose");
 			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 6);
 		}
 

@@ -57,11 +57,7 @@ namespace Tests
 		/// </summary>
 		static void TakeQuest(FieldTask field, MainStatus status, _QUESTDATA_ quest)
 		{
-			ChooseQuest(status, quest);
-			QuestWnd wnd = status.m_QuestWnd;
-			FieldLogin.RunUntil(() => Pointed(wnd.m_ButtonGoTo));
-			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<EZUIButton>());
-			TalkWnd talk = Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
+			TalkWnd talk = GoToTheQuestsNPC(field, status, quest);
 			PickQuest(talk, quest);
 			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 1);
 		}
@@ -86,14 +82,20 @@ namespace Tests
 		/// </summary>
 		static void BringQuestHome(FieldTask field, MainStatus status, _QUESTDATA_ quest)
 		{
+			TalkWnd talk = GoToTheQuestsNPC(field, status, quest);
+			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && status.m_StatusMenuBtn.gameObject.activeInHierarchy && status.QuestWndSwitch);
+			PickQuest(talk, quest);
+			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 2);
+		}
+
+		/// <summary>The quest chosen in the quest window; its go-to, once pointed at, takes the player to the quest's NPC.</summary>
+		static TalkWnd GoToTheQuestsNPC(FieldTask field, MainStatus status, _QUESTDATA_ quest)
+		{
 			ChooseQuest(status, quest);
 			QuestWnd wnd = status.m_QuestWnd;
 			FieldLogin.RunUntil(() => Pointed(wnd.m_ButtonGoTo));
 			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<EZUIButton>());
-			TalkWnd talk = Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
-			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && status.m_StatusMenuBtn.gameObject.activeInHierarchy && status.QuestWndSwitch);
-			PickQuest(talk, quest);
-			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 2);
+			return Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
 		}
 
 		/// <summary>The speech tapped, and its first answer if it has answers (the tutorial hides the talk's exit).</summary>

@@ -119,11 +119,10 @@ namespace Tests
 		[Fact]
 		public void ARefusedInvitationIsTold()
 		{
-			TradeGuildTests.SecondPlayer bo = null;
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ada");
-				bo = new TradeGuildTests.SecondPlayer("Bo");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				PartyTests.TapAvatar(bo);
 				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
 				bo.WaitFor(Solleren.Network.Protocols.ProtocolID.PRT_RequestTargetAction);
@@ -132,7 +131,6 @@ namespace Tests
 			}
 			finally
 			{
-				if (bo != null) bo.m_End.CloseConnect();
 				FieldLogin.Stop();
 			}
 		}
@@ -186,13 +184,7 @@ namespace Tests
 				const uint SWORD = 10001001;
 				int nSlot = ItemWnd.FindItemByFunc(item => item.uItemID == SWORD).nSlot;
 				EZUIButton sword = bag.GetItemButtont(nSlot).GetComponent<EZUIButton>();
-				Vector3 key = bag.m_QuickWndSet.m_QuickButton[1].transform.position;
-				foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
-				{
-					Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? sword.transform.position : key;
-					POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
-					sword.OnInput(ref ptr);
-				}
+				FieldLogin.Drag(sword, bag.m_QuickWndSet.m_QuickButton[1].transform.position);
 				FieldLogin.RunUntil(() => quin.m_QuickKey.qQuickData[1] != 0 && quin.m_QuickKey.qQuickData[1] == GData.QuickKey.qQuickData[1]);
 				FieldLogin.Touch(bag.m_QuickButton);
 				FieldLogin.Touch(status.m_StatusMenuBtn);

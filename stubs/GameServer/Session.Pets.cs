@@ -36,8 +36,9 @@ namespace GameServerStandIn
 		public static void NewPet(DB_ITEM_DATA item)
 		{
 			item.SetParam_Pet_Level(1);
-			item.SetParam_Pet_HP(PetAttrib(item).Get((uint)_ATTRIBDATA_.Index.MAX_HP));
-			item.SetParam_Pet_MP(PetAttrib(item).Get((uint)_ATTRIBDATA_.Index.MAX_MP));
+			_ATTRIBDATA_ attr = PetAttrib(item);
+			item.SetParam_Pet_HP(attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP));
+			item.SetParam_Pet_MP(attr.Get((uint)_ATTRIBDATA_.Index.MAX_MP));
 			item.SetParam_Pet_Repletion(byte.MaxValue / 2);
 			item.SetParam_Pet_Loyalty(PushCharacterSelfPetPop.PET_MAX_LOYALTY);
 		}

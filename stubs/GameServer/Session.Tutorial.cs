@@ -50,13 +50,19 @@ namespace GameServerStandIn
 		/// <summary>The tutorial was started on this connection (a status answer, as a job change sends, brings the field up again).</summary>
 		private bool m_bTutorialStarted;
 
+		/// <summary>The character is in the training ground with its tutorial unfinished.</summary>
+		private static bool InTraining(Character chara)
+		{
+			return chara.uZone == TRAINING_GROUND && chara.cBeginnerStep < BEGINNER_END;
+		}
+
 		/// <summary>The field is up: in the training ground an unfinished tutorial starts (step 0), once a map entry.</summary>
 		private void StartTutorial()
 		{
 			if (m_bTutorialStarted) return;
 			m_bTutorialStarted = true;
 			m_Character.bBeginnerFight = false;
-			if (m_Character.uZone == TRAINING_GROUND && m_Character.cBeginnerStep < BEGINNER_END)
+			if (InTraining(m_Character))
 				Send(new ResponseBeginnerStepFin() { cNextStep = 0 });
 		}
 

@@ -20,7 +20,7 @@ namespace GameServerStandIn
 		/// <summary>The HUD's switches: in the training ground, before the tutorial's end, the menu and recommend buttons are off.</summary>
 		private static byte UIFlag(Character chara)
 		{
-			if (chara.uZone == TRAINING_GROUND && chara.cBeginnerStep < BEGINNER_END)
+			if (InTraining(chara))
 				return (byte)(chara.cUIFlag & ~(byte)(MainStatus.MainUI.Status | MainStatus.MainUI.Recommend));
 			return chara.cUIFlag;
 		}
@@ -32,7 +32,7 @@ namespace GameServerStandIn
 		/// </summary>
 		private static byte JobSlots(Character chara)
 		{
-			if (chara.uZone == TRAINING_GROUND && chara.cBeginnerStep < BEGINNER_END)
+			if (InTraining(chara))
 				return (byte)chara.Jobs().Count;
 			return Character.JobSlots();
 		}

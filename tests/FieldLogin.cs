@@ -43,6 +43,7 @@ namespace Tests
 		/// <summary>What the widget library sends a button the player touches.</summary>
 		public static void Touch(AutoSpriteControlBase button, POINTER_INFO.INPUT_EVENT evt = POINTER_INFO.INPUT_EVENT.TAP)
 		{
+			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
 			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
 			button.OnInput(ref ptr);
 		}
@@ -50,6 +51,7 @@ namespace Tests
 		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there.</summary>
 		public static void Drag(AutoSpriteControlBase button, Vector3 to)
 		{
+			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
 			foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
 			{
 				Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? button.transform.position : to;
@@ -66,6 +68,7 @@ namespace Tests
 		public static void DragKnob(EZUISlider slider, float value)
 		{
 			PlayerLoop.RunFrame();
+			Assert.True(slider.gameObject.activeInHierarchy, slider.name + " is not shown");
 			UIScrollKnob knob = slider.GetComponentInChildren<UIScrollKnob>();
 			Vector3 at = slider.transform.TransformPoint(new Vector3((value - 0.5f) * slider.width, 0, 0));
 			POINTER_INFO ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = new Ray(knob.transform.position - slider.transform.forward * 5, slider.transform.forward) };
@@ -220,8 +223,10 @@ namespace Tests
 		{
 			OpenCreation(slot);
 			Touch(Title.m_BtnMonth);
+			RunUntil(() => Title.m_MonthTable.activeInHierarchy);
 			Touch((UIListItem)Title.m_MonthTable.GetComponent<UIScrollList>().GetItem(11));
 			Touch(Title.m_BtnDay);
+			RunUntil(() => Title.m_DayTable.activeInHierarchy);
 			Touch((UIListItem)Title.m_DayTable.GetComponent<UIScrollList>().GetItem(24));
 			Touch(TitleButton("m_CreateCharWnd/BtnGirl"));
 			Touch(CheckName(name).m_ButtonConfirm);
@@ -243,7 +248,7 @@ namespace Tests
 			Touch(Title.m_CreateButton[slot]);
 			RunUntil(() =>
 			{
-				Touch(Title.m_FullBlackWnd, POINTER_INFO.INPUT_EVENT.PRESS);
+				if (Title.m_FullBlackWnd.gameObject.activeInHierarchy) Touch(Title.m_FullBlackWnd, POINTER_INFO.INPUT_EVENT.PRESS);
 				return Title.m_CreateCharWnd.activeSelf && !Title.m_FullBlackWnd.gameObject.activeSelf;
 			});
 		}

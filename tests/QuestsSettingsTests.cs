@@ -87,7 +87,7 @@ namespace Tests
 
 		/// <summary>
 		/// The recommended quests, from the menu: the Slime Cull row's go button takes the player to
-		/// the Elder, whose list gives the quest; a slime killed by taps counts, and the menu's entry
+		/// the Elder (closing its window without an exception), whose list gives the quest; a slime killed by taps counts, and the menu's entry
 		/// then shows the hunt in progress in this map with its count.
 		/// </summary>
 		[Fact]
@@ -100,9 +100,12 @@ namespace Tests
 				QuestRecommendItem row = System.Array.Find(status.m_QuestRecommendWnd.GetComponentsInChildren<QuestRecommendItem>(), r => r.m_QuestData.id == 103);
 				Assert.Equal("Slime Cull", row.m_QuestName.Text);
 				Assert.Equal("Take", row.m_GotoText.Text);
+				StringWriter errors = FieldLogin.KeepErrors();
 				FieldLogin.Touch(row.m_BtnGoto);
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
+				Assert.False(status.m_QuestRecommendWnd.gameObject.activeInHierarchy);
+				Assert.DoesNotContain("Exception", errors.ToString());
 				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 103);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 1);
 				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());

@@ -35,7 +35,7 @@ namespace Tests
 		/// A line typed into the chat window and sent goes to the server, filtered, and comes back
 		/// into the window's area list; a guild line, with no guild, reaches no one; a whisper chosen
 		/// on the channel shortcut reaches only the named player, and its answer shows in the
-		/// instant message window.
+		/// instant message window; a tap on a speaker's name whispers to it.
 		/// </summary>
 		[Fact]
 		public void ChatLinesGoToTheirChannels()
@@ -79,6 +79,14 @@ namespace Tests
 				Assert.Equal("Bo:yes?", instant.GetItem(1).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
 				Assert.Equal(1, area.Count);
 				Assert.Equal(0, chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Guild].Count);
+
+				// a tap on the name of a third player's line turns the channel to a whisper to it
+				TradeGuildTests.SecondPlayer cy = new TradeGuildTests.SecondPlayer("Cy");
+				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "hi" });
+				FieldLogin.RunUntil(() => area.Count == 2);
+				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<EZUIButton>());
+				FieldLogin.Touch(area.GetItem(1).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
+				Assert.Equal("Cy", chat.m_channelShortcut.spriteText.Text);
 			}
 			finally
 			{

@@ -20,7 +20,8 @@ namespace Tests
 		/// <summary>
 		/// In the bag the player taps the refine stone and its refine button: the refine window opens with it; a tap
 		/// on the sword and the stone puts them in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby
-		/// then put in asks 1000 gold for embedding, more than is left: the message box says so and its OK closes it.
+		/// then put in asks 1000 gold for embedding, more than is left: the message box says so and its OK closes it;
+		/// a tap on a gem slot takes the ruby out again.
 		/// </summary>
 		[Fact]
 		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
@@ -56,13 +57,16 @@ namespace Tests
 				Assert.Equal("You need 1000 gold.", bag.m_ItemMsgWnd.m_Msg.Text);
 				FieldLogin.Touch(bag.m_ItemMsgWnd.m_MsgConfirm);
 				Assert.False(bag.m_ItemMsgWnd.gameObject.activeSelf);
+				// a tap on the sword's first gem slot, which holds none, takes the ruby back out
+				FieldLogin.Touch(refine.m_GemIcon[0]);
+				Assert.Equal("", refine.m_RefineButton.Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}
 
 		/// <summary>
 		/// The merchant's second answer opens his exchange shop; the player taps the sword's trade, looks where
-		/// its potions are found, sets one on the slider and exchanges: two potions and 50 gold leave the bag and a
+		/// its potions are found (and closes that by a tap on it), sets one on the slider and exchanges: two potions and 50 gold leave the bag and a
 		/// second sword joins it.
 		/// </summary>
 		[Fact]
@@ -81,13 +85,13 @@ namespace Tests
 				ExchangeItemContainer trade = wnd.m_ExchangeList.GetComponentsInChildren<ExchangeItemContainer>(true).Single();
 				FieldLogin.Touch(trade.m_ExchangeItemIcon);
 				Assert.Same(trade, wnd.m_SelectedItem);
-				// the needed potion's button shows where potions are found; a second tap closes it
+				// the needed potion's button shows where potions are found; a tap on that closes it
 				FieldLogin.Touch(wnd.m_NeedItems[0]);
 				Assert.True(wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				Assert.Equal("Red Potion", wnd.m_ExchangedMatrialName.Text);
 				Assert.Single(wnd.m_NeedItemTargetList.GetComponentsInChildren<ExchangeNeedItemTargetContainer>(true));
-				FieldLogin.Touch(wnd.m_NeedItems[0]);
-				Assert.False(wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
+				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnBlock").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
 				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;

@@ -66,7 +66,8 @@ namespace Tests
 
 		/// <summary>
 		/// A player in the Green Field invites the player, who stands in the village, to a party;
-		/// accepted, the leader's ask to come over shows; a tap on it takes the player to the
+		/// accepted, the leader's ask to come over shows (its clear button leaves it, as only a map
+		/// change drops it); a tap on it takes the player to the
 		/// leader's map, where it is in the party again.
 		/// </summary>
 		[Fact]
@@ -90,6 +91,10 @@ namespace Tests
 				ExInviteCollection ask = status.m_ExInviteWnd;
 				FieldLogin.RunUntil(() => ask.gameObject.activeInHierarchy);
 				PlayerLoop.RunFrame();
+				// its clear button leaves the leader's ask, which only a map change drops
+				FieldLogin.Touch(ask.transform.Find("BtnClearAll").GetComponent<EZUIButton>());
+				PlayerLoop.RunFrames(30);
+				Assert.True(ask.gameObject.activeInHierarchy);
 				FieldLogin.Touch(ask.GetComponent<EZUIButton>());
 
 				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);

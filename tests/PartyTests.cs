@@ -30,7 +30,7 @@ namespace Tests
 		/// <summary>
 		/// The player taps another player's avatar on the screen and invites it to a party from the
 		/// target window; once it accepts, the group window shows it as a partner row under the
-		/// player's lead. The row's commands promote it to lead, then the player leaves: the
+		/// player's lead, which the partner bar folds away and back. The row's commands promote it to lead, then the player leaves: the
 		/// party of two is over.
 		/// </summary>
 		[Fact]
@@ -57,6 +57,11 @@ namespace Tests
 				Assert.Equal(1.0f, row.m_PartnerHP.Value, 3);
 				Assert.False(row.m_Leader.activeSelf);
 				Assert.True(GroupWnd.g_bLeader);
+				// the partner bar folds the rows away and back
+				FieldLogin.Touch(group.m_BtnShowPartner);
+				Assert.False(row.gameObject.activeSelf);
+				FieldLogin.Touch(group.m_BtnShowPartner);
+				Assert.True(row.gameObject.activeSelf);
 
 				FieldLogin.Touch(row.m_PartnerBtn);
 				Assert.True(row.m_Kick_Promote.activeSelf);

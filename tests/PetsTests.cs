@@ -32,7 +32,8 @@ namespace Tests
 
 		/// <summary>
 		/// The Wolf Whistle of the starting kit, used from the bag, summons the Little Wolf: its
-		/// model comes into the field and the group window's pet row opens the pet window. There the
+		/// model comes into the field and the group window's pet row (which the relation bar folds
+		/// away and back) opens the pet window. There the
 		/// player feeds it (one pet food less, fuller), sets each AI and holds it back.
 		/// </summary>
 		[Fact]
@@ -48,6 +49,11 @@ namespace Tests
 				FieldLogin.RunUntil(() => Field.NPCObjectList.FindById(uPet) is NPCCharacter);
 				Assert.Equal("Little Wolf", ((NPCCharacter)Field.NPCObjectList.FindById(uPet)).DisplayName);
 
+				// the relation bar folds the pet row away and back
+				FieldLogin.Touch(status.m_GroupWnd.m_BtnShowRelation);
+				Assert.False(status.m_GroupWnd.m_PetWnd.gameObject.activeSelf);
+				FieldLogin.Touch(status.m_GroupWnd.m_BtnShowRelation);
+				Assert.True(status.m_GroupWnd.m_PetWnd.gameObject.activeSelf);
 				FieldLogin.Touch(status.m_GroupWnd.m_PetWnd.m_PartnerBtn);
 				PetWnd pet = status.m_PetWnd;
 				Assert.True(pet.gameObject.activeInHierarchy);

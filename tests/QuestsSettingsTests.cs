@@ -27,7 +27,8 @@ namespace Tests
 
 		/// <summary>
 		/// Quest 102 from the Elder: her talk opens her quest list, the player picks the quest and
-		/// takes it; a talk to the Guard meets its goal; back at the Elder it is handed in for its
+		/// takes it; a talk to the Guard meets its goal (the quest window shows it, its reward's
+		/// information, and its other lands' pages); back at the Elder it is handed in for its
 		/// rewards, and its film plays.
 		/// </summary>
 		[Fact]
@@ -56,6 +57,21 @@ namespace Tests
 				QuestButton row = System.Array.Find(wnd.GetComponentsInChildren<QuestButton>(true), b => b.m_cType == (byte)QuestButton.QuestButtonType.Quest && b.m_nParam1 == 102);
 				FieldLogin.Touch(row.m_QuestItem);
 				Assert.Equal("Greet the Guard", wnd.m_QuestInfoItem.Text);
+				// its reward potion's button opens the potion's information, a tap on that closes it
+				FieldLogin.Touch(wnd.m_RewardItem[0]);
+				Assert.True(wnd.m_RewardItemInfo.gameObject.activeSelf);
+				Assert.Equal("Item information", wnd.m_RewardItemInfoTitle.Text);
+				FieldLogin.Touch(wnd.m_RewardItemInfo.transform.Find("BtnBlock").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !wnd.m_RewardItemInfo.gameObject.activeSelf);
+				// the tabs of the other lands' pages show their quest givers
+				string[] givers = { "Scout", "Hermit", "Tomb Keeper" };
+				for (int nPage = 2; nPage < 5; nPage++)
+				{
+					FieldLogin.Touch(wnd.transform.Find("BtnPage" + (nPage + 1)).GetComponent<EZUIButton>());
+					Assert.True(wnd.m_QuestTree[nPage].gameObject.activeInHierarchy);
+					Assert.Equal(givers[nPage - 2], wnd.m_QuestTree[nPage].GetItem(0).Text);
+				}
+				FieldLogin.Touch(wnd.transform.Find("BtnPage1").GetComponent<EZUIButton>());
 
 				Pick(Quests(TalkTo(field, 1)), 102);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 2);

@@ -26,7 +26,8 @@ namespace Tests
 		/// <summary>
 		/// The guild menu offers to create one; the named guild then shows in the guild window with
 		/// the player leading it, another player invited from the window joins its member list, a
-		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
+		/// potion given on the donation page goes to the guild's experience, the leader's page sets
+		/// the kick time and the logo, and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -70,9 +71,23 @@ namespace Tests
 				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();
 				Assert.Equal("Red Potion", potion.m_ItemName.Text);
 				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "5");
 				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
+
+				// the leader's page: a kick time picked from its list, a logo from the logo menu
+				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnAutoKick);
+				UIScrollList kickTimes = guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>();
+				Assert.Equal("15 days away", kickTimes.GetItem(2).Text);
+				FieldLogin.Touch((UIListItem)kickTimes.GetItem(2));
+				PlayerLoop.RunFrame();
+				Assert.Null(guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>());
+				FieldLogin.Touch(guild.m_BtnChangeLogo.GetComponent<EZUIButton>());
+				Assert.True(guild.m_WndLogoMenu.activeSelf);
+				FieldLogin.Touch(guild.m_WndLogoMenu.transform.Find("Logo5").GetComponent<EZUIButton>());
+				Assert.False(guild.m_WndLogoMenu.activeSelf);
 
 				// the leader disbands it, once the question is answered
 				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());
@@ -129,7 +144,8 @@ namespace Tests
 
 		/// <summary>
 		/// Another player of the map (a second client speaking the protocol) asks the player to
-		/// trade, who accepts in the invitation's dialog; the player drags an item of the bag onto
+		/// trade, who accepts in the invitation's dialog; the player looks at an item of the bag (its
+		/// information closes from a tap on it) and drags it onto
 		/// the trade and offers a gold piece in the gold dialog, the other offers a stack of its
 		/// own; both confirm and the offers change bags.
 		/// </summary>
@@ -153,6 +169,11 @@ namespace Tests
 				// the bag's first item (slot 26) pressed, dragged onto the own trade slots and let go there
 				TradeButton bagSlot = Array.Find(trade.GetComponentsInChildren<TradeButton>(true), b => b.m_OwnerType == TradeButton.OWNERWND.ITEMWND && b.m_Slot == 0);
 				uint uGiven = bagSlot.m_Item.GetItemDBData().uItemID;
+				// tapped, it shows in the information panel, which a tap on it closes
+				FieldLogin.Touch(bagSlot.m_Icon);
+				Assert.Equal(bagSlot.m_Item.GetItemName(), trade.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+				FieldLogin.Touch(trade.m_ItemInfoWnd.GetComponent<EZUIButton>());
+				Assert.False(trade.m_ItemInfoWnd.gameObject.activeSelf);
 				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.PRESS);
 				Vector3 target = trade.m_SelfItems[0].transform.position;
 				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });

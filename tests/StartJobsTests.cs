@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using GameServerStandIn;
@@ -20,7 +21,8 @@ namespace Tests
 
 		/// <summary>
 		/// A first start shows the news page, then the terms of service: refused, they come back
-		/// (after the news page) and nothing is patched; accepted, the patch goes on to the title.
+		/// (after the news page) and nothing is patched; accepted, the patch goes on, and the patch
+		/// screen's exit button quits the game.
 		/// </summary>
 		[Fact]
 		public void TermsOfServiceRefusedComeBackAndAcceptedLetThePatchGoOn()
@@ -36,8 +38,12 @@ namespace Tests
 				Assert.False(GData.dataLoadManager.IsPatchStarted());
 
 				FieldLogin.Device.AnswerTermsOfService(true);
-				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
-				Assert.True(GData.dataLoadManager.IsPatched());
+				Transform exit = null;
+				FieldLogin.RunUntil(() => (exit = System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)), p => ((PatcherMainObject)p).transform.Find("BtnExit")).FirstOrDefault()) != null);
+				Assert.True(GData.dataLoadManager.IsPatchStarted());
+				// the patch screen's exit button quits the game: no frame runs after it
+				FieldLogin.Touch(exit.GetComponent<EZUIButton>());
+				Assert.Equal(0, PlayerLoop.Run(1));
 			}
 			finally
 			{

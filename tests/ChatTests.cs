@@ -35,7 +35,8 @@ namespace Tests
 		/// A line typed into the chat window and sent goes to the server, filtered, and comes back
 		/// into the window's area list; a guild line, with no guild, reaches no one; a whisper chosen
 		/// on the channel shortcut reaches only the named player, and its answer shows in the
-		/// instant message window; a tap on a speaker's name whispers to it.
+		/// instant message window; a tap on a speaker's name whispers to it, and the mini chat panel
+		/// sends a line typed on the device's keyboard.
 		/// </summary>
 		[Fact]
 		public void ChatLinesGoToTheirChannels()
@@ -87,6 +88,21 @@ namespace Tests
 				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<EZUIButton>());
 				FieldLogin.Touch(area.GetItem(1).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
 				Assert.Equal("Cy", chat.m_channelShortcut.spriteText.Text);
+
+				// the mini chat panel: a line typed on the device's keyboard goes to Cy by its whisper
+				// button, and by its send button (on the chat's channel, now the whisper)
+				ChatWnd mini = status.m_MiniChatWnd;
+				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<EZUIButton>());
+				foreach (string pButton in new[] { "BtnSendSecret", "BtnSend" })
+				{
+					int nLines = instant.Count;
+					mini.m_TextField.SetInputText("psst " + pButton);
+					TouchScreenKeyboard.Type("psst " + pButton);
+					FieldLogin.Touch(mini.transform.Find(pButton).GetComponent<EZUIButton>());
+					Assert.Equal("", mini.m_TextField.Text);
+					FieldLogin.RunUntil(() => instant.Count == nLines + 1);
+					Assert.Equal("To Cy:psst " + pButton, instant.GetItem(nLines).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
+				}
 			}
 			finally
 			{

@@ -81,6 +81,7 @@ namespace UnityEngine
 			s_fingers.Clear();
 			s_touches = new Touch[0];
 			s_mousePosition = Vector3.zero;
+			TouchScreenKeyboard.s_open = null;
 		}
 	}
 
@@ -91,16 +92,25 @@ namespace UnityEngine
 		public static int height { get { return 640; } }
 	}
 
-	/// <summary>Stand-in for UnityEngine.TouchScreenKeyboard: there is no on-screen keyboard, so none is
-	/// visible and an opened one is never done.</summary>
+	/// <summary>Stand-in for UnityEngine.TouchScreenKeyboard: the device's on-screen keyboard. The one
+	/// opened last is visible until the user, played by the host (Type), types on it and presses done.</summary>
 	public sealed class TouchScreenKeyboard
 	{
+		internal static TouchScreenKeyboard s_open;
+
 		TouchScreenKeyboard(string text) { this.text = text; }
 
 		public string text { get; set; }
-		public bool done { get { return false; } }
-		public static bool visible { get { return false; } }
+		public bool done { get; private set; }
+		public static bool visible { get { return s_open != null && !s_open.done; } }
 
-		public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard(text); }
+		public static TouchScreenKeyboard Open(string text) { return s_open = new TouchScreenKeyboard(text); }
+
+		/// <summary>The host's part: the user types the text on the open keyboard and presses done.</summary>
+		public static void Type(string text)
+		{
+			s_open.text = text;
+			s_open.done = true;
+		}
 	}
 }

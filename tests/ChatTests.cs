@@ -88,8 +88,9 @@ namespace Tests
 
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
-		/// other player's is listed with the friends; the switch button moves it to the blacklist;
-		/// its row's name opens the detail panel, whose remove button deletes it.
+		/// other player's is listed with the friends; its name opens the detail panel, with the mark
+		/// button, whose remove button deletes it; the switch button puts it on the blacklist, where
+		/// its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
 		[Fact]
 		public void FriendIsAddedBlacklistedAndDeleted()
@@ -108,6 +109,14 @@ namespace Tests
 				Assert.Equal(new[] { "Rin" }, FriendGroupWnd.g_ClientFriendData.Keys);
 				UIScrollList group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
 				Assert.Equal("Rin", group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single().Text);
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				FriendDataProc panel = friends.m_CurrnetFriendDataWnd;
+				Assert.True(panel.gameObject.activeSelf);
+				Assert.Equal("Rin", panel.m_FaceIcon.Text);
+				Assert.Equal("Mark", panel.m_MarkButton.Text);
+				FieldLogin.Touch(panel.m_ActionButton2);
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
+				Assert.Empty(FriendGroupWnd.g_ClientFriendData);
 
 				AskName(friends.m_RelationSwitchButton, "Rin");
 				// invite-code row, friends title, blacklist title, blacklist sublist

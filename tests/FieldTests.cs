@@ -183,7 +183,8 @@ namespace Tests
 		}
 		/// <summary>
 		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
-		/// every answer of its event, and the exit closes the talk.
+		/// every answer of its event, and the exit closes the talk. The Guard's "Thanks" shows the
+		/// event its jump names.
 		/// </summary>
 		[Fact]
 		public void EachNpcTalksWithEveryAnswerShown()
@@ -212,6 +213,17 @@ namespace Tests
 					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<EZUIButton>());
 					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				}
+
+				_OBJECTDATA_ guard = _OBJECTDATA_.GetData(1, 2);
+				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)guard.nAction).nJump[0]);
+				Tap(field, new Vector3(guard.pos.x, 0, guard.pos.y));
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				TalkWnd guardTalk = field.m_TalkWndObject.GetComponent<TalkWnd>();
+				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<EZUIButton>());
+				Assert.Equal("Thanks", ((EZUIButton)guardTalk.m_Select1).Text);
+				FieldLogin.Touch((EZUIButton)guardTalk.m_Select1);
+				FieldLogin.RunUntil(() => guardTalk.m_Msg.GetComponent<EZUIButton>().Text == thanks.pSpeech);
 			}
 			finally
 			{
@@ -243,6 +255,32 @@ namespace Tests
 				lio.GetPosition(DateTime.Now, out float x2, out float y2);
 				Assert.Equal(x, x2);
 				Assert.Equal(y, y2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A player who just entered sees another who just entered; after a tap on "Channel 1", the
+		/// first channel the system window's buttons offer, the field comes back up with the other there.
+		/// </summary>
+		[Fact]
+		public void PlayersWhoJustEnteredMeetOnTheFirstChannelOffered()
+		{
+			try
+			{
+				FieldTask field = Enter("Kai", out MainStatus status);
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(bo.m_Character.uID) is NPCCharacter);
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				UIRadioBtn first = status.m_SystemWnd.m_Shunt[0];
+				Assert.Equal("Channel 1", first.Text);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(first);
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
+				FieldLogin.RunUntil(() => ((FieldTask)GData.GetTask(TaskType.FieldTask)).NPCObjectList.FindById(bo.m_Character.uID) is NPCCharacter);
 			}
 			finally
 			{

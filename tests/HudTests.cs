@@ -75,7 +75,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// With no servers the version check's connect fails: the warning (string 3401) closes from
+		/// With no servers the version check's connect fails: the warning says so and closes from
 		/// its button (the check shows it again while the connection stays down).
 		/// </summary>
 		[Fact]
@@ -87,7 +87,7 @@ namespace Tests
 				Program.CreateFirstScene();
 				FieldLogin.RunUntil(() => GameObject.Find("WarningWnd") != null);
 				CommonWnd warning = GameObject.Find("WarningWnd").GetComponent<CommonWnd>();
-				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString, warning.GetComponent<EZUIButton>().Text);
+				Assert.Equal("The connection to the server failed. Please try again.", warning.GetComponent<EZUIButton>().Text);
 				FieldLogin.Touch(warning.m_ButtonConfirm);
 				PlayerLoop.RunFrame();
 				Assert.True(warning == null);

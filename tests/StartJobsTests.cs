@@ -48,7 +48,8 @@ namespace Tests
 		/// <summary>
 		/// Two bundles published on the patch host (README: zips of asset files in its folder) on a
 		/// device that has none yet: the patch lists, downloads, checks and mounts them, walking a
-		/// monster across its screen meanwhile; the game then loads the bundles' assets.
+		/// monster across its screen meanwhile; the game then loads the bundles' assets. A bundle
+		/// changed and published again is downloaded again at the next start, and its new asset read.
 		/// </summary>
 		[Fact]
 		public void PatchFetchesAndMountsThePublishedBundles()
@@ -59,9 +60,7 @@ namespace Tests
 				FieldLogin.StartServers();
 				Directory.CreateDirectory(folder);
 				foreach (string name in new string[] { "first", "second" })
-					using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, name + ".unity3d"), ZipArchiveMode.Create))
-					using (StreamWriter asset = new StreamWriter(zip.CreateEntry("Data/patch/" + name + ".txt").Open()))
-						asset.Write(name + " bundle");
+					Publish(folder, name, name + " bundle");
 				string cache = Path.Combine(Application.persistentDataPath, "Cache");
 				if (Directory.Exists(cache)) Directory.Delete(cache, true);
 
@@ -78,12 +77,26 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.Equal("first bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
 				Assert.Equal("second bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/second").text);
+
+				FieldLogin.Stop();
+				Publish(folder, "first", "first bundle, changed");
+				FieldLogin.Start();
+				Assert.Equal("first bundle, changed", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
 			}
 			finally
 			{
 				if (Directory.Exists(folder)) Directory.Delete(folder, true);
 				FieldLogin.Stop();
 			}
+		}
+
+		/// <summary>A bundle of one asset file, Data/patch/(name).txt, published on the patch host as (name).unity3d.</summary>
+		static void Publish(string folder, string name, string text)
+		{
+			File.Delete(Path.Combine(folder, name + ".unity3d"));
+			using (ZipArchive zip = ZipFile.Open(Path.Combine(folder, name + ".unity3d"), ZipArchiveMode.Create))
+			using (StreamWriter asset = new StreamWriter(zip.CreateEntry("Data/patch/" + name + ".txt").Open()))
+				asset.Write(text);
 		}
 
 		/// <summary>

@@ -98,12 +98,20 @@ namespace Tests
 			return Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
 		}
 
-		/// <summary>The speech tapped, and its first answer if it has answers (the tutorial hides the talk's exit).</summary>
+		/// <summary>
+		/// The speech tapped, and its first answer if it has answers (the tutorial hides the talk's
+		/// exit), then the speech of the event the answer leads to.
+		/// </summary>
 		static void Answer(TalkWnd talk)
 		{
-			FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
+			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			FieldLogin.Touch(speech);
 			PlayerLoop.RunFrame();
-			if (talk.m_Select1.gameObject.activeInHierarchy) FieldLogin.Touch(talk.m_Select1.GetComponent<EZUIButton>());
+			if (!talk.m_Select1.gameObject.activeInHierarchy) return;
+			string asked = speech.Text;
+			FieldLogin.Touch(talk.m_Select1.GetComponent<EZUIButton>());
+			FieldLogin.RunUntil(() => speech.Text != asked);
+			FieldLogin.Touch(speech);
 		}
 
 		/// <summary>The speech tapped (and its answer, if it has one) leads to the NPC's quests: the quest's row, then accept.</summary>

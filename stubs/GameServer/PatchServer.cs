@@ -16,9 +16,6 @@ namespace GameServerStandIn
 	{
 		/// <summary>The port of PatchManager.HttpRemoteHost for SERVERTYPE.NONE.</summary>
 		public const ushort PATCH_PORT = 42300;
-		/// <summary>The bundle version the list gives (PatcherMainObject reads it without its dots).</summary>
-		public const string BUNDLE_VERSION = "1.0";
-
 		private readonly HttpListener m_Listener = new HttpListener();
 
 		public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "AssetBundles"); } }
@@ -52,6 +49,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// One line a bundle, as the full-download patch reads it: version, file name, size, MD5.
+		/// The version (a number, as PatcherMainObject reads it without its dots) follows the
+		/// bundle's content, so a device that keeps a copy by version fetches a changed bundle again.
 		/// </summary>
 		public static string List(string folder)
 		{
@@ -60,7 +59,9 @@ namespace GameServerStandIn
 			foreach (string file in Directory.GetFiles(folder))
 			{
 				byte[] data = File.ReadAllBytes(file);
-				list.Append(BUNDLE_VERSION + "\t" + Path.GetFileName(file) + "\t" + data.Length + "\t" + Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant() + "\r\n");
+				byte[] md5 = MD5.HashData(data);
+				int nVersion = md5[0] << 16 | md5[1] << 8 | md5[2];
+				list.Append(nVersion + "\t" + Path.GetFileName(file) + "\t" + data.Length + "\t" + Convert.ToHexString(md5).ToLowerInvariant() + "\r\n");
 			}
 			return list.ToString();
 		}

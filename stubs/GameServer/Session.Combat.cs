@@ -45,8 +45,8 @@ namespace GameServerStandIn
 		public int nOCP;
 		/// <summary>The map a dead character revives in.</summary>
 		public uint uRebornMap = GameServer.START_ZONE;
-		/// <summary>The channel (subset server) of the map the character is in, 0 the first.</summary>
-		public byte cChannel;
+		/// <summary>The channel (subset server) of the map the character is in: 1 to 6 as the system window's buttons offer, 1 the first.</summary>
+		public byte cChannel = 1;
 		/// <summary>Kills by monster group (the monster library).</summary>
 		public Dictionary<uint, int> m_Kills = new Dictionary<uint, int>();
 	}

@@ -23,12 +23,12 @@ namespace GameServerStandIn
 				byte cType = Read<TalkEvent>(body).type;
 				if (cType == (byte)TalkEvent.Type.Exit) m_wExchangeGroupID = 0;
 				if (cType < (byte)TalkEvent.Type.Option1 || cType > (byte)TalkEvent.Type.Option5) return false;
-				_OBJECTDATA_ npc = _OBJECTDATA_.GetData(m_Character.uZone, m_cTalkTag);
-				_EVENTDATA_ talk = npc == null ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+				_EVENTDATA_ talk = m_cTalkTag == 0 ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData(m_uTalkEvent);
 				int nOption = cType - (byte)TalkEvent.Type.Option1;
 				_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
 				if (next == null || next.nAction != ACTION_EXCHANGE) return false;
 				m_wExchangeGroupID = (ushort)next.nParam[0];
+				m_uTalkEvent = next.id;
 				Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
 				Send(new ResponseExchangeOpen() { wExchangeGroupID = m_wExchangeGroupID, uSenderID = m_Character.uID });
 				return true;

@@ -1,7 +1,7 @@
 // Stand-in for the game's map server, its NPC talk and quest part: the NPCs of the zone (object.xml
 // rows of type TALKABLE) are sent as talkables when the field is up; a talk to one opens its npctalk
-// event (the object's action); an answer whose jump leads to a shop or bank event opens that window,
-// and past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
+// event (the object's action); an answer leads to the event its jump names, and one that is a shop or
+// bank event opens that window; past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
 // allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, a kill of a monster of the
 // group a KILL_NPC goal names counts in the record's goal counter up to the goal's number, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
@@ -26,6 +26,8 @@ namespace GameServerStandIn
 	{
 		/// <summary>The tag of the NPC this character talks with (0 none).</summary>
 		private byte m_cTalkTag;
+		/// <summary>The npctalk event the talk shows, whose answers lead on.</summary>
+		private uint m_uTalkEvent;
 
 		/// <summary>A talkable's id carries the NPC's tag in bits 20 to 27 (TalkableList.GetByTag) and the zone below.</summary>
 		public static uint TalkableID(uint uZone, byte cTag)
@@ -111,6 +113,7 @@ namespace GameServerStandIn
 				}
 			}
 			m_cTalkTag = cTag;
+			m_uTalkEvent = (uint)npc.nAction;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = npc.nAction });
 			BeginnerEffect((uint)npc.nAction);
 		}
@@ -121,19 +124,20 @@ namespace GameServerStandIn
 		private const int ACTION_BANK = 3;
 
 		/// <summary>
-		/// The answer picked in the NPC's event leads to the event its jump names; one whose action
-		/// is the shop or the bank shows its speech and opens that window in the talk.
+		/// The answer picked in the talk's event leads to the event its jump names, whose speech (and
+		/// answers) the talk shows; one whose action is the shop or the bank opens that window in the talk.
 		/// </summary>
 		private bool TalkOption(int nOption)
 		{
-			_OBJECTDATA_ npc = _OBJECTDATA_.GetData(m_Character.uZone, m_cTalkTag);
-			_EVENTDATA_ talk = npc == null ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
+			_EVENTDATA_ talk = m_cTalkTag == 0 ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData(m_uTalkEvent);
 			_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
-			if (next != null && TalkMove(next)) return true;
-			if (next == null || (next.nAction != ACTION_SHOP && next.nAction != ACTION_BANK)) return false;
+			if (next == null) return false;
+			if (TalkMove(next)) return true;
+			m_uTalkEvent = next.id;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
+			BeginnerEffect(next.id);
 			if (next.nAction == ACTION_SHOP) OpenShop((ushort)next.nParam[0]);
-			else OpenBank();
+			else if (next.nAction == ACTION_BANK) OpenBank();
 			return true;
 		}
 

@@ -29,7 +29,8 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_BUSSINESSCLOSE = 6,
         REQUEST_TYPE_PLAYERTRADE = 7,
         REQUEST_TYPE_CACHE_PASSWORD = 8,
-        REQUEST_TYPE_CACHE_PASSWORD_TRADE = 9,
+        // also the title's delete question (TitleWnd.DeleteChar sets 101), which sends its prepared request on OK
+        REQUEST_TYPE_CACHE_PASSWORD_TRADE = 101,
         REQUEST_TYPE_UNHAND = 10,
         REQUEST_TYPE_UNTAMERINVITE = 11,
         // the pet's rebirth question sends its prepared protocol on OK, as the relation's end does
@@ -38,7 +39,7 @@ public class CommonWnd : MonoBehaviour
         REQUEST_TYPE_FRIENDDEL = 21,
         REQUEST_TYPE_FRIENDADD = 22,
         REQUEST_TYPE_USECDKEY = 24,
-        REQUEST_TYPE_DELETECHAR = 101,
+        REQUEST_TYPE_DELETECHAR = REQUEST_TYPE_CACHE_PASSWORD_TRADE,
     }
 
     public SpriteText m_Text;
@@ -264,7 +265,6 @@ public class CommonWnd : MonoBehaviour
             }break;
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD:
             case REQUEST_TYPE.REQUEST_TYPE_CACHE_PASSWORD_TRADE:
-            case REQUEST_TYPE.REQUEST_TYPE_DELETECHAR: // the title's delete question (TitleWnd.DeleteChar)
             {
                 {
                     NetworkTask.PostPacket(m_protocol);

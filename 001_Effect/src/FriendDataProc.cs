@@ -139,7 +139,7 @@ public class FriendDataProc : MonoBehaviour
                 m_ActionButton2.gameObject.SetActive(true);
 				tempActive = m_ActionButton2.gameObject.GetComponent<RelationActive>();
 				tempActive.m_Parent = this.gameObject;
-				tempActive.ParamData = ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP;
+				tempActive.ParamData = ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.SECRETTALKWND_ACTIVE_TYPE_REMOVE;
 				m_ActionButton2.SetIcon(2023);
 
 				m_ActionButton3.gameObject.SetActive(false);
@@ -168,7 +168,7 @@ public class FriendDataProc : MonoBehaviour
                 m_ActionButton2.gameObject.SetActive(true);
 				tempActive = m_ActionButton2.gameObject.GetComponent<RelationActive>();
 				tempActive.m_Parent = this.gameObject;
-				tempActive.ParamData = ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP;
+				tempActive.ParamData = ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.SECRETTALKWND_ACTIVE_TYPE_REMOVE;
 				m_ActionButton2.SetIcon(2023);
 
                 m_ActionButton3.gameObject.SetActive(true);

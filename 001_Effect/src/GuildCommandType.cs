@@ -1,7 +1,7 @@
 /// <summary>
 /// Operations of CMD_GuildCommand.cType. GuildWnd also hands a prepared leave, disband or kick
 /// command to the confirm dialog with m_cType set to the command, so these three are the
-/// CommonWnd.REQUEST_TYPE values whose OK posts the prepared packet (8, 9 and 11).
+/// CommonWnd.REQUEST_TYPE values whose OK posts the prepared packet (8, 101 and 11).
 /// </summary>
 public enum GuildCommandType : byte
 {

@@ -265,8 +265,6 @@ public class TitleWnd : MonoBehaviour
 				}
 				break;
 			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
-			case C2A_RequestOauthActive.LOGINTYPE.GUEST:
-			case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{
@@ -375,8 +373,6 @@ public class TitleWnd : MonoBehaviour
 					}
 					break;
 				case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
-				case C2A_RequestOauthActive.LOGINTYPE.GUEST:
-				case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 				case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 					{
@@ -700,8 +696,6 @@ public class TitleWnd : MonoBehaviour
 				}
 				break;
 			case C2A_RequestOauthActive.LOGINTYPE.FACEBOOK:
-			case C2A_RequestOauthActive.LOGINTYPE.GUEST:
-			case C2A_RequestOauthActive.LOGINTYPE.OAUTH:
 			case C2A_RequestOauthActive.LOGINTYPE.TWITTER:
 			case C2A_RequestOauthActive.LOGINTYPE.GOOGLE:
 				{

@@ -153,7 +153,6 @@ namespace Solleren.Title
                                 warningWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "SetTitleReady";
                                 warningWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 break;
-                            case C2A_RequestMallStoreStatus.ASKCMD.PAY:
                             case C2A_RequestMallStoreStatus.ASKCMD.REQUEST_STORESTATUS:
                                 NetworkTask.PostPacket(new C2A_RequestMallStoreStatus()
                                 {
@@ -161,7 +160,6 @@ namespace Solleren.Title
                                     cVersion = Oblefen.IAB.OblefenIABTracker.isMyCard() ? (byte)10 : (byte)1
                                 });
                                 break;
-                            case C2A_RequestMallStoreStatus.ASKCMD.BUYITEM:
                             case C2A_RequestMallStoreStatus.ASKCMD.REQUEST_BUYPOINT:
                                 NetworkTask.PostPacket(new C2A_RequestBuyVirtualPoint()
                                 {
@@ -171,7 +169,6 @@ namespace Solleren.Title
                                     pIdentifyToBuy = MallParameters.pArg
                                 });
                                 break;
-                            case C2A_RequestMallStoreStatus.ASKCMD.ANDROID_CONFIRM_RECEIPT:
                             case C2A_RequestMallStoreStatus.ASKCMD.REQUEST_CONFIRM:
                                 NetworkTask.PostPacket(new C2A_RequestVirtualConfirm()
                                 {

@@ -34,7 +34,6 @@ namespace Solleren.Network.Protocols
 		public enum SECRETTALKWND_ACTIVE_TYPE : byte
 		{
 			SECRETTALKWND_ACTIVE_TYPE_SECRETTALK,
-			SECRETTALKWND_ACTIVE_TYPE_REMOVE,
 			SECRETTALKWND_ACTIVE_TYPE_ADDTOFRIEND,
 			SECRETTALKWND_ACTIVE_TYPE_ILLAGNAUG,
 			CALLINVITETOGROUP,
@@ -44,6 +43,8 @@ namespace Solleren.Network.Protocols
 			REMOVEFRIENDGROUP,
 			C2M,
 			MAX,
+			// the friend window's remove button is the relation window's removal
+			SECRETTALKWND_ACTIVE_TYPE_REMOVE = REMOVEFRIENDGROUP,
 		}
 	}
 }

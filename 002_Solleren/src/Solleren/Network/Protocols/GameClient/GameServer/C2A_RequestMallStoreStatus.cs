@@ -24,9 +24,11 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 			PAY,
 			BUYITEM,
 			ANDROID_CONFIRM_RECEIPT,
-			REQUEST_STORESTATUS,
-			REQUEST_BUYPOINT,
-			REQUEST_CONFIRM,
+			// the title task's names of the requests: the pay button asks for the store's status, the
+			// mall's confirm buys an item with points, the device's receipt is confirmed
+			REQUEST_STORESTATUS = PAY,
+			REQUEST_BUYPOINT = BUYITEM,
+			REQUEST_CONFIRM = ANDROID_CONFIRM_RECEIPT,
 		}
 
 		/// <summary>

@@ -67,8 +67,6 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        UJ_ONE_TOUCH		= 2,
 
 	        SOLLEREN_ONE_TOUCH    = 3,		// 通行證登入
-	        TWITTER,
-	        GOOGLE,
 	        CERT,
 	        CHINA_PHONE_NO,
 	        TAIWAN_PHONE_NO,
@@ -93,6 +91,9 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 	        OAUTH				= OAUTH_LOGIN,
 	        GUEST				= GUEST_LOGIN,
 	        FACEBOOK			= FACEBOOK_LOGIN,
+	        // the title window's other two social sign-ins, beside facebook's
+	        TWITTER				= OAUTH_LOGIN,
+	        GOOGLE				= GUEST_LOGIN,
         }; 
         public byte RequestActiveType; 
         public byte RequestLoginType; 

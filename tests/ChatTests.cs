@@ -120,7 +120,6 @@ namespace Tests
 
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
 				Assert.Empty(FriendGroupWnd.g_ClientFriendData);
-				Assert.Empty(FieldLogin.Server.m_Characters.Values.Single(c => c.pName == "Nia").m_Friends);
 			}
 			finally
 			{

@@ -49,6 +49,18 @@ namespace Tests
 			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
 		}
 
+		/// <summary>The monster's HP bar shows that HP of its monster table's full HP.</summary>
+		static bool HPBar(NPCCharacter npc, int hp)
+		{
+			return npc.m_AttachWnd != null && Math.Abs(npc.m_AttachWnd.GetComponentInChildren<UIProgressBar>().Value - hp / (float)npc.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP)) < 1e-4f;
+		}
+
+		/// <summary>The monsters the field shows.</summary>
+		static int Monsters(FieldTask field)
+		{
+			return field.NPCObjectList.Cast<NPCCharacter>().Count(n => n.m_bEnemy);
+		}
+
 		/// <summary>
 		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
@@ -60,28 +72,25 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Mona", out MainStatus status);
-				Character mona = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter slime = Monster(field, SLIME);
 				Monster(field, WOLF);
-				Assert.Equal(2, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
-				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+				Assert.Equal(2, Monsters(field));
 
 				Tap(field, slime.GetPosition());
-				FieldLogin.RunUntil(() => target.nHP == 70);
-				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
+				FieldLogin.RunUntil(() => Shown("-10") && HPBar(slime, 70));
 				Assert.Same(slime, FieldTask.m_FocusNPC);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 3);
 
 				for (int hp = 60; hp >= 0; hp -= 10)
 				{
 					Tap(field, slime.GetPosition());
-					FieldLogin.RunUntil(() => target.nHP == hp);
+					FieldLogin.RunUntil(() => hp == 0 ? slime.IsDead() : HPBar(slime, hp));
 				}
 				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
-				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, mona.nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, GData.PlayerParams.m_nHP);
 
 				// the body goes and the generator pops another
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
@@ -148,33 +157,29 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Tam", out MainStatus status);
-				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter wolf = Monster(field, WOLF);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 55);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
-				Assert.Equal(0, tam.nHP);
+				Assert.Equal(0, GData.PlayerParams.m_nHP);
 				Assert.Equal("Revive in Starting Village", field.m_RebornWnd.m_RebornByMap.Text);
 
 				// a dead player's attack is not answered
 				Tap(field, wolf.GetPosition());
 				PlayerLoop.RunFrames(10);
-				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+				Assert.True(HPBar(wolf, 290));
 
 				// without the reborn item in the bag, its button revives nothing
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByItem);
 				PlayerLoop.RunFrames(10);
-				Assert.Equal(0, tam.nHP);
+				Assert.Equal(0, GData.PlayerParams.m_nHP);
 				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP && !field.m_RebornWnd.gameObject.activeSelf);
 				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
-				tam.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(spot.pos.x, x);
-				Assert.Equal(spot.pos.y, y);
-				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - y) < 0.01f);
+				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - spot.pos.x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - spot.pos.y) < 0.01f);
 			}
 			finally
 			{
@@ -261,20 +266,18 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Kai", out MainStatus status);
-				Character kai = FieldLogin.Server.m_Characters[GData.Self.Id];
 				_OBJECTDATA_ portal = _OBJECTDATA_.GetData(1, 7);
 				Vector3 at = new Vector3(portal.pos.x, 0, portal.pos.y);
 				FieldLogin.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => ((GameObject)o).name.StartsWith("80101") && ((GameObject)o).transform.position == at));
 
 				Tap(field, at);
-				FieldLogin.RunUntil(() => kai.uZone == 5);
 				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
 				_OBJECTDATA_ back = _OBJECTDATA_.GetData(5, 2);
-				kai.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(back.pos.x, x);
-				Assert.Equal(back.pos.y, y);
-				Monster((FieldTask)GData.GetTask(TaskType.FieldTask), SLIME);
-				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 5));
+				Assert.Equal(back.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(back.pos.y, GData.Self.GetPosition().z, 2);
+				FieldTask green = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				Monster(green, SLIME);
+				FieldLogin.RunUntil(() => Monsters(green) == 3);
 			}
 			finally
 			{

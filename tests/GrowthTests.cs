@@ -198,34 +198,5 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
-
-		/// <summary>
-		/// The beginner tutorial's stat stage, started by a talk with the Tutor: the pointer leads to
-		/// the menu, the attribute entry, the point button and OK; a point spent there ends the stage,
-		/// and the event after it opens.
-		/// </summary>
-		[Fact]
-		public void TheTutorsStageLeadsToSpendingAPoint()
-		{
-			try
-			{
-				MainStatus status = FieldLogin.StartInField("Tuto");
-				System.IO.StringWriter errors = FieldLogin.KeepErrors();
-				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
-				FieldLogin.TapOn("Tutor");
-				FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject == null);
-				PlayerLoop.RunFrames(3);
-				SpendAPointAsLed(status);
-				FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && field.m_TalkWndObject != null);
-				PlayerLoop.RunFrame();
-				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
-				Assert.Equal(2, GData.PlayerParams.m_uBasicPoint);
-				Assert.Equal("", errors.ToString());
-			}
-			finally
-			{
-				FieldLogin.Stop();
-			}
-		}
 	}
 }

@@ -97,28 +97,5 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
-
-		/// <summary>Another player's party invitation opens its dialog; the accept button answers it and the party forms.</summary>
-		[Fact]
-		public void PartyInvitationIsAcceptedFromItsDialog()
-		{
-			try
-			{
-				MainStatus status = FieldLogin.StartInField("Cid");
-				StringWriter errors = FieldLogin.KeepErrors();
-				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
-				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
-				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
-				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
-				bo.WaitFor(ProtocolID.PRT_ResponseTargetAction);
-				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
-				Assert.DoesNotContain("Exception", errors.ToString());
-			}
-			finally
-			{
-				FieldLogin.Stop();
-			}
-		}
 	}
 }

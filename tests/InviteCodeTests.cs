@@ -66,8 +66,8 @@ namespace Tests
 
 		/// <summary>
 		/// A player in the Green Field invites the player, who stands in the village, to a party;
-		/// accepted, the leader's ask to come over shows; a tap on it takes the player to the
-		/// leader's map, where it is in the party again.
+		/// accepted in its dialog, the party forms and the leader's ask to come over shows; a tap on
+		/// it takes the player to the leader's map, where it is in the party again.
 		/// </summary>
 		[Fact]
 		public void PartyLeaderInAnotherMapAsksTheMemberOver()
@@ -87,6 +87,7 @@ namespace Tests
 				CommonWnd question = null;
 				FieldLogin.RunUntil(() => (question = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>()) != null);
 				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(uBo));
 				ExInviteCollection ask = status.m_ExInviteWnd;
 				FieldLogin.RunUntil(() => ask.gameObject.activeInHierarchy);
 				PlayerLoop.RunFrame();

@@ -120,7 +120,8 @@ namespace Tests
 				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
 				FieldLogin.RunUntil(() => store.m_Confirm.m_ButtonOK.gameObject.activeSelf);
 				Assert.Equal("An unknown error occurred.", store.m_Confirm.m_ContextText.Text);
-				Assert.Equal(0, FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken()).nVirtualPoint);
+				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
+				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
 			}
 			finally
 			{

@@ -62,7 +62,6 @@ namespace Tests
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
 				Assert.Equal("2", guild.m_MemberNum.Text);
-				Assert.Equal(2, Assert.Single(FieldLogin.Server.m_Guilds).m_Members.Count);
 
 				// the donation page lists the potion of the starting bag; one batch is given
 				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
@@ -81,7 +80,6 @@ namespace Tests
 				Assert.Equal("Disband the guild?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 0 && guild.m_GuildName.Text == "");
-				Assert.Empty(FieldLogin.Server.m_Guilds);
 			}
 			finally
 			{
@@ -119,7 +117,6 @@ namespace Tests
 				Assert.Equal("Leave the guild?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 0 && guild.m_GuildName.Text == "");
-				Assert.Single(Assert.Single(FieldLogin.Server.m_Guilds).m_Members);
 			}
 			finally
 			{

@@ -24,7 +24,9 @@ namespace Tests
 		/// starts and each step is done by taps: the prologue makes it a knight, the move button
 		/// walks it to the training spot, a dummy is fought down, a point is spent, the weapon worn,
 		/// the first skill learnt (and put on quick key 0), and the steps after (TutorialEndSteps) to
-		/// the tutorial's end, whose beginner quest is its alignment's; no fault is logged on the way.
+		/// the tutorial's end, whose beginner quest is its alignment's; back in the village, a talk
+		/// with the Tutor plays the tutorial's stat stage again, whose end opens the Tutor's next
+		/// event; no fault is logged on the way.
 		/// </summary>
 		[Theory]
 		[InlineData(1)]
@@ -45,6 +47,7 @@ namespace Tests
 				WearTheWeapon(status, tutee);
 				LearnTheFirstSkill(status, tutee);
 				TutorialEndSteps.Walk(status);
+				if (nAlign == 1) TheTutorsStage(status);
 				Assert.Equal("", errors.ToString());
 			}
 			finally
@@ -126,6 +129,22 @@ namespace Tests
 			FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
 			GrowthTests.Tap(wnd, "BtnClose");
 			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 6);
+		}
+
+		/// <summary>
+		/// The Tutor's talk (a beginner event) starts the stat stage: the pointer leads to a point
+		/// spent, which ends the stage, and the event after it opens.
+		/// </summary>
+		static void TheTutorsStage(MainStatus status)
+		{
+			FieldLogin.TapOn("Tutor");
+			FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject == null);
+			PlayerLoop.RunFrames(3);
+			GrowthTests.SpendAPointAsLed(status);
+			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject != null);
+			PlayerLoop.RunFrame();
+			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+			Assert.Equal(Character.START_BASIC_POINT - 2, GData.PlayerParams.m_uBasicPoint);
 		}
 
 		/// <summary>Step 6: the skill window from the menu; the sword's first skill is learnt with the job's point and lands on quick key 0.</summary>

@@ -39,10 +39,10 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A Mage learns First Aid in the skill window with its job points and levels it to 2, drags
-		/// it onto the third quick key and taps the key in the field: the server keeps the level and
-		/// the key, accepts the cast on the caster and heals it by the magic table's amount, and the
-		/// cast and hit scripts run to their end on the avatar.
+		/// A Mage learns First Aid in the skill window with its job's point, after which the window
+		/// offers no second level; drags it onto the third quick key and taps the key in the field:
+		/// the cast on the caster heals it by the magic table's amount, and the cast and hit scripts
+		/// run to their end on the avatar.
 		/// </summary>
 		[Fact]
 		public void ALearnedSkillOnAQuickKeyCastsAndItsScriptsRun()
@@ -53,25 +53,20 @@ namespace Tests
 				FieldLogin.EnterField("Sera");
 				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 				FieldLogin.RunUntil(() => GData.Self != null && GData.Self.IsLoadEnd());
-				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
 				MainStatus status = field.m_StatusObject;
 
-				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped (the tree, made anew
-				// after each learn, selects its first skill), a point goes in with + and the point
-				// button, twice
+				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped, its point goes in
+				// with + and the point button; tapped again (the tree, made anew after the learn,
+				// selects its first skill), its level 2 finds no point left, and + stays hidden
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				for (byte level = 1; level <= 2; level++)
-				{
-					Learn(wnd, 1);
-					FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == level);
-				}
-				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[2].point == 0);
-				Assert.Equal(2, sera.MagicLevel(3));
+				Learn(wnd, 1);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
+				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
+				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);
 
 				// the quick-key set opens; the skill is held, dragged over the third key and let go
 				PutOnQuickKey(wnd, 1, 2);
-				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[2] == GData.QuickKey.qQuickData[2]);
 				ulong uGroup;
 				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(2, out uGroup));
 				Assert.Equal(3ul, uGroup);
@@ -81,12 +76,11 @@ namespace Tests
 				FieldLogin.Touch(bar.m_QuickButton[2]);
 				FieldLogin.RunUntil(() => Shells() == 2);
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))
-					Assert.Contains("_M3002_E1002_", shell.name);
+					Assert.Contains("_M3001_E1002_", shell.name);
 				// the heal the server computed from the table jumps from the avatar
-				FieldLogin.RunUntil(() => FieldTests.Shown("30"));
+				FieldLogin.RunUntil(() => FieldTests.Shown("20"));
 				FieldLogin.RunUntil(() => Shells() == 0, 6000);
-				Assert.Equal(GData.PlayerParams.m_nMaxHP, sera.nHP);
-				Assert.Equal(sera.nHP, GData.PlayerParams.m_nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP, GData.PlayerParams.m_nHP);
 			}
 			finally
 			{

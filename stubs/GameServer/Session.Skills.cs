@@ -1,5 +1,5 @@
 // Stand-in for the game's map server, its skill part: the character's jobs (its own job and the table's first from level
-// 1, with two points to learn with), the levels of its magic groups, its quick keys and its HP. A
+// 1, each with the point that the game gives a new job, DB_JOB_DATA.GetInitialJobData), the levels of its magic groups, its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
 // and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
@@ -14,9 +14,6 @@ namespace GameServerStandIn
 {
 	public partial class Character
 	{
-		/// <summary>Job points a job starts with at level 1.</summary>
-		public const ushort START_JOB_POINT = 2;
-
 		/// <summary>HP now; full (MaxHP) from the character's making.</summary>
 		public int nHP;
 		/// <summary>Level of each learned magic group.</summary>
@@ -31,13 +28,13 @@ namespace GameServerStandIn
 			{
 				_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
 				m_Jobs = new SortedDictionary<byte, DB_JOB_DATA>();
-				m_Jobs.Add(cJob, new DB_JOB_DATA() { levellimit = job == null ? (byte)0 : job.cLevelLimit, level = 1, point = START_JOB_POINT });
+				m_Jobs.Add(cJob, DB_JOB_DATA.GetInitialJobData(job == null ? (byte)0 : job.cLevelLimit));
 				// and the table's first job (the knight), which the creation page doesn't offer (its
 				// radios send index + 2) and which the beginner tutorial's prologue changes every new
 				// character to, so that its job window's first button changes back to the own job
 				_JOBDATA_ first = _GAMEDATA_<uint, _JOBDATA_>.GetByIndex(0);
 				if (first != null && !m_Jobs.ContainsKey((byte)first.id))
-					m_Jobs.Add((byte)first.id, new DB_JOB_DATA() { levellimit = first.cLevelLimit, level = 1, point = START_JOB_POINT });
+					m_Jobs.Add((byte)first.id, DB_JOB_DATA.GetInitialJobData(first.cLevelLimit));
 			}
 			return m_Jobs;
 		}

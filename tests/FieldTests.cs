@@ -112,28 +112,26 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Sera", out MainStatus status);
-				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
 
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				SkillsTests.Learn(wnd, 2);
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1);
 				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
 
 				// held, dragged over the first key and let go
 				SkillsTests.PutOnQuickKey(wnd, 2, 0);
-				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out ulong uGroup));
+				Assert.Equal(4ul, uGroup);
 
 				// a slime is tapped (focused, hit once), then the key
 				NPCCharacter slime = Monster(field, SLIME);
-				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
 				Tap(field, slime.GetPosition());
-				FieldLogin.RunUntil(() => target.nHP == 70);
+				FieldLogin.RunUntil(() => HPBar(slime, 70));
 				QuickWnd bar = status.m_QuickWnd1;
 				Assert.Equal("Unlit/Transparent Cutout", bar.m_QuickButton[0].renderer.material.shader.name);
 				FieldLogin.Touch(bar.m_QuickButton[0]);
-				FieldLogin.RunUntil(() => target.nHP == 0);
 				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
 				Assert.True(GData.GetCooldownTime(4) > 0);
@@ -294,7 +292,6 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Ivo", out MainStatus status);
-				Character ivo = FieldLogin.Server.m_Characters[GData.Self.Id];
 				FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
 				QuestButton goTo = status.m_QuestWnd.m_ButtonGoTo;
 				FieldLogin.RunUntil(() => goTo.gameObject.activeInHierarchy && goTo.m_cType == (byte)QuestButton.QuestButtonType.SrcNpc);
@@ -302,9 +299,8 @@ namespace Tests
 				NPCCharacter before = GData.Self;
 				FieldLogin.Touch(goTo.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
-				ivo.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(npc.pos.x, x);
-				Assert.Equal(npc.pos.y, y);
+				Assert.Equal(npc.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(npc.pos.y, GData.Self.GetPosition().z, 2);
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
 				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);

@@ -75,18 +75,22 @@ namespace Tests
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
 
-				// the leader's page: a kick time picked from its list, a logo from the logo menu
+				// the leader's page: a kick time picked from its list, a logo from the logo menu; each
+				// changes the guild, whose news comes back
 				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());
 				FieldLogin.Touch(guild.m_BtnAutoKick);
 				UIScrollList kickTimes = guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>();
 				Assert.Equal("15 days away", kickTimes.GetItem(2).Text);
+				long lUpdate = guild.m_lUpdateTime;
 				FieldLogin.Touch((UIListItem)kickTimes.GetItem(2));
-				PlayerLoop.RunFrame();
+				FieldLogin.RunUntil(() => guild.m_lUpdateTime != lUpdate);
 				Assert.Null(guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>());
 				FieldLogin.Touch(guild.m_BtnChangeLogo.GetComponent<EZUIButton>());
 				Assert.True(guild.m_WndLogoMenu.activeSelf);
+				lUpdate = guild.m_lUpdateTime;
 				FieldLogin.Touch(guild.m_WndLogoMenu.transform.Find("Logo5").GetComponent<EZUIButton>());
 				Assert.False(guild.m_WndLogoMenu.activeSelf);
+				FieldLogin.RunUntil(() => guild.m_lUpdateTime != lUpdate);
 
 				// the leader disbands it, once the question is answered
 				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());

@@ -36,7 +36,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The first scene: the main camera with the sound manager, the GUI with its cameras and the
+	/// The first scene: the main camera (orthographic) with the sound manager, the GUI with its cameras and the
 	/// debug console, the field's touch pad, the version-check background, and the GameMainObject
 	/// with its DataLoadManager, PatchManager, the frame-rate, memory and vertex-count displays and
 	/// the title's point store (InAppPurchaseManager).
@@ -46,7 +46,10 @@ public static class Program
 	{
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		// orthographic, as the field's code treats it: the pinch scales its size from 2.0 to 3.7
+		Camera mainCamera = camera.AddComponent<Camera>();
+		mainCamera.orthographic = true;
+		mainCamera.orthographicSize = 3f;
 		camera.AddComponent<AudioListener>();
 		camera.AddComponent<SoundManager>();
 		camera.AddComponent<FieldCamera>();

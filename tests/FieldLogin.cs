@@ -100,16 +100,27 @@ namespace Tests
 
 		/// <summary>
 		/// A finger taps an object of the field by its name (an NPC, an avatar) where the field's camera
-		/// shows it, once the field is up (its touch pad on) and the object is there.
+		/// shows it, once the field is up (its touch pad on) and the object is there. An object off the
+		/// screen is walked toward first, as a player does: the ground is tapped halfway on the line from
+		/// the screen's centre toward it, until the walk stops with the object shown.
 		/// </summary>
 		public static void TapOn(string name)
 		{
 			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
 			RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable && GameObject.Find(name) != null);
-			Vector3 point = field.FieldCamera.camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
-			Assert.InRange(point.x, 0f, Screen.width);
-			Assert.InRange(point.y, 0f, Screen.height);
-			Tap(point);
+			Camera camera = field.FieldCamera.camera;
+			Vector2 centre = new Vector2(Screen.width, Screen.height) * 0.5f;
+			Func<Vector2> shown = () => camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+			Func<Vector2, float> outside = p => Mathf.Max(Mathf.Abs(p.x - centre.x) / (0.4f * Screen.width), Mathf.Abs(p.y - centre.y) / (0.4f * Screen.height));
+			for (int walks = 0; outside(shown()) > 1f; walks++)
+			{
+				Assert.True(walks < 8, name + " is not reached on the screen");
+				Tap(centre + (shown() - centre) * (0.5f / outside(shown())));
+				RunUntil(() => GData.Self.IsAutoMove());
+				RunUntil(() => !GData.Self.IsAutoMove(), 30000);
+				PlayerLoop.RunFrames(10);
+			}
+			Tap(shown());
 		}
 
 		/// <summary>

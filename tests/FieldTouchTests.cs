@@ -1,3 +1,4 @@
+using System;
 using Oblefen.GameData;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
@@ -21,8 +22,9 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Two fingers spread apart zoom the camera in by the ratio of their distances; pinched
-		/// together they zoom out no further than the widest view.
+		/// Two fingers spread apart zoom the camera in by the ratio of their distances: two NPCs show
+		/// farther apart on the screen by that ratio; pinched together they zoom out no further than
+		/// the widest view, and show nearer.
 		/// </summary>
 		[Fact]
 		public void PinchZoomsTheCameraWithinItsRange()
@@ -30,11 +32,16 @@ namespace Tests
 			try
 			{
 				Camera camera = EnterField("Pia").FieldCamera.camera;
-				Assert.Equal(5f, camera.orthographicSize);
-				FieldLogin.Touches(new[] { new Vector2(380, 320), new Vector2(580, 320) }, new[] { new Vector2(280, 320), new Vector2(680, 320) }, 5);
-				Assert.Equal(2.5f, camera.orthographicSize, 3);
+				Func<string, Vector2> shown = name => camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
+				Func<float> apart = () => Vector2.Distance(shown("Elder"), shown("Guard"));
+				Assert.Equal(3f, camera.orthographicSize);
+				float before = apart();
+				FieldLogin.Touches(new[] { new Vector2(330, 320), new Vector2(630, 320) }, new[] { new Vector2(280, 320), new Vector2(680, 320) }, 5);
+				Assert.Equal(2.25f, camera.orthographicSize, 3);
+				Assert.Equal(3f / 2.25f, apart() / before, 2);
 				FieldLogin.Touches(new[] { new Vector2(280, 320), new Vector2(680, 320) }, new[] { new Vector2(380, 320), new Vector2(580, 320) }, 5);
 				Assert.Equal(3.7f, camera.orthographicSize, 3);
+				Assert.Equal(3f / 3.7f, apart() / before, 2);
 			}
 			finally
 			{

@@ -16,7 +16,7 @@ namespace Tests
 	{
 		public PartyTests() { PlayerLoop.Reset(); }
 
-		/// <summary>The other player walks off the spot where both came in, then the player taps its avatar.</summary>
+		/// <summary>The other player walks off the spot where both came in, then the player taps its avatar's body.</summary>
 		internal static void TapAvatar(TradeGuildTests.SecondPlayer other)
 		{
 			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
@@ -24,7 +24,7 @@ namespace Tests
 			other.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
 			NPCCharacter avatar = null;
 			FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uID) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
-			FieldTests.Tap(field, avatar.GetPosition());
+			FieldTests.Tap(field, avatar.GetPosition() + Vector3.up * 0.4f);
 		}
 
 		/// <summary>

@@ -85,7 +85,7 @@ namespace Tests
 				// the mall closed and opened again from the menu: the balance is asked anew
 				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
 				if (!mall.gameObject.activeSelf) FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
-				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1 && GData.Self.nCurrentPoint == 60);
+				FieldLogin.RunUntil(() => mall.gameObject.activeInHierarchy && mall.m_ItemScrollList.Count == 1 && GData.Self.nCurrentPoint == 60);
 				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				FieldLogin.Touch(item.m_ItemIcon);
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);

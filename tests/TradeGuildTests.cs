@@ -130,7 +130,7 @@ namespace Tests
 		/// <summary>
 		/// Another player of the map (a second client speaking the protocol) asks the player to
 		/// trade, who accepts in the invitation's dialog; the player drags an item of the bag onto
-		/// the trade and offers a gold piece in the gold dialog, the other offers a stack of its
+		/// the trade and offers 100 gold by the gold dialog's slider, the other offers a stack of its
 		/// own; both confirm and the offers change bags.
 		/// </summary>
 		[Fact]
@@ -158,10 +158,11 @@ namespace Tests
 				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });
 				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
 				FieldLogin.Touch(trade.transform.Find("BtnGold").GetComponent<EZUIButton>());
-				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_IncreaseButton);
+				FieldLogin.DragKnob(trade.m_TradeConfirmWnd.m_Slider, 0.1f);
+				Assert.Equal("Offer gold / 100G", trade.m_TradeConfirmWnd.m_Slider.Text);
 				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_InTradeButton);
 				bo.Send(new CMD_RequestPushTradeData() { DBItemData = boStack });
-				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null && trade.m_uCurrentGiveMoney == 1);
+				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null && trade.m_uCurrentGiveMoney == 100);
 
 				FieldLogin.Touch(trade.m_SelfConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTradeConfirm);
@@ -171,7 +172,7 @@ namespace Tests
 				Assert.Equal(0u, ItemWnd.GetItemTotalCount(uGiven));
 				Assert.Equal(2, bo.m_Character.Items().Count(item => item.uItemID == uGiven));
 				Assert.DoesNotContain(bo.m_Character.Items(), item => item.uItemID == boStack.uItemID);
-				Assert.Equal(uBoGold + 1, bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount);
+				Assert.Equal(uBoGold + 100, bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount);
 			}
 			finally
 			{

@@ -174,14 +174,15 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The settings window: the BGM slider sets the music's volume, the Exp and Trade toggles
-		/// turn their notices off; all is saved when the window closes, and the next start plays the
-		/// title's and the field's music at that volume and shows the toggles off.
+		/// The settings window: the BGM slider sets the music's volume, the sound and simplify knobs
+		/// are dragged, the Exp and Trade toggles turn their notices off; all is saved when the window
+		/// closes, and the next start plays the title's and the field's music at that volume and
+		/// shows the sliders where they were left and the toggles off.
 		/// </summary>
 		[Fact]
 		public void SettingsChangedInTheSettingsWindowAreKeptAtTheNextStart()
 		{
-			float fOld = SystemWnd.GetBGMVolume();
+			float fOld = SystemWnd.GetBGMVolume(), fOldSound = SystemWnd.GetSEVolume(), fOldSimplify = SystemWnd.GetSimplifyVolume();
 			try
 			{
 				FieldTask field = EnterField("Seta");
@@ -200,6 +201,8 @@ namespace Tests
 				AudioSource[] music = field.MainCamera.GetComponentsInChildren<AudioSource>(true);
 				Assert.Equal(0.25f, music[0].volume);
 				Assert.Equal(0.25f, music[1].volume);
+				FieldLogin.DragKnob(wnd.m_SoundVolume, 0.75f);
+				FieldLogin.DragKnob(wnd.m_SimplifyVolume, 0.5f);
 				FieldLogin.Touch(wnd.m_BtnExp);
 				FieldLogin.Touch(wnd.m_BtnTrade);
 				Assert.Equal("Hidden", wnd.m_TextExp.Text);
@@ -221,12 +224,16 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				wnd = field.m_StatusObject.m_SystemWnd;
 				Assert.Equal(0, wnd.m_BtnExp.StateNum);
+				Assert.Equal(0.75f, wnd.m_SoundVolume.Value);
+				Assert.Equal(0.5f, wnd.m_SimplifyVolume.Value);
 				Assert.Equal("Trade refused", wnd.m_TextTrade.Text);
 			}
 			finally
 			{
 				FieldLogin.Stop();
 				PlayerPrefs.SetFloat("BGM", fOld);
+				PlayerPrefs.SetFloat("Sound", fOldSound);
+				PlayerPrefs.SetFloat("Simplify", fOldSimplify);
 				PlayerPrefs.SetInt("Exp", 1);
 				PlayerPrefs.SetInt("Trade", 1);
 				PlayerPrefs.Save();

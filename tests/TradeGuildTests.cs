@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The guild menu offers to create one; the named guild then shows in the guild window with
+		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then shows in the guild window with
 		/// the player leading it, another player invited from the window joins its member list, a
 		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
 		/// </summary>
@@ -38,8 +38,16 @@ namespace Tests
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
+				// the dialog's cancel closes it; opened again, the name is typed and sent
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
+				Assert.Equal("Name of the new guild (1 to 16 letters)", dialog.m_Text.Text);
+				Assert.Equal("OK", dialog.m_ButtonConfirm.Text);
+				FieldLogin.Touch(dialog.m_ButtonCancel);
+				PlayerLoop.RunFrame();
+				Assert.Null(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>());
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
 				FieldLogin.Touch(dialog.m_ButtonConfirm);

@@ -54,8 +54,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The menu's mall entry shows the listings of mallstore.xml; buying the sword without points
-		/// shows the notice, and nothing is sent or given. Points come only through the paid point
+		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; buying the sword
+		/// without points shows the notice, and nothing is sent or given; the close button closes it. Points come only through the paid point
 		/// store (unpaid here): with points the test itself gives, the same taps buy the sword.
 		/// </summary>
 		[Fact]
@@ -70,6 +70,12 @@ namespace Tests
 				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
 				MallItemContainer item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				Assert.Equal("50P", item.m_NeedPoint.Text);
+				// the fifth page lists the other items (the Red Potion), the sixth the main hands again
+				FieldLogin.Touch(mall.transform.Find("BtnPage5").GetComponent<EZUIButton>());
+				Assert.Equal(1, mall.m_ItemScrollList.Count);
+				Assert.Equal(" Red Potion", mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>().m_ItemIcon.Text);
+				FieldLogin.Touch(mall.transform.Find("BtnPage6").GetComponent<EZUIButton>());
+				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 
 				FieldLogin.Touch(item.m_ItemIcon);
 				Assert.Equal("OK", mall.m_ConfirmWnd.m_OKButton.Text);
@@ -82,9 +88,10 @@ namespace Tests
 				// the test's own gift of points (no user's way gives them)
 				FieldLogin.Server.m_MapSessions[0].m_Character.uMallPoint = 60;
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
-				// the mall closed and opened again from the menu: the balance is asked anew
+				// the mall closed by its button and opened again from the menu: the balance is asked anew
+				FieldLogin.Touch(mall.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				Assert.False(mall.gameObject.activeSelf);
 				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
-				if (!mall.gameObject.activeSelf) FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
 				FieldLogin.RunUntil(() => mall.gameObject.activeInHierarchy && mall.m_ItemScrollList.Count == 1 && GData.Self.nCurrentPoint == 60);
 				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				FieldLogin.Touch(item.m_ItemIcon);

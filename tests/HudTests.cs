@@ -19,7 +19,7 @@ namespace Tests
 			return root.GetComponentInChildren<T>() != null;
 		}
 
-		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window; so does the news panel's row.</summary>
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window (the bag, skill, quest, friend and settings windows close from their close buttons); so does the news panel's row.</summary>
 		[Fact]
 		public void EachMenuEntryOpensItsWindow()
 		{
@@ -51,10 +51,20 @@ namespace Tests
 					{ "OpenHelpWnd", () => Shown<HelpWnd>(status) },
 					{ "OpenSystemWnd", () => status.m_SystemWnd.gameObject.activeSelf },
 				};
+				// these windows close from their own close button
+				Dictionary<string, Component> closed = new Dictionary<string, Component>()
+				{
+					{ "OpenItemWnd", status.m_ItemWnd }, { "OpenSkillWnd", status.m_SkillWnd }, { "OpenQuestWnd", status.m_QuestWnd },
+					{ "OpenFriendGroupWnd", status.m_FriendGroupWnd }, { "OpenSystemWnd", status.m_SystemWnd },
+				};
 				foreach (KeyValuePair<string, Func<bool>> entry in opened)
 				{
 					FieldLogin.OpenFromMenu(status, entry.Key);
 					FieldLogin.RunUntil(entry.Value);
+					if (!closed.TryGetValue(entry.Key, out Component wnd)) continue;
+					FieldLogin.Touch(wnd.transform.Find("BtnClose").GetComponent<EZUIButton>());
+					PlayerLoop.RunFrame();
+					Assert.False(wnd.gameObject.activeSelf, entry.Key);
 				}
 				Assert.Equal(opened.Count, status.m_MenuScroll.Count);
 				FieldLogin.Touch(status.m_StatusMenuBtn);

@@ -69,7 +69,11 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[2].point == 0);
 				Assert.Equal(2, sera.MagicLevel(3));
 
-				// the quick-key set opens; the skill is held, dragged over the third key and let go
+				// the quick-key set opens and closes from its own close button; opened again, the skill
+				// is held, dragged over the third key and let go
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				FieldLogin.Touch(wnd.m_QuickWndSet.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				Assert.False(wnd.m_QuickWndSet.gameObject.activeSelf);
 				PutOnQuickKey(wnd, 1, 2);
 				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[2] == GData.QuickKey.qQuickData[2]);
 				ulong uGroup;

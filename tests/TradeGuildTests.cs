@@ -24,9 +24,10 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then shows in the guild window with
-		/// the player leading it, another player invited from the window joins its member list, a
-		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
+		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then
+		/// shows in the guild window with the player leading it (its close button closes it), another
+		/// player invited from the window joins its member list, a potion given on the donation page
+		/// goes to the guild's experience, and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -59,6 +60,9 @@ namespace Tests
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
 				Assert.Equal("Gil", row.m_MemberName.Text);
 				Assert.Equal("Guild master", row.m_Rank.Text);
+				FieldLogin.Touch(guild.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				Assert.False(guild.IsVisible());
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 
 				SecondPlayer bo = new SecondPlayer("Bo");
 				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());

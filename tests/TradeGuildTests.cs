@@ -24,9 +24,10 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The guild menu offers to create one; the named guild then shows in the guild window with
-		/// the player leading it, another player invited from the window joins its member list, a
-		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
+		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then
+		/// shows in the guild window with the player leading it (its close button closes it), another
+		/// player invited from the window joins its member list, a potion given on the donation page
+		/// goes to the guild's experience, and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -38,8 +39,16 @@ namespace Tests
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
+				// the dialog's cancel closes it; opened again, the name is typed and sent
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				CommonWnd dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
+				Assert.Equal("Name of the new guild (1 to 16 letters)", dialog.m_Text.Text);
+				Assert.Equal("OK", dialog.m_ButtonConfirm.Text);
+				FieldLogin.Touch(dialog.m_ButtonCancel);
+				PlayerLoop.RunFrame();
+				Assert.Null(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>());
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				dialog = GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>();
 				dialog.m_Field.SetInputText("Knights");
 				dialog.m_Field.Commit();
 				FieldLogin.Touch(dialog.m_ButtonConfirm);
@@ -51,6 +60,9 @@ namespace Tests
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
 				Assert.Equal("Gil", row.m_MemberName.Text);
 				Assert.Equal("Guild master", row.m_Rank.Text);
+				FieldLogin.Touch(guild.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				Assert.False(guild.IsVisible());
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 
 				SecondPlayer bo = new SecondPlayer("Bo");
 				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());
@@ -127,7 +139,7 @@ namespace Tests
 		/// <summary>
 		/// Another player of the map (a second client speaking the protocol) asks the player to
 		/// trade, who accepts in the invitation's dialog; the player drags an item of the bag onto
-		/// the trade and offers a gold piece in the gold dialog, the other offers a stack of its
+		/// the trade and offers 100 gold by the gold dialog's slider, the other offers a stack of its
 		/// own; both confirm and the offers change bags.
 		/// </summary>
 		[Fact]
@@ -155,10 +167,11 @@ namespace Tests
 				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });
 				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
 				FieldLogin.Touch(trade.transform.Find("BtnGold").GetComponent<EZUIButton>());
-				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_IncreaseButton);
+				FieldLogin.DragKnob(trade.m_TradeConfirmWnd.m_Slider, 0.1f);
+				Assert.Equal("Offer gold / 100G", trade.m_TradeConfirmWnd.m_Slider.Text);
 				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_InTradeButton);
 				bo.Send(new CMD_RequestPushTradeData() { DBItemData = boStack });
-				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null && trade.m_uCurrentGiveMoney == 1);
+				FieldLogin.RunUntil(() => trade.m_SelfItems[0].m_Item.GetItemDBData() != null && trade.m_TargetItems[0].m_Item.GetItemDBData() != null && trade.m_uCurrentGiveMoney == 100);
 
 				FieldLogin.Touch(trade.m_SelfConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTradeConfirm);
@@ -168,7 +181,7 @@ namespace Tests
 				Assert.Equal(0u, ItemWnd.GetItemTotalCount(uGiven));
 				Assert.Equal(2, bo.m_Character.Items().Count(item => item.uItemID == uGiven));
 				Assert.DoesNotContain(bo.m_Character.Items(), item => item.uItemID == boStack.uItemID);
-				Assert.Equal(uBoGold + 1, bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount);
+				Assert.Equal(uBoGold + 100, bo.m_Character.Pack()[Character.GOLD_SLOT].uItemCount);
 			}
 			finally
 			{

@@ -65,7 +65,11 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
 				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);
 
-				// the quick-key set opens; the skill is held, dragged over the third key and let go
+				// the quick-key set opens and closes from its own close button; opened again, the skill
+				// is held, dragged over the third key and let go
+				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
+				FieldLogin.Touch(wnd.m_QuickWndSet.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				Assert.False(wnd.m_QuickWndSet.gameObject.activeSelf);
 				PutOnQuickKey(wnd, 1, 2);
 				ulong uGroup;
 				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(2, out uGroup));

@@ -11,16 +11,17 @@ namespace Tests
 	{
 		public ExchangeRefineTests() { PlayerLoop.Reset(); }
 
-		const uint GOLD = 256, SWORD = 10001001, POTION = 30001001;
+		const uint GOLD = 256, SWORD = 10001001, POTION = 30001001, STONE = 34001001, RUBY = 33001001;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
 		const int BAG = (int)Solleren.Network.Protocols.GameClient.GameServer.RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
 
 		/// <summary>
-		/// In the bag the player taps the refine stone and its refine button: the refine window opens with it; a tap
-		/// on the sword and the stone puts them in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby
-		/// then put in asks 1000 gold for embedding, more than is left: the message box says so and its OK closes it.
+		/// The player buys a refine stone and a ruby at the merchant. In the bag the player taps the stone and its refine
+		/// button: the refine window opens with it; a tap on the sword (the window shows its name) and the stone puts them
+		/// in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby then put in asks 1000 gold
+		/// for embedding, more than is left: the message box says so and its OK closes it.
 		/// </summary>
 		[Fact]
 		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
@@ -28,10 +29,10 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Ref");
-				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 6) != null);
+				ItemsJobTests.BuyAtMerchant((STONE, 1), (RUBY, 1));
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 5).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
 				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
 				Assert.True(bag.m_ItemInfoWnd.m_RefineButton.gameObject.activeInHierarchy);
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);
@@ -41,15 +42,16 @@ namespace Tests
 
 				// the sword and the stone tapped put into the window
 				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 5).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
+				Assert.Equal("Short Sword", refine.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
 				Assert.Equal("Refine", refine.m_RefineButton.Text);
 				Assert.Equal("535 G", refine.m_displayPrice.Text);
 				FieldLogin.Touch(refine.m_RefineButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG).GetParam_Equip_Refine() == 1);
-				Assert.Equal(465u, ItemWnd.GetItemTotalCount(GOLD));
-				Assert.Null(ItemWnd.GetItemBySlot(BAG + 5));
+				Assert.Equal(315u, ItemWnd.GetItemTotalCount(GOLD));
+				Assert.Null(ItemWnd.GetItemBySlot(BAG + 2));
 
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 6).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
 				Assert.Equal("Embed", refine.m_RefineButton.Text);
 				FieldLogin.Touch(refine.m_RefineButton);
 				Assert.True(bag.m_ItemMsgWnd.gameObject.activeInHierarchy);
@@ -61,7 +63,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The merchant's second answer opens his exchange shop; the player taps the sword's trade, looks where
+		/// The player buys three potions at the merchant, whose second answer opens his exchange shop; the player taps the sword's trade, looks where
 		/// its potions are found, sets one on the slider and exchanges: two potions and 50 gold leave the bag and a
 		/// second sword joins it.
 		/// </summary>
@@ -71,7 +73,7 @@ namespace Tests
 			try
 			{
 				FieldLogin.StartInField("Exa");
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 3);
+				ItemsJobTests.BuyAtMerchant((POTION, 3));
 				TalkWnd talk = QuestsSettingsTests.TalkTo(Field, 3);
 				FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
 				FieldLogin.Touch((EZUIButton)talk.m_Select2);
@@ -96,8 +98,8 @@ namespace Tests
 
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(POTION));
-				Assert.Equal(950u, ItemWnd.GetItemTotalCount(GOLD));
-				Assert.Equal("950G", wnd.m_SelfMoney.Text);
+				Assert.Equal(920u, ItemWnd.GetItemTotalCount(GOLD));
+				Assert.Equal("920G", wnd.m_SelfMoney.Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

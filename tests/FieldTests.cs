@@ -16,7 +16,7 @@ namespace Tests
 	{
 		public FieldTests() { PlayerLoop.Reset(); }
 
-		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001;
+		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001, PHOENIX_FEATHER = 6001;
 
 		/// <summary>Into the field, once it runs (the pad is on).</summary>
 		internal static FieldTask Enter(string name, out MainStatus status)
@@ -80,7 +80,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 1);
 				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, mona.nHP);
 
 				// the body goes and the generator pops another
@@ -181,6 +181,36 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+		/// <summary>
+		/// A Phoenix Feather bought at the merchant: killed by the wolf, the player taps the revive
+		/// window's item button and stands up where it fell, in full health, the feather used up.
+		/// </summary>
+		[Fact]
+		public void APhoenixFeatherBoughtRevivesAtTheSpot()
+		{
+			try
+			{
+				FieldTask field = Enter("Fen", out MainStatus status);
+				ItemsJobTests.BuyAtMerchant((PHOENIX_FEATHER, 1));
+				NPCCharacter wolf = Monster(field, WOLF);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP < GData.PlayerParams.m_nMaxHP);
+				Tap(field, wolf.GetPosition());
+				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
+				Assert.Equal("Revive with Phoenix Feather", field.m_RebornWnd.m_RebornByItem.Text);
+				Vector3 fell = GData.Self.GetPosition();
+
+				FieldLogin.Touch(field.m_RebornWnd.m_RebornByItem);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP && !field.m_RebornWnd.gameObject.activeSelf);
+				Assert.Equal(0u, ItemWnd.GetItemTotalCount(PHOENIX_FEATHER));
+				Assert.True(Vector3.Distance(fell, GData.Self.GetPosition()) < 0.01f);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
 		/// <summary>
 		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
 		/// every answer of its event, and the exit closes the talk.

@@ -14,7 +14,7 @@ namespace Tests
 		public ItemsJobTests() { PlayerLoop.Reset(); }
 
 		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
-		const uint GOLD = 256, SWORD = 10001001, CLOTHES = 40001001, POTION = 30001001;
+		const uint GOLD = 256, SWORD = 10001001, CLOTHES = 40001001, POTION = 30001001, RUBY = 33001001, STONE = 34001001;
 
 		/// <summary>Into the field with a new character; its map session on the server.</summary>
 		static Session Enter(string name)
@@ -36,6 +36,22 @@ namespace Tests
 			FieldLogin.Touch((EZUIButton)talk.m_Select1);
 		}
 
+		/// <summary>At the merchant's shop (his first answer) the player buys each item, that many on the slider, then leaves the talk.</summary>
+		internal static void BuyAtMerchant(params (uint uItemID, int nCount)[] buys)
+		{
+			TalkAndPickFirst(3);
+			StoreWnd store = null;
+			FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
+			foreach ((uint uItemID, int nCount) in buys)
+			{
+				uint uHad = ItemWnd.GetItemTotalCount(uItemID);
+				BuyAtShop(store, uItemID, nCount);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(uItemID) == uHad + nCount);
+			}
+			TapShown(Field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+			FieldLogin.RunUntil(() => Field.m_TalkWndObject == null);
+		}
+
 		/// <summary>A tap on the bag's slot of that server slot.</summary>
 		static void TapSlot(ItemWnd bag, int nSlot)
 		{
@@ -50,9 +66,10 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A new character opens the bag from the menu: gold and kit are there. The player taps the
-		/// clothes and the sword and wears each with the use button, drinks a potion (its note shows
-		/// in the message box), sorts the bag and discards one potion on the slider.
+		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
+		/// job's kit and the potions are there. The player taps the clothes and the sword and wears each
+		/// with the use button, drinks a potion (its note shows in the message box), sorts the bag and
+		/// discards one potion on the slider.
 		/// </summary>
 		[Fact]
 		public void BagWearsUsesSortsAndDiscardsByTaps()
@@ -60,11 +77,12 @@ namespace Tests
 			try
 			{
 				Session session = Enter("Ito");
+				BuyAtMerchant((POTION, 3));
 				MainStatus status = Field.m_StatusObject;
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
 				ItemInfoWnd info = bag.m_ItemInfoWnd;
-				Assert.Equal("1,000 G", bag.m_SelfMoney.GetComponent<SpriteText>().Text);
+				Assert.Equal("970 G", bag.m_SelfMoney.GetComponent<SpriteText>().Text);
 
 				TapSlot(bag, BAG + 1);
 				Assert.Equal("Novice Clothes", info.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
@@ -97,36 +115,54 @@ namespace Tests
 			finally { FieldLogin.Stop(); }
 		}
 
+		/// <summary>The attribute window from the menu: its attack and defence.</summary>
+		static (int, int) AttackAndDefence(MainStatus status)
+		{
+			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+			PlayerLoop.RunFrames(3);
+			return (int.Parse(status.n_AttribWnd.m_Attack.Text), int.Parse(status.n_AttribWnd.m_Defend.Text));
+		}
+
 		/// <summary>
 		/// The equipment window from the menu lists the gear; the player taps the sword and wears it
-		/// with the command button (the avatar's looks are pushed), then taps it again, now worn,
-		/// and takes it off: it goes back to the bag.
+		/// with the command button (the avatar's looks are pushed), then the clothes: the attribute
+		/// window shows the attack and defence their rows of the item table add. Each tapped again,
+		/// now worn, is taken off back into the bag, and the attribute window shows them as before.
 		/// </summary>
 		[Fact]
-		public void EquipmentWindowWearsAndTakesOffTheSword()
+		public void EquipmentWindowWearsAndTakesOffTheSwordAndClothes()
 		{
 			try
 			{
 				Enter("Eqa");
 				MainStatus status = Field.m_StatusObject;
+				(int nAttack, int nDefence) = AttackAndDefence(status);
 				FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
 				EquipmentWnd wnd = status.m_EquipmentWnd;
-				System.Func<EquipmentButton> sword = () => wnd.m_EquipmentSelectList.GetComponentsInChildren<EquipmentButton>(true).SingleOrDefault(b => b.m_Item.GetItemID() == SWORD);
-				FieldLogin.RunUntil(() => sword() != null);
-				FieldLogin.Touch(sword().m_Icon);
-				Assert.Equal("Equip", wnd.m_CommandButton.Text);
-				TapShown(wnd.m_CommandButton);
-				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null && sword() != null);
+				System.Func<uint, EquipmentButton> gear = id => wnd.m_EquipmentSelectList.GetComponentsInChildren<EquipmentButton>(true).SingleOrDefault(b => b.m_Item.GetItemID() == id);
+				void Command(uint uItemID, string pLabel, int nWorn, bool bWorn)
+				{
+					FieldLogin.RunUntil(() => gear(uItemID) != null);
+					FieldLogin.Touch(gear(uItemID).m_Icon);
+					Assert.Equal(pLabel, wnd.m_CommandButton.Text);
+					TapShown(wnd.m_CommandButton);
+					FieldLogin.RunUntil(() => (ItemWnd.GetItemBySlot(nWorn) != null) == bWorn && gear(uItemID) != null);
+				}
+				Command(SWORD, "Equip", (int)RequestItemCommand.EQUIPTYPE.EQT_MAIN, true);
 				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
 				ItemObject mainHand = wnd.m_AvatarPreviewRoom.m_EquipmentSlots[(int)EquipmentWnd.EQUIPMENTTYPE.EQUIPMENTTYPE_MAINHAND].m_Item;
 				FieldLogin.RunUntil(() => mainHand.GetItemDBData() != null && mainHand.GetItemID() == SWORD);
+				Command(CLOTHES, "Equip", (int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, true);
+				Oblefen.GameData._ATTRIBDATA_ sword = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(SWORD).Attr;
+				Oblefen.GameData._ATTRIBDATA_ clothes = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(CLOTHES).Attr;
+				Assert.Equal((nAttack + sword.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.ATTACK), nDefence + clothes.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.DEFEND)), AttackAndDefence(status));
 
-				FieldLogin.Touch(sword().m_Icon);
-				Assert.Equal("Take off", wnd.m_CommandButton.Text);
-				TapShown(wnd.m_CommandButton);
-				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) == null);
+				FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
+				Command(SWORD, "Take off", (int)RequestItemCommand.EQUIPTYPE.EQT_MAIN, false);
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(SWORD));
 				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == 0);
+				Command(CLOTHES, "Take off", (int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, false);
+				Assert.Equal((nAttack, nDefence), AttackAndDefence(status));
 			}
 			finally { FieldLogin.Stop(); }
 		}
@@ -137,25 +173,55 @@ namespace Tests
 			return GData.ChatGUIController.ChatObject.chatDataList.Cast<Solleren.Data.ChatInfo>().Select(i => i.main);
 		}
 
+		/// <summary>The V item window from the menu, its draw of a V item: the code typed into its dialog and OK tapped.</summary>
+		static void DrawVItem(MainStatus status, string pCode)
+		{
+			FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+			VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
+			FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
+			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
+			Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
+			dialog.m_Field.Text = pCode;
+			FieldLogin.Touch(dialog.m_ButtonConfirm);
+		}
+
 		/// <summary>
-		/// The V item window from the menu: the draw of a V item asks for its code in a text field dialog; the code typed
-		/// and OK tapped, the server answers that it knows no such code.
+		/// The V item window's code draw: a code the servers hold gives its ruby into the bag; the same code
+		/// again is refused as used, and a code they don't know as unknown.
 		/// </summary>
 		[Fact]
-		public void VItemWindowDrawsByCode()
+		public void VItemWindowDrawsAKnownCodeOnce()
 		{
 			try
 			{
 				Enter("Vio");
 				MainStatus status = Field.m_StatusObject;
-				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
-				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
-				FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
-				CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
-				Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
-				dialog.m_Field.Text = "ABC123";
-				FieldLogin.Touch(dialog.m_ButtonConfirm);
+				DrawVItem(status, "RUBY-7Q2K-M4XD");
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RUBY) == 1 && Notes().Contains("V item drawn: Ruby"));
+				DrawVItem(status, "RUBY-7Q2K-M4XD");
+				FieldLogin.RunUntil(() => Notes().Contains("The code has been used: RUBY-7Q2K-M4XD"));
+				DrawVItem(status, "ABC123");
 				FieldLogin.RunUntil(() => Notes().Contains("Unknown code: ABC123"));
+				Assert.Equal(1u, ItemWnd.GetItemTotalCount(RUBY));
+			}
+			finally { FieldLogin.Stop(); }
+		}
+
+		/// <summary>The V item window's reward draw brings the account's reward item, a refine stone, once.</summary>
+		[Fact]
+		public void VItemWindowDrawsTheRewardsOnce()
+		{
+			try
+			{
+				Enter("Rho");
+				MainStatus status = Field.m_StatusObject;
+				for (int i = 0; i < 2; i++)
+				{
+					FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
+					FieldLogin.Touch(status.GetComponentInChildren<VItemWnd>().transform.Find("m_DrawRItem").GetComponent<EZUIButton>());
+					FieldLogin.RunUntil(() => Notes().Contains(i == 0 ? "Reward items drawn: 1" : "There is no reward item to draw."));
+				}
+				Assert.Equal(1u, ItemWnd.GetItemTotalCount(STONE));
 			}
 			finally { FieldLogin.Stop(); }
 		}
@@ -201,12 +267,13 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// At the shop the merchant opens when asked for his wares, the player buys a sword and two potions on the
-		/// slider, then as many potions as the gold pays for. A potion sold from the bag brings its recycle price, which
-		/// the shop's gold label shows; the sword is then refused for want of gold.
+		/// At the shop the merchant opens when asked for his wares, the player buys five swords and two potions on the
+		/// slider, then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
+		/// stack). Two swords sold from the bag go one by one, each for its recycle price, which the shop's gold label
+		/// shows; a sword is then refused for want of gold.
 		/// </summary>
 		[Fact]
-		public void ShopBuysTwoKindsSellsOneAndRefusesWithoutGold()
+		public void ShopBuysTwoKindsSellsOneByOneAndRefusesWithoutGold()
 		{
 			try
 			{
@@ -216,24 +283,28 @@ namespace Tests
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
 				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
 
-				BuyAtShop(store, SWORD, 1);
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);
+				BuyAtShop(store, SWORD, 5);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6);
+				Assert.Equal(6, ItemWnd.g_ItemPackage.Values.Count(i => i.uItemID == SWORD && i.uItemCount == 1));
 				BuyAtShop(store, POTION, 2);
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 5 && store.m_SelfMoney.GetComponent<SpriteText>().Text == "880G");
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 2 && store.m_SelfMoney.GetComponent<SpriteText>().Text == "480G");
 				BuyAtShop(store, POTION, -1);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 0);
-				Assert.Equal(93u, ItemWnd.GetItemTotalCount(POTION));
+				Assert.Equal(50u, ItemWnd.GetItemTotalCount(POTION));
 
-				// one potion sold from the bag while the shop is open
+				// two of the bought swords sold from the bag while the shop is open, one at a time
 				MainStatus status = Field.m_StatusObject;
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
-				TapSlot(bag, BAG + 2);
-				TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
-				FieldLogin.DragKnob(bag.m_ItemSellSlider.m_Slider, 0f);
-				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 2);
-				FieldLogin.RunUntil(() => store.m_SelfMoney.GetComponent<SpriteText>().Text == "2G");
+				for (int i = 1; i <= 2; i++)
+				{
+					TapSlot(bag, BAG + 1 + i);
+					Assert.Equal(SWORD, ItemWnd.GetItemBySlot(BAG + 1 + i).uItemID);
+					TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
+					Assert.Equal(1, bag.m_ItemSellSlider.m_Slider.CurrentNumberValue);
+					FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
+					FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6 - i && store.m_SelfMoney.GetComponent<SpriteText>().Text == 20 * i + "G");
+				}
 
 				// the sword is refused: the confirm stays closed
 				StoreItem sword = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == SWORD);
@@ -246,8 +317,8 @@ namespace Tests
 
 		/// <summary>
 		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
-		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back: each side's label
-		/// shows its own gold.
+		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back: its labels and
+		/// each side's label show that side's gold.
 		/// </summary>
 		[Fact]
 		public void BankMovesTheSwordAndGoldByTaps()
@@ -271,17 +342,21 @@ namespace Tests
 				TapShown(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1 && bankCell.m_Item.GetItemDBData() == null);
 
-				// the gold: the slider runs from minus the bank's gold to the bag's
+				// the gold: the slider runs from minus the bag's gold (into the bank) to the bank's (out of it);
+				// its labels show each side's gold after the move
 				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
+				BankConfirm confirm = bank.m_BankConfirmWnd;
 				TapShown(bank.m_StorageCashButton);
-				UISliderEx slider = bank.m_BankConfirmWnd.m_Slider;
-				FieldLogin.DragKnob(slider, (300f - slider.SmallValue) / slider.TotalContainer);
-				Assert.Equal(300, slider.CurrentNumberValue);
-				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
+				UISliderEx slider = confirm.m_Slider;
+				FieldLogin.DragKnob(slider, (-300f - slider.SmallValue) / slider.TotalContainer);
+				Assert.Equal(-300, slider.CurrentNumberValue);
+				Assert.Equal(("Bank / 300G", "Bag / 700G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
+				TapShown(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
 				TapShown(bank.m_StorageCashButton);
-				FieldLogin.DragKnob(slider, (-100f - slider.SmallValue) / slider.TotalContainer);
-				TapShown(bank.m_BankConfirmWnd.m_InTradeButton);
+				FieldLogin.DragKnob(slider, (100f - slider.SmallValue) / slider.TotalContainer);
+				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
+				TapShown(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
 			}
 			finally { FieldLogin.Stop(); }

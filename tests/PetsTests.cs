@@ -14,7 +14,7 @@ namespace Tests
 		public PetsTests() { PlayerLoop.Reset(); }
 
 		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
-		const uint FOOD = 50002001, GOLD = 256;
+		const uint FOOD = 50002001, GOLD = 256, WHISTLE = 50001001;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 
@@ -23,24 +23,25 @@ namespace Tests
 		{
 			if (!status.m_ItemWnd.gameObject.activeInHierarchy) FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 			ItemWnd bag = status.m_ItemWnd;
-			FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 3) != null);
-			FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+			FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 2) != null);
+			FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
 			Assert.Equal("Wolf Whistle", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
 			FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
 			return bag.m_ItemInfoWnd;
 		}
 
 		/// <summary>
-		/// The Wolf Whistle of the starting kit, used from the bag, summons the Little Wolf: its
-		/// model comes into the field and the group window's pet row opens the pet window. There the
-		/// player feeds it (one pet food less, fuller), sets each AI and holds it back.
+		/// The Wolf Whistle and three pet foods bought at the merchant: the whistle, used from the bag,
+		/// summons the Little Wolf: its model comes into the field and the group window's pet row opens
+		/// the pet window. There the player feeds it (one pet food less, fuller), sets each AI and holds it back.
 		/// </summary>
 		[Fact]
-		public void StartingWhistleSummonsFeedsSetsAIAndHoldsThePet()
+		public void BoughtWhistleSummonsFeedsSetsAIAndHoldsThePet()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Pia");
+				ItemsJobTests.BuyAtMerchant((WHISTLE, 1), (FOOD, 3));
 				StringWriter errors = FieldLogin.KeepErrors();
 				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null && status.m_GroupWnd.m_PetWnd != null);
@@ -75,9 +76,9 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The pet fights for its owner (its AI as it comes, initiate): the wolf the player taps
-		/// strikes the pet back until it falls. The whistle then asks for its rebirth; confirmed,
-		/// its price is paid in gold and the pet comes out again in full health.
+		/// The pet of a whistle bought at the merchant fights for its owner (its AI as it comes, initiate):
+		/// the wolf the player taps strikes the pet back until it falls. The whistle then asks for its
+		/// rebirth; confirmed, its price is paid in gold and the pet comes out again in full health.
 		/// </summary>
 		[Fact]
 		public void PetFallenInAFightIsRevivedForGold()
@@ -85,6 +86,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Rex");
+				ItemsJobTests.BuyAtMerchant((WHISTLE, 1));
 				StringWriter errors = FieldLogin.KeepErrors();
 				FieldTask field = Field;
 				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);

@@ -26,7 +26,8 @@ namespace Tests
 		/// <summary>
 		/// The guild menu offers to create one; the named guild then shows in the guild window with
 		/// the player leading it, another player invited from the window joins its member list, a
-		/// potion given on the donation page goes to the guild's experience, and the leader disbands it.
+		/// potion bought at the merchant and given on the donation page goes to the guild's experience,
+		/// and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -35,6 +36,7 @@ namespace Tests
 			{
 				FieldLogin.Start();
 				FieldLogin.EnterField("Gil");
+				ItemsJobTests.BuyAtMerchant((30001001, 3));
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
@@ -64,7 +66,7 @@ namespace Tests
 				Assert.Equal("2", guild.m_MemberNum.Text);
 				Assert.Equal(2, Assert.Single(FieldLogin.Server.m_Guilds).m_Members.Count);
 
-				// the donation page lists the potion of the starting bag; one batch is given
+				// the donation page lists the potions bought; one batch is given
 				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_ListContribution.Count == 1);
 				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();

@@ -801,19 +801,19 @@ public class BankWnd : MonoBehaviour
         
         uint CashCount = 0;
 
-        if (m_ItemTotalCount.TryGetValue(0x100, out CashCount) == false)
+        if (ItemWnd.g_ItemTotalCount.TryGetValue(0x100, out CashCount) == false)
             CashCount = 0;
         
         uint BankCashCount = 0;
 
-        if (ItemWnd.g_ItemTotalCount.TryGetValue(0x100, out BankCashCount) == false)
+        if (m_ItemTotalCount.TryGetValue(0x100, out BankCashCount) == false)
             BankCashCount = 0;
 
         if (BankCashCount == 0 && CashCount == 0)
             return;
 
         m_BankConfirmWnd.gameObject.SetActive(true);
-        // Bank amount passed as negative and backpack amount as positive; the casts to int assume
+        // Backpack amount passed as negative and bank amount as positive; the casts to int assume
         // each count fits in an int.
         m_BankConfirmWnd.SlideValueInitial(-1 * (int)(CashCount), (int)BankCashCount, 0);
     }

@@ -1,13 +1,14 @@
 // Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
 // slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
 // commands (use/equip, swap, sort, delete, which sells while a shop is open; a medicine's use is
-// noted; a change of what is worn is pushed to the zone), refining and gem embedding, the V item
-// window's draws (the invite gifts as event items; no reward items or V item codes are issued
-// here), the NPC shop (shop.xml: buy with gold) and the bank (in/out). Each change goes to the
-// client as M2Cc_PushItems with PushItem's update/delete values.
+// noted; a change of what is worn is pushed to the zone, and the stats it gives to the character),
+// refining and gem embedding, the V item window's draws (the invite gifts as event items; the V item
+// codes and reward items of VItems.xml), the NPC shop (shop.xml: buy with gold) and the bank
+// (in/out). Each change goes to the client as M2Cc_PushItems with PushItem's update/delete values.
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using System.Xml.Linq;
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -21,9 +22,10 @@ namespace GameServerStandIn
 		public const uint START_GOLD = 1000;
 		/// <summary>Pack slots the bag has (ResponseCurrentGameStatus.TotalValidSlot).</summary>
 		public const int PACK_SLOTS = 30;
-		/// <summary>What a new character starts with in the bag: item id and count.</summary>
-		public static readonly uint[,] START_KIT = { { 10001001, 1 }, { 40001001, 1 }, { 30001001, 3 }, { 50001001, 1 }, { 50002001, 3 }, { 34001001, 1 }, { 33001001, 1 } };
-		/// <summary>The pack by slot (ITEM_CHARPACKAGE); made with the starting gold and kit at the first look.</summary>
+		/// <summary>
+		/// The pack by slot (ITEM_CHARPACKAGE); made at the first look with the starting gold and the
+		/// starting kit: the default weapon, shield and suit (job.xml) of each job held, each item once.
+		/// </summary>
 		public SortedDictionary<int, DB_ITEM_DATA> m_Pack;
 
 		public SortedDictionary<int, DB_ITEM_DATA> Pack()
@@ -32,10 +34,15 @@ namespace GameServerStandIn
 			{
 				m_Pack = new SortedDictionary<int, DB_ITEM_DATA>();
 				m_Pack.Add(GOLD_SLOT, Session.NewItem(uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, GOLD_SLOT, (uint)_ITEMDATA_.ITEM.GOLD, START_GOLD));
-				for (int i = 0; i < START_KIT.GetLength(0); i++)
+				HashSet<uint> kit = new HashSet<uint>();
+				int nSlot = (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE;
+				foreach (byte cHeld in Jobs().Keys)
 				{
-					int nSlot = (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + i;
-					m_Pack.Add(nSlot, Session.NewItem(uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, nSlot, START_KIT[i, 0], START_KIT[i, 1]));
+					_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cHeld);
+					if (job == null) continue;
+					foreach (uint uItemID in new uint[] { job.uDefaultWeapon, job.uDefaultShield, job.uDefaultSuit })
+						if (_GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID) != null && kit.Add(uItemID))
+							m_Pack.Add(nSlot, Session.NewItem(uID, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, nSlot++, uItemID, 1));
 				}
 			}
 			return m_Pack;
@@ -55,6 +62,14 @@ namespace GameServerStandIn
 		public const int BANK_SLOTS = 30;
 		/// <summary>The account's bank by slot (ITEM_ACCOUNTSTORAGE).</summary>
 		public SortedDictionary<int, DB_ITEM_DATA> m_Bank = new SortedDictionary<int, DB_ITEM_DATA>();
+		/// <summary>The reward items (VItems.xml's REWARD ids) the account has drawn.</summary>
+		public HashSet<uint> m_Rewards = new HashSet<uint>();
+	}
+
+	public partial class GameServer
+	{
+		/// <summary>The V item codes (VItems.xml) used: each gives its item once.</summary>
+		public readonly HashSet<string> m_UsedVItemCodes = new HashSet<string>();
 	}
 
 	public partial class Session
@@ -131,11 +146,10 @@ namespace GameServerStandIn
 					DrawInviteGifts(pushes);
 					break;
 				case ProtocolID.C2M_DrawRItem:
-					Note("There is no reward item to draw.");
+					DrawRewards(pushes);
 					break;
 				case ProtocolID.C2M_DrawVItem:
-					// no V item code is issued here (they come with purchases outside the game)
-					Note("Unknown code: " + Read<C2M_DrawVItem>(body).pVItemID);
+					DrawVItem(Read<C2M_DrawVItem>(body).pVItemID, pushes);
 					break;
 				case ProtocolID.RequestRefine:
 					Refine(Read<RequestRefine>(body), pushes);
@@ -192,30 +206,51 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Puts uCount of the item into a store: gold on its slot, a stackable item on a stack of
-		/// its kind with room, else a new stack in the first free slot. False when there is no room.
+		/// Puts uCount of the item into a store: gold on its slot; any other item fills the stacks of
+		/// its kind from nFirst on up to its stack limit (GetItemCountMax), then new stacks in the free
+		/// slots. All or nothing: false, the store unchanged, when the whole count has no room.
 		/// </summary>
 		private bool Give(SortedDictionary<int, DB_ITEM_DATA> store, DB_ITEM_DATA.STORAGETYPE storage, int nFirst, int nCount, uint uItemID, uint uCount, List<PushItem> pushes)
 		{
 			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
 			if (data == null) return false;
-			int nSlot = -1;
-			if (uItemID == (uint)_ITEMDATA_.ITEM.GOLD) nSlot = Character.GOLD_SLOT;
-			else
-				foreach (DB_ITEM_DATA stack in store.Values)
-					if (stack.uItemID == uItemID && stack.nSlot >= nFirst && stack.uItemCount + uCount <= _ITEMDATA_.GetItemCountMax(data.cType)) nSlot = stack.nSlot;
 			DB_ITEM_DATA item;
-			if (nSlot >= 0 && store.TryGetValue(nSlot, out item))
+			if (uItemID == (uint)_ITEMDATA_.ITEM.GOLD)
 			{
+				if (!store.TryGetValue(Character.GOLD_SLOT, out item))
+					store.Add(Character.GOLD_SLOT, item = NewItem(m_Character.uID, storage, Character.GOLD_SLOT, uItemID, 0));
 				item.uItemCount += uCount;
 				pushes.Add(Update(item));
 				return true;
 			}
-			if (nSlot < 0) nSlot = FreeSlot(store, nFirst, nCount);
-			if (nSlot < 0) return false;
-			item = NewItem(m_Character.uID, storage, nSlot, uItemID, uCount);
-			store.Add(nSlot, item);
-			pushes.Add(Update(item));
+			uint uMax = _ITEMDATA_.GetItemCountMax(data.cType);
+			List<DB_ITEM_DATA> stacks = new List<DB_ITEM_DATA>();
+			long lRoom = 0;
+			foreach (DB_ITEM_DATA stack in store.Values)
+				if (stack.uItemID == uItemID && stack.nSlot >= nFirst && stack.uItemCount < uMax)
+				{
+					stacks.Add(stack);
+					lRoom += uMax - stack.uItemCount;
+				}
+			List<int> free = new List<int>();
+			for (int i = nFirst; i < nFirst + nCount && lRoom + (long)free.Count * uMax < uCount; i++)
+				if (!store.ContainsKey(i)) free.Add(i);
+			if (lRoom + (long)free.Count * uMax < uCount) return false;
+			foreach (DB_ITEM_DATA stack in stacks)
+			{
+				uint uPut = Math.Min(uCount, uMax - stack.uItemCount);
+				if (uPut == 0) break;
+				stack.uItemCount += uPut;
+				uCount -= uPut;
+				pushes.Add(Update(stack));
+			}
+			foreach (int nSlot in free)
+			{
+				item = NewItem(m_Character.uID, storage, nSlot, uItemID, Math.Min(uCount, uMax));
+				uCount -= item.uItemCount;
+				store.Add(nSlot, item);
+				pushes.Add(Update(item));
+			}
 			return true;
 		}
 
@@ -316,7 +351,10 @@ namespace GameServerStandIn
 			return false;
 		}
 
-		/// <summary>The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the character and its zone.</summary>
+		/// <summary>
+		/// The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the
+		/// character and its zone; and to the character its stats with the worn items' attributes.
+		/// </summary>
 		private void PushEquipment()
 		{
 			uint[] ava = m_Character.aAvaBase;
@@ -326,6 +364,15 @@ namespace GameServerStandIn
 			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
 			Send(push);
 			foreach (Session other in ZoneSessions()) other.Send(push);
+			ResponseCurrentGameStatus stats = WithStats(new ResponseCurrentGameStatus(), m_Character);
+			Send(new PushSelfEx()
+			{
+				adjust_flag = PushSelfEx.STR | PushSelfEx.VIT | PushSelfEx.INT | PushSelfEx.FAI | PushSelfEx.DEX | PushSelfEx.AGI | PushSelfEx.MAX_HP | PushSelfEx.MAX_MP
+					| PushSelfEx.ATTACK | PushSelfEx.DEFEND | PushSelfEx.MAGIC_ATTACK | PushSelfEx.MAGIC_DEFEND | PushSelfEx.HIT | PushSelfEx.DODGE | PushSelfEx.CRITICAL | PushSelfEx.MAX_WEIGHT,
+				total_str = stats.total_str, total_vit = stats.total_vit, total_int = stats.total_int, total_fai = stats.total_fai, total_dex = stats.total_dex, total_agi = stats.total_agi,
+				max_hp = stats.max_hp, max_mp = stats.max_mp, attack = stats.attack, defend = stats.defend, magic_attack = stats.magic_attack, magic_defend = stats.magic_defend,
+				hit = stats.hit, dodge = stats.dodge, critical = stats.critical, max_weight = stats.max_weight
+			});
 		}
 
 		/// <summary>A system note to the player (string 801 shows its one argument).</summary>
@@ -353,6 +400,41 @@ namespace GameServerStandIn
 						Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, gift.uGiftItem[i], gift.uGiftNum[i], pushes);
 			}
 			Note(nDrawn == 0 ? "There is no event item to draw." : "Event items drawn: " + nDrawn);
+		}
+
+		/// <summary>VItems.xml's rows of that kind (CODE, REWARD), read once.</summary>
+		private static List<XElement> VItemRows(string pKind)
+		{
+			if (s_VItems == null)
+				s_VItems = XDocument.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "VItems.xml")).Root;
+			return new List<XElement>(s_VItems.Elements(pKind));
+		}
+		private static XElement s_VItems;
+
+		/// <summary>A V item code issued and not yet used gives its item into the bag; a used or unknown one is refused.</summary>
+		private void DrawVItem(string pCode, List<PushItem> pushes)
+		{
+			XElement row = VItemRows("CODE").Find(r => (string)r.Attribute("id") == pCode);
+			if (row == null) { Note("Unknown code: " + pCode); return; }
+			if (m_Server.m_UsedVItemCodes.Contains(pCode)) { Note("The code has been used: " + pCode); return; }
+			if (!Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) { Note("The bag is full."); return; }
+			m_Server.m_UsedVItemCodes.Add(pCode);
+			Note("V item drawn: " + _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)row.Attribute("item")).pName);
+		}
+
+		/// <summary>The reward items the account has not drawn yet, into the bag (as far as it has room).</summary>
+		private void DrawRewards(List<PushItem> pushes)
+		{
+			Account account = m_Server.FindByCharacter(m_Character.uID);
+			int nDrawn = 0;
+			foreach (XElement row in VItemRows("REWARD"))
+			{
+				uint uReward = (uint)row.Attribute("id");
+				if (account.m_Rewards.Contains(uReward) || !Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) continue;
+				account.m_Rewards.Add(uReward);
+				nDrawn++;
+			}
+			Note(nDrawn == 0 ? "There is no reward item to draw." : "Reward items drawn: " + nDrawn);
 		}
 
 		/// <summary>
@@ -444,8 +526,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Bank in/out: a pack item (or, from the gold slider, gold) into the bank, a bank item
-		/// (or gold) back into the bag; nParam2 is the count. Delete throws the stack away.
+		/// Bank in/out: the item (or gold, slot 0) of the storage named moves to the other side, a pack
+		/// item into the bank, a bank item back into the bag; nParam2 is the count. Delete throws the
+		/// stack away.
 		/// </summary>
 		private void BankActive(RequestBankActive req, List<PushItem> pushes)
 		{
@@ -456,14 +539,12 @@ namespace GameServerStandIn
 			switch ((RequestBankActive.BANKCOMMAND)req.cCommand)
 			{
 				case RequestBankActive.BANKCOMMAND.STORAGE_IN:
-					// The gold slider names the bank as the storage and the gold slot.
-					if (!pack.TryGetValue(bFromPack ? req.nSlot : Character.GOLD_SLOT, out item) || req.nParam2 <= 0) break;
-					if (bFromPack && !IsPackSlot(item.nSlot)) break;
-					Store(pack, item, bank, DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST + 1, Account.BANK_SLOTS, (uint)req.nParam2, pushes);
-					break;
 				case RequestBankActive.BANKCOMMAND.TAKEN_OUT:
-					if (!bank.TryGetValue(bFromPack ? Character.GOLD_SLOT : req.nSlot, out item) || req.nParam2 <= 0) break;
-					Store(bank, item, pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)req.nParam2, pushes);
+					// (the gold slider sends the bank's gold as STORAGE_IN, the bag's as TAKEN_OUT)
+					if (!(bFromPack ? pack : bank).TryGetValue(req.nSlot, out item) || req.nParam2 <= 0) break;
+					if (bFromPack && !IsPackSlot(item.nSlot) && item.nSlot != Character.GOLD_SLOT) break;
+					if (bFromPack) Store(pack, item, bank, DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST + 1, Account.BANK_SLOTS, (uint)req.nParam2, pushes);
+					else Store(bank, item, pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)req.nParam2, pushes);
 					break;
 				case RequestBankActive.BANKCOMMAND.DELETE:
 					{

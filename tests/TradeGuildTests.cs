@@ -26,9 +26,9 @@ namespace Tests
 		/// <summary>
 		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then
 		/// shows in the guild window with the player leading it (its close button closes it), another
-		/// player invited from the window joins its member list, a potion given on the donation page
-		/// goes to the guild's experience, the leader's page sets the kick time and the logo, and the
-		/// leader disbands it.
+		/// player invited from the window joins its member list, a potion bought at the merchant and
+		/// given on the donation page goes to the guild's experience, the leader's page sets the kick
+		/// time and the logo, and the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -37,6 +37,7 @@ namespace Tests
 			{
 				FieldLogin.Start();
 				FieldLogin.EnterField("Gil");
+				ItemsJobTests.BuyAtMerchant((30001001, 3));
 				MainStatus status = Status();
 				GuildWnd guild = status.m_GuildWnd;
 
@@ -76,7 +77,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
 				Assert.Equal("2", guild.m_MemberNum.Text);
 
-				// the donation page lists the potion of the starting bag; one batch is given
+				// the donation page lists the potions bought; one batch is given
 				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_ListContribution.Count == 1);
 				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();

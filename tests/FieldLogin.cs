@@ -163,6 +163,8 @@ namespace Tests
 			FreshStageGroups();
 			_ITEMDATA_.m_ContribList.Clear();
 			GameData.Instance.m_bLoadXmlEnd = false;
+			// no tasks of the last scene (its version check) run in the new one
+			GData.taskScheduler = null;
 		}
 
 		/// <summary>The stage table's groups and tower floors, which its rows fill as they load, as a fresh process has them.</summary>

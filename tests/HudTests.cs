@@ -120,5 +120,45 @@ namespace Tests
 				FieldLogin.Stop();
 			}
 		}
+
+		/// <summary>
+		/// A plain message's OK answers no invitation: a party invitation that comes while the new
+		/// guild dialog's refusal shows gives way to it, and the message's OK leaves the player out
+		/// of the party (the player's next chat line comes back before any party would).
+		/// </summary>
+		[Fact]
+		public void PlainMessageOkAnswersNoInvitation()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Dee");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				UIScrollList area = status.m_ChatWnd.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Area];
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
+				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+				CommonWnd message = null;
+				FieldLogin.RunUntil(() => (message = gui.GetComponentInChildren<CommonWnd>()) != null && message.m_cType == 0);
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString, message.GetComponent<EZUIButton>().Text);
+
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				bo.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "join us" });
+				FieldLogin.RunUntil(() => area.Count == 1);
+				PlayerLoop.RunFrame();
+				Assert.Equal(message, gui.GetComponentInChildren<CommonWnd>());
+				FieldLogin.Touch(message.m_ButtonConfirm);
+
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				status.m_ChatWnd.m_inputStr.SetInputText("no thanks");
+				FieldLogin.Touch(status.m_ChatWnd.m_sendInputStr);
+				FieldLogin.RunUntil(() => area.Count == 2);
+				Assert.True(status.m_GroupWnd.m_Partners == null || status.m_GroupWnd.m_Partners.Count == 0);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
 	}
 }

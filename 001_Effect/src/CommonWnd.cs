@@ -15,12 +15,12 @@ public class CommonWnd : MonoBehaviour
 {
     /// <summary>
     /// What the dialog asks (m_cType): OnOK and OnCancel answer or send by it. The invitation
-    /// answers 1, 3 and 20 are ALL_DEFINE.fromGG; 2 is the name that GuildWnd's invite dialog
+    /// answers 1, 3 and 20 are ALL_DEFINE.fromGG (20 also the party's,
+    /// ALL_DEFINE.REQUEST_TYPE.TEAM); 2 is the name that GuildWnd's invite dialog
     /// (ActionTarget.injectGuild) sends; MainStatus closes 2, 5, 21 and 22 with the menus.
     /// </summary>
     public enum REQUEST_TYPE : byte
     {
-        REQUEST_TYPE_TEAM_INV = 0,
         REQUEST_TYPE_GUILD_INV = 1,
         REQUEST_YPE_CHAT_INV = 20,
         REQUEST_YPE_TRADE_INV = 3,
@@ -118,7 +118,6 @@ public class CommonWnd : MonoBehaviour
         switch( requestType )
         {
             case REQUEST_TYPE.REQUEST_TYPE_BUSSINESSCLOSE://開啟/關閉 商店
-            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV: //公會邀請
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV: //貿易邀請 
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV: //聊天邀請 
@@ -242,7 +241,6 @@ public class CommonWnd : MonoBehaviour
                     });
                 }
             }break;
-            case REQUEST_TYPE.REQUEST_TYPE_TEAM_INV:
             case REQUEST_TYPE.REQUEST_TYPE_GUILD_INV:
             case REQUEST_TYPE.REQUEST_YPE_TRADE_INV:
             case REQUEST_TYPE.REQUEST_YPE_CHAT_INV:

@@ -7,12 +7,13 @@ namespace Solleren.Network.Protocols
 	public class ALL_DEFINE
 	{
 		/// <summary>
-		/// Kind of invitation a player receives.
+		/// Kind of invitation a player receives. A party invitation's dialog keeps TEAM as its
+		/// CommonWnd.m_cType, so TEAM is an invitation type that CommonWnd answers (its chat invitation).
 		/// </summary>
 		public enum REQUEST_TYPE : byte
 		{
-			TEAM,
-			MENTORING,
+			TEAM = 20,
+			MENTORING = 1,
 			GUILD,
 			FRIEND,
 			TRADE,

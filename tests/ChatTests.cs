@@ -87,6 +87,80 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The chat window's broadcast line, sent by its button, reaches the whole map: the other
+		/// player hears it, and it is in the player's own whole list and its sliding banner.
+		/// </summary>
+		[Fact]
+		public void BroadcastLineReachesTheMap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Nia");
+				ChatControllerScript chat = status.m_ChatWnd;
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				chat.m_boardcastStr.SetInputText("hear ye");
+				FieldLogin.Touch(chat.m_sendBoardcast);
+				Assert.Equal("", chat.m_boardcastStr.Text);
+				ResponseChat heard = bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Boardcast, heard.type);
+				Assert.Equal("hear ye", heard.message);
+				UIScrollList whole = chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Boardcast];
+				FieldLogin.RunUntil(() => whole.Count == 1);
+				Assert.Equal("hear ye", whole.GetItem(0).gameObject.GetComponent<DialogBoxScript>().m_playerDialog.Text);
+				// the banner is the other box with the line
+				FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(DialogBoxScript)).Cast<DialogBoxScript>().Count(box => box.m_playerDialog.Text == "hear ye") == 2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// On the chat line, the channel button held and slid onto the group channel, then the line
+		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
+		/// the room button's second tap opens the chat window, back on the area channel.
+		/// </summary>
+		[Fact]
+		public void ChatLineSpeaksOnTheChannelPicked()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Nia");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				PartyTests.TapAvatar(bo);
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+
+				InstantMsgWnd line = status.m_InstantMsgWnd;
+				FieldLogin.Drag(line.m_BtnChannel[1], line.m_BtnChannel[2].transform.position);
+				Assert.False(line.m_BtnChannel[2].gameObject.activeSelf);
+				TouchScreenKeyboard.Type("with me");
+				PlayerLoop.RunFrame();
+				UIScrollList group = status.m_ChatWnd.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Group];
+				FieldLogin.RunUntil(() => group.Count == 1);
+				Assert.Equal("with me", group.GetItem(0).gameObject.GetComponent<DialogBoxScript>().m_playerDialog.Text);
+				FieldLogin.Touch(line.m_BtnTalk);
+				TouchScreenKeyboard.Type("again");
+				ResponseChat heard = bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Group, heard.type);
+				Assert.Equal("with me", heard.message);
+				Assert.Equal("again", bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).message);
+
+				FieldLogin.Touch(line.m_BtnChannel[0]);
+				FieldLogin.Touch(line.m_BtnChannel[0]);
+				Assert.True(status.m_ChatWnd.gameObject.activeInHierarchy);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, status.m_ChatWnd.GetSpeakChannel());
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
 		/// other player's is listed with the friends; the switch button moves it to the blacklist;
 		/// its row's name opens the detail panel, whose remove button deletes it.

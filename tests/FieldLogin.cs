@@ -45,10 +45,12 @@ namespace Tests
 		{
 			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
 			POINTER_INFO ptr = new POINTER_INFO() { evt = evt };
+			// the touch lands on the control's own collider, where it has one
+			if (button.collider != null) button.collider.Raycast(new Ray(button.transform.position - Vector3.forward * 5, Vector3.forward), out ptr.hitInfo, float.PositiveInfinity);
 			button.OnInput(ref ptr);
 		}
 
-		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there.</summary>
+		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there (on the collider there).</summary>
 		public static void Drag(AutoSpriteControlBase button, Vector3 to)
 		{
 			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
@@ -56,6 +58,7 @@ namespace Tests
 			{
 				Vector3 at = evt == POINTER_INFO.INPUT_EVENT.PRESS ? button.transform.position : to;
 				POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
+				Physics.Raycast(ptr.ray, out ptr.hitInfo);
 				button.OnInput(ref ptr);
 			}
 		}

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input, Touch, TouchPhase and KeyCode: the device's touch screen. There is
-// no keyboard, so no key is down. The host's part (Start or a test) plays fingers onto the screen
+// no hardware keyboard, so no key is down (the on-screen one is TouchScreenKeyboard, below). The
+// host's part (Start or a test) plays fingers onto the screen
 // with TouchDown/TouchMove/TouchUp; the player loop turns them into the touches of each frame as the
 // device does: Began on the first frame of a finger, then Moved (it moved since the last frame) or
 // Stationary, Ended on the frame it lifts, gone the frame after. The mouse is simulated from the
@@ -81,6 +82,7 @@ namespace UnityEngine
 			s_fingers.Clear();
 			s_touches = new Touch[0];
 			s_mousePosition = Vector3.zero;
+			TouchScreenKeyboard.Reset();
 		}
 	}
 
@@ -91,16 +93,29 @@ namespace UnityEngine
 		public static int height { get { return 640; } }
 	}
 
-	/// <summary>Stand-in for UnityEngine.TouchScreenKeyboard: there is no on-screen keyboard, so none is
-	/// visible and an opened one is never done.</summary>
+	/// <summary>Stand-in for UnityEngine.TouchScreenKeyboard: the device's on-screen keyboard. Open shows
+	/// one (while it shows, it is visible); the host's part types into it and taps its done key (Type).</summary>
 	public sealed class TouchScreenKeyboard
 	{
+		static TouchScreenKeyboard s_shown;
+
 		TouchScreenKeyboard(string text) { this.text = text; }
 
 		public string text { get; set; }
-		public bool done { get { return false; } }
-		public static bool visible { get { return false; } }
+		public bool done { get; private set; }
+		public static bool visible { get { return s_shown != null; } }
 
-		public static TouchScreenKeyboard Open(string text) { return new TouchScreenKeyboard(text); }
+		public static TouchScreenKeyboard Open(string text) { return s_shown = new TouchScreenKeyboard(text); }
+
+		/// <summary>Host side: the user types the text into the keyboard shown and taps done, which closes it.</summary>
+		public static void Type(string text)
+		{
+			s_shown.text = text;
+			s_shown.done = true;
+			s_shown = null;
+		}
+
+		/// <summary>No keyboard shown (a fresh scene).</summary>
+		internal static void Reset() { s_shown = null; }
 	}
 }

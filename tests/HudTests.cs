@@ -122,6 +122,56 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// The menu's action window: each invite button makes the next tap on another player's avatar
+		/// invite it (the avatar shows which); the party's, tapped on, is accepted. Its exit button
+		/// leaves the game: the other player sees the avatar go.
+		/// </summary>
+		[Fact]
+		public void ActionWindowInvitesAndExits()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Eve");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				PartyTests.TapAvatar(bo);
+				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
+				Transform action = status.m_ActionWnd.transform;
+				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
+				FilController avatar = ((Solleren.Characters.NPCCharacter)field.NPCObjectList.FindById(bo.m_Character.uID)).CharacterController;
+				Dictionary<string, FilController.TouchTipType> invites = new Dictionary<string, FilController.TouchTipType>()
+				{
+					{ "BtnFriend", FilController.TouchTipType.FriendTip },
+					{ "BtnGuild", FilController.TouchTipType.GuildTip },
+					{ "BtnTrade", FilController.TouchTipType.TradeTip },
+					{ "BtnGroup", FilController.TouchTipType.GroupTip },
+				};
+				foreach (KeyValuePair<string, FilController.TouchTipType> invite in invites)
+				{
+					FieldLogin.Touch(action.Find(invite.Key).GetComponent<EZUIButton>());
+					PlayerLoop.RunFrame();
+					Assert.Equal(invite.Value, avatar.m_TouchTip);
+				}
+				PartyTests.TapAvatar(bo);
+				Assert.Equal((byte)ALL_DEFINE.REQUEST_TYPE.TEAM, bo.WaitFor<PRT_RequestTargetAction>(ProtocolID.PRT_RequestTargetAction).cType);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+
+				// the guardian's and the catch skill wait for the tap on their target
+				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());
+				Assert.Equal("Guardian of Fire", field.FocusMagic.pName);
+				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<EZUIButton>());
+				Assert.Equal("Catch", field.FocusMagic.pName);
+
+				FieldLogin.Touch(action.Find("BtnExit").GetComponent<EZUIButton>());
+				bo.WaitFor(ProtocolID.PushCharacterDepop);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
 		/// A plain message's OK answers no invitation: a party invitation that comes while the new
 		/// guild dialog's refusal shows gives way to it, and the message's OK leaves the player out
 		/// of the party (the player's next chat line comes back before any party would).

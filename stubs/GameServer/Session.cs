@@ -205,7 +205,9 @@ namespace GameServerStandIn
 							chara.nMP = chara.MaxMP();
 							chara.cGender = (byte)(req.bSex ? 1 : 0);
 							chara.aAvaBase = new uint[] { req.cPic, req.cHairStyle, req.uHairColor, (uint)(req.cMonth << 8 | req.cDay) };
-							chara.cGuardian = req.cGuardian;
+							// the guardian chosen (1-4) is the index the client reads from the high half
+							// (PlayerParams.GetGuardianIndex: the level of the guardians' magic group 2901)
+							chara.cGuardian = (byte)(req.cGuardian << 4);
 							chara.cAlign = req.cAlign;
 							m_Account.aSlot[req.cCharIndex] = chara;
 							reply.charBaseInfo = BaseInfo(chara);

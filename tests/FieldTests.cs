@@ -49,6 +49,18 @@ namespace Tests
 			return Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(SpriteText)), t => ((SpriteText)t).text == text);
 		}
 
+		/// <summary>The monster's HP bar shows that HP of its monster table's full HP.</summary>
+		static bool HPBar(NPCCharacter npc, int hp)
+		{
+			return npc.m_AttachWnd != null && Math.Abs(npc.m_AttachWnd.GetComponentInChildren<UIProgressBar>().Value - hp / (float)npc.MonsterData.Attr.Get((uint)_ATTRIBDATA_.Index.MAX_HP)) < 1e-4f;
+		}
+
+		/// <summary>The monsters the field shows.</summary>
+		static int Monsters(FieldTask field)
+		{
+			return field.NPCObjectList.Cast<NPCCharacter>().Count(n => n.m_bEnemy);
+		}
+
 		/// <summary>
 		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
@@ -60,28 +72,25 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Mona", out MainStatus status);
-				Character mona = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter slime = Monster(field, SLIME);
 				Monster(field, WOLF);
-				Assert.Equal(2, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 1));
-				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
+				Assert.Equal(2, Monsters(field));
 
 				Tap(field, slime.GetPosition());
-				FieldLogin.RunUntil(() => target.nHP == 70);
-				FieldLogin.RunUntil(() => Shown("-10") && slime.m_AttachWnd != null);
+				FieldLogin.RunUntil(() => Shown("-10") && HPBar(slime, 70));
 				Assert.Same(slime, FieldTask.m_FocusNPC);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 3);
 
 				for (int hp = 60; hp >= 0; hp -= 10)
 				{
 					Tap(field, slime.GetPosition());
-					FieldLogin.RunUntil(() => target.nHP == hp);
+					FieldLogin.RunUntil(() => hp == 0 ? slime.IsDead() : HPBar(slime, hp));
 				}
 				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 4);
-				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, mona.nHP);
+				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, GData.PlayerParams.m_nHP);
 
 				// the body goes and the generator pops another
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
@@ -103,28 +112,26 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Sera", out MainStatus status);
-				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
 
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				SkillsTests.Learn(wnd, 2);
-				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && sera.MagicLevel(4) == 1);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1);
 				Assert.Contains(_GAMEDATA_<uint, _STRINGDATA_>.GetData(362).pString, _GAMEDATA_<uint, _MAGICDATA_>.GetData(4001).FormatTooltip());
 
 				// held, dragged over the first key and let go
 				SkillsTests.PutOnQuickKey(wnd, 2, 0);
-				FieldLogin.RunUntil(() => sera.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out ulong uGroup));
+				Assert.Equal(4ul, uGroup);
 
 				// a slime is tapped (focused, hit once), then the key
 				NPCCharacter slime = Monster(field, SLIME);
-				Monster target = FieldLogin.Server.m_Monsters.Single(m => m.uID == slime.Id);
 				Tap(field, slime.GetPosition());
-				FieldLogin.RunUntil(() => target.nHP == 70);
+				FieldLogin.RunUntil(() => HPBar(slime, 70));
 				QuickWnd bar = status.m_QuickWnd1;
 				Assert.Equal("Unlit/Transparent Cutout", bar.m_QuickButton[0].renderer.material.shader.name);
 				FieldLogin.Touch(bar.m_QuickButton[0]);
-				FieldLogin.RunUntil(() => target.nHP == 0);
 				FieldLogin.RunUntil(() => slime.IsDead() && Shown("-70"));
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 10 && status.m_SelfStatus.m_TextOCP.Text == "100/1000");
 				Assert.True(GData.GetCooldownTime(4) > 0);
@@ -148,33 +155,29 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Tam", out MainStatus status);
-				Character tam = FieldLogin.Server.m_Characters[GData.Self.Id];
 				NPCCharacter wolf = Monster(field, WOLF);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 55);
 				Tap(field, wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
-				Assert.Equal(0, tam.nHP);
+				Assert.Equal(0, GData.PlayerParams.m_nHP);
 				Assert.Equal("Revive in Starting Village", field.m_RebornWnd.m_RebornByMap.Text);
 
 				// a dead player's attack is not answered
 				Tap(field, wolf.GetPosition());
 				PlayerLoop.RunFrames(10);
-				Assert.Equal(290, FieldLogin.Server.m_Monsters.Single(m => m.uID == wolf.Id).nHP);
+				Assert.True(HPBar(wolf, 290));
 
 				// without the reborn item in the bag, its button revives nothing
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByItem);
 				PlayerLoop.RunFrames(10);
-				Assert.Equal(0, tam.nHP);
+				Assert.Equal(0, GData.PlayerParams.m_nHP);
 				Assert.True(field.m_RebornWnd.gameObject.activeSelf);
 
 				FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP && !field.m_RebornWnd.gameObject.activeSelf);
 				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(1, _GAMEDATA_<uint, _STAGEDATA_>.GetData(1).cRebornTag);
-				tam.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(spot.pos.x, x);
-				Assert.Equal(spot.pos.y, y);
-				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - y) < 0.01f);
+				FieldLogin.RunUntil(() => Math.Abs(GData.Self.GetPosition().x - spot.pos.x) < 0.01f && Math.Abs(GData.Self.GetPosition().z - spot.pos.y) < 0.01f);
 			}
 			finally
 			{
@@ -183,7 +186,8 @@ namespace Tests
 		}
 		/// <summary>
 		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
-		/// every answer of its event, and the exit closes the talk.
+		/// every answer of its event, and the exit closes the talk. The Guard's "Thanks" shows the
+		/// event its jump names.
 		/// </summary>
 		[Fact]
 		public void EachNpcTalksWithEveryAnswerShown()
@@ -212,6 +216,17 @@ namespace Tests
 					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<EZUIButton>());
 					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				}
+
+				_OBJECTDATA_ guard = _OBJECTDATA_.GetData(1, 2);
+				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)guard.nAction).nJump[0]);
+				Tap(field, new Vector3(guard.pos.x, 0, guard.pos.y));
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				TalkWnd guardTalk = field.m_TalkWndObject.GetComponent<TalkWnd>();
+				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<EZUIButton>());
+				Assert.Equal("Thanks", ((EZUIButton)guardTalk.m_Select1).Text);
+				FieldLogin.Touch((EZUIButton)guardTalk.m_Select1);
+				FieldLogin.RunUntil(() => guardTalk.m_Msg.GetComponent<EZUIButton>().Text == thanks.pSpeech);
 			}
 			finally
 			{
@@ -251,6 +266,32 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A player who just entered sees another who just entered; after a tap on "Channel 1", the
+		/// first channel the system window's buttons offer, the field comes back up with the other there.
+		/// </summary>
+		[Fact]
+		public void PlayersWhoJustEnteredMeetOnTheFirstChannelOffered()
+		{
+			try
+			{
+				FieldTask field = Enter("Kai", out MainStatus status);
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(bo.m_Character.uID) is NPCCharacter);
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				UIRadioBtn first = status.m_SystemWnd.m_Shunt[0];
+				Assert.Equal("Channel 1", first.Text);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(first);
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
+				FieldLogin.RunUntil(() => ((FieldTask)GData.GetTask(TaskType.FieldTask)).NPCObjectList.FindById(bo.m_Character.uID) is NPCCharacter);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
 		/// The village's portal stands where its collider row says; a tap on the ground there walks
 		/// the character into it, which takes it to the Green Field at the spot of the portal back,
 		/// among that field's monsters.
@@ -261,20 +302,18 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Kai", out MainStatus status);
-				Character kai = FieldLogin.Server.m_Characters[GData.Self.Id];
 				_OBJECTDATA_ portal = _OBJECTDATA_.GetData(1, 7);
 				Vector3 at = new Vector3(portal.pos.x, 0, portal.pos.y);
 				FieldLogin.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => ((GameObject)o).name.StartsWith("80101") && ((GameObject)o).transform.position == at));
 
 				Tap(field, at);
-				FieldLogin.RunUntil(() => kai.uZone == 5);
 				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
 				_OBJECTDATA_ back = _OBJECTDATA_.GetData(5, 2);
-				kai.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(back.pos.x, x);
-				Assert.Equal(back.pos.y, y);
-				Monster((FieldTask)GData.GetTask(TaskType.FieldTask), SLIME);
-				Assert.Equal(3, FieldLogin.Server.m_Monsters.Count(m => m.uZone == 5));
+				Assert.Equal(back.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(back.pos.y, GData.Self.GetPosition().z, 2);
+				FieldTask green = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				Monster(green, SLIME);
+				FieldLogin.RunUntil(() => Monsters(green) == 3);
 			}
 			finally
 			{
@@ -291,7 +330,6 @@ namespace Tests
 			try
 			{
 				FieldTask field = Enter("Ivo", out MainStatus status);
-				Character ivo = FieldLogin.Server.m_Characters[GData.Self.Id];
 				FieldLogin.OpenFromMenu(status, "OpenQuestWnd");
 				QuestButton goTo = status.m_QuestWnd.m_ButtonGoTo;
 				FieldLogin.RunUntil(() => goTo.gameObject.activeInHierarchy && goTo.m_cType == (byte)QuestButton.QuestButtonType.SrcNpc);
@@ -299,9 +337,8 @@ namespace Tests
 				NPCCharacter before = GData.Self;
 				FieldLogin.Touch(goTo.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
-				ivo.GetPosition(DateTime.Now, out float x, out float y);
-				Assert.Equal(npc.pos.x, x);
-				Assert.Equal(npc.pos.y, y);
+				Assert.Equal(npc.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(npc.pos.y, GData.Self.GetPosition().z, 2);
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
 				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);

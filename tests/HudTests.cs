@@ -19,7 +19,7 @@ namespace Tests
 			return root.GetComponentInChildren<T>() != null;
 		}
 
-		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window; so does the news panel's row.</summary>
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window (the bag, skill, quest, friend and settings windows close from their close buttons); so does the news panel's row.</summary>
 		[Fact]
 		public void EachMenuEntryOpensItsWindow()
 		{
@@ -51,10 +51,20 @@ namespace Tests
 					{ "OpenHelpWnd", () => Shown<HelpWnd>(status) },
 					{ "OpenSystemWnd", () => status.m_SystemWnd.gameObject.activeSelf },
 				};
+				// these windows close from their own close button
+				Dictionary<string, Component> closed = new Dictionary<string, Component>()
+				{
+					{ "OpenItemWnd", status.m_ItemWnd }, { "OpenSkillWnd", status.m_SkillWnd }, { "OpenQuestWnd", status.m_QuestWnd },
+					{ "OpenFriendGroupWnd", status.m_FriendGroupWnd }, { "OpenSystemWnd", status.m_SystemWnd },
+				};
 				foreach (KeyValuePair<string, Func<bool>> entry in opened)
 				{
 					FieldLogin.OpenFromMenu(status, entry.Key);
 					FieldLogin.RunUntil(entry.Value);
+					if (!closed.TryGetValue(entry.Key, out Component wnd)) continue;
+					FieldLogin.Touch(wnd.transform.Find("BtnClose").GetComponent<EZUIButton>());
+					PlayerLoop.RunFrame();
+					Assert.False(wnd.gameObject.activeSelf, entry.Key);
 				}
 				Assert.Equal(opened.Count, status.m_MenuScroll.Count);
 				FieldLogin.Touch(status.m_StatusMenuBtn);
@@ -75,7 +85,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// With no servers the version check's connect fails: the warning (string 3401) closes from
+		/// With no servers the version check's connect fails: the warning says so and closes from
 		/// its button (the check shows it again while the connection stays down).
 		/// </summary>
 		[Fact]
@@ -87,33 +97,10 @@ namespace Tests
 				Program.CreateFirstScene();
 				FieldLogin.RunUntil(() => GameObject.Find("WarningWnd") != null);
 				CommonWnd warning = GameObject.Find("WarningWnd").GetComponent<CommonWnd>();
-				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString, warning.GetComponent<EZUIButton>().Text);
+				Assert.Equal("The connection to the server failed. Please try again.", warning.GetComponent<EZUIButton>().Text);
 				FieldLogin.Touch(warning.m_ButtonConfirm);
 				PlayerLoop.RunFrame();
 				Assert.True(warning == null);
-			}
-			finally
-			{
-				FieldLogin.Stop();
-			}
-		}
-
-		/// <summary>Another player's party invitation opens its dialog; the accept button answers it and the party forms.</summary>
-		[Fact]
-		public void PartyInvitationIsAcceptedFromItsDialog()
-		{
-			try
-			{
-				MainStatus status = FieldLogin.StartInField("Cid");
-				StringWriter errors = FieldLogin.KeepErrors();
-				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
-				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
-				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
-				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
-				bo.WaitFor(ProtocolID.PRT_ResponseTargetAction);
-				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
-				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

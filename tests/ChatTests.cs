@@ -119,7 +119,7 @@ namespace Tests
 		/// <summary>
 		/// On the chat line, the channel button held and slid onto the group channel, then the line
 		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
-		/// the room button's second tap opens the chat window, back on the area channel.
+		/// the room button's second tap opens the menu and the chat window, back on the area channel.
 		/// </summary>
 		[Fact]
 		public void ChatLineSpeaksOnTheChannelPicked()
@@ -149,9 +149,10 @@ namespace Tests
 				Assert.Equal("with me", heard.message);
 				Assert.Equal("again", bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).message);
 
+				Assert.False(status.m_MenuWnd.activeInHierarchy);
 				FieldLogin.Touch(line.m_BtnChannel[0]);
 				FieldLogin.Touch(line.m_BtnChannel[0]);
-				Assert.True(status.m_ChatWnd.gameObject.activeInHierarchy);
+				Assert.True(status.m_MenuWnd.activeInHierarchy && status.m_ChatWnd.gameObject.activeInHierarchy);
 				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, status.m_ChatWnd.GetSpeakChannel());
 			}
 			finally

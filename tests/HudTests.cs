@@ -143,9 +143,13 @@ namespace Tests
 				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
-				// the guardian's and the catch skill wait for the tap on their target
+				// the guardian's and the catch skill wait for the tap on their target: the guardian's
+				// (the first chosen at creation) hits a slime tapped then
 				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());
 				Assert.Equal("Guardian of Fire", field.FocusMagic.pName);
+				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
+				FieldTests.Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => slime.IsDead() && FieldTests.Shown("-100"));
 				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<EZUIButton>());
 				Assert.Equal("Catch", field.FocusMagic.pName);
 

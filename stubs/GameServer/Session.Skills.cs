@@ -1,5 +1,5 @@
 // Stand-in for the game's map server, its skill part: the character's jobs (its own job and the table's first from level
-// 1, each with the point that the game gives a new job, DB_JOB_DATA.GetInitialJobData), the levels of its magic groups, its quick keys and its HP. A
+// 1, each with the point that the game gives a new job, DB_JOB_DATA.GetInitialJobData), the levels of its magic groups (the guardians' at its guardian index), its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
 // and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
@@ -64,6 +64,8 @@ namespace GameServerStandIn
 
 		public byte MagicLevel(uint uGroup)
 		{
+			// the guardians' magic at the character's guardian index (the high half of cGuardian)
+			if (_MAGICDATA_.IsGuardianMagic(uGroup)) return (byte)(cGuardian >> 4);
 			byte level;
 			m_MagicLevels.TryGetValue(uGroup, out level);
 			return level;

@@ -39,7 +39,7 @@ namespace Tests
 					{ "OpenQuestRecommendWnd", () => status.m_QuestRecommendWnd.gameObject.activeSelf || status.m_QuestProgress.gameObject.activeSelf },
 					{ "OpenMapWnd", () => Shown<MapWnd>(status) },
 					{ "OpenMonsterLibraryWnd", () => Shown<MonsterLibrary>(status) },
-					{ "OpenSubsetWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenSubsetWnd", () => status.m_SubsetWnd.gameObject.activeSelf },
 					{ "OpenActionWnd", () => status.m_ActionWnd.activeSelf },
 					{ "OpenEmotWnd", () => status.m_EmotWnd.activeSelf },
 					{ "OpenChatWnd", () => status.m_ChatWnd.gameObject.activeSelf },

@@ -535,13 +535,12 @@ public class MainStatus : MonoBehaviour {
         Effect.Function.Script_Functions.objPlaySoundEffect(m_MenuScroll.gameObject, "hit017", 1);
     }
     /// <summary>
-    /// Closes the windows and then shows the skill window, not the subset window, and sets no
-    /// backdrop.
+    /// Closes the windows and then shows the subset window, and sets no backdrop.
     /// </summary>
     void OpenSubsetWnd()
     {
         if (OpenWnd(m_bDoubleClickClose, m_bReOpen, m_SubsetWnd.gameObject)) {
-            m_SkillWnd.ObjShow(true);
+            m_SubsetWnd.ObjShow(true);
         }
         Effect.Function.Script_Functions.objPlaySoundEffect(m_MenuScroll.gameObject, "hit017", 1);
     }

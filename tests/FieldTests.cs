@@ -95,7 +95,8 @@ namespace Tests
 
 		/// <summary>
 		/// A Mage learns Fire Bolt, puts it on the first quick key, taps a slime and the key: the
-		/// cast is answered with its damage, its MP and OCP cost and its cooldown, which greys the key.
+		/// cast is answered with its damage, its MP and OCP cost and its cooldown, which greys the key;
+		/// the fight logs no fault.
 		/// </summary>
 		[Fact]
 		public void ADamageSkillOnItsQuickKeyHitsTheTappedMonster()
@@ -104,6 +105,7 @@ namespace Tests
 			{
 				FieldTask field = Enter("Sera", out MainStatus status);
 				Character sera = FieldLogin.Server.m_Characters[GData.Self.Id];
+				System.IO.StringWriter errors = FieldLogin.KeepErrors();
 
 				// the skill window: Fire Bolt (the Mage's third group) takes the job point
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
@@ -130,6 +132,7 @@ namespace Tests
 				Assert.True(GData.GetCooldownTime(4) > 0);
 				PlayerLoop.RunFrames(2);
 				Assert.Equal("FY/Cooldown", bar.m_QuickButton[0].renderer.material.shader.name);
+				Assert.Equal("", errors.ToString());
 			}
 			finally
 			{

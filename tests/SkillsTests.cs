@@ -95,15 +95,18 @@ namespace Tests
 		}
 	
 		/// <summary>
-		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: the buff
-		/// window shows its buff, and a press on the buff opens its tooltip with the time left.
+		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: it costs its
+		/// MP and greys the key for its cooldown; the buff window shows its buff, and a press on the
+		/// buff opens its tooltip with the time left, which counts down; at its end the icon goes,
+		/// and the buff with the server's end, with no fault logged.
 		/// </summary>
 		[Fact]
-		public void ABuffSkillCastShowsItsBuffAndTooltip()
+		public void ABuffSkillCastShowsItsBuffAndTooltipUntilItEnds()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Buffy");
+				System.IO.StringWriter errors = FieldLogin.KeepErrors();
 				FieldLogin.RunUntil(() => GData.Self.IsLoadEnd());
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
@@ -118,7 +121,15 @@ namespace Tests
 				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.True(buffs.m_Tooltip.gameObject.activeInHierarchy);
 				Assert.StartsWith("Blessing\n", buffs.m_Tooltip.m_Text.Text);
-				Assert.Contains(" s left", buffs.m_Tooltip.m_Text.Text);
+				Assert.Contains("30 s left", buffs.m_Tooltip.m_Text.Text);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 5);
+				FieldLogin.RunUntil(() => status.m_QuickWnd1.m_QuickButton[0].renderer.material.shader.name == "FY/Cooldown");
+				PlayerLoop.RunFrames(60);
+				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
+				Assert.Contains("28 s left", buffs.m_Tooltip.m_Text.Text);
+				FieldLogin.RunUntil(() => buffs.m_List.Count == 0, 30000);
+				FieldLogin.RunUntil(() => GData.Self.m_BuffDict.Count == 0 && !buffs.gameObject.activeSelf, 35000);
+				Assert.Equal("", errors.ToString());
 			}
 			finally
 			{

@@ -176,7 +176,7 @@ namespace GameServerStandIn
 						Monster monster = m_Server.m_Monsters.Find(m => m.uID == req.target);
 						if (monster == null) return false;
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
-						if (monster.uZone == m_Character.uZone && monster.nHP > 0 && PayCast(magic))
+						if (monster.uZone == m_Character.uZone && monster.nHP > 0 && magic != null && HitValue(magic) < 0 && PayCast(magic))
 							Strike(monster, magic, -HitValue(magic));
 					}
 					return true;
@@ -186,7 +186,7 @@ namespace GameServerStandIn
 						// circle there.
 						RequestCastPos req = Read<RequestCastPos>(body);
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
-						if (!PayCast(magic)) return true;
+						if (magic == null || HitValue(magic) >= 0 || !PayCast(magic)) return true;
 						if (magic.uChargeTime != 0)
 							SendZone(new PushChargePos() { id = m_Character.uID, time = (ushort)magic.uChargeTime, magic = magic.id, pos = req.pos });
 						SendZone(new PushCastPos() { id = m_Character.uID, time = 1000, magic = magic.id, pos = req.pos });
@@ -211,12 +211,12 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A damage magic the living character knows is cast: its MP and OCP are paid (PushUpdateMP,
+		/// A magic the living character knows is cast: its MP and OCP are paid (PushUpdateMP,
 		/// PushUpdateOCP) and its cooldown starts (PushCooldown); false when it can't be.
 		/// </summary>
 		private bool PayCast(_MAGICDATA_ magic)
 		{
-			if (magic == null || m_Character.nHP <= 0 || HitValue(magic) >= 0 || m_Character.MagicLevel(magic.uGroup) < magic.cLevel
+			if (magic == null || m_Character.nHP <= 0 || m_Character.MagicLevel(magic.uGroup) < magic.cLevel
 				|| m_Character.nMP < magic.nCostMP || m_Character.nOCP < magic.nCostOCP)
 				return false;
 			m_Character.nMP -= magic.nCostMP;

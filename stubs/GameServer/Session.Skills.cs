@@ -2,8 +2,9 @@
 // 1, with two points to learn with), the levels of its magic groups, its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
-// and both live: the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
-// magic table's rule and param1 take or give, and a buff magic's PushBuff for its attach time.
+// and both live, and paid as a cast on a monster (Session.Combat.cs: MP, OCP, cooldown): the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
+// magic table's rule and param1 take or give, and a buff magic's PushBuff for its attach time, then
+// its end (time 0).
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -22,6 +23,8 @@ namespace GameServerStandIn
 		/// <summary>Level of each learned magic group.</summary>
 		public SortedDictionary<uint, byte> m_MagicLevels = new SortedDictionary<uint, byte>();
 		public DB_QUICK_KEY_DATA m_QuickKey = new DB_QUICK_KEY_DATA();
+		/// <summary>The timer of each buff on the character that sends its end, by the buff's high power.</summary>
+		public Dictionary<uint, System.Threading.Timer> m_BuffEnds = new Dictionary<uint, System.Threading.Timer>();
 		/// <summary>The jobs held, by job id; made with the character's own job and the table's first at the first look.</summary>
 		private SortedDictionary<byte, DB_JOB_DATA> m_Jobs;
 
@@ -110,7 +113,7 @@ namespace GameServerStandIn
 						RequestCastTarget req = Read<RequestCastTarget>(body);
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
 						Session target = req.target == m_Character.uID ? this : ZoneSessions().Find(other => other.m_Character.uID == req.target);
-						if (magic == null || target == null || m_Character.MagicLevel(magic.uGroup) < magic.cLevel || m_Character.nHP <= 0 || target.m_Character.nHP <= 0)
+						if (magic == null || target == null || target.m_Character.nHP <= 0 || !PayCast(magic))
 							break;
 						int nHitValue = HitValue(magic);
 						Character defender = target.m_Character;
@@ -134,10 +137,36 @@ namespace GameServerStandIn
 							other.Send(hit);
 							if (buff != null) other.Send(buff);
 						}
+						if (buff != null) EndBuff(defender, magic);
 					}
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// Once the buff's attach time has passed, its end (time 0) goes to the zone the character is
+		/// in then; a buff cast anew before starts its time again.
+		/// </summary>
+		private void EndBuff(Character defender, _MAGICDATA_ magic)
+		{
+			System.Threading.Timer old;
+			if (defender.m_BuffEnds.TryGetValue(magic.uHighPower, out old)) old.Dispose();
+			GameServer server = m_Server;
+			System.Threading.Timer timer = null;
+			timer = new System.Threading.Timer(state =>
+			{
+				lock (server.m_Lock)
+				{
+					if (!defender.m_BuffEnds.TryGetValue(magic.uHighPower, out old) || old != timer) return;
+					defender.m_BuffEnds.Remove(magic.uHighPower);
+					foreach (Session other in server.m_MapSessions)
+						if (other.m_Character.uZone == defender.uZone && other.m_Character.cChannel == defender.cChannel)
+							other.Send(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
+				}
+				timer.Dispose();
+			}, null, magic.qAttachTime, System.Threading.Timeout.Infinite);
+			defender.m_BuffEnds[magic.uHighPower] = timer;
 		}
 
 		// The cast rules whose param1 is HP healed, and those whose param1 is damage.

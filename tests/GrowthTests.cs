@@ -93,9 +93,12 @@ namespace Tests
 			}
 		}
 	
-		/// <summary>The help window lists the help options; a tap on the first plays its film.</summary>
+		/// <summary>
+		/// The help window lists the help options; a tap on each plays its film, whose pages (its
+		/// event's photos) come in one by one, a tap on the screen going on, until the film ends.
+		/// </summary>
 		[Fact]
-		public void AHelpOptionIsReadByATap()
+		public void EachHelpOptionPlaysItsPages()
 		{
 			try
 			{
@@ -104,10 +107,22 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				HelpWnd help = status.GetComponentInChildren<HelpWnd>();
 				Assert.Equal(3, help.m_HelpMenu.Count);
-				HelpOption first = help.m_HelpMenu.GetItem(0).gameObject.GetComponent<HelpOption>();
-				Assert.Equal("Moving and talking", first.m_Selection.Text);
-				FieldLogin.Touch(first.m_Selection);
-				FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(FilmWnd)).Length == 1);
+				Assert.Equal("Moving and talking", help.m_HelpMenu.GetItem(0).gameObject.GetComponent<HelpOption>().m_Selection.Text);
+				uint[][] pages = { new uint[] { 4, 5 }, new uint[] { 11, 12 }, new uint[] { 13, 14 } };
+				for (int i = 0; i < 3; i++)
+				{
+					FieldLogin.Touch(help.m_HelpMenu.GetItem(i).gameObject.GetComponent<HelpOption>().m_Selection);
+					FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(FilmWnd)).Length == 1);
+					FilmWnd film = (FilmWnd)Object.FindObjectsOfType(typeof(FilmWnd))[0];
+					foreach (uint photo in pages[i])
+					{
+						// the page slid in to the middle (it stops there the frame after), the screen is tapped
+						FieldLogin.RunUntil(() => System.Array.Exists(film.GetComponentsInChildren<EZUIButton>(), b => b.m_nIcon == photo && b.transform.position.x <= 0));
+						PlayerLoop.RunFrame();
+						FieldLogin.Touch(film.m_BlockWnd);
+					}
+					FieldLogin.RunUntil(() => film == null);
+				}
 			}
 			finally
 			{

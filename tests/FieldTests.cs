@@ -52,7 +52,8 @@ namespace Tests
 		/// <summary>
 		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
-		/// dead, gives its exp, counts in the monster library and drops its drop.xml item into the bag.
+		/// dead, gives its exp, counts in the monster library (whose window lists it with its kill) and
+		/// drops its drop.xml item into the bag.
 		/// </summary>
 		[Fact]
 		public void TapsOnAMonsterFightItUntilItDiesAndDrops()
@@ -86,6 +87,15 @@ namespace Tests
 				// the body goes and the generator pops another
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
 				Monster(field, SLIME);
+
+				// the monster library lists the slime's group with its kill
+				FieldLogin.OpenFromMenu(status, "OpenMonsterLibraryWnd");
+				UIScrollList library = status.GetComponentInChildren<MonsterLibrary>().m_List;
+				Assert.Equal(3, library.Count);
+				Transform row = library.GetItem(0).gameObject.transform;
+				Assert.Equal("Slime", row.Find("Name").GetComponent<SpriteText>().Text);
+				Assert.Equal("1", row.Find("Kills").GetComponent<SpriteText>().Text);
+				Assert.Equal("0", library.GetItem(1).gameObject.transform.Find("Kills").GetComponent<SpriteText>().Text);
 			}
 			finally
 			{

@@ -2,7 +2,8 @@
 // 1, each with the point that the game gives a new job, DB_JOB_DATA.GetInitialJobData), the levels of its magic groups, its quick keys and its HP. A
 // learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
-// and both live, and paid as a cast on a monster (Session.Combat.cs: MP, OCP, cooldown): the caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
+// and both live, and paid as a cast on a monster is (Session.Combat.cs: MP, OCP, cooldown): the
+// caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
 // magic table's rule and param1 take or give, and a buff magic's PushBuff for its attach time, then
 // its end (time 0).
 using System;
@@ -155,7 +156,8 @@ namespace GameServerStandIn
 			{
 				lock (server.m_Lock)
 				{
-					if (!defender.m_BuffEnds.TryGetValue(magic.uHighPower, out old) || old != timer) return;
+					System.Threading.Timer due;
+					if (!defender.m_BuffEnds.TryGetValue(magic.uHighPower, out due) || due != timer) return;
 					defender.m_BuffEnds.Remove(magic.uHighPower);
 					foreach (Session other in server.m_MapSessions)
 						if (other.m_Character.uZone == defender.uZone && other.m_Character.cChannel == defender.cChannel)

@@ -32,8 +32,9 @@ namespace Tests
 
 		/// <summary>
 		/// The Wolf Whistle and three pet foods bought at the merchant: the whistle, used from the bag,
-		/// summons the Little Wolf: its model comes into the field and the group window's pet row opens
-		/// the pet window. There the player feeds it (one pet food less, fuller), sets each AI and holds it back.
+		/// summons the Little Wolf: its model comes into the field and the group window's pet row (which
+		/// the relation bar folds away and back) opens the pet window. There the player feeds it (one pet
+		/// food less, fuller), sets each AI and holds it back.
 		/// </summary>
 		[Fact]
 		public void BoughtWhistleSummonsFeedsSetsAIAndHoldsThePet()
@@ -49,6 +50,11 @@ namespace Tests
 				FieldLogin.RunUntil(() => Field.NPCObjectList.FindById(uPet) is NPCCharacter);
 				Assert.Equal("Little Wolf", ((NPCCharacter)Field.NPCObjectList.FindById(uPet)).DisplayName);
 
+				// the relation bar folds the pet row away and back
+				FieldLogin.Touch(status.m_GroupWnd.m_BtnShowRelation);
+				Assert.False(status.m_GroupWnd.m_PetWnd.gameObject.activeSelf);
+				FieldLogin.Touch(status.m_GroupWnd.m_BtnShowRelation);
+				Assert.True(status.m_GroupWnd.m_PetWnd.gameObject.activeSelf);
 				FieldLogin.Touch(status.m_GroupWnd.m_PetWnd.m_PartnerBtn);
 				PetWnd pet = status.m_PetWnd;
 				Assert.True(pet.gameObject.activeInHierarchy);

@@ -119,6 +119,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Eve");
+				StringWriter errors = FieldLogin.KeepErrors();
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				PartyTests.TapAvatar(bo);
 				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
@@ -155,6 +156,7 @@ namespace Tests
 
 				FieldLogin.Touch(action.Find("BtnExit").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PushCharacterDepop);
+				Assert.Equal("", errors.ToString());
 			}
 			finally
 			{

@@ -95,10 +95,12 @@ public class QuickWndGM : MonoBehaviour
 	
     /// <summary>
     /// Removes the highlight from the bar that owns the last pressed key, using the same 0-4, 5-9
-    /// and 10+ ranges.
+    /// and 10+ ranges. The field calls it on its touches whether or not this window was ever shown,
+    /// and MainStatus.Awake hides the window before its Start runs, so the status is looked up here.
     /// </summary>
     public void DestoryBtnWnd()
     {
+        m_MainStatus = transform.parent.GetComponent<MainStatus>();
         if (m_nQuickBtn <= 4)
         {
             if (m_MainStatus.m_QuickWnd1.m_BtnWnd.Count > 0)

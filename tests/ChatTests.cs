@@ -44,6 +44,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
 				ChatControllerScript chat = status.m_ChatWnd;
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				chat.m_inputStr.SetInputText("hello badword");
@@ -120,6 +121,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
 				ChatControllerScript chat = status.m_ChatWnd;
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				chat.m_boardcastStr.SetInputText("hear ye");

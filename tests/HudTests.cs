@@ -57,6 +57,7 @@ namespace Tests
 					{ "OpenItemWnd", status.m_ItemWnd }, { "OpenSkillWnd", status.m_SkillWnd }, { "OpenQuestWnd", status.m_QuestWnd },
 					{ "OpenFriendGroupWnd", status.m_FriendGroupWnd }, { "OpenSystemWnd", status.m_SystemWnd },
 				};
+				Assert.False(status.m_ChatWnd.gameObject.activeInHierarchy);
 				foreach (KeyValuePair<string, Func<bool>> entry in opened)
 				{
 					FieldLogin.OpenFromMenu(status, entry.Key);

@@ -152,10 +152,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				PartyTests.TapAvatar(bo);
-				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
-				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
-				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				PartyTests.InviteToParty(status, bo, 1);
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				InstantMsgWnd line = status.m_InstantMsgWnd;

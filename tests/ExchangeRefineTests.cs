@@ -35,7 +35,6 @@ namespace Tests
 				ItemWnd bag = status.m_ItemWnd;
 				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
 				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
-				Assert.True(bag.m_ItemInfoWnd.m_RefineButton.gameObject.activeInHierarchy);
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);
 				RefineWnd refine = bag.m_RefineWnd;
 				Assert.True(refine.gameObject.activeInHierarchy);

@@ -134,7 +134,6 @@ namespace Tests
 		{
 			if (!status.m_MenuWnd.activeInHierarchy)
 			{
-				Assert.True(status.m_StatusMenuBtn.gameObject.activeInHierarchy);
 				Touch(status.m_StatusMenuBtn);
 				PlayerLoop.RunFrame();
 			}

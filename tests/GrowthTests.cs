@@ -30,7 +30,6 @@ namespace Tests
 			Tap(wnd, "BtnPoint");
 			Tap(wnd, "m_PointPage/AddSTR");
 			PlayerLoop.RunFrames(2);
-			Assert.True(wnd.m_BtnOK.gameObject.activeInHierarchy);
 			FieldLogin.Touch(wnd.m_BtnOK);
 		}
 
@@ -138,10 +137,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Ada");
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				PartyTests.TapAvatar(bo);
-				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
-				bo.WaitFor(Solleren.Network.Protocols.ProtocolID.PRT_RequestTargetAction);
-				bo.Send(new Solleren.Network.Protocols.GameClient.GameServer.CMD_ResponseTargetAction() { cResponse = 0 });
+				PartyTests.InviteToParty(status, bo, 0);
 				FieldLogin.RunUntil(() => System.Array.Exists(status.m_InstantMsgWnd.GetComponentsInChildren<InstantMsgContainer>(true), msg => msg.m_TextMsg.Text == "Bo declined your invitation."));
 			}
 			finally

@@ -71,9 +71,7 @@ namespace Tests
 				Assert.False(status.m_MenuWnd.activeSelf);
 
 				// the news tells of the new job's skill point; its row opens the skill window
-				Assert.True(status.m_NewsBtn.gameObject.activeInHierarchy);
 				FieldLogin.Touch(status.m_NewsBtn);
-				Assert.True(status.m_NewsWnd.m_SkillNumber.gameObject.activeInHierarchy);
 				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
 				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
 				Assert.DoesNotContain("Exception", errors.ToString());

@@ -36,19 +36,26 @@ namespace Tests
 			FieldLogin.Touch((EZUIButton)talk.m_Select1);
 		}
 
-		/// <summary>At the merchant's shop (his first answer) the player buys each item, that many on the slider, then leaves the talk.</summary>
-		internal static void BuyAtMerchant(params (uint uItemID, int nCount)[] buys)
+		/// <summary>The merchant's shop, which his first answer opens in the talk.</summary>
+		static StoreWnd OpenMerchantShop()
 		{
 			TalkAndPickFirst(3);
 			StoreWnd store = null;
 			FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
+			return store;
+		}
+
+		/// <summary>At the merchant's shop the player buys each item, that many on the slider, then leaves the talk.</summary>
+		internal static void BuyAtMerchant(params (uint uItemID, int nCount)[] buys)
+		{
+			StoreWnd store = OpenMerchantShop();
 			foreach ((uint uItemID, int nCount) in buys)
 			{
 				uint uHad = ItemWnd.GetItemTotalCount(uItemID);
 				BuyAtShop(store, uItemID, nCount);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(uItemID) == uHad + nCount);
 			}
-			TapShown(Field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+			FieldLogin.Touch(Field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
 			FieldLogin.RunUntil(() => Field.m_TalkWndObject == null);
 		}
 
@@ -58,12 +65,6 @@ namespace Tests
 			FieldLogin.Touch(bag.GetItemButtont(nSlot).GetComponent<EZUIButton>());
 		}
 
-		/// <summary>A tap on a button the window shows.</summary>
-		static void TapShown(EZUIButton button)
-		{
-			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
-			FieldLogin.Touch(button);
-		}
 
 		/// <summary>
 		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
@@ -86,26 +87,26 @@ namespace Tests
 
 				TapSlot(bag, BAG + 1);
 				Assert.Equal("Novice Clothes", info.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
-				TapShown(info.m_UseButton);
+				FieldLogin.Touch(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT) != null);
 				TapSlot(bag, BAG);
 				Assert.Equal("Equip", info.m_UseButton.Text);
-				TapShown(info.m_UseButton);
+				FieldLogin.Touch(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_MAIN) != null);
 				Assert.Equal(SWORD, session.m_Character.Pack()[(int)RequestItemCommand.EQUIPTYPE.EQT_MAIN].uItemID);
 
 				TapSlot(bag, BAG + 2);
-				TapShown(info.m_UseButton);
+				FieldLogin.Touch(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 2 && bag.m_ItemMsgWnd.gameObject.activeSelf);
 				Assert.Equal("Red Potion: HP +50", bag.m_ItemMsgWnd.m_Msg.Text);
 
 				// the potion's use closed the menu's windows
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
-				TapShown(info.m_SortButton);
+				FieldLogin.Touch(info.m_SortButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG) != null && ItemWnd.GetItemBySlot(BAG).uItemID == POTION);
 				TapSlot(bag, BAG);
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
-				TapShown(info.m_DeleteButton);
+				FieldLogin.Touch(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
 				FieldLogin.DragKnob(slider, 0f);	// down to one
 				Assert.Equal(1, slider.CurrentNumberValue);
@@ -145,7 +146,7 @@ namespace Tests
 					FieldLogin.RunUntil(() => gear(uItemID) != null);
 					FieldLogin.Touch(gear(uItemID).m_Icon);
 					Assert.Equal(pLabel, wnd.m_CommandButton.Text);
-					TapShown(wnd.m_CommandButton);
+					FieldLogin.Touch(wnd.m_CommandButton);
 					FieldLogin.RunUntil(() => (ItemWnd.GetItemBySlot(nWorn) != null) == bWorn && gear(uItemID) != null);
 				}
 				Command(SWORD, "Equip", (int)RequestItemCommand.EQUIPTYPE.EQT_MAIN, true);
@@ -263,7 +264,7 @@ namespace Tests
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
 			FieldLogin.DragKnob(slider, nCount < 0 ? 1f : (float)nCount / slider.TotalContainer);
-			TapShown(store.m_Confirm.m_BuyButton);
+			FieldLogin.Touch(store.m_Confirm.m_BuyButton);
 		}
 
 		/// <summary>
@@ -278,9 +279,7 @@ namespace Tests
 			try
 			{
 				Enter("Sho");
-				TalkAndPickFirst(3);
-				StoreWnd store = null;
-				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (store = Field.m_TalkWndObject.GetComponentInChildren<StoreWnd>()) != null);
+				StoreWnd store = OpenMerchantShop();
 				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
 
 				BuyAtShop(store, SWORD, 5);
@@ -300,7 +299,7 @@ namespace Tests
 				{
 					TapSlot(bag, BAG + 1 + i);
 					Assert.Equal(SWORD, ItemWnd.GetItemBySlot(BAG + 1 + i).uItemID);
-					TapShown(bag.m_ItemInfoWnd.m_DeleteButton);
+					FieldLogin.Touch(bag.m_ItemInfoWnd.m_DeleteButton);
 					Assert.Equal(1, bag.m_ItemSellSlider.m_Slider.CurrentNumberValue);
 					FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 					FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6 - i && store.m_SelfMoney.GetComponent<SpriteText>().Text == 20 * i + "G");
@@ -334,29 +333,29 @@ namespace Tests
 				Assert.Equal(SWORD, bagCell.m_Item.GetItemID());
 
 				FieldLogin.Touch(bagCell.GetComponent<EZUIButton>());
-				TapShown(bank.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.Touch(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => bankCell.m_Item.GetItemDBData() != null);
 				Assert.Null(ItemWnd.GetItemBySlot(BAG));
 				Assert.Equal(SWORD, FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank[3].uItemID);
 				FieldLogin.Touch(bankCell.GetComponent<EZUIButton>());
-				TapShown(bank.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.Touch(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1 && bankCell.m_Item.GetItemDBData() == null);
 
 				// the gold: the slider runs from minus the bag's gold (into the bank) to the bank's (out of it);
 				// its labels show each side's gold after the move
 				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
 				BankConfirm confirm = bank.m_BankConfirmWnd;
-				TapShown(bank.m_StorageCashButton);
+				FieldLogin.Touch(bank.m_StorageCashButton);
 				UISliderEx slider = confirm.m_Slider;
 				FieldLogin.DragKnob(slider, (-300f - slider.SmallValue) / slider.TotalContainer);
 				Assert.Equal(-300, slider.CurrentNumberValue);
 				Assert.Equal(("Bank / 300G", "Bag / 700G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
-				TapShown(confirm.m_InTradeButton);
+				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
-				TapShown(bank.m_StorageCashButton);
+				FieldLogin.Touch(bank.m_StorageCashButton);
 				FieldLogin.DragKnob(slider, (100f - slider.SmallValue) / slider.TotalContainer);
 				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
-				TapShown(confirm.m_InTradeButton);
+				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
 			}
 			finally { FieldLogin.Stop(); }

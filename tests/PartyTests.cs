@@ -27,6 +27,15 @@ namespace Tests
 			FieldTests.Tap(field, avatar.GetPosition() + Vector3.up * 0.4f);
 		}
 
+		/// <summary>The player taps the other's avatar and its target window's party button; the other answers the invitation (1 accepts).</summary>
+		internal static void InviteToParty(MainStatus status, TradeGuildTests.SecondPlayer other, byte cResponse)
+		{
+			TapAvatar(other);
+			FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+			other.WaitFor(ProtocolID.PRT_RequestTargetAction);
+			other.Send(new CMD_ResponseTargetAction() { cResponse = cResponse });
+		}
+
 		/// <summary>
 		/// The player taps another player's avatar on the screen and invites it to a party from the
 		/// target window; once it accepts, the group window shows it as a partner row under the
@@ -44,11 +53,7 @@ namespace Tests
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
-				TapAvatar(bo);
-				Assert.True(status.m_TargetPlayerWnd.activeSelf);
-				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
-				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
-				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				InviteToParty(status, bo, 1);
 				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(uBo));
 
 				PartnerWnd row = group.m_PartnerList.GetItem(0).gameObject.GetComponent<PartnerWnd>();

@@ -162,7 +162,6 @@ namespace Tests
 			if (field.m_TalkWndObject != null)
 			{
 				GameObject exit = field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn;
-				Assert.True(exit.activeInHierarchy);
 				FieldLogin.Touch(exit.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 			}

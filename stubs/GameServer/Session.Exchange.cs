@@ -15,23 +15,20 @@ namespace GameServerStandIn
 
 		private ushort m_wExchangeGroupID;
 
-		/// <summary>Opens the exchange from the talk's answer; takes the needed items and gives the new one.</summary>
+		/// <summary>The exchange shop of that group opens in the talk (an answer of the talk leads to its event, TalkOption).</summary>
+		private void OpenExchange(ushort wGroupID)
+		{
+			m_wExchangeGroupID = wGroupID;
+			Send(new ResponseExchangeOpen() { wExchangeGroupID = m_wExchangeGroupID, uSenderID = m_Character.uID });
+		}
+
+		/// <summary>Leaving the talk closes its exchange shop; an exchange takes the needed items and gives the new one.</summary>
 		private bool HandleExchange(ProtocolID id, byte[] body)
 		{
 			if (id == ProtocolID.TalkEvent)
 			{
-				byte cType = Read<TalkEvent>(body).type;
-				if (cType == (byte)TalkEvent.Type.Exit) m_wExchangeGroupID = 0;
-				if (cType < (byte)TalkEvent.Type.Option1 || cType > (byte)TalkEvent.Type.Option5) return false;
-				_EVENTDATA_ talk = m_cTalkTag == 0 ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData(m_uTalkEvent);
-				int nOption = cType - (byte)TalkEvent.Type.Option1;
-				_EVENTDATA_ next = talk == null || nOption >= talk.nJump.Length ? null : _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)talk.nJump[nOption]);
-				if (next == null || next.nAction != ACTION_EXCHANGE) return false;
-				m_wExchangeGroupID = (ushort)next.nParam[0];
-				m_uTalkEvent = next.id;
-				Send(new PushTalk() { id = m_Character.uID, nMsgID = (int)next.id });
-				Send(new ResponseExchangeOpen() { wExchangeGroupID = m_wExchangeGroupID, uSenderID = m_Character.uID });
-				return true;
+				if (Read<TalkEvent>(body).type == (byte)TalkEvent.Type.Exit) m_wExchangeGroupID = 0;
+				return false;
 			}
 			if (id != ProtocolID.RequestExchange) return false;
 			List<PushItem> pushes = new List<PushItem>();

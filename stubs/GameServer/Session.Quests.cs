@@ -1,7 +1,7 @@
 // Stand-in for the game's map server, its NPC talk and quest part: the NPCs of the zone (object.xml
 // rows of type TALKABLE) are sent as talkables when the field is up; a talk to one opens its npctalk
-// event (the object's action); an answer leads to the event its jump names, and one that is a shop or
-// bank event opens that window; past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
+// event (the object's action); an answer leads to the event its jump names, and one that is a shop,
+// bank or exchange event opens that window; past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
 // allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, a kill of a monster of the
 // group a KILL_NPC goal names counts in the record's goal counter up to the goal's number, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
@@ -125,7 +125,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// The answer picked in the talk's event leads to the event its jump names, whose speech (and
-		/// answers) the talk shows; one whose action is the shop or the bank opens that window in the talk.
+		/// answers) the talk shows; one whose action is the shop, the bank or the exchange shop opens that
+		/// window in the talk.
 		/// </summary>
 		private bool TalkOption(int nOption)
 		{
@@ -138,6 +139,7 @@ namespace GameServerStandIn
 			BeginnerEffect(next.id);
 			if (next.nAction == ACTION_SHOP) OpenShop((ushort)next.nParam[0]);
 			else if (next.nAction == ACTION_BANK) OpenBank();
+			else if (next.nAction == ACTION_EXCHANGE) OpenExchange((ushort)next.nParam[0]);
 			return true;
 		}
 

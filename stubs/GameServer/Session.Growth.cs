@@ -42,12 +42,7 @@ namespace GameServerStandIn
 						for (int i = 0; i < add.Length; i++) m_Character.m_cBasic[i] += add[i];
 						byte[] b = m_Character.m_cBasic;
 						Send(new UpdateBasicPoints() { basic_point = m_Character.uBasicPoint, basic_point0 = b[0], basic_point1 = b[1], basic_point2 = b[2], basic_point3 = b[3], basic_point4 = b[4], basic_point5 = b[5] });
-						ResponseCurrentGameStatus stats = WithStats(new ResponseCurrentGameStatus(), m_Character);
-						Send(new PushSelfEx()
-						{
-							adjust_flag = PushSelfEx.STR | PushSelfEx.VIT | PushSelfEx.INT | PushSelfEx.FAI | PushSelfEx.DEX | PushSelfEx.AGI,
-							total_str = stats.total_str, total_vit = stats.total_vit, total_int = stats.total_int, total_fai = stats.total_fai, total_dex = stats.total_dex, total_agi = stats.total_agi
-						});
+						PushStats();
 					}
 					return true;
 				case ProtocolID.RequestChangeJob:

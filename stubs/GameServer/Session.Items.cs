@@ -364,6 +364,12 @@ namespace GameServerStandIn
 			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
 			Send(push);
 			foreach (Session other in ZoneSessions()) other.Send(push);
+			PushStats();
+		}
+
+		/// <summary>The character's stats (its points and worn items' attributes) to the character.</summary>
+		private void PushStats()
+		{
 			ResponseCurrentGameStatus stats = WithStats(new ResponseCurrentGameStatus(), m_Character);
 			Send(new PushSelfEx()
 			{

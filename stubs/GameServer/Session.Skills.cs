@@ -137,7 +137,7 @@ namespace GameServerStandIn
 							other.Send(hit);
 							if (buff != null) other.Send(buff);
 						}
-						if (buff != null) EndBuff(defender, magic);
+						if (buff != null) target.EndBuff(magic);
 					}
 					return true;
 			}
@@ -145,25 +145,23 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Once the buff's attach time has passed, its end (time 0) goes to the zone the character is
+		/// Once the buff's attach time has passed, its end (time 0) goes to the zone this character is
 		/// in then; a buff cast anew before starts its time again.
 		/// </summary>
-		private void EndBuff(Character defender, _MAGICDATA_ magic)
+		private void EndBuff(_MAGICDATA_ magic)
 		{
+			Character defender = m_Character;
 			System.Threading.Timer old;
 			if (defender.m_BuffEnds.TryGetValue(magic.uHighPower, out old)) old.Dispose();
-			GameServer server = m_Server;
 			System.Threading.Timer timer = null;
 			timer = new System.Threading.Timer(state =>
 			{
-				lock (server.m_Lock)
+				lock (m_Server.m_Lock)
 				{
 					System.Threading.Timer due;
 					if (!defender.m_BuffEnds.TryGetValue(magic.uHighPower, out due) || due != timer) return;
 					defender.m_BuffEnds.Remove(magic.uHighPower);
-					foreach (Session other in server.m_MapSessions)
-						if (other.m_Character.uZone == defender.uZone && other.m_Character.cChannel == defender.cChannel)
-							other.Send(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
+					SendZone(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
 				}
 				timer.Dispose();
 			}, null, magic.qAttachTime, System.Threading.Timeout.Infinite);

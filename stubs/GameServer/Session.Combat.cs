@@ -298,7 +298,7 @@ namespace GameServerStandIn
 					if (!uint.TryParse(row.GetAttribute("count"), out uCount)) uCount = 1;
 					if (!int.TryParse(row.GetAttribute("rate"), out nRate)) nRate = 100;
 					if (uItem != 0 && new System.Random().Next(100) < nRate)
-						Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, uItem, uCount, pushes);
+						GiveToBag(uItem, uCount, pushes);
 				}
 			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 

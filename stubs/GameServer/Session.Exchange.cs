@@ -55,7 +55,7 @@ namespace GameServerStandIn
 				if (uHave < needNums[i]) return;
 			}
 			List<PushItem> given = new List<PushItem>();
-			if (!Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, data.uGetItem, data.uGetNum * req.wExchangeNum, given)) return;
+			if (!GiveToBag(data.uGetItem, data.uGetNum * req.wExchangeNum, given)) return;
 			for (int i = 0; i < needItems.Count; i++)
 			{
 				uint uLeft = needNums[i];

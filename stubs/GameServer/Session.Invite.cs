@@ -95,7 +95,7 @@ namespace GameServerStandIn
 							List<PushItem> pushes = new List<PushItem>();
 							for (int i = 0; i < data.uGiftItem.Length; i++)
 								if (data.uGiftItem[i] != 0 && data.uGiftNum[i] > 0)
-									Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, data.uGiftItem[i], data.uGiftNum[i], pushes);
+									GiveToBag(data.uGiftItem[i], data.uGiftNum[i], pushes);
 							account.m_InviteGifts.Add(uNumIndex);
 							Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 							cResponse = 1;

@@ -205,6 +205,12 @@ namespace GameServerStandIn
 			pushes.Add(Delete(item));
 		}
 
+		/// <summary>Puts uCount of the item into the character's bag (Give); false when it has no room.</summary>
+		private bool GiveToBag(uint uItemID, uint uCount, List<PushItem> pushes)
+		{
+			return Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, uItemID, uCount, pushes);
+		}
+
 		/// <summary>
 		/// Puts uCount of the item into a store: gold on its slot; any other item fills the stacks of
 		/// its kind from nFirst on up to its stack limit (GetItemCountMax), then new stacks in the free
@@ -403,7 +409,7 @@ namespace GameServerStandIn
 				nDrawn++;
 				for (int i = 0; i < _INVITEGIFTDATA_.GIFT_NUM; i++)
 					if (gift.uGiftItem[i] != 0)
-						Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, gift.uGiftItem[i], gift.uGiftNum[i], pushes);
+						GiveToBag(gift.uGiftItem[i], gift.uGiftNum[i], pushes);
 			}
 			Note(nDrawn == 0 ? "There is no event item to draw." : "Event items drawn: " + nDrawn);
 		}
@@ -423,7 +429,7 @@ namespace GameServerStandIn
 			XElement row = VItemRows("CODE").Find(r => (string)r.Attribute("id") == pCode);
 			if (row == null) { Note("Unknown code: " + pCode); return; }
 			if (m_Server.m_UsedVItemCodes.Contains(pCode)) { Note("The code has been used: " + pCode); return; }
-			if (!Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) { Note("The bag is full."); return; }
+			if (!GiveToBag((uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) { Note("The bag is full."); return; }
 			m_Server.m_UsedVItemCodes.Add(pCode);
 			Note("V item drawn: " + _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)row.Attribute("item")).pName);
 		}
@@ -436,7 +442,7 @@ namespace GameServerStandIn
 			foreach (XElement row in VItemRows("REWARD"))
 			{
 				uint uReward = (uint)row.Attribute("id");
-				if (account.m_Rewards.Contains(uReward) || !Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) continue;
+				if (account.m_Rewards.Contains(uReward) || !GiveToBag((uint)row.Attribute("item"), (uint)row.Attribute("num"), pushes)) continue;
 				account.m_Rewards.Add(uReward);
 				nDrawn++;
 			}
@@ -525,7 +531,7 @@ namespace GameServerStandIn
 					if (each.uItemID == shop.uCurrency && each.uItemCount >= uPrice) { purse = each; break; }
 				if (purse == null) continue;
 				List<PushItem> given = new List<PushItem>();
-				if (!Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, shop.uSellItem[entry.cShopItemIndex], entry.uNum, given)) continue;
+				if (!GiveToBag(shop.uSellItem[entry.cShopItemIndex], entry.uNum, given)) continue;
 				Take(pack, purse, (uint)uPrice, pushes);
 				pushes.AddRange(given);
 			}

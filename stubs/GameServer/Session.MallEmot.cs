@@ -52,7 +52,7 @@ namespace GameServerStandIn
 						long lCost = row == null || row.uPrices.Length == 0 ? 0 : (long)row.uPrices[0] * req.nBuyNum;
 						List<PushItem> pushes = new List<PushItem>();
 						if (row == null || req.nBuyNum <= 0 || lCost > m_Character.uMallPoint
-							|| !Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, row.uItemID, (uint)(row.wNum * req.nBuyNum), pushes))
+							|| !GiveToBag(row.uItemID, (uint)(row.wNum * req.nBuyNum), pushes))
 							m_nMallRefused++;
 						else
 						{

@@ -177,12 +177,11 @@ namespace GameServerStandIn
 				Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
 			}
 			List<PushItem> pushes = new List<PushItem>();
-			SortedDictionary<int, DB_ITEM_DATA> pack = m_Character.Pack();
 			if (data.uPrizeGold > 0)
-				Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, (uint)_ITEMDATA_.ITEM.GOLD, data.uPrizeGold, pushes);
+				GiveToBag((uint)_ITEMDATA_.ITEM.GOLD, data.uPrizeGold, pushes);
 			for (int i = 0; i < data.uPrizeItem.Length; i++)
 				if (data.uPrizeItem[i] > 0)
-					Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, data.uPrizeItem[i], Math.Max(1u, data.uPrizeItemNum[i]), pushes);
+					GiveToBag(data.uPrizeItem[i], Math.Max(1u, data.uPrizeItemNum[i]), pushes);
 			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 			Send(new PushQuest() { QuestData = quest });
 			// A finish action FINISH_ACT_FILM plays the film of the npctalk event its first

@@ -53,7 +53,7 @@ namespace GameServerStandIn
 						// step 7 finds the items in the bag
 						List<PushItem> pushes = new List<PushItem>();
 						foreach (uint uItemID in BEGINNER_ITEMS)
-							Give(m_Character.Pack(), DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE, Character.PACK_SLOTS, uItemID, 1, pushes);
+							GiveToBag(uItemID, 1, pushes);
 						if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 					}
 					return false;

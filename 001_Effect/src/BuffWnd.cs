@@ -108,7 +108,6 @@ public class BuffWnd : MonoBehaviour {
             // buff's place in the array.
             b.m_Btn = BuffButtonIndex;
             b.m_fTime = buff.total_time;
-            b.m_BuffWnd = this;
             // Data holds the buff's end time, which OnBuffButtonPress reads back as the tooltip
             // countdown target.
             i.Data = buff.time;

@@ -260,12 +260,8 @@ namespace Tests
 					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				}
 
-				_OBJECTDATA_ guard = _OBJECTDATA_.GetData(1, 2);
-				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)guard.nAction).nJump[0]);
-				Tap(field, new Vector3(guard.pos.x, 0, guard.pos.y));
-				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
-				PlayerLoop.RunFrame();
-				TalkWnd guardTalk = field.m_TalkWndObject.GetComponent<TalkWnd>();
+				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_OBJECTDATA_.GetData(1, 2).nAction).nJump[0]);
+				TalkWnd guardTalk = QuestsSettingsTests.TalkTo(field, 2);
 				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<EZUIButton>());
 				Assert.Equal("Thanks", ((EZUIButton)guardTalk.m_Select1).Text);
 				FieldLogin.Touch((EZUIButton)guardTalk.m_Select1);

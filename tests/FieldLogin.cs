@@ -117,6 +117,8 @@ namespace Tests
 				Assert.True(walks < 8, name + " is not reached on the screen");
 				Tap(centre + (shown() - centre) * (0.5f / outside(shown())));
 				RunUntil(() => GData.Self.IsAutoMove());
+				// the walk takes its time in real time, as on the device and by the servers' clock
+				PlayerLoop.Run(GData.Self.GetAutoMoveEndTime() - GData.gameMainTotalTime);
 				RunUntil(() => !GData.Self.IsAutoMove(), 30000);
 				PlayerLoop.RunFrames(10);
 			}

@@ -35,7 +35,8 @@ namespace Tests
 		/// A line typed into the chat window and sent goes to the server, filtered, and comes back
 		/// into the window's area list; a guild line, with no guild, reaches no one; a whisper chosen
 		/// on the channel shortcut reaches only the named player, and its answer shows in the
-		/// instant message window.
+		/// instant message window; a tap on a speaker's name whispers to it, and the mini chat panel
+		/// sends a line typed on the device's keyboard.
 		/// </summary>
 		[Fact]
 		public void ChatLinesGoToTheirChannels()
@@ -79,6 +80,104 @@ namespace Tests
 				Assert.Equal("Bo:yes?", instant.GetItem(1).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
 				Assert.Equal(1, area.Count);
 				Assert.Equal(0, chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Guild].Count);
+
+				// a tap on the name of a third player's line turns the channel to a whisper to it
+				TradeGuildTests.SecondPlayer cy = new TradeGuildTests.SecondPlayer("Cy");
+				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "hi" });
+				FieldLogin.RunUntil(() => area.Count == 2);
+				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<EZUIButton>());
+				FieldLogin.Touch(area.GetItem(1).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
+				Assert.Equal("Cy", chat.m_channelShortcut.spriteText.Text);
+
+				// the mini chat panel: a line typed on the device's keyboard goes to Cy by its whisper
+				// button, and by its send button (on the chat's channel, now the whisper)
+				ChatWnd mini = status.m_MiniChatWnd;
+				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<EZUIButton>());
+				foreach (string pButton in new[] { "BtnSendSecret", "BtnSend" })
+				{
+					int nLines = instant.Count;
+					mini.m_TextField.SetInputText("psst " + pButton);
+					TouchScreenKeyboard.Type("psst " + pButton);
+					FieldLogin.Touch(mini.transform.Find(pButton).GetComponent<EZUIButton>());
+					Assert.Equal("", mini.m_TextField.Text);
+					FieldLogin.RunUntil(() => instant.Count == nLines + 1);
+					Assert.Equal("To Cy:psst " + pButton, instant.GetItem(nLines).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
+				}
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The chat window's broadcast line, sent by its button, reaches the whole map: the other
+		/// player hears it, and it is in the player's own whole list and its sliding banner.
+		/// </summary>
+		[Fact]
+		public void BroadcastLineReachesTheMap()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Nia");
+				ChatControllerScript chat = status.m_ChatWnd;
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				chat.m_boardcastStr.SetInputText("hear ye");
+				FieldLogin.Touch(chat.m_sendBoardcast);
+				Assert.Equal("", chat.m_boardcastStr.Text);
+				ResponseChat heard = bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Boardcast, heard.type);
+				Assert.Equal("hear ye", heard.message);
+				UIScrollList whole = chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Boardcast];
+				FieldLogin.RunUntil(() => whole.Count == 1);
+				Assert.Equal("hear ye", whole.GetItem(0).gameObject.GetComponent<DialogBoxScript>().m_playerDialog.Text);
+				// the banner is the other box with the line
+				FieldLogin.RunUntil(() => Object.FindObjectsOfType(typeof(DialogBoxScript)).Cast<DialogBoxScript>().Count(box => box.m_playerDialog.Text == "hear ye") == 2);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// On the chat line, the channel button held and slid onto the group channel, then the line
+		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
+		/// the room button's second tap opens the menu and the chat window, back on the area channel.
+		/// </summary>
+		[Fact]
+		public void ChatLineSpeaksOnTheChannelPicked()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Nia");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				PartyTests.TapAvatar(bo);
+				FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+
+				InstantMsgWnd line = status.m_InstantMsgWnd;
+				FieldLogin.Drag(line.m_BtnChannel[1], line.m_BtnChannel[2].transform.position);
+				Assert.False(line.m_BtnChannel[2].gameObject.activeSelf);
+				TouchScreenKeyboard.Type("with me");
+				PlayerLoop.RunFrame();
+				UIScrollList group = status.m_ChatWnd.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Group];
+				FieldLogin.RunUntil(() => group.Count == 1);
+				Assert.Equal("with me", group.GetItem(0).gameObject.GetComponent<DialogBoxScript>().m_playerDialog.Text);
+				FieldLogin.Touch(line.m_BtnTalk);
+				TouchScreenKeyboard.Type("again");
+				ResponseChat heard = bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Group, heard.type);
+				Assert.Equal("with me", heard.message);
+				Assert.Equal("again", bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).message);
+
+				Assert.False(status.m_MenuWnd.activeInHierarchy);
+				FieldLogin.Touch(line.m_BtnChannel[0]);
+				FieldLogin.Touch(line.m_BtnChannel[0]);
+				Assert.True(status.m_MenuWnd.activeInHierarchy && status.m_ChatWnd.gameObject.activeInHierarchy);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, status.m_ChatWnd.GetSpeakChannel());
 			}
 			finally
 			{

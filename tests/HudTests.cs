@@ -39,7 +39,7 @@ namespace Tests
 					{ "OpenQuestRecommendWnd", () => status.m_QuestRecommendWnd.gameObject.activeSelf || status.m_QuestProgress.gameObject.activeSelf },
 					{ "OpenMapWnd", () => Shown<MapWnd>(status) },
 					{ "OpenMonsterLibraryWnd", () => Shown<MonsterLibrary>(status) },
-					{ "OpenSubsetWnd", () => status.m_SkillWnd.gameObject.activeSelf },
+					{ "OpenSubsetWnd", () => status.m_SubsetWnd.gameObject.activeSelf },
 					{ "OpenActionWnd", () => status.m_ActionWnd.activeSelf },
 					{ "OpenEmotWnd", () => status.m_EmotWnd.activeSelf },
 					{ "OpenChatWnd", () => status.m_ChatWnd.gameObject.activeSelf },
@@ -101,6 +101,100 @@ namespace Tests
 				FieldLogin.Touch(warning.m_ButtonConfirm);
 				PlayerLoop.RunFrame();
 				Assert.True(warning == null);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// The menu's action window: each invite button makes the next tap on another player's avatar
+		/// invite it (the avatar shows which); the party's, tapped on, is accepted. Its exit button
+		/// leaves the game: the other player sees the avatar go.
+		/// </summary>
+		[Fact]
+		public void ActionWindowInvitesAndExits()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Eve");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				PartyTests.TapAvatar(bo);
+				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
+				Transform action = status.m_ActionWnd.transform;
+				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
+				FilController avatar = ((Solleren.Characters.NPCCharacter)field.NPCObjectList.FindById(bo.m_Character.uID)).CharacterController;
+				Dictionary<string, FilController.TouchTipType> invites = new Dictionary<string, FilController.TouchTipType>()
+				{
+					{ "BtnFriend", FilController.TouchTipType.FriendTip },
+					{ "BtnGuild", FilController.TouchTipType.GuildTip },
+					{ "BtnTrade", FilController.TouchTipType.TradeTip },
+					{ "BtnGroup", FilController.TouchTipType.GroupTip },
+				};
+				foreach (KeyValuePair<string, FilController.TouchTipType> invite in invites)
+				{
+					FieldLogin.Touch(action.Find(invite.Key).GetComponent<EZUIButton>());
+					PlayerLoop.RunFrame();
+					Assert.Equal(invite.Value, avatar.m_TouchTip);
+				}
+				PartyTests.TapAvatar(bo);
+				Assert.Equal((byte)ALL_DEFINE.REQUEST_TYPE.TEAM, bo.WaitFor<PRT_RequestTargetAction>(ProtocolID.PRT_RequestTargetAction).cType);
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
+
+				// the guardian's and the catch skill wait for the tap on their target: the guardian's
+				// (the first chosen at creation) hits a slime tapped then
+				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());
+				Assert.Equal("Guardian of Fire", field.FocusMagic.pName);
+				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
+				FieldTests.Tap(field, slime.GetPosition());
+				FieldLogin.RunUntil(() => slime.IsDead() && FieldTests.Shown("-100"));
+				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<EZUIButton>());
+				Assert.Equal("Catch", field.FocusMagic.pName);
+
+				FieldLogin.Touch(action.Find("BtnExit").GetComponent<EZUIButton>());
+				bo.WaitFor(ProtocolID.PushCharacterDepop);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A plain message's OK answers no invitation: a party invitation that comes while the new
+		/// guild dialog's refusal shows gives way to it, and the message's OK leaves the player out
+		/// of the party (the player's next chat line comes back before any party would).
+		/// </summary>
+		[Fact]
+		public void PlainMessageOkAnswersNoInvitation()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Dee");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				UIScrollList area = status.m_ChatWnd.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Area];
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				FieldLogin.RunUntil(() => gui.GetComponentInChildren<CommonWnd>() != null);
+				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+				CommonWnd message = null;
+				FieldLogin.RunUntil(() => (message = gui.GetComponentInChildren<CommonWnd>()) != null && message.m_cType == 0);
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString, message.GetComponent<EZUIButton>().Text);
+
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				bo.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "join us" });
+				FieldLogin.RunUntil(() => area.Count == 1);
+				PlayerLoop.RunFrame();
+				Assert.Equal(message, gui.GetComponentInChildren<CommonWnd>());
+				FieldLogin.Touch(message.m_ButtonConfirm);
+
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				status.m_ChatWnd.m_inputStr.SetInputText("no thanks");
+				FieldLogin.Touch(status.m_ChatWnd.m_sendInputStr);
+				FieldLogin.RunUntil(() => area.Count == 2);
+				Assert.True(status.m_GroupWnd.m_Partners == null || status.m_GroupWnd.m_Partners.Count == 0);
 			}
 			finally
 			{

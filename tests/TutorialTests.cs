@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using Oblefen.GameData;
 using Solleren.Characters;
@@ -96,19 +97,25 @@ namespace Tests
 		{
 			FieldLogin.RunUntil(() => tutee.bBeginnerFight);
 			NPCCharacter dummy = FieldTests.Monster(Field, DUMMY);
-			for (int nTaps = 0; nTaps < 10 && !dummy.IsDead(); nTaps++)
+			// each hit is seen (a dummy's HP bar drops) before the next tap, and the taps stop once a
+			// dummy lies dead: the one hit may be the other dummy of the spot, in front of this one
+			System.Func<NPCCharacter[]> dummies = () => Field.NPCObjectList.Cast<NPCCharacter>().Where(n => n.m_bEnemy && n.MonsterData.id == DUMMY).ToArray();
+			System.Func<bool> felled = () => dummies().Any(n => n.IsDead());
+			System.Func<float> life = () => dummies().Sum(n => n.m_AttachWnd == null ? 1f : n.m_AttachWnd.GetComponentInChildren<UIProgressBar>().Value);
+			for (int nTaps = 0; nTaps < 10 && !felled(); nTaps++)
 			{
+				float fLife = life();
 				FieldTests.Tap(Field, dummy.GetPosition());
-				PlayerLoop.RunFrames(5);
+				FieldLogin.RunUntil(() => felled() || life() < fLife);
 			}
-			FieldLogin.RunUntil(() => dummy.IsDead() && tutee.cBeginnerStep == 4);
+			FieldLogin.RunUntil(() => felled() && tutee.cBeginnerStep == 4);
 			Assert.Equal(_GAMEDATA_<uint, _MONSTERDATA_>.GetData(DUMMY).uExp, (uint)GData.PlayerParams.Exp);
 		}
 
 		/// <summary>Step 4: the pointer leads to the menu, the attribute entry, the point button and OK; a point goes on STR.</summary>
 		static void SpendAPoint(MainStatus status, Character tutee)
 		{
-			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy);
+			FieldLogin.RunUntil(() => status.m_StatusMenuBtn.gameObject.activeInHierarchy && TutorialEndSteps.Pointed(status.m_StatusMenuBtn));
 			GrowthTests.SpendAPointAsLed(status);
 			FieldLogin.RunUntil(() => tutee.cBeginnerStep == 5 && GData.PlayerParams.m_uBasicPoint < Character.START_BASIC_POINT);
 			Assert.Equal(Character.START_BASIC_POINT - 1, GData.PlayerParams.m_uBasicPoint);
@@ -117,7 +124,7 @@ namespace Tests
 		/// <summary>Step 5: the equipment window from the menu; the sword is worn by the command button, and the window closed.</summary>
 		static void WearTheWeapon(MainStatus status, Character tutee)
 		{
-			PlayerLoop.RunFrames(3);
+			FieldLogin.RunUntil(() => TutorialEndSteps.Pointed(status.m_StatusMenuBtn));
 			FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
 			EquipmentWnd wnd = status.m_EquipmentWnd;
 			EquipmentButton sword = null;
@@ -138,8 +145,7 @@ namespace Tests
 		static void TheTutorsStage(MainStatus status)
 		{
 			FieldLogin.TapOn("Tutor");
-			FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject == null);
-			PlayerLoop.RunFrames(3);
+			FieldLogin.RunUntil(() => !status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject == null && TutorialEndSteps.Pointed(status.m_StatusMenuBtn));
 			GrowthTests.SpendAPointAsLed(status);
 			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
@@ -150,7 +156,7 @@ namespace Tests
 		/// <summary>Step 6: the skill window from the menu; the sword's first skill is learnt with the job's point and lands on quick key 0.</summary>
 		static void LearnTheFirstSkill(MainStatus status, Character tutee)
 		{
-			PlayerLoop.RunFrames(3);
+			FieldLogin.RunUntil(() => TutorialEndSteps.Pointed(status.m_StatusMenuBtn));
 			FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 			SkillWnd wnd = status.m_SkillWnd;
 			PlayerLoop.RunFrames(3);

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using GameServerStandIn;
 using Oblefen.BlueOdyssey;
@@ -87,6 +88,8 @@ namespace Tests
 		/// </summary>
 		public static void Touches(Vector2[] from, Vector2[] to, int frames = 1)
 		{
+			// a finger touches the screen only: a point off it is no user's touch
+			foreach (Vector2 p in from.Concat(to)) Assert.True(p.x >= 0 && p.x < Screen.width && p.y >= 0 && p.y < Screen.height, "the touch at " + p + " is off the screen");
 			int[] fingers = Array.ConvertAll(from, p => Input.TouchDown(p));
 			PlayerLoop.RunFrame();
 			for (int f = 1; f <= frames; f++)
@@ -101,31 +104,55 @@ namespace Tests
 		/// <summary>A finger taps the screen at a point.</summary>
 		public static void Tap(Vector2 point) { Touches(new[] { point }, new[] { point }); }
 
-		/// <summary>
-		/// A finger taps an object of the field by its name (an NPC, an avatar) where the field's camera
-		/// shows it, once the field is up (its touch pad on) and the object is there. An object off the
-		/// screen is walked toward first, as a player does: the ground is tapped halfway on the line from
-		/// the screen's centre toward it, until the walk stops with the object shown.
-		/// </summary>
+		/// <summary>A finger taps an object of the field by its name (an NPC, an avatar), once the field is up and the object is there; see TapOn(where).</summary>
 		public static void TapOn(string name)
 		{
+			RunUntil(() => GameObject.Find(name) != null);
+			TapOn(() => GameObject.Find(name).transform.position);
+		}
+
+		/// <summary>A finger taps where the field's camera shows that point of the field (a monster, an NPC, an avatar, a spot of ground), once the player has it on the screen (WalkUntilShown).</summary>
+		public static void TapOn(Func<Vector3> where)
+		{
+			Tap(WalkUntilShown(where));
+		}
+
+		/// <summary>
+		/// Once the field is up (its touch pad on), the player brings that point of the field onto the
+		/// screen as a player does: while it shows off the screen or at its edge, the ground is tapped
+		/// well inside the screen on the line from its centre toward the point, clear of the characters
+		/// and NPCs shown (a tap on one would attack or talk), and each walk takes its real time, as on
+		/// the device and by the servers' clock. Returns where the point shows then (a monster's spot is
+		/// asked anew, as it may have come back elsewhere).
+		/// </summary>
+		public static Vector2 WalkUntilShown(Func<Vector3> where)
+		{
 			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
-			RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable && GameObject.Find(name) != null);
+			RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
 			Camera camera = field.FieldCamera.camera;
 			Vector2 centre = new Vector2(Screen.width, Screen.height) * 0.5f;
-			Func<Vector2> shown = () => camera.WorldToScreenPoint(GameObject.Find(name).transform.position);
-			Func<Vector2, float> outside = p => Mathf.Max(Mathf.Abs(p.x - centre.x) / (0.4f * Screen.width), Mathf.Abs(p.y - centre.y) / (0.4f * Screen.height));
-			for (int walks = 0; outside(shown()) > 1f; walks++)
+			Func<Vector3, Vector2> screen = p => camera.WorldToScreenPoint(p);
+			// 0 at the screen's centre, 1 on its edge
+			Func<Vector2, float> outside = p => Mathf.Max(Mathf.Abs(p.x - centre.x) / centre.x, Mathf.Abs(p.y - centre.y) / centre.y);
+			for (int walks = 0; outside(screen(where())) > 0.95f; walks++)
 			{
-				Assert.True(walks < 8, name + " is not reached on the screen");
-				Tap(centre + (shown() - centre) * (0.5f / outside(shown())));
+				Assert.True(walks < 8, where() + " is not reached on the screen");
+				Vector2 target = screen(where());
+				Vector3[] others = field.NPCObjectList.Cast<Solleren.Characters.NPCCharacter>().Where(n => n != GData.Self).Select(n => n.GetPosition())
+					.Concat(UnityEngine.Object.FindObjectsOfType(typeof(TalkableController)).Select(c => ((Component)c).transform.position)).ToArray();
+				// nearest the point's way first: turned by up to 40 degrees, at 0.75 to 0.45 of the way to the edge
+				Vector2 tap = Enumerable.Range(0, 15).Select(i =>
+				{
+					Vector2 way = (Vector2)(Quaternion.AngleAxis((i / 3 + 1) / 2 * ((i / 3) % 2 == 0 ? 20f : -20f), Vector3.forward) * (target - centre));
+					return centre + way * (Mathf.Min(0.75f - 0.15f * (i % 3), outside(target) - 0.5f) / outside(centre + way));
+				}).First(p => others.All(o => Vector2.Distance(p, screen(o + Vector3.up * 0.3f)) > 130f));
+				Tap(tap);
 				RunUntil(() => GData.Self.IsAutoMove());
-				// the walk takes its time in real time, as on the device and by the servers' clock
 				PlayerLoop.Run(GData.Self.GetAutoMoveEndTime() - GData.gameMainTotalTime);
 				RunUntil(() => !GData.Self.IsAutoMove(), 30000);
 				PlayerLoop.RunFrames(10);
 			}
-			Tap(shown());
+			return screen(where());
 		}
 
 		/// <summary>

@@ -28,13 +28,6 @@ namespace Tests
 			return field;
 		}
 
-		/// <summary>A finger taps the screen where that point of the field shows.</summary>
-		internal static void Tap(FieldTask field, Vector3 world)
-		{
-			Vector3 screen = field.FieldCamera.camera.WorldToScreenPoint(world);
-			FieldLogin.Tap(new Vector2(screen.x, screen.y));
-		}
-
 		/// <summary>A monster of the zone, once its model is up.</summary>
 		internal static NPCCharacter Monster(FieldTask field, uint uMonster)
 		{
@@ -77,14 +70,14 @@ namespace Tests
 				Monster(field, WOLF);
 				Assert.Equal(2, Monsters(field));
 
-				Tap(field, slime.GetPosition());
+				FieldLogin.TapOn(() => slime.GetPosition());
 				FieldLogin.RunUntil(() => Shown("-10") && HPBar(slime, 70));
 				Assert.Same(slime, FieldTask.m_FocusNPC);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 3);
 
 				for (int hp = 60; hp >= 0; hp -= 10)
 				{
-					Tap(field, slime.GetPosition());
+					FieldLogin.TapOn(() => slime.GetPosition());
 					FieldLogin.RunUntil(() => hp == 0 ? slime.IsDead() : HPBar(slime, hp));
 				}
 				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
@@ -139,7 +132,7 @@ namespace Tests
 
 				// a slime is tapped (focused, hit once), then the key
 				NPCCharacter slime = Monster(field, SLIME);
-				Tap(field, slime.GetPosition());
+				FieldLogin.TapOn(() => slime.GetPosition());
 				FieldLogin.RunUntil(() => HPBar(slime, 70));
 				QuickWnd bar = status.m_QuickWnd1;
 				Assert.Equal("Unlit/Transparent Cutout", bar.m_QuickButton[0].renderer.material.shader.name);
@@ -169,15 +162,15 @@ namespace Tests
 			{
 				FieldTask field = Enter("Tam", out MainStatus status);
 				NPCCharacter wolf = Monster(field, WOLF);
-				Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP == GData.PlayerParams.m_nMaxHP - 55);
-				Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
 				Assert.Equal(0, GData.PlayerParams.m_nHP);
 				Assert.Equal("Revive in Starting Village", field.m_RebornWnd.m_RebornByMap.Text);
 
 				// a dead player's attack is not answered
-				Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				PlayerLoop.RunFrames(10);
 				Assert.True(HPBar(wolf, 290));
 
@@ -209,9 +202,9 @@ namespace Tests
 				FieldTask field = Enter("Fen", out MainStatus status);
 				ItemsJobTests.BuyAtMerchant((PHOENIX_FEATHER, 1));
 				NPCCharacter wolf = Monster(field, WOLF);
-				Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP < GData.PlayerParams.m_nMaxHP);
-				Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf);
 				Assert.Equal("Revive with Phoenix Feather", field.m_RebornWnd.m_RebornByItem.Text);
 				Vector3 fell = GData.Self.GetPosition();
@@ -242,7 +235,7 @@ namespace Tests
 				{
 					_OBJECTDATA_ npc = _OBJECTDATA_.GetData(1, cTag);
 					_EVENTDATA_ talk = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction);
-					Tap(field, new Vector3(npc.pos.x, 0, npc.pos.y));
+					FieldLogin.TapOn(() => new Vector3(npc.pos.x, 0, npc.pos.y));
 					FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 					PlayerLoop.RunFrame();
 					TalkWnd wnd = field.m_TalkWndObject.GetComponent<TalkWnd>();
@@ -262,7 +255,7 @@ namespace Tests
 
 				_OBJECTDATA_ guard = _OBJECTDATA_.GetData(1, 2);
 				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)guard.nAction).nJump[0]);
-				Tap(field, new Vector3(guard.pos.x, 0, guard.pos.y));
+				FieldLogin.TapOn(() => new Vector3(guard.pos.x, 0, guard.pos.y));
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
 				TalkWnd guardTalk = field.m_TalkWndObject.GetComponent<TalkWnd>();
@@ -349,7 +342,7 @@ namespace Tests
 				Vector3 at = new Vector3(portal.pos.x, 0, portal.pos.y);
 				FieldLogin.RunUntil(() => Array.Exists(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => ((GameObject)o).name.StartsWith("80101") && ((GameObject)o).transform.position == at));
 
-				Tap(field, at);
+				FieldLogin.TapOn(() => at);
 				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
 				_OBJECTDATA_ back = _OBJECTDATA_.GetData(5, 2);
 				Assert.Equal(back.pos.x, GData.Self.GetPosition().x, 2);

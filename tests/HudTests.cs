@@ -145,10 +145,11 @@ namespace Tests
 
 				// the guardian's and the catch skill wait for the tap on their target: the guardian's
 				// (the first chosen at creation) hits a slime tapped then
+				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
+				FieldLogin.WalkUntilShown(() => slime.GetPosition());
 				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());
 				Assert.Equal("Guardian of Fire", field.FocusMagic.pName);
-				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
-				FieldTests.Tap(field, slime.GetPosition());
+				FieldLogin.TapOn(() => slime.GetPosition());
 				FieldLogin.RunUntil(() => slime.IsDead() && FieldTests.Shown("-100"));
 				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<EZUIButton>());
 				Assert.Equal("Catch", field.FocusMagic.pName);

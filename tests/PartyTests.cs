@@ -21,10 +21,10 @@ namespace Tests
 		{
 			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 			uint uID = other.m_Character.uID;
-			other.Send(new RequestMove() { pos = new Vector2D(3.0f, 2.0f) });
+			other.Send(new RequestMove() { pos = new Vector2D(5.0f, -5.0f) });
 			NPCCharacter avatar = null;
 			FieldLogin.RunUntil(() => (avatar = field.NPCObjectList.FindById(uID) as NPCCharacter) != null && avatar.prefabobject != null && !avatar.IsAutoMove());
-			FieldTests.Tap(field, avatar.GetPosition() + Vector3.up * 0.4f);
+			FieldLogin.TapOn(() => avatar.GetPosition() + Vector3.up * 0.4f);
 		}
 
 		/// <summary>

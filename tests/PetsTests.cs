@@ -104,9 +104,9 @@ namespace Tests
 
 				NPCCharacter wolf = FieldTests.Monster(field, 3);
 				// the wolf's attack 60 (the pet's attributes give it no defence)
-				FieldTests.Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams.hp == GData.PetParams.max_hp - 60);
-				FieldTests.Tap(field, wolf.GetPosition());
+				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams == null);
 
 				ItemInfoWnd info = UseWhistle(status);

@@ -132,7 +132,7 @@ namespace Tests
 				while (target.nHP > 0)
 				{
 					int nHP = target.nHP;
-					FieldTests.Tap(field, slime.GetPosition());
+					FieldLogin.TapOn(() => slime.GetPosition());
 					FieldLogin.RunUntil(() => target.nHP < nHP);
 				}
 				FieldLogin.RunUntil(() => QuestWnd.GetQuest(103).nGoalParam[0] == 1);

@@ -162,7 +162,7 @@ namespace Tests
 			FieldLogin.RunUntil(() =>
 			{
 				if (monster.IsDead()) return true;
-				FieldTests.Tap(field, monster.GetPosition());
+				FieldLogin.TapOn(() => monster.GetPosition());
 				PlayerLoop.RunFrames(5);
 				return false;
 			}, 30000);

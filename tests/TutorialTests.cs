@@ -98,7 +98,7 @@ namespace Tests
 			NPCCharacter dummy = FieldTests.Monster(Field, DUMMY);
 			for (int nTaps = 0; nTaps < 10 && !dummy.IsDead(); nTaps++)
 			{
-				FieldTests.Tap(Field, dummy.GetPosition());
+				FieldLogin.TapOn(() => dummy.GetPosition());
 				PlayerLoop.RunFrames(5);
 			}
 			FieldLogin.RunUntil(() => dummy.IsDead() && tutee.cBeginnerStep == 4);

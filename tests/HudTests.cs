@@ -144,7 +144,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				// the guardian's and the catch skill wait for the tap on their target: the guardian's
-				// (the first chosen at creation) hits a slime tapped then
+				// (the first chosen at creation) hits a slime tapped then, once the player has walked near it
 				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
 				FieldLogin.WalkUntilShown(() => slime.GetPosition());
 				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());

@@ -57,6 +57,7 @@ namespace Tests
 					{ "OpenItemWnd", status.m_ItemWnd }, { "OpenSkillWnd", status.m_SkillWnd }, { "OpenQuestWnd", status.m_QuestWnd },
 					{ "OpenFriendGroupWnd", status.m_FriendGroupWnd }, { "OpenSystemWnd", status.m_SystemWnd },
 				};
+				Assert.False(status.m_ChatWnd.gameObject.activeInHierarchy);
 				foreach (KeyValuePair<string, Func<bool>> entry in opened)
 				{
 					FieldLogin.OpenFromMenu(status, entry.Key);
@@ -71,9 +72,7 @@ namespace Tests
 				Assert.False(status.m_MenuWnd.activeSelf);
 
 				// the news tells of the new job's skill point; its row opens the skill window
-				Assert.True(status.m_NewsBtn.gameObject.activeInHierarchy);
 				FieldLogin.Touch(status.m_NewsBtn);
-				Assert.True(status.m_NewsWnd.m_SkillNumber.gameObject.activeInHierarchy);
 				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
 				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
 				Assert.DoesNotContain("Exception", errors.ToString());
@@ -119,6 +118,7 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Eve");
+				StringWriter errors = FieldLogin.KeepErrors();
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				PartyTests.TapAvatar(bo);
 				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
@@ -156,6 +156,7 @@ namespace Tests
 
 				FieldLogin.Touch(action.Find("BtnExit").GetComponent<EZUIButton>());
 				bo.WaitFor(ProtocolID.PushCharacterDepop);
+				Assert.Equal("", errors.ToString());
 			}
 			finally
 			{

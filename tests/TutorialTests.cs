@@ -105,7 +105,7 @@ namespace Tests
 			for (int nTaps = 0; nTaps < 10 && !felled(); nTaps++)
 			{
 				float fLife = life();
-				FieldTests.Tap(Field, dummy.GetPosition());
+				FieldLogin.TapOn(() => dummy.GetPosition());
 				FieldLogin.RunUntil(() => felled() || life() < fLife);
 			}
 			FieldLogin.RunUntil(() => felled() && tutee.cBeginnerStep == 4);

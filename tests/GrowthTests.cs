@@ -149,7 +149,8 @@ namespace Tests
 		/// <summary>
 		/// The job menu's arrow opens the job window with a button a further job slot; the first
 		/// holds the other job the character has (the table's first), the next none. A tap on it
-		/// changes to that job, and the skill window shows it; the window offers the old job then.
+		/// changes to that job, and the skill window shows it, whose tab of the old job shows that
+		/// job's page; the window offers the old job then.
 		/// </summary>
 		[Fact]
 		public void TheJobMenuChangesToAnotherJobHeld()
@@ -167,7 +168,12 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.Self.JobData.id == 1 && FieldLogin.Server.m_Characters[GData.Self.Id].cJob == 1);
 				Assert.False(menu.m_JobWnd.activeSelf);
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
-				Assert.Equal("Swordsman", status.m_SkillWnd.m_SelJobText.Text);
+				SkillWnd skills = status.m_SkillWnd;
+				Assert.Equal("Swordsman", skills.m_SelJobText.Text);
+				FieldLogin.Touch(System.Array.Find(skills.m_JobButton, tab => ((_JOBDATA_)tab.m_AppData).id == uOwnJob));
+				PlayerLoop.RunFrame();
+				Assert.Equal("Mage", skills.m_SelJobText.Text);
+				Assert.Equal(4, skills.m_SkillTree.GetComponentsInChildren<SkillButton>(true).Length);
 				Assert.Equal(200 + uOwnJob, menu.m_List.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true)[0].m_nIcon);
 			}
 			finally

@@ -55,12 +55,20 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.Self != null && GData.Self.IsLoadEnd());
 				MainStatus status = field.m_StatusObject;
 
-				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped, its point goes in
-				// with + and the point button; tapped again (the tree, made anew after the learn,
-				// selects its first skill), its level 2 finds no point left, and + stays hidden
+				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped, a point put on it
+				// with + is taken back by -, then goes in with + and the point button; tapped again
+				// (the tree, made anew after the learn, selects its first skill), its level 2 finds
+				// no point left, and + stays hidden
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
-				Learn(wnd, 1);
+				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
+				FieldLogin.Touch(wnd.m_AddButton);
+				Assert.Equal("Points: 0/1", wnd.m_PointButton.Text);
+				FieldLogin.Touch(wnd.m_SubButton);
+				Assert.Equal("Points: 1", wnd.m_PointButton.Text);
+				Assert.False(wnd.m_SubButton.gameObject.activeInHierarchy);
+				FieldLogin.Touch(wnd.m_AddButton);
+				FieldLogin.Touch(wnd.m_PointButton);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
 				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
 				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);

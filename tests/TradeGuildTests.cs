@@ -8,6 +8,7 @@ using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
 using Solleren.Tasks.Base;
+using Solleren.Title;
 using UnityEngine;
 using Xunit;
 
@@ -28,7 +29,8 @@ namespace Tests
 		/// shows in the guild window with the player leading it (its close button closes it), another
 		/// player invited from the window joins its member list, a potion bought at the merchant and
 		/// given on the donation page goes to the guild's experience, the leader's page sets the kick
-		/// time and the logo, and the leader disbands it.
+		/// time, the logo, public and auto-join, and the ranks' powers, which show again after the
+		/// player leaves for the title and enters again; the leader disbands it.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesAGuildInvitesAMemberAndContributes()
@@ -104,6 +106,28 @@ namespace Tests
 				FieldLogin.Touch(guild.m_WndLogoMenu.transform.Find("Logo5").GetComponent<EZUIButton>());
 				Assert.False(guild.m_WndLogoMenu.activeSelf);
 				FieldLogin.RunUntil(() => guild.m_lUpdateTime != lUpdate);
+				// public and auto-join go with the kick time; the deputies may invite, the members edit the notice
+				Transform leader = guild.m_WndLeader.transform;
+				foreach (string toggle in new[] { "BtnPublic", "BtnAutoJoin", "BtnRank1Invite", "BtnRank2Notice" })
+					FieldLogin.Touch(leader.Find(toggle).GetComponent<UIStateToggleBtn>());
+				FieldLogin.RunUntil(() => FieldLogin.Server.m_Guilds[0].lSetting == (1 | 2 | 2 << 2) && guild.m_cRankPower[1] == 2);
+				Assert.Equal(1, guild.m_cRankPower[0]);
+
+				// back to the title from the system window and in again: the leader's page shows the ranks' powers
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
+				FieldLogin.Login("gil", "pw");
+				FieldLogin.SelectChar();
+				FieldLogin.RunUntil(() => Status() != null && Status().m_GuildWnd.m_GuildName.Text == "Knights");
+				status = Status();
+				guild = status.m_GuildWnd;
+				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
+				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());
+				Assert.Equal(new[] { 1, 0 }, guild.m_TBtnRankPower1.Select(toggle => toggle.StateNum));
+				Assert.Equal(new[] { 0, 1 }, guild.m_TBtnRankPower2.Select(toggle => toggle.StateNum));
 
 				// the leader disbands it, once the question is answered
 				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());

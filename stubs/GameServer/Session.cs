@@ -359,7 +359,6 @@ namespace GameServerStandIn
 						if (!bOk) break;
 						Send(GameStatus(m_Character));
 						if (m_Character.m_Friends.Count > 0) Send(FriendList(m_Character.m_Friends.Keys));
-						if (m_Server.GuildOf(m_Character) != null) Send(GuildInfo(m_Server.GuildOf(m_Character)));
 					}
 					break;
 				case ProtocolID.RequestRelogin:
@@ -387,7 +386,8 @@ namespace GameServerStandIn
 					}
 					break;
 				case ProtocolID.SendInitializedField:
-					// The field is up: it sees the others of its zone, they see it.
+					// The field is up: it sees the others of its zone, they see it, and its guild.
+					if (m_Server.GuildOf(m_Character) != null) Send(GuildInfo(m_Server.GuildOf(m_Character)));
 					foreach (Session other in ZoneSessions())
 					{
 						Send(Pop(other.m_Character));

@@ -35,6 +35,12 @@ namespace Solleren.FieldTasks
 			GuildWnd wnd = m_StatusObject.m_GuildWnd;
 			wnd.m_lUpdateTime = param.lUpdateTime;
 			wnd.m_cRankPower = param.cRankPower;
+			// each rank's invite (bit 1) and notice (bit 2) toggles show its powers
+			for (int i = 0; i < 2; i++)
+			{
+				wnd.m_TBtnRankPower1[i].SetToggleState((param.cRankPower[0] >> i) & 1);
+				wnd.m_TBtnRankPower2[i].SetToggleState((param.cRankPower[1] >> i) & 1);
+			}
 			wnd.m_GuildName.Text = param.pName;
 			wnd.m_Level.Text = param.uLevel.ToString();
 			wnd.m_Exp.Text = param.lExp.ToString();

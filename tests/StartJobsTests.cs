@@ -148,21 +148,34 @@ namespace Tests
 			}
 		}
 
-		/// <summary>"camera on" typed into the debug console puts up the debug camera in place of the main one.</summary>
+		/// <summary>
+		/// "camera on" typed into the debug console puts up the debug camera in place of the main one;
+		/// "camera zoom 4" moves it 4 units out along its offset from its target (0,0,0), two fingers
+		/// spread apart move it 10 units in, and "camera rot h 90" orbits it about its target.
+		/// </summary>
 		[Fact]
-		public void CameraOnPutsUpTheDebugCamera()
+		public void CameraOnPutsUpTheDebugCameraThatZoomsAndOrbits()
 		{
 			Program.CreateFirstScene();
 			PlayerLoop.RunFrame();
 			ConsoleGUIController console = GameObject.Find("GUI/GUIController").GetComponent<ConsoleGUIController>();
 			FieldLogin.Touch(console.DebugButton);
-			console.ConsoleInput.SetInputText("camera on");
-			console.ConsoleInput.Commit();
-			PlayerLoop.RunFrame();
+			Action<string> type = line => { console.ConsoleInput.SetInputText(line); console.ConsoleInput.Commit(); PlayerLoop.RunFrame(); };
+			type("camera on");
 
 			Assert.Contains("camera debug mode on", console.Console.Text);
 			Assert.True(GameObject.Find("DebugCamera").GetComponent<CameraDebugController>().Enable);
 			Assert.False(GameObject.FindWithTag("MainCamera").camera.enabled);
+			Transform camera = GameObject.Find("DebugCamera").transform;
+			Vector3 way = camera.position.normalized;
+			Assert.Equal(20f, camera.position.magnitude, 3);
+			type("camera zoom 4");
+			Assert.Equal(0f, Vector3.Distance(way * 24, camera.position), 3);
+			FieldLogin.Touches(new[] { new Vector2(430, 320), new Vector2(530, 320) }, new[] { new Vector2(380, 320), new Vector2(580, 320) });
+			Assert.Equal(0f, Vector3.Distance(way * 14, camera.position), 3);
+			type("camera rot h 90");
+			Assert.Equal(0f, Vector3.Distance(new Vector3(-14, 0, 0), camera.position), 3);
+			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
 		}
 	}
 }

@@ -24,7 +24,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The friend window's invite-code row shows the player's code; a new player enters it at
+		/// The friend window's invite-code row shows the player's code (kept when typed over); a new player enters it at
 		/// the title of another device. The gift page then counts one invited and offers its gift:
 		/// claimed, the gift's items come into the bag and the row shows it received.
 		/// </summary>
@@ -43,6 +43,11 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				string pCode = invite.m_CodeField.Text;
 				Assert.NotEqual(string.Empty, pCode);
+				// typed over, the field takes its code back at the return key
+				FieldLogin.Touch(invite.m_CodeField);
+				invite.m_CodeField.SetInputText("XYZ");
+				invite.m_CodeField.Commit();
+				Assert.Equal(pCode, invite.m_CodeField.Text);
 
 				EnterCodeAtTitle(pCode);
 

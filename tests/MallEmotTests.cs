@@ -28,8 +28,8 @@ namespace Tests
 				Assert.Equal("Hi", quick.m_QuickEmotButton[0].Text);
 
 				NPCCharacter self = GData.Self;
-				// the page's icons 3012, 3013, 3011, 3010, 3003 are emotes 12, 13, 11, 10, 3
-				int[] quickEmots = { 12, 13, 11, 10, 3 };
+				// the page's icons 3012, 3013, 3011, 3010, 3003, 3008, 3006, 3002 are emotes 12, 13, 11, 10, 3, 8, 6, 2
+				int[] quickEmots = { 12, 13, 11, 10, 3, 8, 6, 2 };
 				for (int i = 0; i < quickEmots.Length; i++)
 				{
 					FieldLogin.Touch(quick.m_QuickEmotButton[i]);
@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; buying the sword
+		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; its points button's tip closes; buying the sword
 		/// without points shows the notice, and nothing is sent or given; the close button closes it. Points come only through the paid point
 		/// store (unpaid here): with points the test itself gives, the same taps buy the sword.
 		/// </summary>
@@ -70,6 +70,15 @@ namespace Tests
 				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
 				MallItemContainer item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				Assert.Equal("50P", item.m_NeedPoint.Text);
+				// its points button offers the title, whose point store sells them; closed, the mall stays
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				ActiveWarningWnd tip = GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>();
+				Assert.Equal("Points are bought at the title. Go there?", tip.m_Context.Text);
+				Assert.Equal("To title", tip.m_ButtonOK.Text);
+				FieldLogin.Touch(tip.m_ButtonCancel);
+				PlayerLoop.RunFrame();
+				Assert.Null(GameObject.Find("ErrorWnd"));
+				Assert.True(mall.gameObject.activeInHierarchy);
 				// the fifth page lists the other items (the Red Potion), the sixth the main hands again
 				FieldLogin.Touch(mall.transform.Find("BtnPage5").GetComponent<EZUIButton>());
 				Assert.Equal(1, mall.m_ItemScrollList.Count);

@@ -54,7 +54,7 @@ namespace Tests
 		/// <summary>
 		/// Two bundles published on the patch host (README: zips of asset files in its folder) on a
 		/// device that has none yet: the patch lists, downloads, checks and mounts them, walking a
-		/// monster across its screen meanwhile; the game then loads the bundles' assets. A bundle
+		/// monster across its screen meanwhile (a tap on it speeds it up); the game then loads the bundles' assets. A bundle
 		/// changed and published again is downloaded again at the next start, and its new asset read.
 		/// </summary>
 		[Fact]
@@ -73,13 +73,19 @@ namespace Tests
 				Program.CreateFirstScene();
 				FieldLogin.AcceptTerms();
 				Animation monster = null;
+				PatcherMainObject patcher = null;
 				FieldLogin.RunUntil(() =>
 				{
-					foreach (PatcherMainObject patcher in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
-						monster = patcher.GetComponentInChildren<Animation>();
+					foreach (PatcherMainObject shown in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
+						monster = (patcher = shown).GetComponentInChildren<Animation>();
 					return monster != null;
 				});
 				Assert.True(monster.IsPlaying("fp"));
+				// a tap on its lane makes it walk, faster by 0.2 a tap
+				float fSpeed = monster["wk"].speed;
+				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<EZUIButton>());
+				Assert.True(monster.IsPlaying("wk"));
+				Assert.Equal(fSpeed + 0.2f, monster["wk"].speed);
 				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.Equal("first bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
 				Assert.Equal("second bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/second").text);

@@ -1,11 +1,15 @@
 // Stand-in for the widget library's text field (UITextField). Keyboard text arrives through
-// SetInputText, which reports the change; Commit (the return key) calls the commit delegate.
+// SetInputText, which reports the change; Commit (the return key) calls methodToInvoke on
+// scriptWithMethodToInvoke, then the commit delegate.
 // A tap gives the field the keyboard focus. Nothing draws.
+using UnityEngine;
 
 public class UITextField : AutoSpriteControlBase, IKeyFocusable
 {
 	/// <summary>Longest text the field takes; 0 takes any length.</summary>
 	public int maxLength;
+	public MonoBehaviour scriptWithMethodToInvoke;
+	public string methodToInvoke = "";
 	protected EZKeyboardCommitDelegate commitDelegate;
 
 	public string Content
@@ -35,6 +39,7 @@ public class UITextField : AutoSpriteControlBase, IKeyFocusable
 
 	public void Commit()
 	{
+		InvokeMethod(scriptWithMethodToInvoke, methodToInvoke);
 		if (commitDelegate != null)
 			commitDelegate(this);
 	}

@@ -145,7 +145,8 @@ namespace Tests
 		/// <summary>
 		/// On the chat line, the channel button held and slid onto the group channel, then the line
 		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
-		/// the room button's second tap opens the menu and the chat window, back on the area channel.
+		/// the room button's second tap opens the menu and the chat window, back on the area channel;
+		/// its close button closes it, and the menu's entry opens it again.
 		/// </summary>
 		[Fact]
 		public void ChatLineSpeaksOnTheChannelPicked()
@@ -177,6 +178,11 @@ namespace Tests
 				FieldLogin.Touch(line.m_BtnChannel[0]);
 				Assert.True(status.m_MenuWnd.activeInHierarchy && status.m_ChatWnd.gameObject.activeInHierarchy);
 				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, status.m_ChatWnd.GetSpeakChannel());
+				FieldLogin.Touch(status.m_ChatWnd.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				PlayerLoop.RunFrame();
+				Assert.False(status.m_ChatWnd.gameObject.activeSelf);
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				Assert.True(status.m_ChatWnd.gameObject.activeSelf);
 			}
 			finally
 			{

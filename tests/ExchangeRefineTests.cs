@@ -1,4 +1,6 @@
 using System.Linq;
+using Oblefen.GameData;
+using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using UnityEngine;
@@ -67,8 +69,9 @@ namespace Tests
 
 		/// <summary>
 		/// The player buys three potions at the merchant, whose second answer opens his exchange shop; the player taps the sword's trade, looks where
-		/// its potions are found (and closes that by a tap on it), sets one on the slider and exchanges: two potions and 50 gold leave the bag and a
-		/// second sword joins it.
+		/// its potions are found (and closes that by a tap on it), opens the slider and cancels it, then sets one on the slider and exchanges: two
+		/// potions and 50 gold leave the bag and a second sword joins it. Where potions are found, its go button takes the player to the Elder (map 1,
+		/// tag 1: potions name no source) and talks to him.
 		/// </summary>
 		[Fact]
 		public void ExchangeGivesTheSwordForPotionsAndGold()
@@ -94,6 +97,9 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnBlock").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => !wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
+				FieldLogin.Touch(wnd.m_BuySlider.m_CancelButton);
+				Assert.False(wnd.m_BuySlider.gameObject.activeSelf);
+				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
 				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
 				FieldLogin.DragKnob(slider, 1f / slider.TotalContainer);
@@ -103,6 +109,17 @@ namespace Tests
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(POTION));
 				Assert.Equal(920u, ItemWnd.GetItemTotalCount(GOLD));
 				Assert.Equal("920G", wnd.m_SelfMoney.Text);
+
+				FieldLogin.Touch(trade.m_ExchangeItemIcon);
+				FieldLogin.Touch(wnd.m_NeedItems[0]);
+				_OBJECTDATA_ elder = _OBJECTDATA_.GetData(1, 1);
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnGo").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd() && Field.m_TalkWndObject != null, 15000);
+				Assert.Equal(elder.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(elder.pos.y, GData.Self.GetPosition().z, 2);
+				PlayerLoop.RunFrame();
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)elder.nAction).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -256,19 +256,20 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The shop's list line of that item tapped (it is selected and asks to buy it); the slider dragged to nCount of its range (all when -1).</summary>
-		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount)
+		/// <summary>The shop's list line of that item tapped (it is selected and asks to buy it); the slider dragged to nCount of its range (all when -1); then the panel's buy (or other) button.</summary>
+		static void BuyAtShop(StoreWnd store, uint uItemID, int nCount, string pButton = "m_BuyButton")
 		{
 			StoreItem line = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == uItemID);
 			FieldLogin.Touch(line.m_ItemButton);
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
 			FieldLogin.DragKnob(slider, nCount < 0 ? 1f : (float)nCount / slider.TotalContainer);
-			FieldLogin.Touch(store.m_Confirm.m_BuyButton);
+			FieldLogin.Touch(store.m_Confirm.transform.Find(pButton).GetComponent<EZUIButton>());
 		}
 
 		/// <summary>
-		/// At the shop the merchant opens when asked for his wares, the player buys five swords and two potions on the
+		/// At the shop the merchant opens when asked for his wares, the player sets five swords on the slider and cancels
+		/// (the panel closes with nothing bought), then buys five swords and two potions on the
 		/// slider, then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
 		/// stack). Two swords sold from the bag go one by one, each for its recycle price, which the shop's gold label
 		/// shows; a sword is then refused for want of gold.
@@ -282,6 +283,8 @@ namespace Tests
 				StoreWnd store = OpenMerchantShop();
 				Assert.Equal("1,000G", store.m_SelfMoney.GetComponent<SpriteText>().Text);
 
+				BuyAtShop(store, SWORD, 5, "m_CancelButton");
+				Assert.False(store.m_Confirm.gameObject.activeSelf);
 				BuyAtShop(store, SWORD, 5);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6);
 				Assert.Equal(6, ItemWnd.g_ItemPackage.Values.Count(i => i.uItemID == SWORD && i.uItemCount == 1));

@@ -222,8 +222,9 @@ namespace Tests
 
 		/// <summary>
 		/// A tap on each NPC of the village opens its talk on its speech; a tap on the speech shows
-		/// every answer of its event, and the exit closes the talk. The Guard's "Thanks" shows the
-		/// event its jump names.
+		/// every answer of its event, and the exit closes the talk. The Guard's "Thanks" colours while
+		/// pressed and goes white when the finger slides off; tapped, it shows the event its jump names.
+		/// The Merchant's card talk: a card tapped shows its answer, the confirm sends it.
 		/// </summary>
 		[Fact]
 		public void EachNpcTalksWithEveryAnswerShown()
@@ -256,9 +257,25 @@ namespace Tests
 				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_OBJECTDATA_.GetData(1, 2).nAction).nJump[0]);
 				TalkWnd guardTalk = QuestsSettingsTests.TalkTo(field, 2);
 				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<EZUIButton>());
-				Assert.Equal("Thanks", ((EZUIButton)guardTalk.m_Select1).Text);
-				FieldLogin.Touch((EZUIButton)guardTalk.m_Select1);
+				EZUIButton answer = (EZUIButton)guardTalk.m_Select1;
+				Assert.Equal("Thanks", answer.Text);
+				FieldLogin.Touch(answer, POINTER_INFO.INPUT_EVENT.PRESS);
+				Assert.Equal(new Color(1f, 0.59607846f, 0f, 1f), answer.spriteText.color);
+				FieldLogin.Touch(answer, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
+				Assert.Equal(Color.white, answer.spriteText.color);
+				FieldLogin.Touch(answer);
 				FieldLogin.RunUntil(() => guardTalk.m_Msg.GetComponent<EZUIButton>().Text == thanks.pSpeech);
+
+				TalkWnd cards = QuestsSettingsTests.TalkTo(field, 3);
+				EZUIButton said = cards.m_Msg.GetComponent<EZUIButton>();
+				FieldLogin.Touch(said);
+				FieldLogin.Touch((EZUIButton)cards.m_Select3);
+				UIRadioBtn blade = cards.m_SelectEx[1];
+				FieldLogin.RunUntil(() => blade.gameObject.activeInHierarchy && blade.transform.eulerAngles == Vector3.zero);
+				FieldLogin.Touch(blade);
+				Assert.Equal("A blade", said.Text);
+				FieldLogin.Touch(cards.m_Confirm);
+				FieldLogin.RunUntil(() => said.Text == "Take your pick.");
 			}
 			finally
 			{

@@ -21,13 +21,14 @@ namespace Tests
 			FieldLogin.Start();
 			FieldLogin.EnterField(name);
 			FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-			FieldLogin.RunUntil(() => field.m_StatusObject != null && GameObject.Find("Elder") != null && GameObject.Find("Guard") != null);
+			FieldLogin.RunUntil(() => field.m_StatusObject != null && field.VirtualPadController.MainVirtualPad.Enable && GameObject.Find("Elder") != null && GameObject.Find("Guard") != null);
 			return field;
 		}
 
 		/// <summary>
-		/// Quest 102 from the Elder: her talk opens her quest list, the player picks the quest and
-		/// takes it; a talk to the Guard meets its goal (the quest window shows it, its reward's
+		/// Quest 102 from the Elder: a tap on her model in the quest's recommended row takes the
+		/// player to her talk, which opens her quest list; the player picks the quest and takes it; a
+		/// talk to the Guard meets its goal (the row's text opens the quest window on it: its reward's
 		/// information, and its other lands' pages); back at the Elder it is handed in for its
 		/// rewards, and its film plays.
 		/// </summary>
@@ -42,21 +43,23 @@ namespace Tests
 				uint uGold = chara.Pack()[Character.GOLD_SLOT].uItemCount;
 				uint uPotions = Count(chara, 30001001);
 
-				Pick(Quests(TalkTo(field, 1)), 102);
+				FieldLogin.Touch(Recommended(field.m_StatusObject, 102, "BtnCharacter"));
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 102);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 1);
 				Assert.Equal(0, chara.m_Quests[102].lFinishTime);
 
 				TalkTo(field, 2);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
 
-				// the quest window, from the menu, shows it with its goal met
+				// the recommended row's text opens the quest window on it, with its goal met
 				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
-				FieldLogin.OpenFromMenu(field.m_StatusObject, "OpenQuestWnd");
+				FieldLogin.Touch(Recommended(field.m_StatusObject, 102, "BtnQuestInfo"));
 				QuestWnd wnd = field.m_StatusObject.m_QuestWnd;
-				QuestButton row = System.Array.Find(wnd.GetComponentsInChildren<QuestButton>(true), b => b.m_cType == (byte)QuestButton.QuestButtonType.Quest && b.m_nParam1 == 102);
-				FieldLogin.Touch(row.m_QuestItem);
-				Assert.Equal("Greet the Guard", wnd.m_QuestInfoItem.Text);
+				FieldLogin.RunUntil(() => wnd.m_QuestInfoItem.Text == "Greet the Guard");
+				Assert.True(wnd.gameObject.activeInHierarchy);
 				// its reward potion's button opens the potion's information, a tap on that closes it
 				FieldLogin.Touch(wnd.m_RewardItem[0]);
 				Assert.True(wnd.m_RewardItemInfo.gameObject.activeSelf);
@@ -171,6 +174,14 @@ namespace Tests
 			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();
 			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)cTag).pSpeech, talk.m_Msg.GetComponent<EZUIButton>().Text);
 			return talk;
+		}
+
+		/// <summary>The recommended quests, from the menu: that button of the quest's row.</summary>
+		static EZUIButton Recommended(MainStatus status, uint uQuestID, string button)
+		{
+			FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");
+			QuestRecommendItem row = System.Array.Find(status.m_QuestRecommendWnd.GetComponentsInChildren<QuestRecommendItem>(), r => r.m_QuestData.id == uQuestID);
+			return row.transform.Find(button).GetComponent<EZUIButton>();
 		}
 
 		/// <summary>A tap on the speech goes on to the NPC's quests.</summary>

@@ -51,8 +51,8 @@ namespace Tests
 			button.OnInput(ref ptr);
 		}
 
-		/// <summary>A button held where it is, dragged to a point (a quick key) and let go there (on the collider there).</summary>
-		public static void Drag(AutoSpriteControlBase button, Vector3 to)
+		/// <summary>A button held where it is (for that many seconds), dragged to a point (a quick key) and let go there (on the collider there).</summary>
+		public static void Drag(AutoSpriteControlBase button, Vector3 to, float hold = 0)
 		{
 			Assert.True(button.gameObject.activeInHierarchy, button.name + " is not shown");
 			foreach (POINTER_INFO.INPUT_EVENT evt in new[] { POINTER_INFO.INPUT_EVENT.PRESS, POINTER_INFO.INPUT_EVENT.DRAG, POINTER_INFO.INPUT_EVENT.RELEASE_OFF })
@@ -61,6 +61,7 @@ namespace Tests
 				POINTER_INFO ptr = new POINTER_INFO() { evt = evt, ray = new Ray(at - Vector3.forward * 5, Vector3.forward) };
 				Physics.Raycast(ptr.ray, out ptr.hitInfo);
 				button.OnInput(ref ptr);
+				if (evt == POINTER_INFO.INPUT_EVENT.PRESS) PlayerLoop.Run(hold);
 			}
 		}
 

@@ -39,10 +39,14 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A Mage learns First Aid in the skill window with its job's point, after which the window
-		/// offers no second level; drags it onto the third quick key and taps the key in the field:
-		/// the cast on the caster heals it by the magic table's amount, and the cast and hit scripts
-		/// run to their end on the avatar.
+		/// A Mage enters with the quick bars hidden; the quick button shows and hides them. It learns
+		/// First Aid in the skill window with its job's point, after which the window offers no second
+		/// level; drags it onto the seventh quick key, which the second bar shows once the set closes;
+		/// the emote button's window hides the bars, the quick button brings them back, and the key's
+		/// tap casts it: the cast on the caster heals it by the magic table's amount, and the cast and
+		/// hit scripts run to their end on the avatar. In the bag's quick-key set, the key held and let
+		/// go over the first key (a bag item's) swaps the two, the item's held and let go off the keys
+		/// is cleared, and a short tap carries nothing; the server keeps the keys for the next entry.
 		/// </summary>
 		[Fact]
 		public void ALearnedSkillOnAQuickKeyCastsAndItsScriptsRun()
@@ -54,6 +58,12 @@ namespace Tests
 				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
 				FieldLogin.RunUntil(() => GData.Self != null && GData.Self.IsLoadEnd());
 				MainStatus status = field.m_StatusObject;
+				GameObject bars = status.m_QuickWnd;
+				Assert.False(status.m_QuickWnd1.gameObject.activeInHierarchy);
+				FieldLogin.Touch(status.m_QuickWndBtn);
+				Assert.True(status.m_QuickWnd3.gameObject.activeInHierarchy);
+				FieldLogin.Touch(status.m_QuickWndBtn);
+				Assert.False(bars.activeInHierarchy);
 
 				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped, its point goes in
 				// with + and the point button; tapped again (the tree, made anew after the learn,
@@ -66,18 +76,24 @@ namespace Tests
 				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);
 
 				// the quick-key set opens and closes from its own close button; opened again, the skill
-				// is held, dragged over the third key and let go
+				// is held, dragged over the seventh key and let go
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
 				FieldLogin.Touch(wnd.m_QuickWndSet.transform.Find("BtnClose").GetComponent<EZUIButton>());
 				Assert.False(wnd.m_QuickWndSet.gameObject.activeSelf);
-				PutOnQuickKey(wnd, 1, 2);
+				PutOnQuickKey(wnd, 1, 6);
 				ulong uGroup;
-				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(2, out uGroup));
+				Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(6, out uGroup));
 				Assert.Equal(3ul, uGroup);
+				uint uFirstAid = Oblefen.GameData._MAGICDATA_.GetMagicGroupLevel(3, 1).uIcon;
+				QuickWnd bar = status.m_QuickWnd2;
+				Assert.Equal(uFirstAid, bar.m_QuickButton[1].m_nIcon);
+				FieldLogin.Touch(status.m_QuickEmotBtn);
+				Assert.False(bars.activeInHierarchy);
+				FieldLogin.Touch(status.m_QuickWndBtn);
+				PlayerLoop.RunFrame();
 
-				// back on the field the third key of the bar is tapped
-				QuickWnd bar = status.m_QuickWnd1;
-				FieldLogin.Touch(bar.m_QuickButton[2]);
+				// back on the field the second bar's second key is tapped
+				FieldLogin.Touch(bar.m_QuickButton[1]);
 				FieldLogin.RunUntil(() => Shells() == 2);
 				foreach (Object shell in Object.FindObjectsOfType(typeof(SkillShell)))
 					Assert.Contains("_M3001_E1002_", shell.name);
@@ -85,6 +101,48 @@ namespace Tests
 				FieldLogin.RunUntil(() => FieldTests.Shown("20"));
 				FieldLogin.RunUntil(() => Shells() == 0, 6000);
 				Assert.Equal(GData.PlayerParams.m_nMaxHP, GData.PlayerParams.m_nHP);
+
+				// a bag item on the first key by the bag's quick-key set; there First Aid's key held and
+				// let go over it swaps the two, on the bars too
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				ItemWnd bag = status.m_ItemWnd;
+				FieldLogin.Touch(bag.m_QuickButton);
+				PlayerLoop.RunFrames(2);
+				QuickWndSet set = bag.m_QuickWndSet;
+				FieldLogin.Drag(bag.GetItemButtont(ItemWnd.FindItemByFunc(item => item.nSlot >= 26).nSlot).GetComponent<EZUIButton>(), set.m_QuickButton[0].transform.position);
+				uint uItem = set.m_QuickButton[0].m_nIcon;
+				FieldLogin.Drag(set.m_QuickButton[6], set.m_QuickButton[0].transform.position, 0.6f);
+				FieldLogin.Touch(bag.m_QuickButton);
+				PlayerLoop.RunFrames(2);
+				Assert.Equal(uFirstAid, status.m_QuickWnd1.m_QuickButton[0].m_nIcon);
+				Assert.Equal(uItem, bar.m_QuickButton[1].m_nIcon);
+				// the item's key held and let go off the keys is cleared; a short tap on the first key
+				// picks nothing up
+				FieldLogin.Touch(bag.m_QuickButton);
+				PlayerLoop.RunFrames(2);
+				FieldLogin.Drag(set.m_QuickButton[6], set.transform.TransformPoint(new Vector3(4, 4, 0)), 0.6f);
+				FieldLogin.Touch(set.m_QuickButton[0], POINTER_INFO.INPUT_EVENT.PRESS);
+				FieldLogin.Touch(set.m_QuickButton[0]);
+				PlayerLoop.Run(0.6);
+				Assert.Equal(16, set.GetComponentsInChildren<EZUIButton>().Length);	// the keys and the close button, no key carried
+				FieldLogin.Touch(bag.m_QuickButton);
+				PlayerLoop.RunFrames(2);
+				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
+
+				// back to the title and in again: the server kept the keys
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				FieldLogin.Title = ((Solleren.Title.TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
+				FieldLogin.Login("sera", "pw");
+				FieldLogin.SelectChar();
+				field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
+				FieldLogin.Touch(field.m_StatusObject.m_QuickWndBtn);
+				PlayerLoop.RunFrames(2);
+				Assert.Equal(uFirstAid, field.m_StatusObject.m_QuickWnd1.m_QuickButton[0].m_nIcon);
+				Assert.False(field.m_StatusObject.m_QuickWnd2.m_QuickButton[1].gameObject.activeInHierarchy);
 			}
 			finally
 			{

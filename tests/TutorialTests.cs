@@ -153,7 +153,7 @@ namespace Tests
 			Assert.Equal(Character.START_BASIC_POINT - 2, GData.PlayerParams.m_uBasicPoint);
 		}
 
-		/// <summary>Step 6: the skill window from the menu; the sword's first skill is learnt with the job's point and lands on quick key 0.</summary>
+		/// <summary>Step 6: the skill window from the menu; the sword's first skill is learnt with the job's point and lands on quick key 0, which the quick bars show.</summary>
 		static void LearnTheFirstSkill(MainStatus status, Character tutee)
 		{
 			FieldLogin.RunUntil(() => TutorialEndSteps.Pointed(status.m_StatusMenuBtn));
@@ -172,6 +172,7 @@ namespace Tests
 			Assert.Equal(Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type.MAGIC_GROUP, GData.QuickKey.GetQuickKey(0, out uKey));
 			Assert.Equal(uGroup, uKey);
 			FieldLogin.RunUntil(() => tutee.m_QuickKey.qQuickData[0] == GData.QuickKey.qQuickData[0]);
+			Assert.True(status.m_QuickWnd1.m_QuickButton[0].gameObject.activeInHierarchy);
 		}
 	}
 }

@@ -581,10 +581,11 @@ public class QuickWndSet : MonoBehaviour
 	{	m_bMove = false;	OnButtonReleaseOff(14);	}
 	
 	/// <summary>
-	/// A tap cancels any drag and writes nothing, because focus is cleared first.
+	/// A tap ends the hold, so nothing is picked up, and cancels any drag; it writes nothing, because
+	/// focus is cleared first.
 	/// </summary>
 	void OnButtonTap()
-	{	m_nFocusIndex = -1;		SetDrag(null, string.Empty, 0);	}
+	{	m_bMove = false;	m_nFocusIndex = -1;		SetDrag(null, string.Empty, 0);	}
 
 	void StringActiveProcess(int index, int param, Oblefen.GameData._ITEMDATA_ itemdata)
 	{

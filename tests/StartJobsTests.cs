@@ -54,7 +54,7 @@ namespace Tests
 		/// <summary>
 		/// Two bundles published on the patch host (README: zips of asset files in its folder) on a
 		/// device that has none yet: the patch lists, downloads, checks and mounts them, walking a
-		/// monster across its screen meanwhile; the game then loads the bundles' assets. A bundle
+		/// monster across its screen meanwhile (a tap on it speeds it up); the game then loads the bundles' assets. A bundle
 		/// changed and published again is downloaded again at the next start, and its new asset read.
 		/// </summary>
 		[Fact]
@@ -73,13 +73,19 @@ namespace Tests
 				Program.CreateFirstScene();
 				FieldLogin.AcceptTerms();
 				Animation monster = null;
+				PatcherMainObject patcher = null;
 				FieldLogin.RunUntil(() =>
 				{
-					foreach (PatcherMainObject patcher in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
-						monster = patcher.GetComponentInChildren<Animation>();
+					foreach (PatcherMainObject shown in UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)))
+						monster = (patcher = shown).GetComponentInChildren<Animation>();
 					return monster != null;
 				});
 				Assert.True(monster.IsPlaying("fp"));
+				// a tap on its lane makes it walk, faster by 0.2 a tap
+				float fSpeed = monster["wk"].speed;
+				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<EZUIButton>());
+				Assert.True(monster.IsPlaying("wk"));
+				Assert.Equal(fSpeed + 0.2f, monster["wk"].speed);
 				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.Equal("first bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/first").text);
 				Assert.Equal("second bundle", GData.dataLoadManager.LoadAsTextAsset("Data/patch/second").text);
@@ -148,21 +154,34 @@ namespace Tests
 			}
 		}
 
-		/// <summary>"camera on" typed into the debug console puts up the debug camera in place of the main one.</summary>
+		/// <summary>
+		/// "camera on" typed into the debug console puts up the debug camera in place of the main one;
+		/// "camera zoom 4" moves it 4 units out along its offset from its target (0,0,0), two fingers
+		/// spread apart move it 10 units in, and "camera rot h 90" orbits it about its target.
+		/// </summary>
 		[Fact]
-		public void CameraOnPutsUpTheDebugCamera()
+		public void CameraOnPutsUpTheDebugCameraThatZoomsAndOrbits()
 		{
 			Program.CreateFirstScene();
 			PlayerLoop.RunFrame();
 			ConsoleGUIController console = GameObject.Find("GUI/GUIController").GetComponent<ConsoleGUIController>();
 			FieldLogin.Touch(console.DebugButton);
-			console.ConsoleInput.SetInputText("camera on");
-			console.ConsoleInput.Commit();
-			PlayerLoop.RunFrame();
+			Action<string> type = line => { console.ConsoleInput.SetInputText(line); console.ConsoleInput.Commit(); PlayerLoop.RunFrame(); };
+			type("camera on");
 
 			Assert.Contains("camera debug mode on", console.Console.Text);
 			Assert.True(GameObject.Find("DebugCamera").GetComponent<CameraDebugController>().Enable);
 			Assert.False(GameObject.FindWithTag("MainCamera").camera.enabled);
+			Transform camera = GameObject.Find("DebugCamera").transform;
+			Vector3 way = camera.position.normalized;
+			Assert.Equal(20f, camera.position.magnitude, 3);
+			type("camera zoom 4");
+			Assert.Equal(0f, Vector3.Distance(way * 24, camera.position), 3);
+			FieldLogin.Touches(new[] { new Vector2(430, 320), new Vector2(530, 320) }, new[] { new Vector2(380, 320), new Vector2(580, 320) });
+			Assert.Equal(0f, Vector3.Distance(way * 14, camera.position), 3);
+			type("camera rot h 90");
+			Assert.Equal(0f, Vector3.Distance(new Vector3(-14, 0, 0), camera.position), 3);
+			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
 		}
 	}
 }

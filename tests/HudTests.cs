@@ -166,11 +166,11 @@ namespace Tests
 
 		/// <summary>
 		/// A plain message's OK answers no invitation: a party invitation that comes while the new
-		/// guild dialog's refusal shows gives way to it, and the message's OK leaves the player out
-		/// of the party (the player's next chat line comes back before any party would).
+		/// guild dialog's refusal shows gives way to it and goes unanswered, until it lapses and its
+		/// asker is told no; the same player's next invitation shows its dialog, whose OK forms the party.
 		/// </summary>
 		[Fact]
-		public void PlainMessageOkAnswersNoInvitation()
+		public void UnansweredInvitationLapsesAndTheNextIsAccepted()
 		{
 			try
 			{
@@ -191,12 +191,13 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.Equal(message, gui.GetComponentInChildren<CommonWnd>());
 				FieldLogin.Touch(message.m_ButtonConfirm);
+				Assert.Equal(0, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
 
-				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
-				status.m_ChatWnd.m_inputStr.SetInputText("no thanks");
-				FieldLogin.Touch(status.m_ChatWnd.m_sendInputStr);
-				FieldLogin.RunUntil(() => area.Count == 2);
-				Assert.True(status.m_GroupWnd.m_Partners == null || status.m_GroupWnd.m_Partners.Count == 0);
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				CommonWnd invite = null;
+				FieldLogin.RunUntil(() => (invite = gui.GetComponentInChildren<CommonWnd>()) != null && invite.m_cType == (byte)ALL_DEFINE.REQUEST_TYPE.TEAM);
+				FieldLogin.Touch(invite.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 			}
 			finally
 			{

@@ -37,6 +37,39 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// An answer goes to no ask but the one its dialog shows: Bo's party invitation shows and
+		/// lapses unanswered; Cy's, which comes while Bo's dialog is still up, gives way to it, and
+		/// the OK of Bo's dialog tells Cy no.
+		/// </summary>
+		[Fact]
+		public void LapsedInvitationsOkAcceptsNoOther()
+		{
+			try
+			{
+				MainStatus status = FieldLogin.StartInField("Ann");
+				Transform gui = GData.gameMainObject.guiController.guiCamera.transform;
+				UIScrollList area = status.m_ChatWnd.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Area];
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo"), cy = new TradeGuildTests.SecondPlayer("Cy");
+				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				CommonWnd invite = null;
+				FieldLogin.RunUntil(() => (invite = gui.GetComponentInChildren<CommonWnd>()) != null);
+				Assert.Equal(0, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
+
+				cy.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
+				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "join us" });
+				FieldLogin.RunUntil(() => area.Count == 1);
+				PlayerLoop.RunFrame();
+				Assert.Equal(invite, gui.GetComponentInChildren<CommonWnd>());
+				FieldLogin.Touch(invite.m_ButtonConfirm);
+				Assert.Equal(0, cy.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
 		/// The player taps another player's avatar on the screen and invites it to a party from the
 		/// target window; once it accepts, the group window shows it as a partner row under the
 		/// player's lead, which the partner bar folds away and back. The row's commands promote it to lead, then the player leaves: the

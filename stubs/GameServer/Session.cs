@@ -22,9 +22,14 @@ namespace GameServerStandIn
 		private Account m_Account;
 		/// <summary>The character this map connection plays, after its map login.</summary>
 		public Character m_Character;
-		/// <summary>A target action asked of this character and not yet answered: who asked, what.</summary>
+		/// <summary>A target action asked of this character and not yet answered: who asked, what, and its lapse.</summary>
 		private Session m_Asker;
 		private byte m_cAskType;
+		private System.Threading.Timer m_AskLapse;
+		/// <summary>The asks that lapsed since this character's last answer: who asked, what; the dialog of any may still be up.</summary>
+		private readonly List<KeyValuePair<Session, byte>> m_Lapsed = new List<KeyValuePair<Session, byte>>();
+		/// <summary>How long an ask waits for its answer before it lapses and its asker is told no.</summary>
+		public const int ASK_LAPSE_MS = 5000;
 
 		public Session(GameServer server, GameServer.Role role, TcpClient client)
 		{
@@ -445,11 +450,17 @@ namespace GameServerStandIn
 				case ProtocolID.CMD_ResponseTargetAction:
 					{
 						// The answer goes back to the asker; an accepted friend invite makes both
-						// good friends.
+						// good friends. The player's dialog may be a lapsed ask's, still up (one that
+						// comes while another is up gives way): the answer holds only where every
+						// such ask was this asker's of this type, else the asker is told no.
 						byte cResponse = Read<CMD_ResponseTargetAction>(body).cResponse;
 						Session asker = m_Asker;
 						m_Asker = null;
+						m_AskLapse = null;
+						bool bShown = m_Lapsed.TrueForAll(ask => ask.Key == asker && ask.Value == m_cAskType);
+						m_Lapsed.Clear();
 						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
+						if (!bShown) cResponse = 0;
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
 						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
 						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
@@ -512,6 +523,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Asks the named character in the map; one not there, or already asked, refuses at once.
+		/// An ask unanswered for ASK_LAPSE_MS lapses: its asker is told no, as by a refusal.
 		/// </summary>
 		private void AskTarget(byte cType, string pTargetName)
 		{
@@ -523,6 +535,22 @@ namespace GameServerStandIn
 			}
 			target.m_Asker = this;
 			target.m_cAskType = cType;
+			System.Threading.Timer lapse = null;
+			lapse = new System.Threading.Timer(state =>
+			{
+				lock (m_Server.m_Lock)
+				{
+					if (target.m_AskLapse == lapse)
+					{
+						target.m_Asker = null;
+						target.m_AskLapse = null;
+						target.m_Lapsed.Add(new KeyValuePair<Session, byte>(this, cType));
+						if (m_Server.m_MapSessions.Contains(this)) Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName });
+					}
+				}
+				lapse.Dispose();
+			}, null, ASK_LAPSE_MS, System.Threading.Timeout.Infinite);
+			target.m_AskLapse = lapse;
 			target.Send(new PRT_RequestTargetAction() { cType = RequestTypeOf(cType), pRequestName = m_Character.pName, pTeamName = TeamNameOf(cType) });
 		}
 

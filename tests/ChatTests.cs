@@ -211,6 +211,11 @@ namespace Tests
 				// invite-code row, friends title, friends sublist, blacklist title
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
 				Assert.Equal(new[] { "Rin" }, FriendGroupWnd.g_ClientFriendData.Keys);
+				// in again, the friend is still listed
+				status = FieldLogin.EnterAgain(status, "nia");
+				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
+				friends = status.m_FriendGroupWnd;
+				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
 				UIScrollList group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
 				Assert.Equal("Rin", group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single().Text);
 				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());

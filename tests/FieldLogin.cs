@@ -320,6 +320,26 @@ namespace Tests
 			RunUntil(() => GData.TryGetTask(TaskType.FieldTask));
 		}
 
+		/// <summary>
+		/// The system window's change-character button back to the title, the account logged in
+		/// again and its first character entered; returns the new status screen once the avatar is up.
+		/// </summary>
+		public static MainStatus EnterAgain(MainStatus status, string account)
+		{
+			OpenFromMenu(status, "OpenSystemWnd");
+			Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
+			RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+			RunUntil(() => Title.m_LoginWnd.activeSelf);
+			// the message that tells the closed link is answered
+			Touch(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+			Login(account, "pw");
+			SelectChar();
+			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
+			RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
+			return field.m_StatusObject;
+		}
+
 		static TextWriter s_Console;
 
 		/// <summary>The connections of other players' devices a test opened (TradeGuildTests.SecondPlayer); Stop closes them.</summary>

@@ -138,19 +138,11 @@ namespace Tests
 				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
 
 				// back to the title and in again: the server kept the keys
-				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
-				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
-				FieldLogin.Title = ((Solleren.Title.TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
-				FieldLogin.Login("sera", "pw");
-				FieldLogin.SelectChar();
-				field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-				FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
-				FieldLogin.Touch(field.m_StatusObject.m_QuickWndBtn);
+				status = FieldLogin.EnterAgain(status, "sera");
+				FieldLogin.Touch(status.m_QuickWndBtn);
 				PlayerLoop.RunFrames(2);
-				Assert.Equal(uFirstAid, field.m_StatusObject.m_QuickWnd1.m_QuickButton[0].m_nIcon);
-				Assert.False(field.m_StatusObject.m_QuickWnd2.m_QuickButton[1].gameObject.activeInHierarchy);
+				Assert.Equal(uFirstAid, status.m_QuickWnd1.m_QuickButton[0].m_nIcon);
+				Assert.False(status.m_QuickWnd2.m_QuickButton[1].gameObject.activeInHierarchy);
 			}
 			finally
 			{

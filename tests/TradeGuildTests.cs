@@ -114,15 +114,8 @@ namespace Tests
 				Assert.Equal(1, guild.m_cRankPower[0]);
 
 				// back to the title from the system window and in again: the leader's page shows the ranks' powers
-				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
-				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
-				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
-				FieldLogin.Login("gil", "pw");
-				FieldLogin.SelectChar();
-				FieldLogin.RunUntil(() => Status() != null && Status().m_GuildWnd.m_GuildName.Text == "Knights");
-				status = Status();
+				status = FieldLogin.EnterAgain(status, "gil");
+				FieldLogin.RunUntil(() => status.m_GuildWnd.m_GuildName.Text == "Knights");
 				guild = status.m_GuildWnd;
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());

@@ -363,7 +363,6 @@ namespace GameServerStandIn
 						Send(new ResponseMapLogin() { is_succeeded = bOk });
 						if (!bOk) break;
 						Send(GameStatus(m_Character));
-						if (m_Character.m_Friends.Count > 0) Send(FriendList(m_Character.m_Friends.Keys));
 					}
 					break;
 				case ProtocolID.RequestRelogin:
@@ -391,7 +390,9 @@ namespace GameServerStandIn
 					}
 					break;
 				case ProtocolID.SendInitializedField:
-					// The field is up: it sees the others of its zone, they see it, and its guild.
+					// The field is up (its task clears the friend list it holds): it sees the others of
+					// its zone, they see it, its friends and its guild.
+					if (m_Character.m_Friends.Count > 0) Send(FriendList(m_Character.m_Friends.Keys));
 					if (m_Server.GuildOf(m_Character) != null) Send(GuildInfo(m_Server.GuildOf(m_Character)));
 					foreach (Session other in ZoneSessions())
 					{

@@ -8,7 +8,6 @@ using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.Network.Protocols.Structure;
 using Solleren.Tasks.Base;
-using Solleren.Title;
 using UnityEngine;
 using Xunit;
 

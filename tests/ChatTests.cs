@@ -36,7 +36,8 @@ namespace Tests
 		/// into the window's area list; a guild line, with no guild, reaches no one; a whisper chosen
 		/// on the channel shortcut reaches only the named player, and its answer shows in the
 		/// instant message window; a tap on a speaker's name whispers to it, and the mini chat panel
-		/// sends a line typed on the device's keyboard.
+		/// sends a line typed on the device's keyboard (on the area channel before the window is
+		/// first shown).
 		/// </summary>
 		[Fact]
 		public void ChatLinesGoToTheirChannels()
@@ -44,15 +45,23 @@ namespace Tests
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
+				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
+				// the mini chat panel speaks on the area channel before the chat window was ever shown
+				ChatWnd mini = status.m_MiniChatWnd;
+				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<EZUIButton>());
+				mini.m_TextField.SetInputText("hi");
+				TouchScreenKeyboard.Type("hi");
+				FieldLogin.Touch(mini.transform.Find("BtnSend").GetComponent<EZUIButton>());
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).type);
+
 				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
 				ChatControllerScript chat = status.m_ChatWnd;
-				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				chat.m_inputStr.SetInputText("hello badword");
 				FieldLogin.Touch(chat.m_sendInputStr);
 				Assert.Equal("", chat.m_inputStr.Text);
 				UIScrollList area = chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Area];
-				FieldLogin.RunUntil(() => area.Count == 1);
-				DialogBoxScript line = area.GetItem(0).gameObject.GetComponent<DialogBoxScript>();
+				FieldLogin.RunUntil(() => area.Count == 2);
+				DialogBoxScript line = area.GetItem(1).gameObject.GetComponent<DialogBoxScript>();
 				Assert.Equal("Nia", line.m_playerName.Text);
 				// the word filter masks a listed word with the mask of its length
 				Assert.Equal("hello *******", line.m_playerDialog.Text);
@@ -79,21 +88,19 @@ namespace Tests
 				FieldLogin.RunUntil(() => instant.Count == 2);
 				Assert.Equal("To Bo:psst", instant.GetItem(0).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
 				Assert.Equal("Bo:yes?", instant.GetItem(1).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
-				Assert.Equal(1, area.Count);
+				Assert.Equal(2, area.Count);
 				Assert.Equal(0, chat.m_MsgDisplayScroll[(int)ChatControllerScript.ChatChannel.Guild].Count);
 
 				// a tap on the name of a third player's line turns the channel to a whisper to it
 				TradeGuildTests.SecondPlayer cy = new TradeGuildTests.SecondPlayer("Cy");
 				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "hi" });
-				FieldLogin.RunUntil(() => area.Count == 2);
+				FieldLogin.RunUntil(() => area.Count == 3);
 				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<EZUIButton>());
-				FieldLogin.Touch(area.GetItem(1).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
+				FieldLogin.Touch(area.GetItem(2).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
 				Assert.Equal("Cy", chat.m_channelShortcut.spriteText.Text);
 
 				// the mini chat panel: a line typed on the device's keyboard goes to Cy by its whisper
 				// button, and by its send button (on the chat's channel, now the whisper)
-				ChatWnd mini = status.m_MiniChatWnd;
-				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<EZUIButton>());
 				foreach (string pButton in new[] { "BtnSendSecret", "BtnSend" })
 				{
 					int nLines = instant.Count;

@@ -65,7 +65,8 @@ public class ChatControllerScript : MonoBehaviour
     public EZUIButton m_sendBoardcast;
 
     protected byte m_cViewChannel;
-    protected byte m_cSpeakChannel;
+    // Area, as Awake sets it: the window starts hidden, and the mini chat speaks through it before its Awake.
+    protected byte m_cSpeakChannel = (byte)ChatChannel.Area;
 
     protected bool m_bSLopen;
     protected bool m_bShow;

@@ -1,5 +1,4 @@
 using Oblefen.GameData;
-using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
@@ -77,15 +76,13 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The system window's change-character button leaves the field for the title, which tells the closed link.</summary>
+		/// <summary>The system window's change-character button (tapped while the field still loads) leaves the field for the title, which tells the closed link.</summary>
 		[Fact]
 		public void SystemWindowGoesBackToTheTitle()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Cedar");
-				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
 				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
 				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));

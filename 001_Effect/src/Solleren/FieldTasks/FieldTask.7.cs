@@ -41,6 +41,7 @@ namespace Solleren.FieldTasks
 		/// </summary>
 		void GameToSelect()
 		{
+			if(nettask == null){nettask = (NetworkTask) GData.GetTask (TaskType.NetworkTask);}
 			if (nettask.ConnectStatus == ConnectStatus.Connected || nettask.ConnectStatus == ConnectStatus.Connecting)
 			{
 				return;

@@ -50,6 +50,9 @@ namespace Tests
 				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnRandom"));
 				Assert.NotEqual(string.Empty, title.m_CreateName.Text);
 				Assert.NotEqual(string.Empty, title.m_BtnDay.Text);
+				// the face slider's knob dragged to its end shows the last face
+				FieldLogin.DragKnob(title.m_CreateCharSlider[0], 1f);
+				Assert.Equal("81", title.m_CreateCharSetting[0].Text);
 				CommonWndEx check = FieldLogin.CheckName("Alder");
 				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);

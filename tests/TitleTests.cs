@@ -57,6 +57,12 @@ namespace Tests
 				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);
 				FieldLogin.Touch(check.m_ButtonCancel);
+				// a free name leads to the guardians: the one picked tells of itself; back to the first page
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(FieldLogin.CheckName("Cypress").m_ButtonConfirm);
+				FieldLogin.Touch(title.m_RButtonGuardian[1]);
+				Assert.Equal(Text(1024), title.m_Msg.Text);
+				FieldLogin.Touch(title.m_BtnPreStep);
 				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnCancel"));
 				Assert.True(title.m_CharListWnd.activeSelf);
 

@@ -81,6 +81,8 @@ namespace Tests
 					return monster != null;
 				});
 				Assert.True(monster.IsPlaying("fp"));
+				// the bar tells the bytes fetched of the whole (the bundles are a few bytes)
+				Assert.EndsWith(", 0.00 MB of 0.00 MB", patcher.m_UpdateStateSlider.Text);
 				// a tap on its lane makes it walk, faster by 0.2 a tap
 				float fSpeed = monster["wk"].speed;
 				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<EZUIButton>());

@@ -184,6 +184,9 @@ namespace Tests
 			type("camera rot h 90");
 			Assert.Equal(0f, Vector3.Distance(new Vector3(-14, 0, 0), camera.position), 3);
 			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
+			// the debug button hides the console again
+			FieldLogin.Touch(console.DebugButton);
+			Assert.False(console.IsDebugConsoleEnabled);
 		}
 	}
 }

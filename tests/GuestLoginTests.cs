@@ -46,6 +46,9 @@ namespace Tests
 				FieldLogin.Touch(select.m_ButtonClose);
 				Assert.False(select.gameObject.activeSelf);
 
+				// the report page (no web view here) gives the title back
+				FieldLogin.Touch(wnd.setReportButton);
+				PlayerLoop.RunFrames(2);
 				FieldLogin.Touch(wnd.getTapToStart);
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.False(GData.TryGetTask(TaskType.WelsazaLoginTask));

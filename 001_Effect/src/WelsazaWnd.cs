@@ -169,7 +169,7 @@ public class WelsazaWnd : MonoBehaviour
 		}
 		else
 		{
-			OblefenOauth.OblefenOauth.OpenUrl( GData.PatchManager.ReportURL, true ) ;
+			OblefenOauth.OblefenOauth.OpenUrl( GData.PatchManager.ReportURL, SendObject, true ) ;
 		}
 	}
 	

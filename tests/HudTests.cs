@@ -19,7 +19,7 @@ namespace Tests
 			return root.GetComponentInChildren<T>() != null;
 		}
 
-		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window (the bag, skill, quest, friend and settings windows close from their close buttons); so does the news panel's row.</summary>
+		/// <summary>From the field, the menu button opens the menu and each of its entries opens its window (the bag, skill, quest, friend and settings windows close from their close buttons); so do the news panel's rows.</summary>
 		[Fact]
 		public void EachMenuEntryOpensItsWindow()
 		{
@@ -75,6 +75,10 @@ namespace Tests
 				FieldLogin.Touch(status.m_NewsBtn);
 				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
 				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
+				// and of the attribute points: that row opens the attribute window at its point page
+				FieldLogin.Touch(status.m_NewsWnd.m_AttNumber.GetComponent<EZUIButton>());
+				PlayerLoop.RunFrame();
+				Assert.True(status.n_AttribWnd.m_PointPage.activeInHierarchy);
 				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally

@@ -1028,7 +1028,7 @@ public class MainStatus : MonoBehaviour {
 
     /// <summary>
     /// OpenAttribWnd toggles, so calling this while the attribute window is open destroys it. The
-    /// point page is opened a frame later, on the m_AttribWnd prefab field.
+    /// point page of the window made is opened at the end of the frame.
     /// </summary>
     void OpenAttribPointQuick() {
         if (!m_bBtnOpen[0]) {
@@ -1042,7 +1042,7 @@ public class MainStatus : MonoBehaviour {
     }
     System.Collections.IEnumerator OOpenAttribWnd() {
         yield return new WaitForEndOfFrame();
-        m_AttribWnd.OpenPointWnd();
+        if (n_AttribWnd != null) n_AttribWnd.OpenPointWnd();
     }
 
     void OpenSkillPointQuick() {

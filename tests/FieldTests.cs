@@ -57,7 +57,8 @@ namespace Tests
 		/// <summary>
 		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
-		/// dead, gives its exp, counts in the monster library (whose window lists it with its kill) and
+		/// dead, gives its exp, counts in the monster library (whose window lists it with its kill, also
+		/// after a job change) and
 		/// drops its drop.xml item into the bag.
 		/// </summary>
 		[Fact]
@@ -90,7 +91,12 @@ namespace Tests
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
 				Monster(field, SLIME);
 
-				// the monster library lists the slime's group with its kill
+				// the monster library lists the slime's group with its kill, also after a job change
+				// (whose answer is the whole status again)
+				GrowthTests.Tap(status.m_JobMenu, "BtnNextPage");
+				FieldLogin.Touch(status.m_JobMenu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self.JobData.id == 1);
+				PlayerLoop.RunFrames(10);
 				FieldLogin.OpenFromMenu(status, "OpenMonsterLibraryWnd");
 				UIScrollList library = status.GetComponentInChildren<MonsterLibrary>().m_List;
 				Assert.Equal(3, library.Count);

@@ -8,7 +8,7 @@
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary) and
+// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
 // for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
@@ -49,6 +49,14 @@ namespace GameServerStandIn
 		public byte cChannel = 1;
 		/// <summary>Kills by monster group (the monster library).</summary>
 		public Dictionary<uint, int> m_Kills = new Dictionary<uint, int>();
+
+		/// <summary>The kills as the status's monster library holds them, by group.</summary>
+		public int[] Kills()
+		{
+			int[] kills = new int[_MONSTERDATA_.GetGroupNum()];
+			foreach (KeyValuePair<uint, int> kill in m_Kills) kills[kill.Key] = kill.Value;
+			return kills;
+		}
 	}
 
 	public partial class GameServer

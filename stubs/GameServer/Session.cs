@@ -671,7 +671,7 @@ namespace GameServerStandIn
 				magic_level = chara.MagicLevels(),
 				CooldownData = new DB_COOLDOWN_DATA[0],
 				QuickKeyData = chara.m_QuickKey,
-				MonLibData = new DB_MONSTER_LIBRARY_DATA(),
+				MonLibData = new DB_MONSTER_LIBRARY_DATA() { kills = chara.Kills() },
 				TotalValidSlot = 30
 			}, chara);
 		}

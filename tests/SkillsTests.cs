@@ -1,4 +1,5 @@
 using GameServerStandIn;
+using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using UnityEngine;
@@ -153,8 +154,8 @@ namespace Tests
 		/// <summary>
 		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: it costs its
 		/// MP and greys the key for its cooldown; the buff window shows its buff, and a press on the
-		/// buff opens its tooltip with the time left, which counts down; at its end the icon goes,
-		/// and the buff with the server's end, with no fault logged.
+		/// buff opens its tooltip with the time left, which counts down, and it still shows on another
+		/// channel; at its end the icon goes, and the buff with the server's end, with no fault logged.
 		/// </summary>
 		[Fact]
 		public void ABuffSkillCastShowsItsBuffAndTooltipUntilItEnds()
@@ -183,6 +184,13 @@ namespace Tests
 				PlayerLoop.RunFrames(60);
 				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.Contains("28 s left", buffs.m_Tooltip.m_Text.Text);
+				// on channel 2 the buff is still shown
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(status.m_SystemWnd.m_Shunt[1]);
+				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
+				buffs = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_BuffWnd;
+				FieldLogin.RunUntil(() => buffs.gameObject.activeInHierarchy && buffs.m_List.Count == 1);
 				FieldLogin.RunUntil(() => buffs.m_List.Count == 0, 30000);
 				FieldLogin.RunUntil(() => GData.Self.m_BuffDict.Count == 0 && !buffs.gameObject.activeSelf, 35000);
 				Assert.Equal("", errors.ToString());

@@ -5,7 +5,7 @@
 // and both live, and paid as a cast on a monster is (Session.Combat.cs: MP, OCP, cooldown): the
 // caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
 // magic table's rule and param1 take or give, and a buff magic's PushBuff for its attach time, then
-// its end (time 0).
+// its end (time 0); meanwhile the character's pops carry the buff with its time left.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -23,6 +23,17 @@ namespace GameServerStandIn
 		public DB_QUICK_KEY_DATA m_QuickKey = new DB_QUICK_KEY_DATA();
 		/// <summary>The timer of each buff on the character that sends its end, by the buff's high power.</summary>
 		public Dictionary<uint, System.Threading.Timer> m_BuffEnds = new Dictionary<uint, System.Threading.Timer>();
+		/// <summary>Each buff on the character (its magic and its end, in ms of the clock), by the buff's high power.</summary>
+		public Dictionary<uint, SEND_BUFF_DATA> m_Buffs = new Dictionary<uint, SEND_BUFF_DATA>();
+
+		/// <summary>The buffs with the time each has left (ms), as the character's pop carries them.</summary>
+		public SEND_BUFF_DATA[] Buffs()
+		{
+			List<SEND_BUFF_DATA> buffs = new List<SEND_BUFF_DATA>();
+			foreach (SEND_BUFF_DATA buff in m_Buffs.Values)
+				buffs.Add(new SEND_BUFF_DATA() { magic = buff.magic, msec = Math.Max(0, buff.msec - DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond) });
+			return buffs.ToArray();
+		}
 		/// <summary>The jobs held, by job id; made with the character's own job and the table's first at the first look.</summary>
 		private SortedDictionary<byte, DB_JOB_DATA> m_Jobs;
 
@@ -161,11 +172,15 @@ namespace GameServerStandIn
 					System.Threading.Timer due;
 					if (!defender.m_BuffEnds.TryGetValue(magic.uHighPower, out due) || due != timer) return;
 					defender.m_BuffEnds.Remove(magic.uHighPower);
-					SendZone(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
+					defender.m_Buffs.Remove(magic.uHighPower);
+					// the character's session then (a map or channel change makes a new one)
+					Session now = m_Server.m_MapSessions.Find(other => other.m_Character == defender);
+					if (now != null) now.SendZone(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
 				}
 				timer.Dispose();
 			}, null, magic.qAttachTime, System.Threading.Timeout.Infinite);
 			defender.m_BuffEnds[magic.uHighPower] = timer;
+			defender.m_Buffs[magic.uHighPower] = new SEND_BUFF_DATA() { magic = magic.id, msec = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + magic.qAttachTime };
 		}
 
 		// The cast rules whose param1 is HP healed, and those whose param1 is damage.

@@ -342,7 +342,7 @@ namespace GameServerStandIn
 				gender = chara.cGender,
 				outlook = chara.aOutlook,
 				level = chara.cLevel,
-				buffdata = new SEND_BUFF_DATA[0]
+				buffdata = chara.Buffs()
 			};
 		}
 		#endregion

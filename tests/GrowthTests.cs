@@ -35,8 +35,8 @@ namespace Tests
 
 		/// <summary>
 		/// The attribute window's point page: the character's points go on STR and VIT by the +
-		/// buttons, a further + finds none left, OK sends them; the server keeps them and the
-		/// totals and the points left come back.
+		/// buttons, a further + finds none left; VIT's point goes on INT by dragging the sliders'
+		/// knobs; OK sends them; the server keeps them and the totals and the points left come back.
 		/// </summary>
 		[Fact]
 		public void PointsGoOnTwoAttributesUntilNoneIsLeft()
@@ -59,9 +59,16 @@ namespace Tests
 				Tap(wnd, "m_PointPage/AddINT");
 				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
 				Assert.Equal("+0", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				// VIT's slider knob dragged back to its start frees its point, INT's dragged to its end takes it
+				FieldLogin.DragKnob(wnd.m_PointSlider[1], 0f);
+				Assert.Equal("1", wnd.m_TextLeftPoint.Text);
+				FieldLogin.DragKnob(wnd.m_PointSlider[2], 1f);
+				Assert.Equal("+1", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				int nInt = int.Parse(wnd.TotalINT.Text);
 				FieldLogin.Touch(wnd.m_BtnOK);
 				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == (nStr + 2).ToString());
-				Assert.Equal((nVit + 1).ToString(), wnd.TotalVIT.Text);
+				Assert.Equal(nVit.ToString(), wnd.TotalVIT.Text);
+				Assert.Equal((nInt + 1).ToString(), wnd.TotalINT.Text);
 				Assert.Equal(0, atlas.uBasicPoint);
 				Assert.Equal(0u, GData.PlayerParams.m_uBasicPoint);
 			}

@@ -57,7 +57,7 @@ namespace Tests
 		/// <summary>
 		/// The zone's generators pop their monsters; taps on a slime attack it with the job's normal
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
-		/// dead, gives its exp, counts in the monster library (whose window lists it with its kill, also
+		/// dead, gives its exp and job exp, counts in the monster library (whose window lists it with its kill, also
 		/// after a job change) and
 		/// drops its drop.xml item into the bag.
 		/// </summary>
@@ -82,6 +82,8 @@ namespace Tests
 					FieldLogin.RunUntil(() => hp == 0 ? slime.IsDead() : HPBar(slime, hp));
 				}
 				FieldLogin.RunUntil(() => slime.IsDead() && GData.PlayerParams.Exp == 5);
+				// and its job exp: 1 of the 100 the job's next level takes
+				FieldLogin.RunUntil(() => status.m_SelfStatus.m_BarCEXP.Text == "1.00");
 				Assert.Null(FieldTask.m_FocusNPC);
 				Assert.Equal(1, GData.m_MonsterLibrary[1]);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 1);

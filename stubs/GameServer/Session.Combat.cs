@@ -8,7 +8,7 @@
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark), counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
+// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp), counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
 // for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
@@ -283,6 +283,12 @@ namespace GameServerStandIn
 		{
 			m_Character.lExp += monster.data.uExp;
 			Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
+			DB_JOB_DATA job;
+			if (monster.data.uJobExp != 0 && m_Character.Jobs().TryGetValue(m_Character.cJob, out job))
+			{
+				job.exp += monster.data.uJobExp;
+				Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
+			}
 			_EXPDATA_ exp = _EXPDATA_.g_PlayerExp;
 			if (exp != null && m_Character.cLevel < exp.GetMaxLevel() && m_Character.lExp >= exp.GetExp((byte)(m_Character.cLevel + 1)))
 			{

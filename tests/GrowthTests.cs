@@ -156,8 +156,9 @@ namespace Tests
 		/// <summary>
 		/// The job menu's arrow opens the job window with a button a further job slot; the first
 		/// holds the other job the character has (the table's first), the next none. A tap on it
-		/// changes to that job, and the skill window shows it, whose tab of the old job shows that
-		/// job's page; the window offers the old job then.
+		/// changes to that job, and the skill window shows it, where its Slash is learnt onto a quick
+		/// key that hits a slime; the tab of the old job shows that job's page; the window offers the
+		/// old job then.
 		/// </summary>
 		[Fact]
 		public void TheJobMenuChangesToAnotherJobHeld()
@@ -177,6 +178,15 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd skills = status.m_SkillWnd;
 				Assert.Equal("Swordsman", skills.m_SelJobText.Text);
+				// its Slash, learnt and put on the first quick key, hits the slime tapped
+				SkillsTests.Learn(skills, 0);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(1) == 1);
+				SkillsTests.PutOnQuickKey(skills, 0, 0);
+				Solleren.Characters.NPCCharacter slime = FieldTests.Monster((Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask), 1);
+				FieldLogin.TapOn(() => slime.GetPosition());
+				FieldLogin.RunUntil(() => FieldTests.Shown("-10"));
+				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[0]);
+				FieldLogin.RunUntil(() => FieldTests.Shown("-15"));
 				FieldLogin.Touch(System.Array.Find(skills.m_JobButton, tab => ((_JOBDATA_)tab.m_AppData).id == uOwnJob));
 				PlayerLoop.RunFrame();
 				Assert.Equal("Mage", skills.m_SelJobText.Text);

@@ -8,7 +8,8 @@
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp), counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
+// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp),
+// counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
 // for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for

@@ -27,7 +27,8 @@ namespace Tests
 		/// The guild menu offers to create one (its dialog's cancel closes it); the named guild then
 		/// shows in the guild window with the player leading it (its close button closes it), another
 		/// player invited from the window joins its member list, a potion bought at the merchant and
-		/// given on the donation page goes to the guild's experience, the leader's page sets the kick
+		/// given on the donation page goes to the guild's experience (and shows in the giver's row of
+		/// the member page, where the other member is then kicked), the leader's page sets the kick
 		/// time, the logo, public and auto-join, and the ranks' powers, which show again after the
 		/// player leaves for the title and enters again; the leader disbands it.
 		/// </summary>
@@ -88,6 +89,15 @@ namespace Tests
 				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
+				// the member page: the giver's row shows its gift; Bo's row picked and kicked, once the question is answered
+				FieldLogin.Touch(guild.transform.Find("BtnPage2").GetComponent<EZUIButton>());
+				Assert.Equal("5", guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>().m_Exp.Text);
+				FieldLogin.Touch(guild.m_MemberList.GetItem(1).gameObject.GetComponent<GuildMember>().m_ToggleBtn);
+				FieldLogin.Touch(guild.m_BtnKick.GetComponent<EZUIButton>());
+				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
+				Assert.Equal("Kick the chosen members?", question.m_Text.Text);
+				FieldLogin.Touch(question.m_ButtonConfirm);
+				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 1);
 
 				// the leader's page: a kick time picked from its list, a logo from the logo menu; each
 				// changes the guild, whose news comes back
@@ -124,7 +134,7 @@ namespace Tests
 				// the leader disbands it, once the question is answered
 				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());
 				FieldLogin.Touch(guild.m_BtnDisband.GetComponent<EZUIButton>());
-				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
+				question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
 				Assert.Equal("Disband the guild?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 0 && guild.m_GuildName.Text == "");

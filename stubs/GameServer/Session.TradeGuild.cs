@@ -26,6 +26,8 @@ namespace GameServerStandIn
 		public byte[] cRankPower = new byte[2];
 		public List<Character> m_Members = new List<Character>();
 		public Dictionary<uint, byte> m_Ranks = new Dictionary<uint, byte>();
+		/// <summary>The guild experience each member gave.</summary>
+		public Dictionary<uint, uint> m_Given = new Dictionary<uint, uint>();
 	}
 
 	public partial class GameServer
@@ -206,7 +208,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// A member's donation: each listed item (one with contrib_num and contrib_exp in item.xml)
 		/// as a count of batches of contrib_num, as far as the bag holds them; the guild gains
-		/// contrib_exp a batch.
+		/// contrib_exp a batch, counted to the giver too.
 		/// </summary>
 		private void Contribute(CMD_GuildCommandListEx cmd)
 		{
@@ -231,6 +233,9 @@ namespace GameServerStandIn
 					uLeft -= uTaken;
 				}
 				guild.lExp += uBatches * data.uContribExp;
+				uint uGiven;
+				guild.m_Given.TryGetValue(m_Character.uID, out uGiven);
+				guild.m_Given[m_Character.uID] = uGiven + uBatches * data.uContribExp;
 			}
 			if (pushes.Count == 0) return;
 			Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
@@ -270,7 +275,9 @@ namespace GameServerStandIn
 			foreach (Character member in guild.m_Members)
 			{
 				bool bOnline = m_Server.m_MapSessions.Exists(other => other.m_Character == member);
-				members.Add(new MemberObj() { uLoginID = member.uID, uGuildID = guild.uID, cLevel = member.cLevel, cRank = guild.m_Ranks[member.uID], pName = member.pName, lLogoutTime = bOnline ? 0 : member.lLogoutTime });
+				uint uGiven;
+				guild.m_Given.TryGetValue(member.uID, out uGiven);
+				members.Add(new MemberObj() { uLoginID = member.uID, uGuildID = guild.uID, cLevel = member.cLevel, cRank = guild.m_Ranks[member.uID], GuildExp = uGiven, pName = member.pName, lLogoutTime = bOnline ? 0 : member.lLogoutTime });
 			}
 			info.Members = members.ToArray();
 			return info;

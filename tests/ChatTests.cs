@@ -230,6 +230,12 @@ namespace Tests
 				Assert.True(panel.gameObject.activeSelf);
 				Assert.Equal("Rin", panel.m_FaceIcon.Text);
 				Assert.Equal("Mark", panel.m_MarkButton.Text);
+				// marked, its panel opened again offers to unmark it
+				FieldLogin.Touch(panel.m_MarkButton);
+				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].wRelationRank == (ushort)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND);
+				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				Assert.Equal("Unmark", panel.m_MarkButton.Text);
 				FieldLogin.Touch(panel.m_ActionButton2);
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
 				Assert.Empty(FriendGroupWnd.g_ClientFriendData);

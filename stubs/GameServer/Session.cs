@@ -478,7 +478,7 @@ namespace GameServerStandIn
 				case ProtocolID.RequestFriendRelationActive:
 					{
 						// RequestFriendRelationActive.ACTIVETYPE: to good friends, to the blacklist, or
-						// removed (also the detail panel's REMOVEFRIENDGROUP); the changed entry is
+						// removed (also the detail panel's REMOVEFRIENDGROUP), or marked; the changed entry is
 						// sent back. A name no character has changes nothing.
 						RequestFriendRelationActive req = Read<RequestFriendRelationActive>(body);
 						if (string.IsNullOrEmpty(req.pRequestName)) break;
@@ -490,6 +490,12 @@ namespace GameServerStandIn
 							case RequestFriendRelationActive.ACTIVETYPE.MOVE_TOBLACKLIST: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_BLACKLIST; break;
 							case RequestFriendRelationActive.ACTIVETYPE.REMOVE:
 							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.REMOVEFRIENDGROUP: m_Character.m_Friends[req.pRequestName] = FRIENDRANK_NORELATION; break;
+							// the detail panel's mark (type 5) marks a good friend or unmarks it
+							case (RequestFriendRelationActive.ACTIVETYPE)ALL_DEFINE.SECRETTALKWND_ACTIVE_TYPE.EXITGOODFRIEND:
+								ushort wRank;
+								if (m_Character.m_Friends.TryGetValue(req.pRequestName, out wRank) && (wRank == FRIENDRANK_GOODFRIEND || wRank == FRIENDRANK_NOTICE_GOODFRIEND))
+									m_Character.m_Friends[req.pRequestName] = wRank == FRIENDRANK_GOODFRIEND ? FRIENDRANK_NOTICE_GOODFRIEND : FRIENDRANK_GOODFRIEND;
+								break;
 						}
 						Send(FriendList(new string[] { req.pRequestName }));
 						if (m_Character.m_Friends.ContainsKey(req.pRequestName) && m_Character.m_Friends[req.pRequestName] == FRIENDRANK_NORELATION)
@@ -521,6 +527,7 @@ namespace GameServerStandIn
 		private const ushort FRIENDRANK_NORELATION = 0;
 		private const ushort FRIENDRANK_BLACKLIST = 1;
 		private const ushort FRIENDRANK_GOODFRIEND = 2;
+		private const ushort FRIENDRANK_NOTICE_GOODFRIEND = 3;
 
 		/// <summary>
 		/// Asks the named character in the map; one not there, or already asked, refuses at once.

@@ -107,7 +107,8 @@ namespace Tests
 		/// <summary>
 		/// The recommended quests, from the menu: the Slime Cull row's go button takes the player to
 		/// the Elder (closing its window without an exception), whose list gives the quest; a slime killed by taps counts, and the menu's entry
-		/// then shows the hunt in progress in this map with its count.
+		/// then shows the hunt in progress in this map with its count; a second kill meets its goal, and
+		/// the row's go button takes the player back to the Elder to hand it in.
 		/// </summary>
 		[Fact]
 		public void ARecommendedHuntQuestIsTakenAndItsKillsShowInTheProgressWindow()
@@ -130,20 +131,33 @@ namespace Tests
 				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 
-				NPCCharacter slime = FieldTests.Monster(field, 1);
-				Monster target = FieldLogin.Server.m_Monsters.Find(m => m.uID == slime.Id);
-				while (target.nHP > 0)
+				System.Action kill = () =>
 				{
-					int nHP = target.nHP;
-					FieldLogin.TapOn(() => slime.GetPosition());
-					FieldLogin.RunUntil(() => target.nHP < nHP);
-				}
+					NPCCharacter slime = FieldTests.Monster(field, 1);
+					Monster target = FieldLogin.Server.m_Monsters.Find(m => m.uID == slime.Id);
+					while (target.nHP > 0)
+					{
+						int nHP = target.nHP;
+						FieldLogin.TapOn(() => slime.GetPosition());
+						FieldLogin.RunUntil(() => target.nHP < nHP);
+					}
+				};
+				kill();
 				FieldLogin.RunUntil(() => QuestWnd.GetQuest(103).nGoalParam[0] == 1);
 
 				status = field.m_StatusObject;
 				FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");
 				Assert.True(status.m_QuestProgress.gameObject.activeInHierarchy);
 				Assert.Equal("Slime Cull (1/2)", status.m_QuestProgress.m_List.GetItem(0).gameObject.GetComponentInChildren<SpriteText>().Text);
+
+				// a second kill meets its goal: the row's go button leads back to the Elder, who takes it in
+				kill();
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 5);
+				FieldLogin.Touch(Recommended(status, 103, "m_BtnGoto"));
+				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
+				PlayerLoop.RunFrame();
+				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 103);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 2);
 			}
 			finally
 			{

@@ -147,7 +147,7 @@ namespace Tests
 
 		/// <summary>
 		/// Another player's guild invitation is accepted in its dialog; the guild window then shows
-		/// the player as a member, and its leave button, once the question is answered, takes the
+		/// the player as a member (with no tab of the leader's page), and its leave button, once the question is answered, takes the
 		/// player out.
 		/// </summary>
 		[Fact]
@@ -170,6 +170,8 @@ namespace Tests
 				Assert.Equal("Bo", guild.m_LeaderName.Text);
 				Assert.True(guild.m_BtnLeave.activeSelf);
 				Assert.False(guild.m_BtnDisband.activeSelf);
+				// a member has no leader's page
+				Assert.False(guild.transform.Find("BtnPage3").gameObject.activeSelf);
 				FieldLogin.Touch(guild.m_BtnLeave.GetComponent<EZUIButton>());
 				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
 				Assert.Equal("Leave the guild?", question.m_Text.Text);

@@ -199,8 +199,9 @@ namespace Tests
 
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
-		/// other player's is listed with the friends; its name opens the detail panel, with the mark
-		/// button, whose remove button deletes it; the switch button puts it on the blacklist, where
+		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
+		/// makes it the whisper's target); its name opens the detail panel, with the mark button
+		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on the blacklist, where
 		/// its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
 		[Fact]
@@ -218,6 +219,15 @@ namespace Tests
 				// invite-code row, friends title, friends sublist, blacklist title
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
 				Assert.Equal(new[] { "Rin" }, FriendGroupWnd.g_ClientFriendData.Keys);
+				// the chat's friend list: the online friend's name picked, a line whispers to it
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				ChatControllerScript chat = status.m_ChatWnd;
+				FieldLogin.Touch(chat.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<EZUIButton>());
+				FriendListScript online = chat.GetComponentInChildren<FriendListScript>();
+				FieldLogin.Touch(online.m_FScrollList.GetItem(1).gameObject.GetComponent<FriendListContainerScript>().m_playerName);
+				chat.m_inputStr.SetInputText("psst");
+				FieldLogin.Touch(chat.m_sendInputStr);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Secret, rin.WaitFor<ResponseChat>(ProtocolID.ResponseChat).type);
 				// in again, the friend is still listed
 				status = FieldLogin.EnterAgain(status, "nia");
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");

@@ -35,6 +35,7 @@ public class FriendListContainerScript : MonoBehaviour {
 			// overwrite the shortcut text.
 			a_CWnd.ChangeSpeakToSecret();
 			a_CWnd.m_channelShortcut.spriteText.Text = m_playerName.Text;
+			a_CWnd.m_bSecrect = true;
 
 			// Toggles the list closed after a name is picked.
 			m_FLWnd.objScrollWnd();

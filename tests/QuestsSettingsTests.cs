@@ -106,7 +106,7 @@ namespace Tests
 
 		/// <summary>
 		/// The recommended quests, from the menu: the Slime Cull row's go button takes the player to
-		/// the Elder (closing its window without an exception), whose list gives the quest; a slime killed by taps counts, and the menu's entry
+		/// the Elder (closing its window without an exception), whose list gives the quest (and her Slime Hunt); a slime killed by taps counts (for both), and the menu's entry
 		/// then shows the hunt in progress in this map with its count; a second kill meets its goal, and
 		/// the row's go button takes the player back to the Elder to hand it in.
 		/// </summary>
@@ -126,8 +126,12 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.False(status.m_QuestRecommendWnd.gameObject.activeInHierarchy);
 				Assert.DoesNotContain("Exception", errors.ToString());
-				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 103);
+				QuestListEx list = Quests(field.m_TalkWndObject.GetComponent<TalkWnd>());
+				Pick(list, 103);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 1);
+				// the Elder's Slime Hunt, taken as well, counts the same kills
+				Pick(list, 100);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(100) == 1);
 				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 
@@ -143,7 +147,7 @@ namespace Tests
 					}
 				};
 				kill();
-				FieldLogin.RunUntil(() => QuestWnd.GetQuest(103).nGoalParam[0] == 1);
+				FieldLogin.RunUntil(() => QuestWnd.GetQuest(103).nGoalParam[0] == 1 && QuestWnd.GetQuest(100).nGoalParam[0] == 1);
 
 				status = field.m_StatusObject;
 				FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");

@@ -28,7 +28,7 @@ namespace Solleren.FieldTasks
 		/// <summary>
 		/// The guild as the server holds it, sent when it changed since the window's update time:
 		/// the window keeps the time, rank powers and members (rank 0 leads) and shows them, one
-		/// GuildMember row per member.
+		/// GuildMember row per member, and the player's own gifts.
 		/// </summary>
 		void HandleMessage_PRT_GuildInfo(PRT_GuildInfo param)
 		{
@@ -59,6 +59,7 @@ namespace Solleren.FieldTasks
 				if (GData.Self != null && member.uLoginID == GData.Self.Id)
 				{
 					wnd.m_cSelfRank = member.cRank;
+					wnd.m_SelfExp.Text = member.GuildExp.ToString();
 				}
 
 				UnityEngine.GameObject row = GData.dataLoadManager.LoadObjectWithCopy("GuildMember", "Data/GUI/Guild/");

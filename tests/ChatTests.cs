@@ -201,8 +201,8 @@ namespace Tests
 		/// The friend window's add button asks for a name: a name no character has is refused, the
 		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
 		/// makes it the whisper's target); its name opens the detail panel, with the mark button
-		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on the blacklist, where
-		/// its row's name opens the panel again, whose remove button deletes it.
+		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on
+		/// the blacklist, where its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
 		[Fact]
 		public void FriendIsAddedBlacklistedAndDeleted()

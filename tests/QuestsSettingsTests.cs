@@ -106,9 +106,10 @@ namespace Tests
 
 		/// <summary>
 		/// The recommended quests, from the menu: the Slime Cull row's go button takes the player to
-		/// the Elder (closing its window without an exception), whose list gives the quest (and her Slime Hunt); a slime killed by taps counts (for both), and the menu's entry
-		/// then shows the hunt in progress in this map with its count; a second kill meets its goal, and
-		/// the row's go button takes the player back to the Elder to hand it in.
+		/// the Elder (closing its window without an exception), whose list gives the quest (and her
+		/// Slime Hunt); a slime killed by taps counts (for both), and the menu's entry then shows the
+		/// hunt in progress in this map with its count; a second kill meets its goal, and the row's go
+		/// button takes the player back to the Elder to hand it in.
 		/// </summary>
 		[Fact]
 		public void ARecommendedHuntQuestIsTakenAndItsKillsShowInTheProgressWindow()

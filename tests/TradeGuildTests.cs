@@ -89,7 +89,8 @@ namespace Tests
 				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
-				// the member page: the giver's row (and the window's own count) shows its gift; Bo's row picked and kicked, once the question is answered
+				// the member page: the giver's row (and the window's own count) shows its gift; Bo's row
+				// picked and kicked, once the question is answered
 				FieldLogin.Touch(guild.transform.Find("BtnPage2").GetComponent<EZUIButton>());
 				Assert.Equal("5", guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>().m_Exp.Text);
 				Assert.Equal("5", guild.m_SelfExp.Text);

@@ -199,9 +199,10 @@ namespace Tests
 
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
-		/// other player's is listed with the friends; its name opens the detail panel, with the mark
-		/// button, whose remove button deletes it; the switch button puts it on the blacklist, where
-		/// its row's name opens the panel again, whose remove button deletes it.
+		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
+		/// makes it the whisper's target); its name opens the detail panel, with the mark button
+		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on
+		/// the blacklist, where its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
 		[Fact]
 		public void FriendIsAddedBlacklistedAndDeleted()
@@ -218,6 +219,15 @@ namespace Tests
 				// invite-code row, friends title, friends sublist, blacklist title
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
 				Assert.Equal(new[] { "Rin" }, FriendGroupWnd.g_ClientFriendData.Keys);
+				// the chat's friend list: the online friend's name picked, a line whispers to it
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				ChatControllerScript chat = status.m_ChatWnd;
+				FieldLogin.Touch(chat.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<EZUIButton>());
+				FriendListScript online = chat.GetComponentInChildren<FriendListScript>();
+				FieldLogin.Touch(online.m_FScrollList.GetItem(1).gameObject.GetComponent<FriendListContainerScript>().m_playerName);
+				chat.m_inputStr.SetInputText("psst");
+				FieldLogin.Touch(chat.m_sendInputStr);
+				Assert.Equal((byte)ChatControllerScript.ChatChannel.Secret, rin.WaitFor<ResponseChat>(ProtocolID.ResponseChat).type);
 				// in again, the friend is still listed
 				status = FieldLogin.EnterAgain(status, "nia");
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
@@ -230,6 +240,12 @@ namespace Tests
 				Assert.True(panel.gameObject.activeSelf);
 				Assert.Equal("Rin", panel.m_FaceIcon.Text);
 				Assert.Equal("Mark", panel.m_MarkButton.Text);
+				// marked, its panel opened again offers to unmark it
+				FieldLogin.Touch(panel.m_MarkButton);
+				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].wRelationRank == (ushort)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND);
+				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				Assert.Equal("Unmark", panel.m_MarkButton.Text);
 				FieldLogin.Touch(panel.m_ActionButton2);
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
 				Assert.Empty(FriendGroupWnd.g_ClientFriendData);

@@ -280,21 +280,27 @@ namespace GameServerStandIn
 			});
 		}
 
-		private void Killed(Monster monster)
+		/// <summary>Exp earned; past exp.xml's mark the level goes up first, so the HUD's bar reads the exp against the new level.</summary>
+		private void GainExp(long lGain)
 		{
-			m_Character.lExp += monster.data.uExp;
-			Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
-			DB_JOB_DATA job;
-			if (monster.data.uJobExp != 0 && m_Character.Jobs().TryGetValue(m_Character.cJob, out job))
-			{
-				job.exp += monster.data.uJobExp;
-				Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
-			}
+			m_Character.lExp += lGain;
 			_EXPDATA_ exp = _EXPDATA_.g_PlayerExp;
 			if (exp != null && m_Character.cLevel < exp.GetMaxLevel() && m_Character.lExp >= exp.GetExp((byte)(m_Character.cLevel + 1)))
 			{
 				m_Character.cLevel++;
 				SendZone(new PushUpdateLevel() { id = m_Character.uID, level = m_Character.cLevel });
+			}
+			Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
+		}
+
+		private void Killed(Monster monster)
+		{
+			GainExp(monster.data.uExp);
+			DB_JOB_DATA job;
+			if (monster.data.uJobExp != 0 && m_Character.Jobs().TryGetValue(m_Character.cJob, out job))
+			{
+				job.exp += monster.data.uJobExp;
+				Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
 			}
 			int nKills;
 			m_Character.m_Kills.TryGetValue(monster.data.uGroup, out nKills);

@@ -173,8 +173,7 @@ namespace GameServerStandIn
 			quest.lFinishTime = DateTime.Now.Ticks;
 			if (data.uPrizeExp > 0)
 			{
-				m_Character.lExp += data.uPrizeExp;
-				Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
+				GainExp(data.uPrizeExp);
 			}
 			List<PushItem> pushes = new List<PushItem>();
 			if (data.uPrizeGold > 0)

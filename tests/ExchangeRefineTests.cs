@@ -69,7 +69,7 @@ namespace Tests
 
 		/// <summary>
 		/// The player buys three potions at the merchant, whose second answer opens his exchange shop; the player taps the sword's trade, looks where
-		/// its potions are found (and closes that by a tap on it), opens the slider and cancels it, then sets one on the slider and exchanges: two
+		/// its potions are found (and closes that by a tap on it), opens the slider and cancels it, then sets one by the slider's step button and exchanges: two
 		/// potions and 50 gold leave the bag and a second sword joins it. Where potions are found, its go button takes the player to the Elder (map 1,
 		/// tag 1: potions name no source) and talks to him.
 		/// </summary>
@@ -101,8 +101,9 @@ namespace Tests
 				Assert.False(wnd.m_BuySlider.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
-				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
-				FieldLogin.DragKnob(slider, 1f / slider.TotalContainer);
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(wnd.m_BuySlider.m_IncreaseButton);	// one, by the slider's step button
+				PlayerLoop.RunFrame();
 				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
 
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);

@@ -70,7 +70,7 @@ namespace Tests
 		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
 		/// job's kit and the potions are there. The player taps the clothes and the sword and wears each
 		/// with the use button, drinks a potion (its note shows in the message box), sorts the bag and
-		/// discards one potion on the slider.
+		/// discards one potion on the slider (its step button takes one off).
 		/// </summary>
 		[Fact]
 		public void BagWearsUsesSortsAndDiscardsByTaps()
@@ -108,7 +108,7 @@ namespace Tests
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
 				FieldLogin.Touch(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
-				FieldLogin.DragKnob(slider, 0f);	// down to one
+				FieldLogin.Touch(bag.m_ItemSellSlider.m_pDecreaseButton);	// one less: down to one
 				Assert.Equal(1, slider.CurrentNumberValue);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
@@ -270,7 +270,7 @@ namespace Tests
 		/// <summary>
 		/// At the shop the merchant opens when asked for his wares, the player sets five swords on the slider and cancels
 		/// (the panel closes with nothing bought), then buys five swords and two potions on the
-		/// slider, then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
+		/// slider (one of them by its step button), then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
 		/// stack). Two swords sold from the bag go one by one, each for its recycle price, which the shop's gold label
 		/// shows; a sword is then refused for want of gold.
 		/// </summary>
@@ -288,7 +288,9 @@ namespace Tests
 				BuyAtShop(store, SWORD, 5);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6);
 				Assert.Equal(6, ItemWnd.g_ItemPackage.Values.Count(i => i.uItemID == SWORD && i.uItemCount == 1));
-				BuyAtShop(store, POTION, 2);
+				// one on the slider, one more by its step button
+				BuyAtShop(store, POTION, 1, "m_IncreaseButton");
+				FieldLogin.Touch(store.m_Confirm.m_BuyButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 2 && store.m_SelfMoney.GetComponent<SpriteText>().Text == "480G");
 				BuyAtShop(store, POTION, -1);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 0);
@@ -319,7 +321,7 @@ namespace Tests
 
 		/// <summary>
 		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
-		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back: its labels and
+		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back (the last one by its step button): its labels and
 		/// each side's label show that side's gold.
 		/// </summary>
 		[Fact]
@@ -356,7 +358,9 @@ namespace Tests
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
 				FieldLogin.Touch(bank.m_StorageCashButton);
-				FieldLogin.DragKnob(slider, (100f - slider.SmallValue) / slider.TotalContainer);
+				FieldLogin.DragKnob(slider, (99f - slider.SmallValue) / slider.TotalContainer);
+				FieldLogin.Touch(confirm.m_IncreaseButton);	// one more by the step button
+				PlayerLoop.RunFrame();
 				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");

@@ -56,7 +56,8 @@ namespace Tests
 		/// <summary>
 		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; its points button's tip closes; buying the sword
 		/// without points shows the notice, and nothing is sent or given; the close button closes it. Points come only through the paid point
-		/// store (unpaid here): with points the test itself gives, the same taps buy the sword.
+		/// store (unpaid here): with points the test itself gives, two on the count slider cost twice, and one, taken off by its step
+		/// button, buys the sword.
 		/// </summary>
 		[Fact]
 		public void MallBuyWithoutPointsIsRefused()
@@ -104,6 +105,13 @@ namespace Tests
 				FieldLogin.RunUntil(() => mall.gameObject.activeInHierarchy && mall.m_ItemScrollList.Count == 1 && GData.Self.nCurrentPoint == 60);
 				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				FieldLogin.Touch(item.m_ItemIcon);
+				// two on the count slider cost 100 points; its step button takes one off
+				UISliderEx count = mall.m_ConfirmWnd.m_CountSlider;
+				FieldLogin.DragKnob(count, 1f / count.TotalContainer);
+				Assert.Equal("Cost: 100P", mall.m_ConfirmWnd.m_CostPoint.Text);
+				FieldLogin.Touch(count.m_DecreaseButton);
+				PlayerLoop.RunFrame();
+				Assert.Equal("Cost: 50P", mall.m_ConfirmWnd.m_CostPoint.Text);
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
 				Assert.StartsWith("Processing", mall.m_ConfirmWnd.m_StatusText);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(10001001) == nSwords + 1 && GData.Self.nCurrentPoint == 10);

@@ -69,8 +69,8 @@ namespace Tests
 		/// <summary>
 		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
 		/// job's kit and the potions are there. The player taps the clothes and the sword and wears each
-		/// with the use button, drinks a potion (its note shows in the message box), sorts the bag and
-		/// discards one potion on the slider (its step button takes one off).
+		/// with the use button (the detail says the job can), drinks a potion (its note shows in the message box), drags
+		/// the potions to another slot, sorts the bag and discards one potion on the slider (its step button takes one off).
 		/// </summary>
 		[Fact]
 		public void BagWearsUsesSortsAndDiscardsByTaps()
@@ -87,6 +87,7 @@ namespace Tests
 
 				TapSlot(bag, BAG + 1);
 				Assert.Equal("Novice Clothes", info.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+				Assert.Equal("Your job can Equip", info.m_ItemInfoDetail.Text);
 				FieldLogin.Touch(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT) != null);
 				TapSlot(bag, BAG);
@@ -102,6 +103,9 @@ namespace Tests
 
 				// the potion's use closed the menu's windows
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				FieldLogin.Drag(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>(), bag.GetItemButtont(BAG + 5).transform.position);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 5) != null && ItemWnd.GetItemBySlot(BAG + 2) == null);
+				TapSlot(bag, BAG + 5);
 				FieldLogin.Touch(info.m_SortButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG) != null && ItemWnd.GetItemBySlot(BAG).uItemID == POTION);
 				TapSlot(bag, BAG);

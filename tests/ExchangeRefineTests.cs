@@ -24,7 +24,7 @@ namespace Tests
 		/// button: the refine window opens with it; a tap on the sword (the window shows its name) and the stone puts them
 		/// in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby then put in asks 1000 gold
 		/// for embedding, more than is left: the message box says so and its OK closes it; a tap on a gem slot takes the
-		/// ruby out again.
+		/// ruby out again. Closed by its cancel button, the bag shows the sword refined (its attack with the refine's).
 		/// </summary>
 		[Fact]
 		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
@@ -63,6 +63,10 @@ namespace Tests
 				// a tap on the sword's first gem slot, which holds none, takes the ruby back out
 				FieldLogin.Touch(refine.m_GemIcon[0]);
 				Assert.Equal("", refine.m_RefineButton.Text);
+				// closed by its cancel button: the bag's panel shows the first item, the sword, refined
+				FieldLogin.Touch(refine.m_CancelButton);
+				Assert.Equal("+1", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemRefine.Text);
+				Assert.Contains("Attack +6", bag.m_ItemInfoWnd.m_EquipmentCommentsContainer.Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -178,7 +178,7 @@ namespace Tests
 			return GData.ChatGUIController.ChatObject.chatDataList.Cast<Solleren.Data.ChatInfo>().Select(i => i.main);
 		}
 
-		/// <summary>The V item window from the menu, its draw of a V item: the code typed into its dialog and OK tapped.</summary>
+		/// <summary>The V item window from the menu, its draw of a V item: the code typed into its dialog and OK tapped (no code: its cancel).</summary>
 		static void DrawVItem(MainStatus status, string pCode)
 		{
 			FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
@@ -186,12 +186,19 @@ namespace Tests
 			FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
 			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
 			Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
+			if (pCode == null)
+			{
+				FieldLogin.Touch(dialog.m_ButtonCancel);
+				PlayerLoop.RunFrame();
+				Assert.True(dialog == null);
+				return;
+			}
 			dialog.m_Field.Text = pCode;
 			FieldLogin.Touch(dialog.m_ButtonConfirm);
 		}
 
 		/// <summary>
-		/// The V item window's code draw: a code the servers hold gives its ruby into the bag; the same code
+		/// The V item window's code draw: its dialog closes by its cancel button; a code the servers hold gives its ruby into the bag; the same code
 		/// again is refused as used, and a code they don't know as unknown.
 		/// </summary>
 		[Fact]
@@ -201,6 +208,7 @@ namespace Tests
 			{
 				Enter("Vio");
 				MainStatus status = Field.m_StatusObject;
+				DrawVItem(status, null);
 				DrawVItem(status, "RUBY-7Q2K-M4XD");
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RUBY) == 1 && Notes().Contains("V item drawn: Ruby"));
 				DrawVItem(status, "RUBY-7Q2K-M4XD");

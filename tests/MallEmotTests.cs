@@ -54,7 +54,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; its points button's tip closes; buying the sword
+		/// The menu's mall entry shows the listings of mallstore.xml, a page a type; its points button's tip closes; the sword's details show
+		/// its attack; buying it
 		/// without points shows the notice, and nothing is sent or given; the close button closes it. Points come only through the paid point
 		/// store (unpaid here): with points the test itself gives, two on the count slider cost twice, and one, taken off by its step
 		/// button, buys the sword.
@@ -88,6 +89,7 @@ namespace Tests
 				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 
 				FieldLogin.Touch(item.m_ItemIcon);
+				Assert.Contains("Attack +5", mall.m_ItemInfoSimpleWnd.m_CommentsContainer.Text);
 				Assert.Equal("OK", mall.m_ConfirmWnd.m_OKButton.Text);
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
 				Assert.Equal("Not enough points.", mall.m_ConfirmWnd.m_CountSlider.Text);

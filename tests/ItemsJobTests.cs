@@ -70,7 +70,8 @@ namespace Tests
 		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
 		/// job's kit and the potions are there. The player taps the clothes and the sword and wears each
 		/// with the use button (the detail says the job can), drinks a potion (its note shows in the message box), drags
-		/// the potions to another slot, sorts the bag and discards one potion on the slider (its step button takes one off).
+		/// the potions to another slot, sorts the bag and sells one potion on the slider (its step button takes one off) for the
+		/// gold it shows.
 		/// </summary>
 		[Fact]
 		public void BagWearsUsesSortsAndDiscardsByTaps()
@@ -112,10 +113,13 @@ namespace Tests
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
 				FieldLogin.Touch(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
+				PlayerLoop.RunFrame();
 				FieldLogin.Touch(bag.m_ItemSellSlider.m_pDecreaseButton);	// one less: down to one
+				PlayerLoop.RunFrame();
 				Assert.Equal(1, slider.CurrentNumberValue);
+				Assert.Equal("2", bag.m_ItemSellSlider.m_Sprite1.Text);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1 && ItemWnd.GetItemTotalCount(GOLD) == 972);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the game's map server, its item part: the character's pack (worn slots, gold in
 // slot 0, the bag from slot 26), the account's bank (gold in slot 0, items from slot 3), item
-// commands (use/equip, swap, sort, delete, which sells while a shop is open; a medicine's use is
+// commands (use/equip, swap, sort, delete, which sells an item of recycle value; a medicine's use is
 // noted; a change of what is worn is pushed to the zone, and the stats it gives to the character),
 // refining and gem embedding, the V item window's draws (the invite gifts as event items; the V item
 // codes and reward items of VItems.xml), the NPC shop (shop.xml: buy with gold) and the bank
@@ -76,7 +76,7 @@ namespace GameServerStandIn
 	{
 		/// <summary>Unique ids lie above the quick bar's ITEM_UNIQUE kind in their upper half, as GetQuickKey reads them.</summary>
 		private static long s_lNextUnique = (long)((int)DB_QUICK_KEY_DATA.Type.ITEM_UNIQUE + 1) << 32;
-		/// <summary>The shop this character has open (0 none): its sells pay, its buys are checked against it.</summary>
+		/// <summary>The shop this character has open (0 none): its buys are checked against it, its window counts the gold of a sale.</summary>
 		private ushort m_wShopID;
 
 		public static DB_ITEM_DATA NewItem(uint uOwner, DB_ITEM_DATA.STORAGETYPE storage, int nSlot, uint uItemID, uint uCount)
@@ -324,13 +324,13 @@ namespace GameServerStandIn
 					break;
 				case RequestItemCommand.COMMAND.COMMAND_DELETE:
 					{
-						// nParam2 is the count taken away (negative); with a shop open the shop buys it.
+						// nParam2 is the count taken away (negative); an item of recycle value sells for it (the sell slider shows the gold).
 						if (!IsPackSlot(req.nSlot) || !pack.TryGetValue(req.nSlot, out item) || req.nParam2 >= 0) break;
 						uint uCount = Math.Min((uint)-req.nParam2, item.uItemCount);
 						_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
 						Take(pack, item, uCount, pushes);
-						if (m_wShopID != 0 && data != null && data.uRecycle > 0)
-							return Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes);
+						if (data != null && data.uRecycle > 0)
+							return Give(pack, DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE, 0, 0, (uint)_ITEMDATA_.ITEM.GOLD, data.uRecycle * uCount, pushes) && m_wShopID != 0;
 					}
 					break;
 				case RequestItemCommand.COMMAND.COMMAND_SORT:

@@ -24,7 +24,8 @@ namespace Tests
 		/// button: the refine window opens with it; a tap on the sword (the window shows its name) and the stone puts them
 		/// in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby then put in asks 1000 gold
 		/// for embedding, more than is left: the message box says so and its OK closes it; a tap on a gem slot takes the
-		/// ruby out again. Closed by its cancel button, the bag shows the sword refined (its attack with the refine's).
+		/// ruby out again. Closed by its cancel button, the bag shows the sword refined (its attack with the refine's),
+		/// which the attribute window counts once it is worn.
 		/// </summary>
 		[Fact]
 		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
@@ -67,6 +68,13 @@ namespace Tests
 				FieldLogin.Touch(refine.m_CancelButton);
 				Assert.Equal("+1", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemRefine.Text);
 				Assert.Contains("Attack +6", bag.m_ItemInfoWnd.m_EquipmentCommentsContainer.Text);
+				// worn, it adds that attack in the attribute window
+				int nAttack = ItemsJobTests.AttackAndDefence(status).Item1;
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
+				Assert.Equal(nAttack + 6, ItemsJobTests.AttackAndDefence(status).Item1);
 			}
 			finally { FieldLogin.Stop(); }
 		}

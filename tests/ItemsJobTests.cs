@@ -125,7 +125,7 @@ namespace Tests
 		}
 
 		/// <summary>The attribute window from the menu: its attack and defence.</summary>
-		static (int, int) AttackAndDefence(MainStatus status)
+		internal static (int, int) AttackAndDefence(MainStatus status)
 		{
 			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
 			PlayerLoop.RunFrames(3);

@@ -30,7 +30,7 @@ namespace GameServerStandIn
 			return (byte)count;
 		}
 
-		/// <summary>The job's attributes at its level plus those of the items worn (the slots before the pack's).</summary>
+		/// <summary>The job's attributes at its level plus those of the items worn (the slots before the pack's), with their refine's as the item's information counts it (ItemWnd.GetAttrWithText).</summary>
 		public _ATTRIBDATA_ Attributes()
 		{
 			_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
@@ -38,8 +38,11 @@ namespace GameServerStandIn
 			foreach (DB_ITEM_DATA item in Pack().Values)
 			{
 				_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
-				if (item.nSlot > (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST && item.nSlot < (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE && data != null && data.Attr != null)
-					attr = attr + data.Attr;
+				if (item.nSlot <= (int)DB_ITEM_DATA.BASE_SLOTINDEX.QUEST || item.nSlot >= (int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE || data == null || data.Attr == null) continue;
+				attr = attr + data.Attr;
+				uint uRow = (uint)(data.cQuality - 1) * 40 + (uint)item.GetParam_Equip_Refine() + (_ITEMDATA_.IsWeapon(data.cType) ? 0u : 280u);
+				_ATTRIBDATA_ rate = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uRow), add = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uRow + 20);
+				if (item.GetParam_Equip_Refine() > 0 && rate != null && add != null) attr = attr + (data.Attr * rate / 1000 + add);
 			}
 			return attr;
 		}

@@ -35,8 +35,8 @@ namespace Tests
 
 		/// <summary>
 		/// The attribute window's point page: the character's points go on STR and VIT by the +
-		/// buttons, a further + finds none left, OK sends them; the server keeps them and the
-		/// totals and the points left come back.
+		/// buttons, a further + finds none left; VIT's point goes on INT by dragging the sliders'
+		/// knobs; OK sends them; the server keeps them and the totals and the points left come back.
 		/// </summary>
 		[Fact]
 		public void PointsGoOnTwoAttributesUntilNoneIsLeft()
@@ -59,9 +59,16 @@ namespace Tests
 				Tap(wnd, "m_PointPage/AddINT");
 				Assert.Equal("0", wnd.m_TextLeftPoint.Text);
 				Assert.Equal("+0", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				// VIT's slider knob dragged back to its start frees its point, INT's dragged to its end takes it
+				FieldLogin.DragKnob(wnd.m_PointSlider[1], 0f);
+				Assert.Equal("1", wnd.m_TextLeftPoint.Text);
+				FieldLogin.DragKnob(wnd.m_PointSlider[2], 1f);
+				Assert.Equal("+1", wnd.m_PointSlider[2].GetComponentInChildren<SpriteText>().Text);
+				int nInt = int.Parse(wnd.TotalINT.Text);
 				FieldLogin.Touch(wnd.m_BtnOK);
 				FieldLogin.RunUntil(() => wnd.TotalSTR.Text == (nStr + 2).ToString());
-				Assert.Equal((nVit + 1).ToString(), wnd.TotalVIT.Text);
+				Assert.Equal(nVit.ToString(), wnd.TotalVIT.Text);
+				Assert.Equal((nInt + 1).ToString(), wnd.TotalINT.Text);
 				Assert.Equal(0, atlas.uBasicPoint);
 				Assert.Equal(0u, GData.PlayerParams.m_uBasicPoint);
 			}
@@ -149,8 +156,9 @@ namespace Tests
 		/// <summary>
 		/// The job menu's arrow opens the job window with a button a further job slot; the first
 		/// holds the other job the character has (the table's first), the next none. A tap on it
-		/// changes to that job, and the skill window shows it, whose tab of the old job shows that
-		/// job's page; the window offers the old job then.
+		/// changes to that job, and the skill window shows it, where its Slash is learnt onto a quick
+		/// key that hits a slime; the tab of the old job shows that job's page; the window offers the
+		/// old job then.
 		/// </summary>
 		[Fact]
 		public void TheJobMenuChangesToAnotherJobHeld()
@@ -170,6 +178,15 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd skills = status.m_SkillWnd;
 				Assert.Equal("Swordsman", skills.m_SelJobText.Text);
+				// its Slash, learnt and put on the first quick key, hits the slime tapped
+				SkillsTests.Learn(skills, 0);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(1) == 1);
+				SkillsTests.PutOnQuickKey(skills, 0, 0);
+				Solleren.Characters.NPCCharacter slime = FieldTests.Monster((Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask), 1);
+				FieldLogin.TapOn(() => slime.GetPosition());
+				FieldLogin.RunUntil(() => FieldTests.Shown("-10"));
+				FieldLogin.Touch(status.m_QuickWnd1.m_QuickButton[0]);
+				FieldLogin.RunUntil(() => FieldTests.Shown("-15"));
 				FieldLogin.Touch(System.Array.Find(skills.m_JobButton, tab => ((_JOBDATA_)tab.m_AppData).id == uOwnJob));
 				PlayerLoop.RunFrame();
 				Assert.Equal("Mage", skills.m_SelJobText.Text);

@@ -81,6 +81,8 @@ namespace Tests
 					return monster != null;
 				});
 				Assert.True(monster.IsPlaying("fp"));
+				// the bar tells the bytes fetched of the whole (the bundles are a few bytes)
+				Assert.EndsWith(", 0.00 MB of 0.00 MB", patcher.m_UpdateStateSlider.Text);
 				// a tap on its lane makes it walk, faster by 0.2 a tap
 				float fSpeed = monster["wk"].speed;
 				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<EZUIButton>());
@@ -182,6 +184,9 @@ namespace Tests
 			type("camera rot h 90");
 			Assert.Equal(0f, Vector3.Distance(new Vector3(-14, 0, 0), camera.position), 3);
 			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
+			// the debug button hides the console again
+			FieldLogin.Touch(console.DebugButton);
+			Assert.False(console.IsDebugConsoleEnabled);
 		}
 	}
 }

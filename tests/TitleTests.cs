@@ -1,5 +1,4 @@
 using Oblefen.GameData;
-using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
 using Solleren.Title;
 using UnityEngine;
@@ -51,10 +50,19 @@ namespace Tests
 				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnRandom"));
 				Assert.NotEqual(string.Empty, title.m_CreateName.Text);
 				Assert.NotEqual(string.Empty, title.m_BtnDay.Text);
+				// the face slider's knob dragged to its end shows the last face
+				FieldLogin.DragKnob(title.m_CreateCharSlider[0], 1f);
+				Assert.Equal("81", title.m_CreateCharSetting[0].Text);
 				CommonWndEx check = FieldLogin.CheckName("Alder");
 				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);
 				FieldLogin.Touch(check.m_ButtonCancel);
+				// a free name leads to the guardians: the one picked tells of itself; back to the first page
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(FieldLogin.CheckName("Cypress").m_ButtonConfirm);
+				FieldLogin.Touch(title.m_RButtonGuardian[1]);
+				Assert.Equal(Text(1024), title.m_Msg.Text);
+				FieldLogin.Touch(title.m_BtnPreStep);
 				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnCancel"));
 				Assert.True(title.m_CharListWnd.activeSelf);
 
@@ -77,15 +85,13 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The system window's change-character button leaves the field for the title, which tells the closed link.</summary>
+		/// <summary>The system window's change-character button (tapped while the field still loads) leaves the field for the title, which tells the closed link.</summary>
 		[Fact]
 		public void SystemWindowGoesBackToTheTitle()
 		{
 			try
 			{
 				MainStatus status = FieldLogin.StartInField("Cedar");
-				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-				FieldLogin.RunUntil(() => field.VirtualPadController.MainVirtualPad.Enable);
 				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
 				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));

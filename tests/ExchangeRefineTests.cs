@@ -24,7 +24,8 @@ namespace Tests
 		/// button: the refine window opens with it; a tap on the sword (the window shows its name) and the stone puts them
 		/// in, the window's refine button refines it to +1 for the stone and 535 gold. The ruby then put in asks 1000 gold
 		/// for embedding, more than is left: the message box says so and its OK closes it; a tap on a gem slot takes the
-		/// ruby out again.
+		/// ruby out again. Closed by its cancel button, the bag shows the sword refined (its attack with the refine's),
+		/// which the attribute window counts once it is worn.
 		/// </summary>
 		[Fact]
 		public void RefineWindowRefinesTheSwordAndAsksGoldForTheGem()
@@ -63,13 +64,24 @@ namespace Tests
 				// a tap on the sword's first gem slot, which holds none, takes the ruby back out
 				FieldLogin.Touch(refine.m_GemIcon[0]);
 				Assert.Equal("", refine.m_RefineButton.Text);
+				// closed by its cancel button: the bag's panel shows the first item, the sword, refined
+				FieldLogin.Touch(refine.m_CancelButton);
+				Assert.Equal("+1", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemRefine.Text);
+				Assert.Contains("Attack +6", bag.m_ItemInfoWnd.m_EquipmentCommentsContainer.Text);
+				// worn, it adds that attack in the attribute window
+				int nAttack = ItemsJobTests.AttackAndDefence(status).Item1;
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
+				Assert.Equal(nAttack + 6, ItemsJobTests.AttackAndDefence(status).Item1);
 			}
 			finally { FieldLogin.Stop(); }
 		}
 
 		/// <summary>
 		/// The player buys three potions at the merchant, whose second answer opens his exchange shop; the player taps the sword's trade, looks where
-		/// its potions are found (and closes that by a tap on it), opens the slider and cancels it, then sets one on the slider and exchanges: two
+		/// its potions are found (and closes that by a tap on it), opens the slider and cancels it, then sets one by the slider's step button and exchanges: two
 		/// potions and 50 gold leave the bag and a second sword joins it. Where potions are found, its go button takes the player to the Elder (map 1,
 		/// tag 1: potions name no source) and talks to him.
 		/// </summary>
@@ -101,8 +113,9 @@ namespace Tests
 				Assert.False(wnd.m_BuySlider.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				Assert.True(wnd.m_BuySlider.gameObject.activeSelf);
-				UISliderEx slider = wnd.m_BuySlider.m_ConfirmSlider;
-				FieldLogin.DragKnob(slider, 1f / slider.TotalContainer);
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(wnd.m_BuySlider.m_IncreaseButton);	// one, by the slider's step button
+				PlayerLoop.RunFrame();
 				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
 
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);

@@ -69,8 +69,9 @@ namespace Tests
 		/// <summary>
 		/// A new character buys three potions at the merchant and opens the bag from the menu: gold, the
 		/// job's kit and the potions are there. The player taps the clothes and the sword and wears each
-		/// with the use button, drinks a potion (its note shows in the message box), sorts the bag and
-		/// discards one potion on the slider.
+		/// with the use button (the detail says the job can), drinks a potion (its note shows in the message box), drags
+		/// the potions to another slot, sorts the bag and sells one potion on the slider (its step button takes one off) for the
+		/// gold it shows.
 		/// </summary>
 		[Fact]
 		public void BagWearsUsesSortsAndDiscardsByTaps()
@@ -87,6 +88,7 @@ namespace Tests
 
 				TapSlot(bag, BAG + 1);
 				Assert.Equal("Novice Clothes", info.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
+				Assert.Equal("Your job can Equip", info.m_ItemInfoDetail.Text);
 				FieldLogin.Touch(info.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot((int)RequestItemCommand.EQUIPTYPE.EQT_SUIT) != null);
 				TapSlot(bag, BAG);
@@ -102,22 +104,28 @@ namespace Tests
 
 				// the potion's use closed the menu's windows
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				FieldLogin.Drag(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>(), bag.GetItemButtont(BAG + 5).transform.position);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 5) != null && ItemWnd.GetItemBySlot(BAG + 2) == null);
+				TapSlot(bag, BAG + 5);
 				FieldLogin.Touch(info.m_SortButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG) != null && ItemWnd.GetItemBySlot(BAG).uItemID == POTION);
 				TapSlot(bag, BAG);
 				Assert.Equal("Sell", info.m_DeleteButton.Text);
 				FieldLogin.Touch(info.m_DeleteButton);
 				UISliderEx slider = bag.m_ItemSellSlider.m_Slider;
-				FieldLogin.DragKnob(slider, 0f);	// down to one
+				PlayerLoop.RunFrame();
+				FieldLogin.Touch(bag.m_ItemSellSlider.m_pDecreaseButton);	// one less: down to one
+				PlayerLoop.RunFrame();
 				Assert.Equal(1, slider.CurrentNumberValue);
+				Assert.Equal("2", bag.m_ItemSellSlider.m_Sprite1.Text);
 				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1);
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1 && ItemWnd.GetItemTotalCount(GOLD) == 972);
 			}
 			finally { FieldLogin.Stop(); }
 		}
 
 		/// <summary>The attribute window from the menu: its attack and defence.</summary>
-		static (int, int) AttackAndDefence(MainStatus status)
+		internal static (int, int) AttackAndDefence(MainStatus status)
 		{
 			FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
 			PlayerLoop.RunFrames(3);
@@ -174,7 +182,7 @@ namespace Tests
 			return GData.ChatGUIController.ChatObject.chatDataList.Cast<Solleren.Data.ChatInfo>().Select(i => i.main);
 		}
 
-		/// <summary>The V item window from the menu, its draw of a V item: the code typed into its dialog and OK tapped.</summary>
+		/// <summary>The V item window from the menu, its draw of a V item: the code typed into its dialog and OK tapped (no code: its cancel).</summary>
 		static void DrawVItem(MainStatus status, string pCode)
 		{
 			FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
@@ -182,12 +190,19 @@ namespace Tests
 			FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
 			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
 			Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
+			if (pCode == null)
+			{
+				FieldLogin.Touch(dialog.m_ButtonCancel);
+				PlayerLoop.RunFrame();
+				Assert.True(dialog == null);
+				return;
+			}
 			dialog.m_Field.Text = pCode;
 			FieldLogin.Touch(dialog.m_ButtonConfirm);
 		}
 
 		/// <summary>
-		/// The V item window's code draw: a code the servers hold gives its ruby into the bag; the same code
+		/// The V item window's code draw: its dialog closes by its cancel button; a code the servers hold gives its ruby into the bag; the same code
 		/// again is refused as used, and a code they don't know as unknown.
 		/// </summary>
 		[Fact]
@@ -197,6 +212,7 @@ namespace Tests
 			{
 				Enter("Vio");
 				MainStatus status = Field.m_StatusObject;
+				DrawVItem(status, null);
 				DrawVItem(status, "RUBY-7Q2K-M4XD");
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RUBY) == 1 && Notes().Contains("V item drawn: Ruby"));
 				DrawVItem(status, "RUBY-7Q2K-M4XD");
@@ -270,7 +286,7 @@ namespace Tests
 		/// <summary>
 		/// At the shop the merchant opens when asked for his wares, the player sets five swords on the slider and cancels
 		/// (the panel closes with nothing bought), then buys five swords and two potions on the
-		/// slider, then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
+		/// slider (one of them by its step button), then as many potions as the gold pays for: each sword takes a slot of its own (a weapon doesn't
 		/// stack). Two swords sold from the bag go one by one, each for its recycle price, which the shop's gold label
 		/// shows; a sword is then refused for want of gold.
 		/// </summary>
@@ -288,7 +304,9 @@ namespace Tests
 				BuyAtShop(store, SWORD, 5);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6);
 				Assert.Equal(6, ItemWnd.g_ItemPackage.Values.Count(i => i.uItemID == SWORD && i.uItemCount == 1));
-				BuyAtShop(store, POTION, 2);
+				// one on the slider, one more by its step button
+				BuyAtShop(store, POTION, 1, "m_IncreaseButton");
+				FieldLogin.Touch(store.m_Confirm.m_BuyButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 2 && store.m_SelfMoney.GetComponent<SpriteText>().Text == "480G");
 				BuyAtShop(store, POTION, -1);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(GOLD) == 0);
@@ -319,7 +337,7 @@ namespace Tests
 
 		/// <summary>
 		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
-		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back: its labels and
+		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back (the last one by its step button): its labels and
 		/// each side's label show that side's gold.
 		/// </summary>
 		[Fact]
@@ -356,7 +374,9 @@ namespace Tests
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "700G" && bankGold.Text == "300G");
 				FieldLogin.Touch(bank.m_StorageCashButton);
-				FieldLogin.DragKnob(slider, (100f - slider.SmallValue) / slider.TotalContainer);
+				FieldLogin.DragKnob(slider, (99f - slider.SmallValue) / slider.TotalContainer);
+				FieldLogin.Touch(confirm.m_IncreaseButton);	// one more by the step button
+				PlayerLoop.RunFrame();
 				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");

@@ -86,6 +86,11 @@ namespace Tests
 				Assert.Equal("Red Potion", potion.m_ItemName.Text);
 				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "5");
+				// its knob dragged back gives none, the button one batch again
+				FieldLogin.DragKnob(potion.m_Slider, 0f);
+				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "0");
+				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "5");
 				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));

@@ -60,6 +60,7 @@ namespace Tests
 				Assert.True(pet.gameObject.activeInHierarchy);
 				Assert.Equal("Little Wolf", pet.m_PetName.Text);
 				Assert.Equal("127", pet.m_Repletion.Text);
+				Assert.Equal(1f, pet.m_MPBar.Value);
 
 				FieldLogin.Touch(pet.transform.Find("m_RepletionBtn").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => pet.m_Repletion.Text == "147" && ItemWnd.GetItemTotalCount(FOOD) == 2);

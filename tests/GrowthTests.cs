@@ -53,6 +53,12 @@ namespace Tests
 				Tap(wnd, "BtnPoint");
 				Assert.True(wnd.m_PointPage.activeSelf);
 				Tap(wnd, "m_PointPage/AddSTR");
+				// the page left and opened again starts over: STR's slider shows no point
+				Tap(wnd, "m_PointPage/BtnExit");
+				Tap(wnd, "BtnPoint");
+				PlayerLoop.RunFrames(2);
+				Assert.Equal("+0", wnd.m_PointSlider[0].GetComponentInChildren<SpriteText>().Text);
+				Tap(wnd, "m_PointPage/AddSTR");
 				Tap(wnd, "m_PointPage/AddSTR");
 				Tap(wnd, "m_PointPage/AddVIT");
 				Assert.Equal("0", wnd.m_TextLeftPoint.Text);

@@ -1,7 +1,7 @@
 // Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
 // holds Value (0..1); a change moves the knob and calls the value-changed delegates and, as the
-// library's MonoBehaviour.Invoke does, a frame later the inspector's methodToInvoke on
-// scriptWithMethodToInvoke. Dragging the
+// library's MonoBehaviour.Invoke on scriptWithMethodToInvoke does, a frame later the inspector's
+// methodToInvoke there (also while the slider itself is hidden). Dragging the
 // knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
 using UnityEngine;
 
@@ -54,7 +54,7 @@ public class EZUISlider : AutoSpriteControlBase
 			knob.SetPosition(m_value);
 		CallChangeDelegate();
 		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
-			StartCoroutine(InvokeLater());
+			scriptWithMethodToInvoke.StartCoroutine(InvokeLater());
 	}
 
 	System.Collections.IEnumerator InvokeLater()

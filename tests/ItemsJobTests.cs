@@ -338,7 +338,7 @@ namespace Tests
 		/// <summary>
 		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
 		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back (the last one by its step button): its labels and
-		/// each side's label show that side's gold.
+		/// each side's label show that side's gold; all of the bank's gold taken out, its label reads none.
 		/// </summary>
 		[Fact]
 		public void BankMovesTheSwordAndGoldByTaps()
@@ -380,6 +380,12 @@ namespace Tests
 				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
+				// all of the bank's gold out: its label reads none
+				FieldLogin.Touch(bank.m_StorageCashButton);
+				FieldLogin.DragKnob(slider, 1f);
+				FieldLogin.Touch(confirm.m_InTradeButton);
+				FieldLogin.RunUntil(() => bagGold.Text == "1,000G");
+				Assert.Equal("0G", bankGold.Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

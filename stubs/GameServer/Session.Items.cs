@@ -192,11 +192,11 @@ namespace GameServerStandIn
 			return -1;
 		}
 
-		/// <summary>Takes uCount from the item's stack; an emptied slot is deleted.</summary>
+		/// <summary>Takes uCount from the item's stack; an emptied slot is deleted (the pack's gold stays, at none).</summary>
 		private static void Take(SortedDictionary<int, DB_ITEM_DATA> store, DB_ITEM_DATA item, uint uCount, List<PushItem> pushes)
 		{
 			item.uItemCount -= Math.Min(uCount, item.uItemCount);
-			if (item.uItemCount > 0 || item.nSlot == Character.GOLD_SLOT)
+			if (item.uItemCount > 0 || (item.nSlot == Character.GOLD_SLOT && item.cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_CHARPACKAGE))
 			{
 				pushes.Add(Update(item));
 				return;

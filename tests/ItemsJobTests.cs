@@ -135,7 +135,7 @@ namespace Tests
 		/// <summary>
 		/// The equipment window from the menu lists the gear; the player taps the sword and wears it
 		/// with the command button (the avatar's looks are pushed), then the clothes: the attribute
-		/// window shows the attack and defence their rows of the item table add. Each tapped again,
+		/// window shows the attack and defence their rows of the item table add; entered again, the avatar wears them. Each tapped again,
 		/// now worn, is taken off back into the bag, and the attribute window shows them as before.
 		/// </summary>
 		[Fact]
@@ -165,6 +165,10 @@ namespace Tests
 				Oblefen.GameData._ATTRIBDATA_ sword = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(SWORD).Attr;
 				Oblefen.GameData._ATTRIBDATA_ clothes = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(CLOTHES).Attr;
 				Assert.Equal((nAttack + sword.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.ATTACK), nDefence + clothes.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.DEFEND)), AttackAndDefence(status));
+				// entered again, the avatar wears them
+				status = FieldLogin.EnterAgain(status, "eqa");
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD && GData.Self.equips.Suit == CLOTHES);
+				wnd = status.m_EquipmentWnd;
 
 				FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
 				Command(SWORD, "Take off", (int)RequestItemCommand.EQUIPTYPE.EQT_MAIN, false);

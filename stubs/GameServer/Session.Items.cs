@@ -359,7 +359,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// The avatar's looks with what is worn (slots as ItemWnd.EquipmentInfomationTrans maps them), to the
-		/// character and its zone; and to the character its stats with the worn items' attributes.
+		/// character (also kept as its outlook) and its zone; and to the character its stats with the worn items' attributes.
 		/// </summary>
 		private void PushEquipment()
 		{
@@ -367,6 +367,8 @@ namespace GameServerStandIn
 			EquipmentInfomation equips = new EquipmentInfomation() { Face = ava[0], Hair = ava[1], HairColor = ava[2], BirthDay = ava[3] };
 			foreach (DB_ITEM_DATA each in m_Character.Pack().Values)
 				ItemWnd.EquipmentInfomationTrans(each.nSlot, each.uItemID, ref equips);
+			// kept for the character's base information (entering again, the zone's newcomers), as NPCCharacter.SetEquip reads it
+			m_Character.aOutlook = new uint[] { equips.Head, equips.Mask, equips.Back, equips.Ride, equips.Suit, equips.OffHand, 0, 0, equips.MainHand };
 			PushUpdateEquipment push = new PushUpdateEquipment() { id = m_Character.uID, bUpdateNow = true, EquipmentData = equips };
 			Send(push);
 			foreach (Session other in ZoneSessions()) other.Send(push);

@@ -116,6 +116,7 @@ public static class Program
 		main.AddComponent<VertexCountDisplay>();
 		gameMain.CheckBackground = checkBackground;
 		gameMain.inAppPurchaseManager = ((GameObject)GameObject.Instantiate(Resources.Load("Prefabs/GameMain/InAppPurchaseManager"))).GetComponent<InAppPurchaseManager>();
+		gameMain.inAppPurchaseManager.name = "InAppPurchaseManager";
 		gameMain.inAppPurchaseManager.transform.parent = guiCamera.transform;
 		gameMain.guiController = guiController;
 		guiController.gameMainObject = gameMain;

@@ -116,7 +116,7 @@ namespace Tests
 		/// <summary>
 		/// A guest at the title opens the point store: the packages on sale show with their points
 		/// and prices; a buy goes to billing, which leaves it unpaid, and the store says so; the
-		/// balance stays 0.
+		/// balance stays 0. A restore finds no points, and the store opens again.
 		/// </summary>
 		[Fact]
 		public void PointStoreShowsThePackagesAndABuyStaysUnpaid()
@@ -149,6 +149,13 @@ namespace Tests
 				Assert.Equal("An unknown error occurred.", store.m_Confirm.m_ContextText.Text);
 				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
 				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+				// its restore finds nothing paid; the OK of that note opens the store again
+				FieldLogin.Touch(store.m_RestoreButton);
+				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
+				FieldLogin.RunUntil(() => store.m_Confirm.m_ButtonOK.gameObject.activeSelf);
+				Assert.Equal("There are no points to restore.", store.m_Confirm.m_ContextText.Text);
+				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
+				FieldLogin.RunUntil(() => store.m_SellItems[1].gameObject.activeSelf);
 			}
 			finally
 			{

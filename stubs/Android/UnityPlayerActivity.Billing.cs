@@ -1,7 +1,7 @@
 // Stand-in for the in-app billing side of the game's Android activity (the Google Play billing
 // helper the IAB wrapper calls): the billing service is ready and lists the products the game
 // pushes once it asks for their details, but nothing is ever paid: no purchase flow starts and no
-// purchase waits.
+// purchase waits (a restore finds none).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -94,8 +94,10 @@ namespace Android
 		{
 		}
 
+		/// <summary>Nothing paid waits, so the restore finds none: "true" to the first scene's purchase manager.</summary>
 		public void tryToRestoreVirtualPoint()
 		{
+			UnityPlayer.UnitySendMessage("InAppPurchaseManager", "onAndroidRestoreReceived", "true");
 		}
 	}
 }

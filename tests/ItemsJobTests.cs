@@ -135,7 +135,7 @@ namespace Tests
 		/// <summary>
 		/// The equipment window from the menu lists the gear; the player taps the sword and wears it
 		/// with the command button (the avatar's looks are pushed), then the clothes: the attribute
-		/// window shows the attack and defence their rows of the item table add. Each tapped again,
+		/// window shows the attack and defence their rows of the item table add; entered again, the avatar wears them. Each tapped again,
 		/// now worn, is taken off back into the bag, and the attribute window shows them as before.
 		/// </summary>
 		[Fact]
@@ -165,6 +165,10 @@ namespace Tests
 				Oblefen.GameData._ATTRIBDATA_ sword = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(SWORD).Attr;
 				Oblefen.GameData._ATTRIBDATA_ clothes = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(CLOTHES).Attr;
 				Assert.Equal((nAttack + sword.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.ATTACK), nDefence + clothes.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.DEFEND)), AttackAndDefence(status));
+				// entered again, the avatar wears them
+				status = FieldLogin.EnterAgain(status, "eqa");
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD && GData.Self.equips.Suit == CLOTHES);
+				wnd = status.m_EquipmentWnd;
 
 				FieldLogin.OpenFromMenu(status, "OpenEquipmentWnd");
 				Command(SWORD, "Take off", (int)RequestItemCommand.EQUIPTYPE.EQT_MAIN, false);
@@ -338,7 +342,7 @@ namespace Tests
 		/// <summary>
 		/// At the bank the banker opens, the player taps the sword's cell and the move button: it goes to the bank's
 		/// first slot, and back the same way. The gold button's slider moves 300 gold in and 100 back (the last one by its step button): its labels and
-		/// each side's label show that side's gold.
+		/// each side's label show that side's gold; all of the bank's gold taken out, its label reads none.
 		/// </summary>
 		[Fact]
 		public void BankMovesTheSwordAndGoldByTaps()
@@ -380,6 +384,12 @@ namespace Tests
 				Assert.Equal(("Bank / 200G", "Bag / 800G"), (confirm.m_BankStorageValue.Text, confirm.m_PackStorageValue.Text));
 				FieldLogin.Touch(confirm.m_InTradeButton);
 				FieldLogin.RunUntil(() => bagGold.Text == "800G" && bankGold.Text == "200G");
+				// all of the bank's gold out: its label reads none
+				FieldLogin.Touch(bank.m_StorageCashButton);
+				FieldLogin.DragKnob(slider, 1f);
+				FieldLogin.Touch(confirm.m_InTradeButton);
+				FieldLogin.RunUntil(() => bagGold.Text == "1,000G");
+				Assert.Equal("0G", bankGold.Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -109,7 +109,8 @@ namespace Tests
 		/// the Elder (closing its window without an exception), whose list gives the quest (and her
 		/// Slime Hunt); a slime killed by taps counts (for both), and the menu's entry then shows the
 		/// hunt in progress in this map with its count; a second kill meets its goal, and the row's go
-		/// button takes the player back to the Elder to hand it in.
+		/// button takes the player back to the Elder to hand it in. The hunt met and handed in, its
+		/// next quest ends at the Guard, who takes it back.
 		/// </summary>
 		[Fact]
 		public void ARecommendedHuntQuestIsTakenAndItsKillsShowInTheProgressWindow()
@@ -138,13 +139,17 @@ namespace Tests
 
 				System.Action kill = () =>
 				{
-					NPCCharacter slime = FieldTests.Monster(field, 1);
-					Monster target = FieldLogin.Server.m_Monsters.Find(m => m.uID == slime.Id);
-					while (target.nHP > 0)
+					NPCCharacter slime = null;
+					Monster target = null;
+					FieldLogin.RunUntil(() => (target = FieldLogin.Server.m_Monsters.Find(m => m.uID == (slime = FieldTests.Monster(field, 1)).Id)) != null && target.nHP > 0);
+					for (int n = 0; target.nHP > 0; n++)
 					{
+						// struck down on the way, the player revives at the village's spot and goes on
+						Assert.True(n < 50);
+						if (field.m_RebornWnd != null && field.m_RebornWnd.gameObject.activeSelf) FieldLogin.Touch(field.m_RebornWnd.m_RebornByMap);
 						int nHP = target.nHP;
 						FieldLogin.TapOn(() => slime.GetPosition());
-						FieldLogin.RunUntil(() => target.nHP < nHP);
+						for (int f = 0; f < 300 && target.nHP == nHP; f++) { PlayerLoop.RunFrame(); System.Threading.Thread.Sleep(5); }
 					}
 				};
 				kill();
@@ -163,6 +168,18 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Pick(Quests(field.m_TalkWndObject.GetComponent<TalkWnd>()), 103);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(103) == 2);
+
+				// the hunt's five kills met, handed in, give level 2 and its next quest, to report to
+				// the Guard, who takes it back in his talk
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
+				for (int i = 0; i < 4; i++) kill();
+				Pick(Quests(TalkTo(field, 1)), 100);
+				FieldLogin.RunUntil(() => GData.PlayerParams.Level == 2);
+				Pick(Quests(TalkTo(field, 1)), 101);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(101) == 1);
+				TalkTo(field, 2);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(101) == 2);
 			}
 			finally
 			{

@@ -2,7 +2,8 @@
 // rows of type TALKABLE) are sent as talkables when the field is up; a talk to one opens its npctalk
 // event (the object's action); an answer leads to the event its jump names, and one that is a shop,
 // bank or exchange event opens that window; past the speech comes the quest list of an NPC that gives or takes back quests. A quest picked in that list (or asked for directly) is taken while the quest table
-// allows it, a talk to the NPC that a TALK_NPC goal names meets that goal, a kill of a monster of the
+// allows it, a talk to the NPC that a TALK_NPC goal names meets that goal (and hands in a met quest
+// it ends for another giver), a kill of a monster of the
 // group a KILL_NPC goal names counts in the record's goal counter up to the goal's number, and a quest whose goals
 // are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
 // as PushQuest: lFinishTime 0 runs, -1 has its goals met, above 0 is finished
@@ -112,6 +113,16 @@ namespace GameServerStandIn
 					Send(new PushQuest() { QuestData = quest });
 				}
 			}
+			// An end NPC takes back, at the talk, the quests of another giver whose goals are met: its
+			// quest list holds only the quests it gives (QuestListEx), its mark those it takes back.
+			_STAGEDATA_ stage = _GAMEDATA_<uint, _STAGEDATA_>.GetData(m_Character.uZone);
+			HashSet<uint> ends;
+			if (stage != null && stage.m_Tag2QuestFinish.TryGetValue(cTag, out ends))
+				foreach (uint uQuestID in ends)
+				{
+					_QUESTDATA_ data = _GAMEDATA_<uint, _QUESTDATA_>.GetData(uQuestID);
+					if (data.uSrcNpc != cTag || data.uSrcMap != m_Character.uZone) FinishQuest(uQuestID);
+				}
 			m_cTalkTag = cTag;
 			m_uTalkEvent = (uint)npc.nAction;
 			Send(new PushTalk() { id = m_Character.uID, nMsgID = npc.nAction });

@@ -109,6 +109,8 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.PetParams.hp == GData.PetParams.max_hp - 60);
 				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => GData.PetParams == null);
+				// the wolf lives on: no exp for it
+				Assert.Equal(0, GData.PlayerParams.Exp);
 
 				ItemInfoWnd info = UseWhistle(status);
 				Assert.Equal("Revive", info.m_UseButton.Text);

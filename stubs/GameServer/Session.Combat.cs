@@ -262,8 +262,8 @@ namespace GameServerStandIn
 			});
 			if (magic.uAttachBuff != 0 && monster.nHP > 0)
 				SendZone(new PushBuff() { target = monster.uID, magic = magic.uAttachBuff, time = magic.qAttachTime });
-			if (monster.nHP > 0 && !PetTakesStrike(monster)) StrikeBack(monster);
-			else Killed(monster);
+			if (monster.nHP <= 0) Killed(monster);
+			else if (!PetTakesStrike(monster)) StrikeBack(monster);
 		}
 
 		/// <summary>The monster's attack less the character's defence; at 0 HP the character lies dead.</summary>

@@ -229,7 +229,7 @@ namespace Tests
 				FieldLogin.Touch(chat.m_sendInputStr);
 				Assert.Equal((byte)ChatControllerScript.ChatChannel.Secret, rin.WaitFor<ResponseChat>(ProtocolID.ResponseChat).type);
 				// in again, the friend is still listed
-				status = FieldLogin.EnterAgain(status, "nia");
+				status = FieldLogin.EnterAgain(status);
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				friends = status.m_FriendGroupWnd;
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);

@@ -320,24 +320,33 @@ namespace Tests
 			RunUntil(() => GData.TryGetTask(TaskType.FieldTask));
 		}
 
-		/// <summary>
-		/// The system window's change-character button back to the title, the account logged in
-		/// again and its first character entered; returns the new status screen once the avatar is up.
-		/// </summary>
-		public static MainStatus EnterAgain(MainStatus status, string account)
+		/// <summary>The system window's button that leaves the field touched; returns the title's window once the field is gone.</summary>
+		public static TitleWnd LeaveField(MainStatus status, string button)
 		{
 			OpenFromMenu(status, "OpenSystemWnd");
-			Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
+			Touch(status.m_SystemWnd.transform.Find(button).GetComponent<EZUIButton>());
 			RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
-			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-			RunUntil(() => Title.m_LoginWnd.activeSelf);
-			// the message that tells the closed link is answered
-			Touch(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
-			Login(account, "pw");
-			SelectChar();
+			return Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+		}
+
+		/// <summary>Returns the status screen once the field's avatar is up.</summary>
+		public static MainStatus InField()
+		{
 			Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(TaskType.FieldTask);
 			RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
 			return field.m_StatusObject;
+		}
+
+		/// <summary>
+		/// The system window's change-character button back to the title's character list of the
+		/// account (no login typed) and its first character entered; returns the new status screen.
+		/// </summary>
+		public static MainStatus EnterAgain(MainStatus status)
+		{
+			LeaveField(status, "BtnChangeCharacter");
+			RunUntil(() => Title.m_CharListWnd.activeSelf);
+			SelectChar();
+			return InField();
 		}
 
 		static TextWriter s_Console;

@@ -166,7 +166,7 @@ namespace Tests
 				Oblefen.GameData._ATTRIBDATA_ clothes = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(CLOTHES).Attr;
 				Assert.Equal((nAttack + sword.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.ATTACK), nDefence + clothes.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.DEFEND)), AttackAndDefence(status));
 				// entered again, the avatar wears them
-				status = FieldLogin.EnterAgain(status, "eqa");
+				status = FieldLogin.EnterAgain(status);
 				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD && GData.Self.equips.Suit == CLOTHES);
 				wnd = status.m_EquipmentWnd;
 

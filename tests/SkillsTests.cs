@@ -139,7 +139,7 @@ namespace Tests
 				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
 
 				// back to the title and in again: the server kept the keys
-				status = FieldLogin.EnterAgain(status, "sera");
+				status = FieldLogin.EnterAgain(status);
 				FieldLogin.Touch(status.m_QuickWndBtn);
 				PlayerLoop.RunFrames(2);
 				Assert.Equal(uFirstAid, status.m_QuickWnd1.m_QuickButton[0].m_nIcon);

@@ -1,3 +1,4 @@
+using System.Linq;
 using Oblefen.GameData;
 using Solleren.Tasks.Base;
 using Solleren.Title;
@@ -18,8 +19,10 @@ namespace Tests
 
 		/// <summary>
 		/// A new account skips the invite code, creates two characters in two slots by the page's
-		/// steps, is refused a name already taken, deletes the first character after the question
-		/// and enters the field with the second.
+		/// steps, is refused a name already taken and enters the field with the first; the system
+		/// window's change-character brings the account's list back with no login typed, where the
+		/// first is deleted after the question and the second enters; back to the main menu is the
+		/// login page.
 		/// </summary>
 		[Fact]
 		public void PlayerCreatesTwoCharactersDeletesOneAndEntersWithTheOther()
@@ -66,6 +69,12 @@ namespace Tests
 				FieldLogin.Touch(FieldLogin.TitleButton("m_CreateCharWnd/BtnCancel"));
 				Assert.True(title.m_CharListWnd.activeSelf);
 
+				// in the field with the first, change character: the account's list, no login typed
+				FieldLogin.SelectChar();
+				title = FieldLogin.LeaveField(FieldLogin.InField(), "BtnChangeCharacter");
+				FieldLogin.RunUntil(() => title.m_CharListWnd.activeSelf);
+				Assert.Equal("Alder", title.m_CharName[0].Text);
+
 				// delete the first after the question
 				FieldLogin.Touch(title.m_DeleteButton[0]);
 				CommonWnd question = title.m_WarringWnd.GetComponent<CommonWnd>();
@@ -78,6 +87,11 @@ namespace Tests
 				FieldLogin.Touch(title.m_TargetButton[1]);
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.FieldTask) && GData.Self != null);
 				Assert.Equal("Birch", GData.Self.DisplayName);
+
+				// back to the main menu: the login page
+				title = FieldLogin.LeaveField(FieldLogin.InField(), "BtnBackMainMenu");
+				PlayerLoop.RunFrames(10);
+				Assert.True(title.m_LoginWnd.activeSelf && title.m_StartButton.activeSelf && !title.m_CharListWnd.activeSelf);
 			}
 			finally
 			{
@@ -85,7 +99,7 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The system window's change-character button (tapped while the field still loads) leaves the field for the title, which tells the closed link.</summary>
+		/// <summary>With the servers stopped, the system window's change-character (tapped while the field still loads) ends on the title with its warning.</summary>
 		[Fact]
 		public void SystemWindowGoesBackToTheTitle()
 		{
@@ -93,12 +107,10 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Cedar");
 				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				FieldLogin.Server.Dispose();
 				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
-				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-				FieldLogin.RunUntil(() => title.m_LoginWnd.activeSelf);
-				// the closed link is told in the message window
-				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == Text(3403));
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>().Any(w => w.GetComponent<EZUIButton>().Text == "Entry is not ready!"));
+				Assert.True(((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>().m_StartButton.activeSelf);
 			}
 			finally
 			{

@@ -130,7 +130,7 @@ namespace Tests
 				Assert.Equal(1, guild.m_cRankPower[0]);
 
 				// back to the title from the system window and in again: the leader's page shows the ranks' powers
-				status = FieldLogin.EnterAgain(status, "gil");
+				status = FieldLogin.EnterAgain(status);
 				FieldLogin.RunUntil(() => status.m_GuildWnd.m_GuildName.Text == "Knights");
 				guild = status.m_GuildWnd;
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");

@@ -22,6 +22,7 @@ using Effect.Function;
 		public static float gameMainOverAllTime = 0f;
 		public static float gameMainStartTime = 0f;
 		public static bool bTryLogin = false;
+		public static bool bTryChangeCharacter = false;
 		public static bool bTryConnectMall = false;
 		public static bool bTryMallStore = false;
 		public static bool bInMallStore = false;

@@ -335,6 +335,14 @@ public class TitleWnd : MonoBehaviour
 				StartButtonPush();
 				GData.bTryLogin = false;
 			}
+			else if( GData.bTryChangeCharacter )
+			{
+				// A character change connects as the start button does, once, and asks for the
+				// account's character list by the field's login id instead of logging in.
+				GData.bTryChangeCharacter = false;
+				StartButtonPush();
+				m_TitleTask.SetLateUpdateHandler( TitleTask.LateUpdateType.WaitForChangeCharacter );
+			}
 			else
 			{
 				if( m_bRotateChar == true )

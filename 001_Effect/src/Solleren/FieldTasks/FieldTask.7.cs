@@ -36,8 +36,9 @@ namespace Solleren.FieldTasks
 		}
 
 		/// <summary>
-		/// Waits until the network task has dropped the link, then leaves the field as
-		/// Message_preExit does, so the start goes back to the login path and its character list.
+		/// Waits until the network task has dropped the link, then leaves the field for a new title,
+		/// whose window asks for the account's character list back (GData.bTryChangeCharacter).
+		/// The dropped link is no longer watched, as its restart would release the title again.
 		/// </summary>
 		void GameToSelect()
 		{
@@ -46,8 +47,11 @@ namespace Solleren.FieldTasks
 			{
 				return;
 			}
-			lateUpdateHandler = null;
-			GData.PostMessage(TaskType.FieldTask, Message_preExit, null);
+			PreExit();
+			nettask = null;
+			GData.ReleaseAllTask();
+			GData.gameMainObject.AddTitle();
+			GData.bTryChangeCharacter = true;
 		}
 	}
 }

@@ -971,7 +971,8 @@ namespace Solleren.Title
         /// <summary>
         /// Waits for the reconnect during a character change. On Connected it switches to
         /// WaitLoginUpDate before sending, so the change packet goes out once, carrying the login
-        /// ID from FieldTask.
+        /// ID from FieldTask. Any other status is polled as the login's connect is, so a failed
+        /// connect returns to the title with its warning.
         /// </summary>
         private void WaitForChangeCharacter()
         {
@@ -988,6 +989,9 @@ namespace Solleren.Title
                         uLoginID = FieldTask.g_LoginID
                     };
                     NetworkTask.PostPacket(msg);
+                    break;
+                default:
+                    ConnectIDLEUpDate();
                     break;
             }
         }

@@ -41,13 +41,14 @@ namespace Tests
 
 		/// <summary>
 		/// A Mage enters with the quick bars hidden; the quick button shows and hides them. It learns
-		/// First Aid in the skill window with its job's point, after which the window offers no second
-		/// level; drags it onto the seventh quick key, which the second bar shows once the set closes;
+		/// First Aid in the skill window with its job's point, after which the window reads no point left
+		/// and offers no +; drags it onto the seventh quick key, which the second bar shows once the set closes;
 		/// the emote button's window hides the bars, the quick button brings them back, and the key's
 		/// tap casts it: the cast on the caster heals it by the magic table's amount, and the cast and
 		/// hit scripts run to their end on the avatar. In the bag's quick-key set, the key held and let
 		/// go over the first key (a bag item's) swaps the two, the item's held and let go off the keys
-		/// is cleared, and a short tap carries nothing; the server keeps the keys for the next entry.
+		/// is cleared, and a short tap carries nothing; the server keeps the keys for the next entry. With
+		/// two points then, a learn leaves one, which the window reads and another skill takes.
 		/// </summary>
 		[Fact]
 		public void ALearnedSkillOnAQuickKeyCastsAndItsScriptsRun()
@@ -67,9 +68,9 @@ namespace Tests
 				Assert.False(bars.activeInHierarchy);
 
 				// the Mage's tree: Guard, First Aid, Fire Bolt; First Aid is tapped, a point put on it
-				// with + is taken back by -, then goes in with + and the point button; tapped again
-				// (the tree, made anew after the learn, selects its first skill), its level 2 finds
-				// no point left, and + stays hidden
+				// with + is taken back by -, then goes in with + and the point button; the tree, made
+				// anew after the learn, reads no point left and offers no + on its first skill (Guard);
+				// First Aid tapped again, its level 2 finds no point left, and + stays hidden
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
 				SkillWnd wnd = status.m_SkillWnd;
 				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
@@ -81,6 +82,8 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_AddButton);
 				FieldLogin.Touch(wnd.m_PointButton);
 				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(3) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
+				Assert.Equal("Points: 0", wnd.m_PointButton.Text);
+				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);
 				FieldLogin.Touch(wnd.m_SkillTree.GetComponentsInChildren<SkillButton>(true)[1].m_Button);
 				Assert.False(wnd.m_AddButton.gameObject.activeInHierarchy);
 
@@ -139,11 +142,20 @@ namespace Tests
 				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
 
 				// back to the title and in again: the server kept the keys
+				FieldLogin.Server.m_Characters[GData.Self.Id].Jobs()[2].point = 2;	// the test's own points (no job levels up here)
 				status = FieldLogin.EnterAgain(status, "sera");
 				FieldLogin.Touch(status.m_QuickWndBtn);
 				PlayerLoop.RunFrames(2);
 				Assert.Equal(uFirstAid, status.m_QuickWnd1.m_QuickButton[0].m_nIcon);
 				Assert.False(status.m_QuickWnd2.m_QuickButton[1].gameObject.activeInHierarchy);
+
+				// with two points, Fire Bolt's learn leaves one, which the window reads and Guard takes
+				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
+				Learn(status.m_SkillWnd, 2);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(4) == 1 && GData.PlayerParams.m_Jobs[2].point == 1);
+				Assert.Equal("Points: 1", status.m_SkillWnd.m_PointButton.Text);
+				Learn(status.m_SkillWnd, 0);
+				FieldLogin.RunUntil(() => GData.PlayerParams.GetMagicLevel(2) == 1 && GData.PlayerParams.m_Jobs[2].point == 0);
 			}
 			finally
 			{

@@ -1,6 +1,6 @@
 // Stand-in for the game's map server, its skill part: the character's jobs (its own job and the table's first from level
 // 1, each with the point that the game gives a new job, DB_JOB_DATA.GetInitialJobData), the levels of its magic groups (the guardians' at its guardian index), its quick keys and its HP. A
-// learned level costs job points (RequestMagicLevel: UpdateMagicLevel and PushUpdateJob back); a
+// learned level costs job points (RequestMagicLevel: PushUpdateJob and UpdateMagicLevel back); a
 // cast on a character of the zone (RequestCastTarget) is accepted when the caster knows the magic
 // and both live, and paid as a cast on a monster is (Session.Combat.cs: MP, OCP, cooldown): the
 // caster's zone sees PushCastTarget, then PushHitTarget with the HP that the
@@ -108,8 +108,9 @@ namespace GameServerStandIn
 							break;
 						jobdata.point -= (ushort)nCost;
 						m_Character.m_MagicLevels[magic.uGroup] = magic.cLevel;
-						Send(new UpdateMagicLevel() { group12_level4 = new ushort[] { (ushort)(magic.uGroup * 16 + magic.cLevel) } });
+						// the job's points first: the level's answer rebuilds the skill window on them
 						Send(new PushUpdateJob() { job = req.job, dbdata = jobdata });
+						Send(new UpdateMagicLevel() { group12_level4 = new ushort[] { (ushort)(magic.uGroup * 16 + magic.cLevel) } });
 					}
 					return true;
 				case ProtocolID.RequestQuickKey:

@@ -225,6 +225,27 @@ namespace Tests
 			Device.AnswerTermsOfService(true);
 		}
 
+		/// <summary>A guest's start on a device with no token yet: the sign-in's new account accepted, its tap to start, the title.</summary>
+		public static void StartAsGuest()
+		{
+			StartServers();
+			Oblefen.OblefenOauth.OblefenOauth.OverrideLoginToken(string.Empty);
+			Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = Solleren.Network.Protocols.GameClient.GameServer.C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
+			AcceptTerms();
+			Touch(SignIn(WelsazaWnd.WelsazaActive.WaitForUserEcho).askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+			Touch(SignIn(WelsazaWnd.WelsazaActive.WaitForTapToStart).getTapToStart);
+			RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
+			Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+		}
+
+		/// <summary>The sign-in's title once it waits in that state.</summary>
+		public static WelsazaWnd SignIn(WelsazaWnd.WelsazaActive state)
+		{
+			WelsazaWnd wnd = null;
+			RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == state);
+			return wnd;
+		}
+
 		/// <summary>Logs in (account = name in lower case), creates the character (of that alignment) in the first slot and enters with it.</summary>
 		public static void EnterField(string name, int nAlign = 1)
 		{

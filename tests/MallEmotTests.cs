@@ -2,6 +2,7 @@ using Oblefen.GameData;
 using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
+using Solleren.Title;
 using UnityEngine;
 using Xunit;
 
@@ -58,7 +59,8 @@ namespace Tests
 		/// its attack; buying it
 		/// without points shows the notice, and nothing is sent or given; the close button closes it. Points come only through the paid point
 		/// store (unpaid here): with points the test itself gives, two on the count slider cost twice, and one, taken off by its step
-		/// button, buys the sword.
+		/// button, buys the sword. The points button's "To title" then ends on the title's login page, whose
+		/// login typed there shows the list, and its character enters the field.
 		/// </summary>
 		[Fact]
 		public void MallBuyWithoutPointsIsRefused()
@@ -117,6 +119,58 @@ namespace Tests
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
 				Assert.StartsWith("Processing", mall.m_ConfirmWnd.m_StatusText);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(10001001) == nSwords + 1 && GData.Self.nCurrentPoint == 10);
+
+				// the points button's "To title": the title's login, typed, shows the list, whose character enters the field
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				// its own login, sent with the new page's empty fields, failed; the page is back, its warning answered
+				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
+				FieldLogin.Touch(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
+				FieldLogin.Login("mo", "pw");
+				FieldLogin.SelectChar();
+				FieldLogin.RunUntil(() => ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject != null);
+			}
+			finally
+			{
+				FieldLogin.Stop();
+			}
+		}
+
+		/// <summary>
+		/// A guest's points button in the field: its "To title" signs in again and opens the title's
+		/// point store (no points paid); the store closed, the list's character enters the field.
+		/// </summary>
+		[Fact]
+		public void GuestMallToTitleOpensThePointStore()
+		{
+			try
+			{
+				FieldLogin.StartAsGuest();
+				FieldLogin.Touch(FieldLogin.Title.m_StartButton.GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => FieldLogin.Title.m_CharListWnd.activeSelf);
+				FieldLogin.CreateChar("Gus");
+				FieldLogin.SelectChar();
+				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
+				FieldLogin.OpenFromMenu(field.m_StatusObject, "TryAskForMallStore");
+				MallStore mall = field.m_StatusObject.m_MallStore;
+				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);
+
+				// the sign-in's title again: its tap starts the title, which signs in by itself and opens its point store
+				FieldLogin.Touch(FieldLogin.SignIn(WelsazaWnd.WelsazaActive.WaitForTapToStart).getTapToStart);
+				VirtualMallStore store = null;
+				FieldLogin.RunUntil(() => GData.gameMainObject.inAppPurchaseManager != null && (store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall).m_SellItems[1].gameObject.activeSelf);
+				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+				// closed, the store gives the title back, which signs in again to the list
+				FieldLogin.Touch(store.m_CloseButton);
+				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				FieldLogin.RunUntil(() => FieldLogin.Title.m_CharListWnd.activeSelf && !TitleWnd.g_bSrartLoadChar);
+				FieldLogin.SelectChar();
+				FieldLogin.RunUntil(() => ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject != null);
 			}
 			finally
 			{

@@ -4,12 +4,9 @@ using System.IO;
 using System.IO.Compression;
 using GameServerStandIn;
 using Oblefen.GameData;
-using Solleren.Network.Protocols.GameClient.GameServer;
-using Solleren.Title;
 using Solleren.Tasks.Base;
 using UnityEngine;
 using Xunit;
-using OblefenOauth = Oblefen.OblefenOauth.OblefenOauth;
 
 namespace Tests
 {
@@ -123,19 +120,8 @@ namespace Tests
 		{
 			try
 			{
-				FieldLogin.StartServers();
-				OblefenOauth.OverrideLoginToken(string.Empty);
-				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
-				FieldLogin.AcceptTerms();
-				WelsazaWnd wnd = null;
-				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
-				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
-				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
-				FieldLogin.Touch(wnd.getTapToStart);
-				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
-				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-
-				FieldLogin.Touch(title.CallVirtualMallButton);
+				FieldLogin.StartAsGuest();
+				FieldLogin.Touch(FieldLogin.Title.CallVirtualMallButton);
 				VirtualMallStore store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
 				FieldLogin.RunUntil(() => store.m_SellItems[1].gameObject.activeSelf);
 				Assert.Equal("100P", store.m_SellItems[0].GetComponent<EZUIButton>().Text);

@@ -672,12 +672,16 @@ namespace Solleren.Title
                             {
                                 ResponseLogin msgLogin = new ResponseLogin();
                                 msgLogin.Unpack(stream.Data);
+                                // The account login opens no point store: the login that the
+                                // mall's "To title" started ends both shop flags here.
+                                GData.bTryMallStore = false;
+                                GData.bInMallStore = false;
                                 //Login failed
                                 if (msgLogin.is_succeeded == false)
                                 {
-                                    // A failed login resets to the title and closes the connection
-                                    // through BackToTitle.
-                                    BackToTitle();
+                                    // A failed login goes back to the login page (hidden while the
+                                    // mall's login ran) and closes the connection through BackToTitle.
+                                    m_TitleWnd.GetComponent<TitleWnd>().BackToTitle();
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;

@@ -42,6 +42,10 @@ namespace Tests
 				FieldLogin.RunUntil(() => invite == null);
 
 				FieldLogin.CreateChar("Alder", 0);
+				// no slider touched, the first open's random look is kept (hair colours from a fifth of
+				// their sliders up) and is the one created: the list shows its face
+				Assert.All(title.m_CreateCharSetting.Skip(2), s => Assert.InRange(int.Parse(s.Text), 51, 255));
+				Assert.Equal(400 + uint.Parse(title.m_CreateCharSetting[0].Text), title.m_CharPic[0].m_nIcon);
 				FieldLogin.CreateChar("Birch", 1);
 				Assert.Equal("Alder", title.m_CharName[0].Text);
 				Assert.Equal("Birch", title.m_CharName[1].Text);

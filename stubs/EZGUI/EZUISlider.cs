@@ -2,7 +2,9 @@
 // holds Value (0..1); a change moves the knob and calls the value-changed delegates and, as the
 // library's MonoBehaviour.Invoke on scriptWithMethodToInvoke does, a frame later the inspector's
 // methodToInvoke there (also while the slider itself is hidden). Dragging the
-// knob along the slider's width reports the new value through ScrollKnobMoved. Nothing draws.
+// knob along the slider's width reports the new value through ScrollKnobMoved. Start shows the
+// inspector's defaultValue unless a value was set before it (a window's Awake sets defaultValue,
+// the title's creation page its first random look). Nothing draws.
 using UnityEngine;
 
 public class EZUISlider : AutoSpriteControlBase
@@ -26,7 +28,8 @@ public class EZUISlider : AutoSpriteControlBase
 		knob = knobObject.AddComponent<UIScrollKnob>();
 		knob.SetSlider(this);
 
-		m_value = Mathf.Clamp01(defaultValue);
+		if (m_value == 0f)
+			m_value = Mathf.Clamp01(defaultValue);
 		knob.SetPosition(m_value);
 	}
 

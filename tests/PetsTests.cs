@@ -85,7 +85,8 @@ namespace Tests
 		/// <summary>
 		/// The pet of a whistle bought at the merchant fights for its owner (its AI as it comes, initiate):
 		/// the wolf the player taps strikes the pet back until it falls. The whistle then asks for its
-		/// rebirth; confirmed, its price is paid in gold and the pet comes out again in full health.
+		/// rebirth; confirmed, its price is paid in gold and the pet comes out again in full health. The
+		/// action window's catch then takes the wolf: its pet item, a Wolf Whistle, comes into the bag.
 		/// </summary>
 		[Fact]
 		public void PetFallenInAFightIsRevivedForGold()
@@ -124,6 +125,12 @@ namespace Tests
 				UseWhistle(status);
 				FieldLogin.RunUntil(() => GData.PetParams != null);
 				Assert.Equal(GData.PetParams.max_hp, GData.PetParams.hp);
+
+				// the action window's catch on the wolf: it leaves the field, its whistle comes into the bag
+				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
+				FieldLogin.Touch(status.m_ActionWnd.transform.Find("BtnCatch").GetComponent<EZUIButton>());
+				FieldLogin.TapOn(() => wolf.GetPosition());
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(WHISTLE) == 2 && field.NPCObjectList.FindById(wolf.Id) == null);
 				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally

@@ -2,8 +2,9 @@
 // object.xml generators (type GEN: the monster in param1, how many at once in param3) at a point
 // within the row's range, with the HP of their monster.xml attributes. A normal attack
 // (RequestNormalAttack: the job's normal attack magic) or a damage cast on a monster
-// (RequestCastTarget) or on a point (RequestCastPos: the monsters in the magic's circle) takes the
-// attack of the attacker's job attributes, or the magic's damage, less the defence; the zone sees
+// (RequestCastTarget; a catch magic's is the pet part's) or on a point (RequestCastPos: the
+// monsters in the magic's circle) takes the attack of the attacker's job attributes, or the
+// magic's damage, less the defence; the zone sees
 // PushChargeTarget/PushChargePos (a magic with a charge time), PushCastTarget/PushCastPos,
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
@@ -187,6 +188,8 @@ namespace GameServerStandIn
 						_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(req.magic);
 						if (monster.uZone == m_Character.uZone && monster.nHP > 0 && magic != null && HitValue(magic) < 0 && PayCast(magic))
 							Strike(monster, magic, -HitValue(magic));
+						else if (monster.uZone == m_Character.uZone && monster.nHP > 0 && magic != null && magic.cRule == _MAGICDATA_.CASTRULE_CATCH)
+							Catch(monster, magic);
 					}
 					return true;
 				case ProtocolID.RequestCastPos:
@@ -324,6 +327,12 @@ namespace GameServerStandIn
 			if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 
 			// The body lies a while, fades, and the generator pops a new one.
+			Depop(monster, GameServer.RESPAWN_MS);
+		}
+
+		/// <summary>After that delay (ms) the monster fades out of its zone and its generator pops a new one.</summary>
+		private void Depop(Monster monster, int nDelay)
+		{
 			GameServer server = m_Server;
 			Timer timer = null;
 			timer = new Timer(state =>
@@ -340,7 +349,7 @@ namespace GameServerStandIn
 					}
 				}
 				timer.Dispose();
-			}, null, GameServer.RESPAWN_MS, Timeout.Infinite);
+			}, null, nDelay, Timeout.Infinite);
 		}
 
 		/// <summary>

@@ -10,7 +10,9 @@
 // takes the strike back of the monster its owner hits, its attack less the pet's defence; at 0 HP
 // it goes back into its item. C2Mc_RequestPetReborn gives a pet item without HP its health back
 // for GetPetRebornPrice of its level in gold. The pet follows its owner to another map; it goes
-// back into its item when the owner leaves the game.
+// back into its item when the owner leaves the game. The catch magic cast on a monster with a pet
+// item (monster.xml's pet_item) on its stage's terms (cast item, HP rate, probability) puts that
+// item in the bag; the monster fades out and its generator pops a new one.
 using System;
 using System.Collections.Generic;
 using Oblefen.GameData;
@@ -133,6 +135,35 @@ namespace GameServerStandIn
 			Send(new M2Cc_PushItems() { PushItems = new[] { Update(m_Character.m_PetItem) } });
 			HoldPet();
 			return true;
+		}
+
+		/// <summary>
+		/// The catch magic (CASTRULE_CATCH) on a monster with a pet item: the first of its two stages
+		/// whose cast item the bag holds (the magic's nCostItemNum of it, which the cast takes; none
+		/// for no item) and whose HP rate (percent of the monster's max HP) the monster is down to
+		/// rolls its probability (percent): caught, the pet item comes into the bag and the monster
+		/// fades out after the stage's delay (ms).
+		/// </summary>
+		private void Catch(Monster monster, _MAGICDATA_ magic)
+		{
+			int[,] stages = {
+				{ magic.GetParam_Catch_CastItem1(), magic.GetParam_Catch_Prob1(), magic.GetParam_Catch_HPRate1(), magic.GetParam_Catch_FadeOutDelay1() },
+				{ magic.GetParam_Catch_CastItem2(), magic.GetParam_Catch_Prob2(), magic.GetParam_Catch_HPRate2(), magic.GetParam_Catch_FadeOutDelay2() } };
+			uint uCount = (uint)Math.Abs(magic.nCostItemNum);
+			List<PushItem> pushes = new List<PushItem>();
+			for (int i = 0; i < 2 && m_Character.nHP > 0 && monster.data.uPetItem != 0; i++)
+			{
+				if ((long)monster.nHP * 100 > (long)monster.nMaxHP * stages[i, 2] || (uCount > 0 && !Take(m_Character.Pack(), (uint)stages[i, 0], uCount, pushes)))
+					continue;
+				SendZone(new PushCastTarget() { id = m_Character.uID, time = 1000, target = monster.uID, magic = magic.id });
+				if (new System.Random().Next(100) < stages[i, 1] && GiveToBag(monster.data.uPetItem, 1, pushes))
+				{
+					monster.nHP = 0;
+					Depop(monster, stages[i, 3]);
+				}
+				if (pushes.Count > 0) Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
+				return;
+			}
 		}
 
 		/// <summary>The pet's model, beside its owner.</summary>

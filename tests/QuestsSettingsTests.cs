@@ -221,7 +221,7 @@ namespace Tests
 		}
 
 		/// <summary>A tap on the speech goes on to the NPC's quests.</summary>
-		static QuestListEx Quests(TalkWnd talk)
+		internal static QuestListEx Quests(TalkWnd talk)
 		{
 			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
 			FieldLogin.Touch(speech);
@@ -230,7 +230,7 @@ namespace Tests
 		}
 
 		/// <summary>Taps the quest's row, then the list's accept button.</summary>
-		static void Pick(QuestListEx list, uint uQuestID)
+		internal static void Pick(QuestListEx list, uint uQuestID)
 		{
 			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
 				if (button.m_nParam1 == (int)uQuestID) FieldLogin.Touch(button.m_QuestText);

@@ -1,4 +1,3 @@
-using GameServerStandIn;
 using Solleren.Characters;
 using Solleren.FieldTasks;
 using Solleren.Tasks.Base;
@@ -47,8 +46,9 @@ namespace Tests
 		/// tap casts it: the cast on the caster heals it by the magic table's amount, and the cast and
 		/// hit scripts run to their end on the avatar. In the bag's quick-key set, the key held and let
 		/// go over the first key (a bag item's) swaps the two, the item's held and let go off the keys
-		/// is cleared, and a short tap carries nothing; the server keeps the keys for the next entry. With
-		/// two points then, a learn leaves one, which the window reads and another skill takes.
+		/// is cleared, and a short tap carries nothing. A quest handed in raises the job's level by two, for
+		/// two points; the server keeps the keys for the next entry, where a learn leaves one point, which the
+		/// window reads and another skill takes.
 		/// </summary>
 		[Fact]
 		public void ALearnedSkillOnAQuickKeyCastsAndItsScriptsRun()
@@ -141,8 +141,18 @@ namespace Tests
 				PlayerLoop.RunFrames(2);
 				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
 
+				// the Elder's Greet the Guard, taken, met at the Guard and handed in, pays 300 job exp: the
+				// job's level 3 (HUD) and two points (news panel)
+				QuestsSettingsTests.Pick(QuestsSettingsTests.Quests(QuestsSettingsTests.TalkTo(field, 1)), 102);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 1);
+				QuestsSettingsTests.TalkTo(field, 2);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
+				QuestsSettingsTests.Pick(QuestsSettingsTests.Quests(QuestsSettingsTests.TalkTo(field, 1)), 102);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[2].level == 3 && GData.PlayerParams.m_Jobs[2].point == 2);
+				Assert.Equal("3", status.m_SelfStatus.m_TextCLV.Text);
+				Assert.Equal("2", status.m_NewsWnd.m_SkillNumber.Text);
+
 				// back to the title and in again: the server kept the keys
-				FieldLogin.Server.m_Characters[GData.Self.Id].Jobs()[2].point = 2;	// the test's own points (no job levels up here)
 				status = FieldLogin.EnterAgain(status);
 				FieldLogin.Touch(status.m_QuickWndBtn);
 				PlayerLoop.RunFrames(2);

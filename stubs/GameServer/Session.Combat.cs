@@ -8,7 +8,8 @@
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp),
+// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp; PushUpdateJobLevel and
+// PushUpdateJobPoint past its curve's mark),
 // counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
 // for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
@@ -293,15 +294,32 @@ namespace GameServerStandIn
 			Send(new PushUpdateExp() { id = m_Character.uID, exp = m_Character.lExp });
 		}
 
+		/// <summary>
+		/// Job exp earned by the current job: past its curve's mark (job.xml's exp column of exp.xml),
+		/// below its level limit (0: none), its level goes up first, with a job point a level.
+		/// </summary>
+		private void GainJobExp(long lGain)
+		{
+			DB_JOB_DATA job;
+			_JOBDATA_ data = _GAMEDATA_<uint, _JOBDATA_>.GetData(m_Character.cJob);
+			if (data == null || !m_Character.Jobs().TryGetValue(m_Character.cJob, out job)) return;
+			job.exp += lGain;
+			byte cLevel = job.level;
+			while (data.ExpData != null && (job.levellimit == 0 || job.level < job.levellimit) && job.level < data.ExpData.GetMaxLevel() && job.exp >= data.ExpData.GetExp((byte)(job.level + 1)))
+				job.level++;
+			if (job.level > cLevel)
+			{
+				job.point += (ushort)(job.level - cLevel);
+				SendZone(new PushUpdateJobLevel() { id = m_Character.uID, job = m_Character.cJob, level = job.level });
+				Send(new PushUpdateJobPoint() { job = m_Character.cJob, point = job.point });
+			}
+			Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
+		}
+
 		private void Killed(Monster monster)
 		{
 			GainExp(monster.data.uExp);
-			DB_JOB_DATA job;
-			if (monster.data.uJobExp != 0 && m_Character.Jobs().TryGetValue(m_Character.cJob, out job))
-			{
-				job.exp += monster.data.uJobExp;
-				Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
-			}
+			if (monster.data.uJobExp != 0) GainJobExp(monster.data.uJobExp);
 			int nKills;
 			m_Character.m_Kills.TryGetValue(monster.data.uGroup, out nKills);
 			m_Character.m_Kills[monster.data.uGroup] = ++nKills;

@@ -5,7 +5,7 @@
 // allows it, a talk to the NPC that a TALK_NPC goal names meets that goal (and hands in a met quest
 // it ends for another giver), a kill of a monster of the
 // group a KILL_NPC goal names counts in the record's goal counter up to the goal's number, and a quest whose goals
-// are met is handed in for the quest table's rewards (exp, gold, items). The quest record goes back
+// are met is handed in for the quest table's rewards (exp, job exp, gold, items). The quest record goes back
 // as PushQuest: lFinishTime 0 runs, -1 has its goals met, above 0 is finished
 // (QuestButton.GetQuestState). A quest whose finish action names a film plays it.
 using System;
@@ -173,7 +173,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A quest whose goals are met is finished and pays its rewards: exp, then gold and items
+		/// A quest whose goals are met is finished and pays its rewards: exp, job exp to the current job, then gold and items
 		/// into the pack.
 		/// </summary>
 		private void FinishQuest(uint uQuestID)
@@ -186,6 +186,7 @@ namespace GameServerStandIn
 			{
 				GainExp(data.uPrizeExp);
 			}
+			if (data.uPrizeCExp > 0) GainJobExp(data.uPrizeCExp);
 			List<PushItem> pushes = new List<PushItem>();
 			if (data.uPrizeGold > 0)
 				GiveToBag((uint)_ITEMDATA_.ITEM.GOLD, data.uPrizeGold, pushes);

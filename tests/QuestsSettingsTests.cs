@@ -109,7 +109,7 @@ namespace Tests
 		/// the Elder (closing its window without an exception), whose list gives the quest (and her
 		/// Slime Hunt); a slime killed by taps counts (for both), and the menu's entry then shows the
 		/// hunt in progress in this map with its count; a second kill meets its goal, and the row's go
-		/// button takes the player back to the Elder to hand it in. The hunt met and handed in, its
+		/// button takes the player back to the Elder to hand it in. The hunt met and handed in (level 2, its sign shown with no fault), its
 		/// next quest ends at the Guard, who takes it back.
 		/// </summary>
 		[Fact]
@@ -180,6 +180,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(101) == 1);
 				TalkTo(field, 2);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(101) == 2);
+				Assert.DoesNotContain("Exception", errors.ToString());
 			}
 			finally
 			{

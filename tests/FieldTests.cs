@@ -59,7 +59,7 @@ namespace Tests
 		/// attack: the damage jumps from it, its HP bar shows, it strikes back, and at 0 HP it lies
 		/// dead, gives its exp and job exp, counts in the monster library (whose window lists it with its kill, also
 		/// after a job change) and
-		/// drops its drop.xml item into the bag.
+		/// drops its drop.xml item into the bag; on another channel its body lies dead until it goes.
 		/// </summary>
 		[Fact]
 		public void TapsOnAMonsterFightItUntilItDiesAndDrops()
@@ -89,7 +89,15 @@ namespace Tests
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(RED_POTION) == 1);
 				Assert.Equal(GData.PlayerParams.m_nMaxHP - 7 * 3, GData.PlayerParams.m_nHP);
 
-				// the body goes and the generator pops another
+				// on channel 2, entered while it lies, the body lies dead there too; it goes and the generator pops another
+				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
+				NPCCharacter before = GData.Self;
+				FieldLogin.Touch(status.m_SystemWnd.m_Shunt[1]);
+				FieldLogin.RunUntil(() => GData.Self != before);
+				field = (FieldTask)GData.GetTask(TaskType.FieldTask);
+				status = FieldLogin.InField();
+				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) != null);
+				Assert.True(((NPCCharacter)field.NPCObjectList.FindById(slime.Id)).IsDead());
 				FieldLogin.RunUntil(() => field.NPCObjectList.FindById(slime.Id) == null, 6000);
 				Monster(field, SLIME);
 

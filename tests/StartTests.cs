@@ -19,7 +19,8 @@ namespace Tests
 		/// <summary>
 		/// The first scene against the servers' stand-in on the ports the client reads: version
 		/// check, patch, tables, title; then a player logs in, creates a character and enters the
-		/// field with it, where a tap on the ground sends the move the server keeps.
+		/// field with it at its map's spot, on the screen, where a tap on the ground sends the move the
+		/// server keeps.
 		/// </summary>
 		[Fact]
 		public void StartLogsInCreatesACharacterAndEntersTheField()
@@ -59,6 +60,12 @@ namespace Tests
 				chara.GetPosition(DateTime.Now, out float x, out float y);
 				Assert.Equal(x, GData.Self.GetPosition().x, 2);
 				Assert.Equal(y, GData.Self.GetPosition().z, 2);
+				// a new character stands at its map's spot (where the map revives), on the screen
+				_OBJECTDATA_ spot = _OBJECTDATA_.GetData(chara.uZone, _GAMEDATA_<uint, _STAGEDATA_>.GetData(chara.uZone).cRebornTag);
+				Assert.Equal(spot.pos.x, GData.Self.GetPosition().x, 2);
+				Assert.Equal(spot.pos.y, GData.Self.GetPosition().z, 2);
+				Vector3 shown = field.FieldCamera.camera.WorldToScreenPoint(GData.Self.GetPosition());
+				Assert.True(shown.x > 0 && shown.x < Screen.width && shown.y > 0 && shown.y < Screen.height, "self shown at " + shown);
 
 				// the field runs frame after frame without faults
 				PlayerLoop.RunFrames(30);

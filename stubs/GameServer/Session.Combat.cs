@@ -127,12 +127,12 @@ namespace GameServerStandIn
 			{
 				id = monster.uID, monster = monster.data.id,
 				mobility = new Mobility() { begin = pos, end = pos },
-				flag = PushCharacterMonsterPop.FLAG_ENEMY,
+				flag = (byte)(PushCharacterMonsterPop.FLAG_ENEMY | (monster.nHP > 0 ? 0 : PushCharacterMonsterPop.FLAG_DEAD)),
 				buffdata = new SEND_BUFF_DATA[0]
 			};
 		}
 
-		/// <summary>The field is up: the monsters of the zone, the first time popped by their generators.</summary>
+		/// <summary>The field is up: the monsters of the zone (a killed one's body lying dead), the first time popped by their generators.</summary>
 		private void SendMonsters()
 		{
 			if (!m_Server.m_SpawnedZones.Contains(m_Character.uZone)) m_Server.Spawn(m_Character.uZone);

@@ -214,6 +214,10 @@ namespace GameServerStandIn
 							// (PlayerParams.GetGuardianIndex: the level of the guardians' magic group 2901)
 							chara.cGuardian = (byte)(req.cGuardian << 4);
 							chara.cAlign = req.cAlign;
+							// it starts at its map's spot, where the map revives (the stage's reborn tag)
+							Oblefen.GameData._OBJECTDATA_ spot = Oblefen.GameData._OBJECTDATA_.GetData(chara.uZone, Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STAGEDATA_>.GetData(chara.uZone).cRebornTag);
+							chara.fFromX = chara.fToX = spot.pos.x;
+							chara.fFromY = chara.fToY = spot.pos.y;
 							m_Account.aSlot[req.cCharIndex] = chara;
 							reply.charBaseInfo = BaseInfo(chara);
 						}

@@ -151,7 +151,8 @@ namespace Tests
 
 		/// <summary>
 		/// On the chat line, the channel button held and slid onto the group channel, then the line
-		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
+		/// typed on the keyboard that opens, speaks to the party (the message frame's arrow raises it a
+		/// step, to the full height and back); the talk button speaks on it again;
 		/// the room button's second tap opens the menu and the chat window, back on the area channel;
 		/// its close button closes it, and the menu's entry opens it again.
 		/// </summary>
@@ -166,6 +167,13 @@ namespace Tests
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				InstantMsgWnd line = status.m_InstantMsgWnd;
+				// its arrow button raises the message frame a step, to the full height, then back
+				foreach (int nHeight in new[] { 60, 480, 20 })
+				{
+					FieldLogin.Touch(line.m_BtnDropDown);
+					PlayerLoop.RunFrame();
+					Assert.Equal(nHeight, line.m_MsgBase.height);
+				}
 				FieldLogin.Drag(line.m_BtnChannel[1], line.m_BtnChannel[2].transform.position);
 				Assert.False(line.m_BtnChannel[2].gameObject.activeSelf);
 				TouchScreenKeyboard.Type("with me");

@@ -208,7 +208,7 @@ namespace Tests
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
 		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
-		/// makes it the whisper's target); its name opens the detail panel, with the mark button
+		/// makes it the whisper's target); its name opens the detail panel (its map and guild), with the mark button
 		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on
 		/// the blacklist, where its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
@@ -219,6 +219,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
 				TradeGuildTests.SecondPlayer rin = new TradeGuildTests.SecondPlayer("Rin");
+				rin.Send(new CMD_CreateGuild() { pGuildName = "Rangers" });
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
 				AskName(friends.m_RelationActiveButton, "Nobody");
@@ -247,6 +248,9 @@ namespace Tests
 				FriendDataProc panel = friends.m_CurrnetFriendDataWnd;
 				Assert.True(panel.gameObject.activeSelf);
 				Assert.Equal("Rin", panel.m_FaceIcon.Text);
+				// where the online friend is, and its guild
+				Assert.Equal("Starting Village", panel.m_MapPositionContext.Text);
+				Assert.Equal("Rangers", panel.m_GuildContext.Text);
 				Assert.Equal("Mark", panel.m_MarkButton.Text);
 				// marked, its panel opened again offers to unmark it
 				FieldLogin.Touch(panel.m_MarkButton);

@@ -567,19 +567,34 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The named entries of this character's friend list, each marked online when in the map.
+		/// The named entries of this character's friend list, each marked online when in the map,
+		/// with the details the friend panel shows (level, sex, birthday, face, guild, and the map
+		/// it is in when online).
 		/// </summary>
-		private PRT_FRIENDLISTDATA FriendList(IEnumerable<string> names)
+		private PRT_FRIENDLISTDATAEXTEND FriendList(IEnumerable<string> names)
 		{
-			List<FRIENDLISTDATA> list = new List<FRIENDLISTDATA>();
+			List<FRIENDLISTDATAEXTEND> list = new List<FRIENDLISTDATAEXTEND>();
 			foreach (string pName in names)
 			{
 				ushort wRank;
 				m_Character.m_Friends.TryGetValue(pName, out wRank);
 				bool bOnline = m_Server.m_MapSessions.Exists(other => other.m_Character.pName == pName);
-				list.Add(new FRIENDLISTDATA() { pName = pName, cOnLineStatus = (byte)(bOnline ? 1 : 0), wRelationRank = (short)wRank });
+				FRIENDLISTDATAEXTEND data = new FRIENDLISTDATAEXTEND() { pName = pName, cOnLineStatus = (byte)(bOnline ? 1 : 0), wRelationRank = (short)wRank };
+				foreach (Character friend in m_Server.m_Characters.Values)
+				{
+					if (friend.pName != pName) continue;
+					Guild guild = m_Server.GuildOf(friend);
+					data.wLevel = friend.cLevel;
+					data.bSex = friend.cGender == 1;
+					data.cBirthMonth = (byte)(friend.aAvaBase[3] >> 8);
+					data.cBirthDay = (byte)friend.aAvaBase[3];
+					data.cFace = (byte)friend.aAvaBase[0];
+					data.uMapID = bOnline ? friend.uZone : 0;
+					data.pGuildName = guild == null ? null : guild.pName;
+				}
+				list.Add(data);
 			}
-			return new PRT_FRIENDLISTDATA() { AllData = list.ToArray() };
+			return new PRT_FRIENDLISTDATAEXTEND() { AllData = list.ToArray() };
 		}
 
 		/// <summary>

@@ -208,7 +208,7 @@ namespace Tests
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
 		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
-		/// makes it the whisper's target); its name opens the detail panel (its map and guild), with the mark button
+		/// makes it the whisper's target); its name opens the detail panel (its map and guild; offline once it leaves), with the mark button
 		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on
 		/// the blacklist, where its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
@@ -258,6 +258,12 @@ namespace Tests
 				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
 				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
 				Assert.Equal("Unmark", panel.m_MarkButton.Text);
+				// Rin leaves the game: its panel, opened again, shows it offline, its map unknown
+				rin.m_End.CloseConnect();
+				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].cOnLineStatus == 0);
+				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				Assert.Equal("Unknown", panel.m_MapPositionContext.Text);
 				FieldLogin.Touch(panel.m_ActionButton2);
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
 				Assert.Empty(FriendGroupWnd.g_ClientFriendData);

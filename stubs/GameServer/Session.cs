@@ -73,6 +73,9 @@ namespace GameServerStandIn
 					m_Character.lLogoutTime = DateTime.Now.Ticks;
 					foreach (Session other in ZoneSessions())
 						other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+					// those in the map who list it as a friend see it offline
+					foreach (Session other in m_Server.m_MapSessions)
+						if (other.m_Character.m_Friends.ContainsKey(m_Character.pName)) other.Send(other.FriendList(new string[] { m_Character.pName }));
 					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}

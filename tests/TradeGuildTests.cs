@@ -153,7 +153,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Another player's guild invitation is accepted in its dialog; the guild window then shows
+		/// Another player's guild invitation is accepted in its dialog (its leader, once gone, is not
+		/// in the chat's online list); the guild window then shows
 		/// the player as a member (with no tab of the leader's page), and its leave button, once the question is answered, takes the
 		/// player out.
 		/// </summary>
@@ -172,6 +173,12 @@ namespace Tests
 				FieldLogin.RunUntil(() => (invite = Array.Find(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.m_Text.Text == "Bo invites you into the guild Rangers.")) != null);
 				FieldLogin.Touch(invite.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => guild.m_GuildName.Text == "Rangers" && guild.m_MemberList.Count == 2);
+				// Bo leaves the game: the chat's list of those online, opened, holds its two titles alone
+				bo.m_End.CloseConnect();
+				FieldLogin.RunUntil(() => guild.m_Members[bo.m_Character.uID].lLogoutTime > 0);
+				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
+				FieldLogin.Touch(status.m_ChatWnd.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<EZUIButton>());
+				Assert.Equal(2, status.m_ChatWnd.GetComponentInChildren<FriendListScript>().m_FScrollList.Count);
 
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 				Assert.Equal("Bo", guild.m_LeaderName.Text);

@@ -76,6 +76,8 @@ namespace GameServerStandIn
 					// those in the map who list it as a friend see it offline
 					foreach (Session other in m_Server.m_MapSessions)
 						if (other.m_Character.m_Friends.ContainsKey(m_Character.pName)) other.Send(other.FriendList(new string[] { m_Character.pName }));
+					// and its guild's members see its logout time
+					if (m_Server.GuildOf(m_Character) != null) SendGuildChanged(m_Server.GuildOf(m_Character));
 					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}

@@ -49,6 +49,10 @@ namespace Tests
 				Assert.Equal("Short Sword", refine.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
 				Assert.Equal("Refine", refine.m_RefineButton.Text);
 				Assert.Equal("535 G", refine.m_displayPrice.Text);
+				// the clothes in its place show their own grade and price (equipment pays a fifth), then the sword again
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 1).GetComponent<EZUIButton>());
+				Assert.Equal(("Common Outfit", "107 G"), (refine.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemType.Text, refine.m_displayPrice.Text));
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
 				FieldLogin.Touch(refine.m_RefineButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG).GetParam_Equip_Refine() == 1);
 				Assert.Equal(315u, ItemWnd.GetItemTotalCount(GOLD));

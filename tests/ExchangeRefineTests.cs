@@ -36,6 +36,9 @@ namespace Tests
 				ItemsJobTests.BuyAtMerchant((STONE, 1), (RUBY, 1));
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
+				// the ruby's details tell what it fits: weapons
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				Assert.Contains("Fits：Weapon\n", bag.m_ItemInfoWnd.m_NormalCommentsContainer.Text);
 				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
 				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);

@@ -92,10 +92,11 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.FieldTask) && GData.Self != null);
 				Assert.Equal("Birch", GData.Self.DisplayName);
 
-				// back to the main menu: the login page
+				// back to the main menu: the login page, with no warning of a closed link
 				title = FieldLogin.LeaveField(FieldLogin.InField(), "BtnBackMainMenu");
 				PlayerLoop.RunFrames(10);
 				Assert.True(title.m_LoginWnd.activeSelf && title.m_StartButton.activeSelf && !title.m_CharListWnd.activeSelf);
+				Assert.Empty(Object.FindObjectsOfType(typeof(CommonWnd)));
 			}
 			finally
 			{

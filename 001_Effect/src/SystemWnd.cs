@@ -218,10 +218,10 @@ public class SystemWnd : MonoBehaviour {
 
     void BackMainMenu() {
         // The disconnect packet is posted first, then the field task is told to disconnect
-        // synchronously.
+        // synchronously, before it can take the closed link for a lost one.
         CMD_Disconnect msg = new CMD_Disconnect();
         NetworkTask.PostPacket( msg );
-        GData.SendMessage(TaskType.FieldTask,
+        GData.PostMessage(TaskType.FieldTask,
                           FieldTask.Message_preExit,
                           null);
     }    

@@ -86,6 +86,8 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				FieldLogin.Touch(question.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => title.m_CharName[0].Text == "Create Character");
+				// the emptied slot's button (DeleteChar on an empty slot) opens the creation
+				Assert.Equal("Create", title.m_DeleteButton[0].Text);
 				Assert.Equal("Birch", title.m_CharName[1].Text);
 
 				FieldLogin.Touch(title.m_TargetButton[1]);

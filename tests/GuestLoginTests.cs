@@ -32,7 +32,10 @@ namespace Tests
 				WelsazaWnd wnd = null;
 				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
 
-				FieldLogin.Touch(wnd.askAccountActive.GetComponent<ActiveWarningWnd>().m_ButtonOK);
+				// the first start's question is worded, its buttons labelled
+				ActiveWarningWnd ask = wnd.askAccountActive.GetComponent<ActiveWarningWnd>();
+				Assert.DoesNotContain(string.Empty, new[] { ask.m_Context.Text, ask.m_ButtonOK.Text, ask.m_ButtonCancel.Text });
+				FieldLogin.Touch(ask.m_ButtonOK);
 				FieldLogin.RunUntil(() => wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForTapToStart);
 				Account guest = FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken());
 				Assert.StartsWith("guest", guest.pName);

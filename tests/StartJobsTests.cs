@@ -34,7 +34,15 @@ namespace Tests
 				FieldLogin.RunUntil(() => FieldLogin.Device.TermsOfServiceShown);
 				Assert.False(GData.dataLoadManager.IsPatchStarted());
 
+				// accepted while the patch host is down: the patch's error window, retried once it is up
+				FieldLogin.Patch.Dispose();
 				FieldLogin.Device.AnswerTermsOfService(true);
+				ActiveWarningWnd error = null;
+				FieldLogin.RunUntil(() => (error = System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(ActiveWarningWnd)), w => (ActiveWarningWnd)w).FirstOrDefault(w => w.gameObject.activeInHierarchy)) != null);
+				Assert.DoesNotContain(string.Empty, new[] { error.m_Context.Text, error.m_ButtonOK.Text, error.m_ButtonCancel.Text });
+				FieldLogin.Patch = new PatchServer();
+				FieldLogin.Patch.Start(PatchServer.PATCH_PORT);
+				FieldLogin.Touch(error.m_ButtonOK);
 				Transform exit = null;
 				FieldLogin.RunUntil(() => (exit = System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)), p => ((PatcherMainObject)p).transform.Find("BtnExit")).FirstOrDefault()) != null);
 				Assert.True(GData.dataLoadManager.IsPatchStarted());

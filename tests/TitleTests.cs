@@ -86,16 +86,19 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				FieldLogin.Touch(question.m_ButtonConfirm);
 				FieldLogin.RunUntil(() => title.m_CharName[0].Text == "Create Character");
+				// the emptied slot's button (DeleteChar on an empty slot) opens the creation
+				Assert.Equal("Create", title.m_DeleteButton[0].Text);
 				Assert.Equal("Birch", title.m_CharName[1].Text);
 
 				FieldLogin.Touch(title.m_TargetButton[1]);
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.FieldTask) && GData.Self != null);
 				Assert.Equal("Birch", GData.Self.DisplayName);
 
-				// back to the main menu: the login page
+				// back to the main menu: the login page, with no warning of a closed link
 				title = FieldLogin.LeaveField(FieldLogin.InField(), "BtnBackMainMenu");
 				PlayerLoop.RunFrames(10);
 				Assert.True(title.m_LoginWnd.activeSelf && title.m_StartButton.activeSelf && !title.m_CharListWnd.activeSelf);
+				Assert.Empty(Object.FindObjectsOfType(typeof(CommonWnd)));
 			}
 			finally
 			{

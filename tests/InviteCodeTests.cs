@@ -26,7 +26,8 @@ namespace Tests
 		/// <summary>
 		/// The friend window's invite-code row shows the player's code (kept when typed over); a new player enters it at
 		/// the title of another device. The gift page then counts one invited and offers its gift:
-		/// claimed, the gift's items come into the bag and the row shows it received.
+		/// claimed, the gift's items come into the bag and the row shows it received. The window's quit
+		/// leaves for the login page.
 		/// </summary>
 		[Fact]
 		public void InviteCodeUsedGivesItsGift()
@@ -62,6 +63,17 @@ namespace Tests
 				FieldLogin.Touch(gift.m_GetGiftBtn);
 				FieldLogin.RunUntil(() => gift.m_GetGiftBtn.Text == "Received");
 				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
+
+				// the code page's quit, asked and confirmed: the login page, with no warning of a closed link
+				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnInfo").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => invite.m_Page[0].activeInHierarchy);
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnQuit").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => invite.m_Page[2].activeInHierarchy);
+				FieldLogin.Touch(invite.m_Page[2].transform.Find("BtnQuit").GetComponent<EZUIButton>());
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				PlayerLoop.RunFrames(10);
+				Assert.True(((Solleren.Title.TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>().m_LoginWnd.activeSelf);
+				Assert.Empty(Object.FindObjectsOfType(typeof(CommonWnd)));
 			}
 			finally
 			{

@@ -233,12 +233,13 @@ public class InviteCodeWnd : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Disconnects before telling the field task to act, so the server sees the quit first.
+	/// Disconnects before telling the field task to leave, at once, so the server sees the quit first
+	/// and the field does not take the closed link for a lost one.
 	/// </summary>
 	void OnQuit()
 	{
 		NetworkTask.PostPacket(new CMD_Disconnect());
-		GData.SendMessage(TaskType.FieldTask, 20004, null);
+		GData.PostMessage(TaskType.FieldTask, 20004, null);
 	}
 
 	// 已領取過

@@ -177,7 +177,7 @@ namespace Tests
 		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: it costs its
 		/// MP and greys the key for its cooldown; the buff window shows its buff, and a press on the
 		/// buff opens its tooltip with the time left, which counts down, and it still shows on another
-		/// channel; at its end the icon goes, and the buff with the server's end, with no fault logged.
+		/// channel, where the key is still grey for its cooldown; at its end the icon goes, and the buff with the server's end, with no fault logged.
 		/// </summary>
 		[Fact]
 		public void ABuffSkillCastShowsItsBuffAndTooltipUntilItEnds()
@@ -211,8 +211,13 @@ namespace Tests
 				NPCCharacter before = GData.Self;
 				FieldLogin.Touch(status.m_SystemWnd.m_Shunt[1]);
 				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
-				buffs = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_BuffWnd;
+				status = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject;
+				buffs = status.m_BuffWnd;
 				FieldLogin.RunUntil(() => buffs.gameObject.activeInHierarchy && buffs.m_List.Count == 1);
+				// and the key is still grey for the cooldown left
+				FieldLogin.Touch(status.m_QuickWndBtn);
+				PlayerLoop.RunFrames(2);
+				Assert.Equal("FY/Cooldown", status.m_QuickWnd1.m_QuickButton[0].renderer.material.shader.name);
 				FieldLogin.RunUntil(() => buffs.m_List.Count == 0, 30000);
 				FieldLogin.RunUntil(() => GData.Self.m_BuffDict.Count == 0 && !buffs.gameObject.activeSelf, 35000);
 				Assert.Equal("", errors.ToString());

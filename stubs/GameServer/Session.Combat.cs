@@ -8,7 +8,8 @@
 // PushChargeTarget/PushChargePos (a magic with a charge time), PushCastTarget/PushCastPos,
 // PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
-// from the magic row. A monster that lives strikes back; a killed one gives its exp (PushUpdateExp,
+// from the magic row (kept for the status, which sends the cooldowns left). A monster that lives
+// strikes back; a killed one gives its exp (PushUpdateExp,
 // PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp; PushUpdateJobLevel and
 // PushUpdateJobPoint past its curve's mark),
 // counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
@@ -52,6 +53,17 @@ namespace GameServerStandIn
 		public byte cChannel = 1;
 		/// <summary>Kills by monster group (the monster library).</summary>
 		public Dictionary<uint, int> m_Kills = new Dictionary<uint, int>();
+		/// <summary>When each cooldown group's cooldown ends.</summary>
+		public Dictionary<uint, DateTime> m_Cooldowns = new Dictionary<uint, DateTime>();
+
+		/// <summary>The cooldowns still running, in ms left, as the status sends them.</summary>
+		public DB_COOLDOWN_DATA[] Cooldowns()
+		{
+			List<DB_COOLDOWN_DATA> list = new List<DB_COOLDOWN_DATA>();
+			foreach (KeyValuePair<uint, DateTime> cd in m_Cooldowns)
+				if (cd.Value > DateTime.Now) list.Add(new DB_COOLDOWN_DATA() { group = cd.Key, time = (uint)(cd.Value - DateTime.Now).TotalMilliseconds });
+			return list.ToArray();
+		}
 
 		/// <summary>The kills as the status's monster library holds them, by group.</summary>
 		public int[] Kills()
@@ -236,7 +248,9 @@ namespace GameServerStandIn
 			m_Character.nOCP = Math.Max(0, Math.Min(1000, m_Character.nOCP - magic.nCostOCP + magic.nAddOCP));
 			if (magic.nCostMP != 0) Send(new PushUpdateMP() { id = m_Character.uID, mp = m_Character.nMP });
 			if (magic.nCostOCP != 0 || magic.nAddOCP != 0) Send(new PushUpdateOCP() { id = m_Character.uID, ocp = m_Character.nOCP });
-			if (magic.uCooldownTime != 0) Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
+			if (magic.uCooldownTime == 0) return true;
+			m_Character.m_Cooldowns[magic.uCooldownGroup] = DateTime.Now.AddMilliseconds(magic.uCooldownTime);
+			Send(new PushCooldown() { group = magic.uCooldownGroup, time = magic.uCooldownTime });
 			return true;
 		}
 

@@ -680,7 +680,7 @@ namespace GameServerStandIn
 				job_flag = chara.JobFlag(),
 				JobData = chara.JobData(),
 				magic_level = chara.MagicLevels(),
-				CooldownData = new DB_COOLDOWN_DATA[0],
+				CooldownData = chara.Cooldowns(),
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA() { kills = chara.Kills() },
 				TotalValidSlot = 30

@@ -164,7 +164,8 @@ namespace Tests
 		/// holds the other job the character has (the table's first), the next none. A tap on it
 		/// changes to that job, and the skill window shows it, where its Slash is learnt onto a quick
 		/// key that hits a slime; the tab of the old job shows that job's page; the window offers the
-		/// old job then.
+		/// old job then. A quest's job exp raises the Swordsman's job level, and the HUD's full HP
+		/// with the stats of that level.
 		/// </summary>
 		[Fact]
 		public void TheJobMenuChangesToAnotherJobHeld()
@@ -198,6 +199,15 @@ namespace Tests
 				Assert.Equal("Mage", skills.m_SelJobText.Text);
 				Assert.Equal(4, skills.m_SkillTree.GetComponentsInChildren<SkillButton>(true).Length);
 				Assert.Equal(200 + uOwnJob, menu.m_List.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true)[0].m_nIcon);
+				// Greet the Guard handed in raises the Swordsman to job level 3, whose stats the HUD's full HP shows
+				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
+				QuestsSettingsTests.Pick(QuestsSettingsTests.Quests(QuestsSettingsTests.TalkTo(field, 1)), 102);
+				QuestsSettingsTests.TalkTo(field, 2);
+				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
+				QuestsSettingsTests.Pick(QuestsSettingsTests.Quests(QuestsSettingsTests.TalkTo(field, 1)), 102);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[1].level == 3);
+				PlayerLoop.RunFrames(2);
+				Assert.EndsWith("/188", status.m_SelfStatus.m_TextHP.Text);
 			}
 			finally
 			{

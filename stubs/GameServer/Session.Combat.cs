@@ -10,8 +10,8 @@
 // PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
 // from the magic row (kept for the status, which sends the cooldowns left). A monster that lives
 // strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp; PushUpdateJobLevel and
-// PushUpdateJobPoint past its curve's mark),
+// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp; PushUpdateJobLevel,
+// PushUpdateJobPoint and the job level's stats past its curve's mark),
 // counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
 // for the quests that hunt it (Session.Quests.cs),
 // drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
@@ -313,7 +313,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Job exp earned by the current job: past its curve's mark (job.xml's exp column of exp.xml),
-		/// below its level limit (0: none), its level goes up first, with a job point a level.
+		/// below its level limit (0: none), its level goes up first, with a job point a level and the
+		/// stats of the job's new level.
 		/// </summary>
 		private void GainJobExp(long lGain)
 		{
@@ -329,6 +330,7 @@ namespace GameServerStandIn
 				job.point += (ushort)(job.level - cLevel);
 				SendZone(new PushUpdateJobLevel() { id = m_Character.uID, job = m_Character.cJob, level = job.level });
 				Send(new PushUpdateJobPoint() { job = m_Character.cJob, point = job.point });
+				PushStats();
 			}
 			Send(new PushUpdateJobExp() { job = m_Character.cJob, exp = job.exp });
 		}

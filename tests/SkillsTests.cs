@@ -175,9 +175,10 @@ namespace Tests
 	
 		/// <summary>
 		/// Blessing, learned and put on the first quick key, is cast by a tap on the key: it costs its
-		/// MP and greys the key for its cooldown; the buff window shows its buff, and a press on the
-		/// buff opens its tooltip with the time left, which counts down, and it still shows on another
-		/// channel, where the key is still grey for its cooldown; at its end the icon goes, and the buff with the server's end, with no fault logged.
+		/// MP and greys the key for its cooldown; the attribute window counts its defence; the buff
+		/// window shows its buff, and a press on the buff opens its tooltip with the time left, which
+		/// counts down, and it still shows on another channel, where the key is still grey for its
+		/// cooldown; at its end the icon goes, and the buff with the server's end, with no fault logged.
 		/// </summary>
 		[Fact]
 		public void ABuffSkillCastShowsItsBuffAndTooltipUntilItEnds()
@@ -203,6 +204,9 @@ namespace Tests
 				Assert.Contains("30 s left", buffs.m_Tooltip.m_Text.Text);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nMP == GData.PlayerParams.m_nMaxMP - 5);
 				FieldLogin.RunUntil(() => status.m_QuickWnd1.m_QuickButton[0].renderer.material.shader.name == "FY/Cooldown");
+				// the attribute window's defence with the buff's 10
+				FieldLogin.OpenFromMenu(status, "OpenAttribWnd");
+				FieldLogin.RunUntil(() => status.n_AttribWnd != null && status.n_AttribWnd.m_Defend.Text == "15");
 				PlayerLoop.RunFrames(60);
 				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.Contains("28 s left", buffs.m_Tooltip.m_Text.Text);

@@ -158,7 +158,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Once the buff's attach time has passed, its end (time 0) goes to the zone this character is
-		/// in then; a buff cast anew before starts its time again.
+		/// in then; a buff cast anew before starts its time again. The character's stats, which count
+		/// the buff's attributes, go to it at both ends.
 		/// </summary>
 		private void EndBuff(_MAGICDATA_ magic)
 		{
@@ -177,11 +178,13 @@ namespace GameServerStandIn
 					// the character's session then (a map or channel change makes a new one)
 					Session now = m_Server.m_MapSessions.Find(other => other.m_Character == defender);
 					if (now != null) now.SendZone(new PushBuff() { target = defender.uID, magic = magic.id, time = 0 });
+					if (now != null) now.PushStats();
 				}
 				timer.Dispose();
 			}, null, magic.qAttachTime, System.Threading.Timeout.Infinite);
 			defender.m_BuffEnds[magic.uHighPower] = timer;
 			defender.m_Buffs[magic.uHighPower] = new SEND_BUFF_DATA() { magic = magic.id, msec = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond + magic.qAttachTime };
+			PushStats();
 		}
 
 		// The cast rules whose param1 is HP healed, and those whose param1 is damage.

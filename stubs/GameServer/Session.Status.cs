@@ -1,7 +1,7 @@
 // Part of the servers' stand-in (the game's map server): the character's status as the field's
 // status answer (ResponseCurrentGameStatus) gives it: the HUD's switches, the basic points, the job
 // slots and the stats, which come from the job's attributes at its level (job.xml's attr, rows of
-// attrib.xml) and the attributes of the items worn, on top of the points put into the six stats.
+// attrib.xml), the attributes of the items worn and of the buffs on it (magic.xml), on top of the points put into the six stats.
 using System;
 using Oblefen.GameData;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -30,7 +30,7 @@ namespace GameServerStandIn
 			return (byte)count;
 		}
 
-		/// <summary>The job's attributes at its level plus those of the items worn (the slots before the pack's), with their refine's as the item's information counts it (ItemWnd.GetAttrWithText).</summary>
+		/// <summary>The job's attributes at its level plus those of the items worn (the slots before the pack's), with their refine's as the item's information counts it (ItemWnd.GetAttrWithText), and the buffs'.</summary>
 		public _ATTRIBDATA_ Attributes()
 		{
 			_JOBDATA_ job = _GAMEDATA_<uint, _JOBDATA_>.GetData(cJob);
@@ -43,6 +43,11 @@ namespace GameServerStandIn
 				uint uRow = (uint)(data.cQuality - 1) * 40 + (uint)item.GetParam_Equip_Refine() + (_ITEMDATA_.IsWeapon(data.cType) ? 0u : 280u);
 				_ATTRIBDATA_ rate = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uRow), add = _GAMEDATA_<uint, _ATTRIBDATA_>.GetData(uRow + 20);
 				if (item.GetParam_Equip_Refine() > 0 && rate != null && add != null) attr = attr + (data.Attr * rate / 1000 + add);
+			}
+			foreach (SEND_BUFF_DATA buff in m_Buffs.Values)
+			{
+				_MAGICDATA_ magic = _GAMEDATA_<uint, _MAGICDATA_>.GetData(buff.magic);
+				if (magic != null && magic.Attr != null) attr = attr + magic.Attr;
 			}
 			return attr;
 		}

@@ -165,7 +165,8 @@ namespace Tests
 		/// changes to that job, and the skill window shows it, where its Slash is learnt onto a quick
 		/// key that hits a slime; the tab of the old job shows that job's page; the window offers the
 		/// old job then. A quest's job exp raises the Swordsman's job level, and the HUD's full HP
-		/// with the stats of that level.
+		/// with the stats of that level; a potion fills it past the Mage's full, which the change back
+		/// to the Mage keeps HP within.
 		/// </summary>
 		[Fact]
 		public void TheJobMenuChangesToAnotherJobHeld()
@@ -208,6 +209,16 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_Jobs[1].level == 3);
 				PlayerLoop.RunFrames(2);
 				Assert.EndsWith("/188", status.m_SelfStatus.m_TextHP.Text);
+				// a Red Potion bought and drunk (HP over the Mage's 100), then back to the Mage: full at its 100
+				ItemsJobTests.BuyAtMerchant((30001001u, 1));
+				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
+				FieldLogin.Touch(status.m_ItemWnd.GetItemButtont(ItemWnd.FindItemByFunc(item => item.uItemID == 30001001u).nSlot).GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_ItemWnd.m_ItemInfoWnd.m_UseButton);
+				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP > 100);
+				Tap(menu, "BtnNextPage");
+				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				FieldLogin.RunUntil(() => GData.Self.JobData.id == uOwnJob);
+				Assert.Equal("100/100", status.m_SelfStatus.m_TextHP.Text);
 			}
 			finally
 			{

@@ -3,8 +3,9 @@
 // character has them all and no stat passes 99 (AttribWnd's slider scale), and answers the points
 // left and the stats (UpdateBasicPoints) and the new totals (PushSelfEx). RequestChangeJob changes to
 // another job of the job table that the character holds (at a level above 0): its zone sees
-// PushChangeJob, and the character gets its status again for the new job. A beginner
-// event (npctalk.xml action 6) that a talk opens plays its tutorial stage (param1) by PushEffect.
+// PushChangeJob, and the character gets its status again for the new job (HP and MP within its
+// full). A beginner event (npctalk.xml action 6) that a talk opens plays its tutorial stage
+// (param1) by PushEffect.
 using Oblefen.GameData;
 using Solleren.Network.Protocols;
 using Solleren.Network.Protocols.GameClient.GameServer;
@@ -52,6 +53,9 @@ namespace GameServerStandIn
 						if (req.job == m_Character.cJob || _GAMEDATA_<uint, _JOBDATA_>.GetData(req.job) == null || !m_Character.Jobs().TryGetValue((byte)req.job, out held) || held.level == 0)
 							break;
 						m_Character.cJob = (byte)req.job;
+						// HP and MP no more than the new job's full
+						m_Character.nHP = System.Math.Min(m_Character.nHP, m_Character.MaxHP());
+						m_Character.nMP = System.Math.Min(m_Character.nMP, m_Character.MaxMP());
 						PushChangeJob change = new PushChangeJob() { id = m_Character.uID, job = m_Character.cJob };
 						Send(change);
 						foreach (Session other in ZoneSessions()) other.Send(change);

@@ -151,7 +151,8 @@ namespace Tests
 
 		/// <summary>
 		/// On the chat line, the channel button held and slid onto the group channel, then the line
-		/// typed on the keyboard that opens, speaks to the party; the talk button speaks on it again;
+		/// typed on the keyboard that opens, speaks to the party (the message frame's arrow raises it a
+		/// step, to the full height and back); the talk button speaks on it again;
 		/// the room button's second tap opens the menu and the chat window, back on the area channel;
 		/// its close button closes it, and the menu's entry opens it again.
 		/// </summary>
@@ -166,6 +167,13 @@ namespace Tests
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				InstantMsgWnd line = status.m_InstantMsgWnd;
+				// its arrow button raises the message frame a step, to the full height, then back
+				foreach (int nHeight in new[] { 60, 480, 20 })
+				{
+					FieldLogin.Touch(line.m_BtnDropDown);
+					PlayerLoop.RunFrame();
+					Assert.Equal(nHeight, line.m_MsgBase.height);
+				}
 				FieldLogin.Drag(line.m_BtnChannel[1], line.m_BtnChannel[2].transform.position);
 				Assert.False(line.m_BtnChannel[2].gameObject.activeSelf);
 				TouchScreenKeyboard.Type("with me");
@@ -200,7 +208,7 @@ namespace Tests
 		/// <summary>
 		/// The friend window's add button asks for a name: a name no character has is refused, the
 		/// other player's is listed with the friends (and, online, in the chat's friend list, whose row
-		/// makes it the whisper's target); its name opens the detail panel, with the mark button
+		/// makes it the whisper's target); its name opens the detail panel (its map and guild; offline once it leaves), with the mark button
 		/// (marked, it offers to unmark), whose remove button deletes it; the switch button puts it on
 		/// the blacklist, where its row's name opens the panel again, whose remove button deletes it.
 		/// </summary>
@@ -211,6 +219,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
 				TradeGuildTests.SecondPlayer rin = new TradeGuildTests.SecondPlayer("Rin");
+				rin.Send(new CMD_CreateGuild() { pGuildName = "Rangers" });
 				FieldLogin.OpenFromMenu(status, "OpenFriendGroupWnd");
 				FriendGroupWnd friends = status.m_FriendGroupWnd;
 				AskName(friends.m_RelationActiveButton, "Nobody");
@@ -239,6 +248,9 @@ namespace Tests
 				FriendDataProc panel = friends.m_CurrnetFriendDataWnd;
 				Assert.True(panel.gameObject.activeSelf);
 				Assert.Equal("Rin", panel.m_FaceIcon.Text);
+				// where the online friend is, and its guild
+				Assert.Equal("Starting Village", panel.m_MapPositionContext.Text);
+				Assert.Equal("Rangers", panel.m_GuildContext.Text);
 				Assert.Equal("Mark", panel.m_MarkButton.Text);
 				// marked, its panel opened again offers to unmark it
 				FieldLogin.Touch(panel.m_MarkButton);
@@ -246,6 +258,12 @@ namespace Tests
 				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
 				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
 				Assert.Equal("Unmark", panel.m_MarkButton.Text);
+				// Rin leaves the game: its panel, opened again, shows it offline, its map unknown
+				rin.m_End.CloseConnect();
+				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].cOnLineStatus == 0);
+				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				Assert.Equal("Unknown", panel.m_MapPositionContext.Text);
 				FieldLogin.Touch(panel.m_ActionButton2);
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
 				Assert.Empty(FriendGroupWnd.g_ClientFriendData);

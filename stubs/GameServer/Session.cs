@@ -73,6 +73,11 @@ namespace GameServerStandIn
 					m_Character.lLogoutTime = DateTime.Now.Ticks;
 					foreach (Session other in ZoneSessions())
 						other.Send(new PushCharacterDepop() { id = m_Character.uID, fadeout = true });
+					// those in the map who list it as a friend see it offline
+					foreach (Session other in m_Server.m_MapSessions)
+						if (other.m_Character.m_Friends.ContainsKey(m_Character.pName)) other.Send(other.FriendList(new string[] { m_Character.pName }));
+					// and its guild's members see its logout time
+					if (m_Server.GuildOf(m_Character) != null) SendGuildChanged(m_Server.GuildOf(m_Character));
 					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}
@@ -567,19 +572,34 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The named entries of this character's friend list, each marked online when in the map.
+		/// The named entries of this character's friend list, each marked online when in the map,
+		/// with the details the friend panel shows (level, sex, birthday, face, guild, and the map
+		/// it is in when online).
 		/// </summary>
-		private PRT_FRIENDLISTDATA FriendList(IEnumerable<string> names)
+		private PRT_FRIENDLISTDATAEXTEND FriendList(IEnumerable<string> names)
 		{
-			List<FRIENDLISTDATA> list = new List<FRIENDLISTDATA>();
+			List<FRIENDLISTDATAEXTEND> list = new List<FRIENDLISTDATAEXTEND>();
 			foreach (string pName in names)
 			{
 				ushort wRank;
 				m_Character.m_Friends.TryGetValue(pName, out wRank);
 				bool bOnline = m_Server.m_MapSessions.Exists(other => other.m_Character.pName == pName);
-				list.Add(new FRIENDLISTDATA() { pName = pName, cOnLineStatus = (byte)(bOnline ? 1 : 0), wRelationRank = (short)wRank });
+				FRIENDLISTDATAEXTEND data = new FRIENDLISTDATAEXTEND() { pName = pName, cOnLineStatus = (byte)(bOnline ? 1 : 0), wRelationRank = (short)wRank };
+				foreach (Character friend in m_Server.m_Characters.Values)
+				{
+					if (friend.pName != pName) continue;
+					Guild guild = m_Server.GuildOf(friend);
+					data.wLevel = friend.cLevel;
+					data.bSex = friend.cGender == 1;
+					data.cBirthMonth = (byte)(friend.aAvaBase[3] >> 8);
+					data.cBirthDay = (byte)friend.aAvaBase[3];
+					data.cFace = (byte)friend.aAvaBase[0];
+					data.uMapID = bOnline ? friend.uZone : 0;
+					data.pGuildName = guild == null ? null : guild.pName;
+				}
+				list.Add(data);
 			}
-			return new PRT_FRIENDLISTDATA() { AllData = list.ToArray() };
+			return new PRT_FRIENDLISTDATAEXTEND() { AllData = list.ToArray() };
 		}
 
 		/// <summary>

@@ -4,17 +4,15 @@
 // (RequestNormalAttack: the job's normal attack magic) or a damage cast on a monster
 // (RequestCastTarget; a catch magic's is the pet part's) or on a point (RequestCastPos: the
 // monsters in the magic's circle) takes the attack of the attacker's job attributes, or the
-// magic's damage, less the defence; the zone sees
-// PushChargeTarget/PushChargePos (a magic with a charge time), PushCastTarget/PushCastPos,
-// PushHitTarget (a monster's current HP scaled to int.MaxValue, as the field's HP bar reads it) and
-// PushBuff (the buff the magic attaches), the caster PushUpdateMP, PushUpdateOCP and PushCooldown
-// from the magic row (kept for the status, which sends the cooldowns left). A monster that lives
-// strikes back; a killed one gives its exp (PushUpdateExp,
-// PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in (PushUpdateJobExp; PushUpdateJobLevel,
-// PushUpdateJobPoint and the job level's stats past its curve's mark),
-// counts in the monster library (PushUpdateMonsterLibrary; the status sends all kills) and
-// for the quests that hunt it (Session.Quests.cs),
-// drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
+// magic's damage, less the defence; the zone sees PushChargeTarget/PushChargePos (a magic with a
+// charge time), PushCastTarget/PushCastPos, PushHitTarget (a monster's current HP scaled to
+// int.MaxValue, as the field's HP bar reads it) and PushBuff (the buff the magic attaches), the
+// caster PushUpdateMP, PushUpdateOCP and PushCooldown from the magic row (kept for the status,
+// which sends the cooldowns left). A monster that lives strikes back; a killed one gives its exp
+// (PushUpdateExp, PushUpdateLevel past exp.xml's mark) and job exp to the job it is fought in
+// (PushUpdateJobExp; PushUpdateJobLevel, PushUpdateJobPoint and the job level's stats past its
+// curve's mark), counts in the monster library (PushUpdateMonsterLibrary; the status sends all
+// kills) and for the quests that hunt it (Session.Quests.cs), drops its drop.xml rows into the pack (M2Cc_PushItems) and is replaced by a new one after a
 // while. A dead character revives (RequestReborn) at its reborn map's reborn tag, or in place for
 // the reborn item; entering a zone whose stage revives elsewhere sends PushUpdateRebornMap. Also
 // here: channel change (the map and spot stay), portals (COLLIDER rows shown by PushCreateStatic;

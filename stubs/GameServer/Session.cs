@@ -77,7 +77,8 @@ namespace GameServerStandIn
 					foreach (Session other in m_Server.m_MapSessions)
 						if (other.m_Character.m_Friends.ContainsKey(m_Character.pName)) other.Send(other.FriendList(new string[] { m_Character.pName }));
 					// and its guild's members see its logout time
-					if (m_Server.GuildOf(m_Character) != null) SendGuildChanged(m_Server.GuildOf(m_Character));
+					Guild guild = m_Server.GuildOf(m_Character);
+					if (guild != null) SendGuildChanged(guild);
 					if (m_Character.m_Pet != null) HoldPet();
 				}
 			}

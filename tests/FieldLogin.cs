@@ -346,6 +346,12 @@ namespace Tests
 		{
 			OpenFromMenu(status, "OpenSystemWnd");
 			Touch(status.m_SystemWnd.transform.Find(button).GetComponent<EZUIButton>());
+			return TitleAfterField();
+		}
+
+		/// <summary>Returns the title's window once the field is gone and the title is up.</summary>
+		public static TitleWnd TitleAfterField()
+		{
 			RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
 			return Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
 		}

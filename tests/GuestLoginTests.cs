@@ -29,8 +29,7 @@ namespace Tests
 				OblefenOauth.OverrideLoginToken(string.Empty);
 				Program.CreateFirstScene().GetComponent<PatchManager>().LoginType = C2A_RequestOauthActive.LOGINTYPE.GUEST_LOGIN;
 				FieldLogin.AcceptTerms();
-				WelsazaWnd wnd = null;
-				FieldLogin.RunUntil(() => GameObject.Find(WelsazaWnd.SendObject) != null && (wnd = GameObject.Find(WelsazaWnd.SendObject).GetComponent<WelsazaWnd>()) != null && wnd.ACTIVESTATE == WelsazaWnd.WelsazaActive.WaitForUserEcho);
+				WelsazaWnd wnd = FieldLogin.SignIn(WelsazaWnd.WelsazaActive.WaitForUserEcho);
 
 				// the first start's question is worded, its buttons labelled
 				ActiveWarningWnd ask = wnd.askAccountActive.GetComponent<ActiveWarningWnd>();

@@ -70,9 +70,9 @@ namespace Tests
 				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnQuit").GetComponent<EZUIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[2].activeInHierarchy);
 				FieldLogin.Touch(invite.m_Page[2].transform.Find("BtnQuit").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
+				TitleWnd title = FieldLogin.TitleAfterField();
 				PlayerLoop.RunFrames(10);
-				Assert.True(((Solleren.Title.TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>().m_LoginWnd.activeSelf);
+				Assert.True(title.m_LoginWnd.activeSelf);
 				Assert.Empty(Object.FindObjectsOfType(typeof(CommonWnd)));
 			}
 			finally

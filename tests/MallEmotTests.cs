@@ -123,8 +123,7 @@ namespace Tests
 				// the points button's "To title": the title's login, typed, shows the list, whose character enters the field
 				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
 				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.TryGetTask(TaskType.DummyTitleTask));
-				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
+				FieldLogin.TitleAfterField();
 				// its own login, sent with the new page's empty fields, failed; the page is back, its warning answered
 				FieldLogin.RunUntil(() => FieldLogin.Title.m_LoginWnd.activeSelf);
 				FieldLogin.Touch(GData.gameMainObject.guiController.guiCamera.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
@@ -152,10 +151,9 @@ namespace Tests
 				FieldLogin.RunUntil(() => FieldLogin.Title.m_CharListWnd.activeSelf);
 				FieldLogin.CreateChar("Gus");
 				FieldLogin.SelectChar();
-				FieldTask field = (FieldTask)GData.GetTask(TaskType.FieldTask);
-				FieldLogin.RunUntil(() => field.m_StatusObject != null && GData.Self != null && GData.Self.IsLoadEnd());
-				FieldLogin.OpenFromMenu(field.m_StatusObject, "TryAskForMallStore");
-				MallStore mall = field.m_StatusObject.m_MallStore;
+				MainStatus status = FieldLogin.InField();
+				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
+				MallStore mall = status.m_MallStore;
 				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
 				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
 				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);

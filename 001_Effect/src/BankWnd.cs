@@ -183,10 +183,10 @@ public class BankWnd : MonoBehaviour
                         {
                             UpdateGoldCount();
                         }
-                        else
+                        else if (TargetItem != null)
                         {
-                            // TargetItem is null for bank slots below 3, so only gold is expected
-                            // there.
+                            // TargetItem is null for bank slots below 3, so those slots are not
+                            // redrawn.
                             TargetItem.SelfUpdate(Data);
                         }
                     }
@@ -212,7 +212,7 @@ public class BankWnd : MonoBehaviour
                     {
                         UpdateGoldCount();
                     }
-                    else
+                    else if (TargetItem != null)
                     {
                         TargetItem.SelfUpdate(null);
                     }
@@ -409,6 +409,9 @@ public class BankWnd : MonoBehaviour
             BankStorageContainer.AddItem(NewItemContainer);
         }
 
+        m_ItemStorage.Clear();
+        m_ItemTotalCount.Clear();
+
         if (Itemdatas == null)
             return;
 
@@ -416,11 +419,10 @@ public class BankWnd : MonoBehaviour
         {
             DB_ITEM_DATA Old_Data = null;
 
-            // An existing slot keeps its old entry, because assigning Old_Data only changes the
-            // local variable.
+            // An existing slot has its entry replaced with the new data.
             if (m_ItemStorage.TryGetValue(Data.nSlot, out Old_Data))
             {
-                Old_Data = Data;
+                m_ItemStorage[Data.nSlot] = Data;
             }
             else
             {
@@ -704,9 +706,9 @@ public class BankWnd : MonoBehaviour
 
         if (cStorageType == (byte)DB_ITEM_DATA.STORAGETYPE.ITEM_ACCOUNTSTORAGE)
         {
-            // The grid array is rebuilt on every Init, so InitStorageData always fills a fresh
-            // array.
-            m_CurrentBankItems = new BankItem[100];
+            // The grid array is created on first use; InitStorageData refills every cell.
+            if (m_CurrentBankItems == null)
+                m_CurrentBankItems = new BankItem[100];
         }
         else
         {

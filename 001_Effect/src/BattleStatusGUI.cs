@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Status panel. init looks up only the HP label, so mpValue keeps whatever it was assigned in the
-/// inspector.
+/// Status panel. init looks up the HP and MP labels from their child paths and clears them.
 /// </summary>
 public class BattleStatusGUI : MonoBehaviour  {
 
@@ -23,5 +22,7 @@ public class BattleStatusGUI : MonoBehaviour  {
 		// The HP label comes from the child path, and init clears its text.
 		hpValue = gameObject.transform.FindChild(hpValueTag).gameObject.GetComponent<SpriteText>();
 		hpValue.Text = string.Empty;
+		mpValue = gameObject.transform.FindChild(mpValueTag).gameObject.GetComponent<SpriteText>();
+		mpValue.Text = string.Empty;
 	}
 }

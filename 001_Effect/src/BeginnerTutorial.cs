@@ -92,10 +92,12 @@ public partial class BeginnerTutorial : MonoBehaviour
 		
 		m_MainStatus = this.transform.parent.GetComponent<MainStatus>();
 
+		if( m_bTutorialFin )
+		{
+			m_bSysDoubleClickClose = m_MainStatus.m_bDoubleClickClose;
+			m_bSysReOpen = m_MainStatus.m_bReOpen;
+		}
 		m_bTutorialFin = false;
-		
-		m_bSysDoubleClickClose = m_MainStatus.m_bDoubleClickClose;
-		m_bSysReOpen = m_MainStatus.m_bReOpen;
 
 		if (bFree == false)
 		{
@@ -250,6 +252,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 			break;
 			
 		case 13:	// 튜토리얼 스킵
+			m_bStatusMenuBtnState = true;
 			TutorialComplete();
 			break;
 			
@@ -611,6 +614,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 				if( uParam == null || uParam.Length == 0 )
 				{
 					itemIndex = i;
+					itemId = weapon.m_Item.GetItemData().id;
 				}
 				else
 				{
@@ -1178,7 +1182,8 @@ public partial class BeginnerTutorial : MonoBehaviour
 			{
 				Destroy( tempTarget[0].gameObject );
 				Destroy( tempTarget[1].gameObject );
-				Destroy( clickTarget.gameObject );
+				if( clickTarget != null )
+					Destroy( clickTarget );
 				TutorialComplete();
 				yield break;
 			}

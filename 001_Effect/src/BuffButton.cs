@@ -39,6 +39,6 @@ public class BuffButton : MonoBehaviour
 
         // Exact zero: if a frame is skipped and the value jumps below 0, the icon is not removed.
         if (currentTime == 0)
-            m_BuffWnd.m_List.RemoveItem(m_Btn, true);
+            m_BuffWnd.m_List.RemoveItem(container.Index, true);
     }
 }

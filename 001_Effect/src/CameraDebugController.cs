@@ -131,9 +131,9 @@ public class CameraDebugController : MonoBehaviour
         {
             if (IsValidDistance())
             {
-                // Moves 10 units per frame toward the target while it is farther than 5 units, so
-                // one step can end up to 10 units inside that limit.
-                transform.position -= data.distance.normalized * smoothZoom;
+                // Moves up to 10 units per frame toward the target while it is farther than 5 units,
+                // stopping at that limit.
+                transform.position -= data.distance.normalized * Mathf.Min(smoothZoom, data.distance.magnitude - minDistance);
             }
             return;
         }

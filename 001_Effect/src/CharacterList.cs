@@ -36,8 +36,9 @@ public class CharacterList : ArrayList
         var model = FindById(id);
         if (model != null)
         {
-            // Only removes the entry from the list; the model is not flagged for deletion, unlike
+            // Flags the model for deletion before removing the entry from the list, like
             // DeleteAllObject.
+            model.Deletion = true;
             Remove(model);
         }
     }

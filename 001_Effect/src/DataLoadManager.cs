@@ -38,7 +38,7 @@ public class DataLoadManager : MonoBehaviour
 
     public void PatchReStart()
     {
-        m_bIsPatchStart = true;
+        m_bIsPatchStart = false;
     }
 
     /// <summary>
@@ -155,7 +155,7 @@ public class DataLoadManager : MonoBehaviour
         }
 
         // Runs the patch start once; later calls only ensure the download manager is set up.
-        // PatchReStart sets the flag to true, so it does not re-enable this block.
+        // PatchReStart clears the flag, so the next call runs this block again.
         if (!m_bIsPatchStart)
         {
             m_bIsPatchStart = true;

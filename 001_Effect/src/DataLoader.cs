@@ -99,6 +99,7 @@ public class DataLoader : MonoBehaviour {
 		// Both flags are set before any callback runs, so IsReady() already reads true inside the
 		// mount callback.
 		isDone = download.isDone;
+		isMounted = false;
 		
 		if (download.error == null)
 		{

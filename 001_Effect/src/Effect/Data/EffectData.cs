@@ -194,8 +194,8 @@ namespace Effect.Data
 		{
 			if(m_Scripts.ContainsKey(dwOwner))
 			{
-				// Remove only fails on a missing key, and the loop body never changes the map.
-				while(!m_Scripts[dwOwner].Remove(nScriptId))
+				// Remove only fails on a missing key, and the branch body never adds to the map.
+				if(!m_Scripts[dwOwner].Remove(nScriptId))
 				{
 					if(m_Scripts[dwOwner].Count < 1)
 					{

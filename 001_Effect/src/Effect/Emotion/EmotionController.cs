@@ -354,7 +354,7 @@ namespace Effect.Emotion
 
             for (uint i = 0; i < this.m_emotionDatas.Length; i++)
             {
-                if (pEmotionName.CompareTo(this.m_emotionDatas[i].m_pName) == 0)
+                if (this.m_emotionDatas[i] != null && pEmotionName.CompareTo(this.m_emotionDatas[i].m_pName) == 0)
                 {
                     // Asking for the face already shown changes nothing and does not restart the
                     // timer.
@@ -363,8 +363,7 @@ namespace Effect.Emotion
                         return true;
                     }
 
-                    // The null check comes after the name has been read, so a null slot throws
-                    // before reaching the else branch.
+                    // Null slots are skipped before their name is read.
                     if (this.m_emotionDatas[i] != null)
                     {
                         this.m_dwCurrentEmotion = i;

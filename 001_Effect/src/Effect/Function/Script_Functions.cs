@@ -913,7 +913,7 @@ namespace Effect.Function
 				CreateObject.transform.Translate(Position, Space.Self);
 
 			EffectAttributes ComBehaviour = CreateObject.AddComponent<EffectAttributes>();
-            if(CreateObject.animation != null)
+            if(CreateObject.animation != null && CreateObject.animation.clip != null)
 			    ComBehaviour.m_PlayingClipName = CreateObject.animation.clip.name;
 			CreateObject.AddComponent<InterruptShell>();
 
@@ -940,7 +940,7 @@ namespace Effect.Function
 				CreateObject.transform.Translate(Position, Space.Self);
 
 			EffectAttributes ComBehaviour = CreateObject.AddComponent<EffectAttributes>();
-            if (CreateObject.animation != null)
+            if (CreateObject.animation != null && CreateObject.animation.clip != null)
 			    ComBehaviour.m_PlayingClipName = CreateObject.animation.clip.name;				
 			CreateObject.AddComponent<InterruptShell>();
 
@@ -978,7 +978,7 @@ namespace Effect.Function
 
             CreateObject.AddComponent<InterruptShell>();
             EffectAttributes ComBehaviour = CreateObject.AddComponent<EffectAttributes>();
-            if (CreateObject.animation != null)
+            if (CreateObject.animation != null && CreateObject.animation.clip != null)
                 ComBehaviour.m_PlayingClipName = CreateObject.animation.clip.name;
 
             return CreateObject;
@@ -1658,9 +1658,8 @@ namespace Effect.Function
 				Target = ObjSelf.transform.position - ObjTarget.transform.position;
 			
 			// FromToRotation builds a rotation from the current right axis to the target direction
-			// and writes it as the absolute rotation. It is not composed with the existing
-			// rotation.
-			ObjSelf.transform.rotation = Quaternion.FromToRotation(ObjSelf.transform.right, Target); 
+			// and composes it with the existing rotation.
+			ObjSelf.transform.rotation = Quaternion.FromToRotation(ObjSelf.transform.right, Target) * ObjSelf.transform.rotation; 
 			return false;
 		}
 		
@@ -1676,7 +1675,7 @@ namespace Effect.Function
 			else
 				Target = ObjSelf.transform.position - ObjTarget.transform.position;
 			
-			ObjSelf.transform.rotation = Quaternion.FromToRotation(ObjSelf.transform.up, Target); 
+			ObjSelf.transform.rotation = Quaternion.FromToRotation(ObjSelf.transform.up, Target) * ObjSelf.transform.rotation; 
 			return false;
 		}
 
@@ -2273,7 +2272,7 @@ namespace Effect.Function
                 target = Defenderer.AvatarRoot.GetTransformofDummy(GData.g_AvatorData.NPCTAGPOINT[(int)TagPoint]);
 
             if (target == null)
-                ComBehaviour.m_ActionDatas.m_WatchAt = ObjTarget.transform;
+                ComBehaviour.m_ActionDatas.m_WatchAt = ObjTarget != null ? ObjTarget.transform : Defenderer.View.gameObject.transform;
             else
                 ComBehaviour.m_ActionDatas.m_WatchAt = target;
 

@@ -397,14 +397,13 @@ namespace Effect.Function
 			
 			yield return new WaitForSeconds (0.2F);
 			
-			Script_Functions.objCreateObjectRelative (objMehaviour.transform,
+			GameObject Obj3 = Script_Functions.objCreateObjectRelative (objMehaviour.transform,
 												   701315,
 												   Attacker.NPCObjectView.gameObject,
 												   new Vector3(angleEx*0.7F,-1.5F,-1),false);
-			// The scale and camera offset are applied to Obj2, the first aura, and not to the
-			// effect created just above, which keeps its defaults.
-			Script_Functions.objSetScale		(Obj2, new Vector3(angleEx*2,2,2));
-			Script_Functions.objTranslateTo		(Obj2, Camera.mainCamera.gameObject, Vector3.back*50);
+			// The scale and camera offset are applied to the effect created just above.
+			Script_Functions.objSetScale		(Obj3, new Vector3(angleEx*2,2,2));
+			Script_Functions.objTranslateTo		(Obj3, Camera.mainCamera.gameObject, Vector3.back*50);
 			
 			yield return new WaitForSeconds(0.3F);
 			

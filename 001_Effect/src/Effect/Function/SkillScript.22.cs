@@ -175,13 +175,13 @@ namespace Effect.Function
             yield return new WaitForSeconds(0.2f);
 
             GameObject ObjBY = Script_Functions.objCreateObjectRelative(objMehaviour.transform, 701315, Attacker.NPCObjectView.gameObject, new Vector3(angleEx * 0.7f, -1.5f, -1f), false);
-            Script_Functions.objSetScale(Obj2, new Vector3(angleEx * 2f, 2f, 2f));
-            Script_Functions.objTranslateTo(Obj2, Camera.mainCamera.gameObject, Vector3.back * 50.0f);
+            Script_Functions.objSetScale(ObjBY, new Vector3(angleEx * 2f, 2f, 2f));
+            Script_Functions.objTranslateTo(ObjBY, Camera.mainCamera.gameObject, Vector3.back * 50.0f);
 
             yield return new WaitForSeconds(0.3f);
 
             Script_Functions.objSetAnimation(Attacker, "at003", WrapMode.PingPong, 0.2f);
-            Script_Functions.objAddClipAnim(Attacker, "at003", "at002_2", 2, 16, false);
+            Script_Functions.objAddClipAnim(Attacker, "at003", "at003_2", 2, 16, false);
             Script_Functions.objSetAnimation(Attacker, "at003_2", WrapMode.PingPong, 0.2f);
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 20);
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "swd025", 1, false);

@@ -300,9 +300,9 @@ namespace Effect.Function
 
             yield return new WaitForSeconds(0.5f);
 
-            // The clip is applied to Defender, but the speed freeze, the reset and w02at00010_2
-            // are applied to Attacker. Idle at the end is also set on Defender.
-            Script_Functions.objSetAnimation(Defender, "w02at00010", WrapMode.ClampForever, 0.1f);
+            // The clip, the speed freeze, the reset and w02at00010_2 are all applied to
+            // Attacker. Idle at the end is also set on Attacker.
+            Script_Functions.objSetAnimation(Attacker, "w02at00010", WrapMode.ClampForever, 0.1f);
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 0);
 
             yield return new WaitForSeconds(0.2f);
@@ -315,7 +315,7 @@ namespace Effect.Function
 
             Script_Functions.objSetConstDisplay(Attacker, false);
             Script_Functions.objSetWeaponDisplay(Attacker, true);
-            Script_Functions.objSetAnimation(Defender, PLAY_ANIME.IDLE, WrapMode.Loop, 0.05f);
+            Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.05f);
         }
 
         protected IEnumerator SkillHit108(SkillShell objMehaviour, NPCCharacter Attacker, NPCCharacter Defender, _MAGICDATA_ pMagicData, int hitIndex)

@@ -116,8 +116,8 @@ namespace Effect.Function
         Script_Functions.objSetScaleFadeOut(objMehaviour, Obj12, new Vector3(3.5f, 3.5f, 3.5f), new Vector3(4, 4, 4), 20, 0);
 
         GameObject Obj112 = Script_Functions.objCreateObject(objMehaviour.transform, 701513, hitPosition);
-        Script_Functions.objSetMixerFade(objMehaviour, Obj12, 0, 255, 30, 0);
-        Script_Functions.objSetScaleFadeOut(objMehaviour, Obj12, new Vector3(3.5f, 3.5f, 3.5f), new Vector3(4, 4, 4), 20, 0);
+        Script_Functions.objSetMixerFade(objMehaviour, Obj112, 0, 255, 30, 0);
+        Script_Functions.objSetScaleFadeOut(objMehaviour, Obj112, new Vector3(3.5f, 3.5f, 3.5f), new Vector3(4, 4, 4), 20, 0);
         Script_Functions.objSetShader(Obj112, "FY/Water");
         float _Scale = 0.005f;
         // This splash uses the water shader with a small scale value for its surface pattern.

@@ -172,6 +172,9 @@ namespace Effect.Function
 			// Clears the attribute set before the dash. This runs only after both loops end, so
 			// the attribute stays on for the whole dash.
 			Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject,0,8);
+			Script_Functions.objSetConstDisplay(Attacker,false);
+			Script_Functions.objSetWeaponDisplay(Attacker,true);
+			Script_Functions.objSetAnimation(Attacker,PLAY_ANIME.IDLE,WrapMode.Loop,0.2f);	
 		}
 		
 		protected IEnumerator SkillHit1612(SkillShell objMehaviour,

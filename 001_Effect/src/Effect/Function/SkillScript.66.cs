@@ -470,7 +470,7 @@ namespace Effect.Function {
 			}
 			
 			Script_Functions.objSetAnimation(Attacker, "w19at00011", WrapMode.ClampForever);
-            Script_Functions.objAddClipAnim(Attacker, "w19at00011", "w19at00010_1", 0, 3);
+            Script_Functions.objAddClipAnim(Attacker, "w19at00011", "w19at00011_1", 0, 3);
             Script_Functions.objSetAnimation(Attacker, "w19at00011_1", WrapMode.ClampForever);
 			
 			yield return new WaitForSeconds(0.2F);
@@ -482,7 +482,7 @@ namespace Effect.Function {
 			
 			yield return new WaitForSeconds(0.1F);
 			
-			Script_Functions.objAddClipAnim(Attacker, "w19at00011", "w19at00010_2", 0, 8);
+			Script_Functions.objAddClipAnim(Attacker, "w19at00011", "w19at00011_2", 0, 8);
             Script_Functions.objSetAnimation(Attacker, "w19at00011_2", WrapMode.ClampForever);
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 10);
 			

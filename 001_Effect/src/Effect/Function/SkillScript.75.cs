@@ -53,10 +53,9 @@ namespace Effect.Function
             // Speed must be restored before the added clip plays, or the follow-up animation would
             // stay frozen.
             Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-            // The source clip here is w05at00006 but the new clip is registered as w07at00006_1,
-            // while the next line plays w05at00006_1, so the played name does not match the one
-            // just added.
-            Script_Functions.objAddClipAnim(Attacker, "w05at00006", "w07at00006_1", 0, 4, false);
+            // The source clip here is w05at00006 and the new clip is registered as w05at00006_1,
+            // which the next line plays.
+            Script_Functions.objAddClipAnim(Attacker, "w05at00006", "w05at00006_1", 0, 4, false);
             Script_Functions.objSetAnimation(Attacker, "w05at00006_1", WrapMode.ClampForever, 0.2f);
 
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "th007");
@@ -266,9 +265,8 @@ namespace Effect.Function
             yield return new WaitForSeconds(0.2f);
 
             Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-            // The clip is registered as w07at00007_1 while w05at00007_1 is played next, so the two
-            // names differ.
-            Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w07at00007_1", 0, 6, false);
+            // The clip is registered as w05at00007_1, which is played next.
+            Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w05at00007_1", 0, 6, false);
             Script_Functions.objSetAnimation(Attacker, "w05at00007_1", WrapMode.ClampForever, 0.2f);
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "fire008");
 
@@ -425,9 +423,9 @@ namespace Effect.Function
             yield return new WaitForSeconds(0.2f);
 
             Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-            // Same naming as skill 408: the clip is added as w07at00007_1 and w05at00007_1 is
+            // Same naming as skill 408: the clip is added as w05at00007_1 and w05at00007_1 is
             // played.
-            Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w07at00007_1", 0, 6, false);
+            Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w05at00007_1", 0, 6, false);
             Script_Functions.objSetAnimation(Attacker, "w05at00007_1", WrapMode.ClampForever, 0.2f);
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "hit006");
 

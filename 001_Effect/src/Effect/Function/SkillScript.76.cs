@@ -397,8 +397,8 @@ namespace Effect.Function
 		// The attacker holds a frozen pose for 0.2 s before its speed is reset.
 		yield return new WaitForSeconds(0.2f);
 		Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-		// 增加自定义动作：w05at00007增加w07at00007_1，事件起始帧：0.0，截至帧：6.0，状态:是
-		Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w07at00007_1", 0, 6);
+		// 增加自定义动作：w05at00007增加w05at00007_1，事件起始帧：0.0，截至帧：6.0，状态:是
+		Script_Functions.objAddClipAnim(Attacker, "w05at00007", "w05at00007_1", 0, 6);
 		// 人物：w05第1段00007_1 AT1000
 		Script_Functions.objSetAnimation(Attacker, "w05at00007_1", WrapMode.ClampForever, 0.2f);
 		// 物件-播放声音特效：act012，音量：1.0

@@ -403,9 +403,9 @@ namespace Effect.Function
 
             yield return new WaitForSeconds(2.0f * t);
 
-            // The reset runs whenever acc is zero, even for locked defenders. It clears the move
+            // The reset runs only for defenders that took the bounce. It clears the move
             // behaviours and drops y to 0 so no bounce offset is left behind.
-            if (acc == Vector3.zero)
+            if (acc == Vector3.zero && (Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get(5) <= 0))
             {
                 Script_Functions.objClearBeHaviour(Defender.NPCObjectView.gameObject);
                 // y = 0 is taken as ground level, and x and z are kept.

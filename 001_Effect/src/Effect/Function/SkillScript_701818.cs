@@ -289,9 +289,8 @@ namespace Effect.Function
             yield return new WaitForSeconds( 1f * t );
             yield return new WaitForSeconds( 1f * t );
 
-            // The ground snap depends only on a, so a target blocked by attribute 5 still has its
-            // y set to 0 here.
-            if( a == Vector3.zero )
+            // The ground snap runs only for a target that took the bounce.
+            if( a == Vector3.zero && ( Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get(5) <= 0 ) )
             {
                 Script_Functions.objClearBeHaviour(Defender.NPCObjectView.gameObject);
                 Script_Functions.objSetPos(Defender.NPCObjectView.gameObject, new Vector3(Defender.GetPosition().x, 0f, Defender.GetPosition().z), true);

@@ -202,7 +202,7 @@ namespace Effect.Function
 			// The ground snap runs only for defenders that took the bounce. It clears their motion
 			// behaviours and puts y back to 0 while keeping x and z, so a bounce cut short cannot
 			// leave them in the air.
-			if (vecMoveAcc == Vector3.zero)
+			if (vecMoveAcc == Vector3.zero && (Defender.MonsterData == null || Defender.MonsterData.Attr == null || Defender.MonsterData.Attr.Get(5) <= 0))
 			{
 				Script_Functions.objClearBeHaviour(Defender.NPCObjectView.gameObject);
 				Script_Functions.objSetPos(Defender.NPCObjectView.gameObject, new Vector3(Defender.GetPosition().x, 0, Defender.GetPosition().z));
@@ -500,10 +500,10 @@ namespace Effect.Function
 			yield return new WaitForSeconds(0.2f);
 			Script_Functions.objPlaySoundEffect(TempObj02, "cg002", 1.0f);
 			GameObject TempObj02_1 = Script_Functions.objCreateObjectRelative(objMehaviour.transform, 701315, Attacker.NPCObjectView.gameObject, new Vector3(0.9f * AngleEx, -1.5f, 0));
-			// Scale and the 50-unit camera push are applied to TempObj02, the aura, while
-			// TempObj02_1 keeps its defaults.
-			Script_Functions.objSetScale(TempObj02, new Vector3(2.0f * AngleEx, 2.0f, 2.0f));
-			Script_Functions.objTranslateTo(TempObj02, Camera.mainCamera.gameObject, Vector3.back * 50.0f);
+			// Scale and the 50-unit camera push are applied to TempObj02_1, the slash effect,
+			// while the aura keeps its defaults.
+			Script_Functions.objSetScale(TempObj02_1, new Vector3(2.0f * AngleEx, 2.0f, 2.0f));
+			Script_Functions.objTranslateTo(TempObj02_1, Camera.mainCamera.gameObject, Vector3.back * 50.0f);
 
 
 			yield return new WaitForSeconds(0.3f);

@@ -136,8 +136,9 @@ public class EffectAttributes : MonoBehaviour {
 			Color c = GetColor(m);
 			// Alpha is kept from the current colour, and RGB is replaced and then multiplied by
 			// the backup's colour.
-			c.r = r; c.g = g; c.b = b;
-			SetColor(m, c * GetColor(m_BackupMaterials[idx++]));
+			Color o = GetColor(m_BackupMaterials[idx++]);
+			c.r = r * o.r; c.g = g * o.g; c.b = b * o.b;
+			SetColor(m, c);
 		}
 	}
 	
@@ -282,7 +283,7 @@ public class EffectAttributes : MonoBehaviour {
 			m_uFreezeConter ++;
 		}
 		
-		if ((Remove & uStopFlag) != 0){
+		if ((Remove & uStopFlag) != 0 && m_uFreezeConter > 0){
 			m_uFreezeConter --;
 		}
 		
@@ -756,6 +757,12 @@ public class EffectAttributes : MonoBehaviour {
             }
         }
         Script_Functions.objRemoveChilds(gameObject);
+        foreach (Material m in m_BackupMaterials) {
+            if (m != null) Destroy(m);
+        }
+        foreach (Material m in m_CurrentMaterials) {
+            if (m != null) Destroy(m);
+        }
     }
 
     #endregion

@@ -127,8 +127,8 @@ namespace Solleren.Roots
         }
 
         /// <summary>
-        /// The backup colour multiplies the new RGB, so the original tint is kept. The alpha comes
-        /// from the live colour times the backup alpha.
+        /// The backup colour multiplies the new RGB, so the original tint is kept. The alpha is
+        /// kept from the live colour.
         /// </summary>
         public void SetColor(float r, float g, float b)
         {
@@ -137,12 +137,13 @@ namespace Solleren.Roots
             foreach (Material m in m_CurrentMaterials)
             {
                 Color c = GetColor(m);
+                Color o = GetColor(m_BackupMaterials[i++]);
 
-                c.r = r;
-                c.g = g;
-                c.b = b;
+                c.r = r * o.r;
+                c.g = g * o.g;
+                c.b = b * o.b;
 
-                SetColor(m, c * GetColor(m_BackupMaterials[i++]));
+                SetColor(m, c);
             }
         }
 

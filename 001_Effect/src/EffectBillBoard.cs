@@ -257,7 +257,7 @@ public class EffectBillBoard : MonoBehaviour
         }
         else
         {
-            currentFrame = SubFrames[currentFrameCount];
+            currentFrame = currentFrameCount < SubFrames.Length ? SubFrames[currentFrameCount] : null;
         }
         if (currentFrame != null)
         {
@@ -292,7 +292,7 @@ public class EffectBillBoard : MonoBehaviour
             }
             else
             {
-                if (currentFrameCount > SubFrames.Length)
+                if (currentFrameCount >= SubFrames.Length)
                 {
                     Destroy(gameObject);
                     return;
@@ -318,7 +318,7 @@ public class EffectBillBoard : MonoBehaviour
             }
             else
             {
-                UV_offset = new Vector2(currentFrame.m_uvs.x, currentFrame.m_uvs.height);
+                UV_offset = new Vector2(currentFrame.m_uvs.x, currentFrame.m_uvs.y - currentFrame.m_uvs.height);
             }
             if (currentFrame.m_uvs.width == 0 || currentFrame.m_uvs.height == 0)
             {
@@ -342,7 +342,7 @@ public class EffectBillBoard : MonoBehaviour
             {
                 if (_useMainFrame)
                 {
-                    if (currentFrameCount >= (_mainFrameCount - 1))
+                    if (currentFrameCount >= _mainFrameCount)
                     {
                         currentTime = 0.0f;
                         currentPassedTime = 0.0f;

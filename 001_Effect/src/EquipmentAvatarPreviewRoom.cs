@@ -277,7 +277,15 @@ public class EquipmentAvatarPreviewRoom : MonoBehaviour
 						m_cGender,
 						playAnimeList[nQueuedAnim] );
 					
-                    m_PreviewPlayer.animation.AddClip( Temp, playAnimeList[nQueuedAnim] );
+                    if( Temp != null )
+                    {
+                        m_PreviewPlayer.animation.AddClip( Temp, playAnimeList[nQueuedAnim] );
+                    }
+				}
+
+				if( m_PreviewPlayer.animation[playAnimeList[nQueuedAnim]] == null )
+				{
+					return;
 				}
 
 				if( EA.GetAttributeType( Oblefen.Defines.EFFECTATTRIBUTES.SP_ATTRIB_FREEZE ) )

@@ -80,9 +80,9 @@ public class EquipmentButton : MonoBehaviour
                 {
                     WeaponItemObject pWeaponItem = (m_Item as WeaponItemObject);
                     bIconCheck = true;
-                    // Unlike the equipment branch, pWeaponItem is not checked for null before
+                    // As in the equipment branch, pWeaponItem is checked for null before
                     // GetSexLimit is called.
-                    if (Item.uIcons.Length >= 2 && pWeaponItem.GetSexLimit() == 2)
+                    if (pWeaponItem != null && Item.uIcons.Length >= 2 && pWeaponItem.GetSexLimit() == 2)
                     {
                         uIcon = Item.uIcons[GData.PlayerParams.Gender];
                     }

@@ -87,7 +87,7 @@ public class EquipmentButtonEx : MonoBehaviour
             else if (_ITEMDATA_.IsWeapon(m_Item.GetItemType()))
             {
                 WeaponItemObject pWeaponItem = (m_Item as WeaponItemObject);
-                if (Item.uIcons.Length >= 2 && pWeaponItem.GetSexLimit() == 2)
+                if (pWeaponItem != null && Item.uIcons.Length >= 2 && pWeaponItem.GetSexLimit() == 2)
                 {
                     uIcon = Item.uIcons[GData.PlayerParams.Gender];
                 }

@@ -342,6 +342,7 @@ public class EquipmentWnd : MonoBehaviour
             pItemInfoCollection.m_ItemName.Text = m_SelectedItem.m_Item.GetItemProtoName() + " " + m_SelectedItem.m_Item.GetItemName();
         }
 
+        pItemInfoCollection.m_ItemType.Text = string.Empty;
         if (m_SelectedItem.m_Item.GetItemQuality() > 0)
         {
             pItemInfoCollection.m_ItemType.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemQuality()).pString;    
@@ -448,8 +449,8 @@ public class EquipmentWnd : MonoBehaviour
         pItemInfoIcon.SetIcon(uIcon);
 
         // The command button shows only inside the level range and for a matching gender or no
-        // gender limit; this check has no special case for an upper limit of 0.
-        if (GData.PlayerParams.Level >= iGradeLimit && GData.PlayerParams.Level <= iToGradeLimit)
+        // gender limit; an upper limit of 0 means no upper level limit.
+        if (GData.PlayerParams.Level >= iGradeLimit && (0 == iToGradeLimit || GData.PlayerParams.Level <= iToGradeLimit))
         {
             if (iSex == 2 || GData.PlayerParams.Gender == iSex)
             {

@@ -79,6 +79,7 @@ public class ExchangeItemContainer : MonoBehaviour
                 if ((ExchangeItemProto = _GAMEDATA_<uint, _ITEMDATA_>.GetData(m_ExchangeData.uGetItem)) != null)
                 {
                     gameObject.SetActive(true);
+                    m_bCommandActive = true;
                     // The needed-item arrays are indexed with the length constant for the reward
                     // items.
                     for (int i = 0; i < _EXCHANGEDATA_.uGetItems_length; i++)
@@ -90,9 +91,9 @@ public class ExchangeItemContainer : MonoBehaviour
 							// the trade.
 							if( m_ExchangeWnd.TotalItemCount((int)m_ExchangeData.uNeedItem[i]) < m_ExchangeData.uNeedNum[i] )
 							{
-								// m_bCommandActive is only ever set to false here and never set
-								// back to true, so an entry that was once unaffordable stays
-								// disabled.
+								// m_bCommandActive is set back to true at the start of each
+								// update, so any shortfall found here disables the entry only
+								// until the next update.
 								m_bCommandActive = false;
 							}
 

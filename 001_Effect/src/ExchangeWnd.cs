@@ -192,9 +192,10 @@ public class ExchangeWnd : MonoBehaviour
         else
         {
             // This assumes m_HaveSlots has at least four entries. Slots that an earlier call hid
-            // are not turned back on here.
+            // are turned back on here.
             for (int i = 0; i < 4; i++)
             {
+                m_HaveSlots[i].gameObject.SetActive(true);
                 m_HaveSlots[i].SetIcon((uint)ICON_INDEX.LIGHT1);
             }
         }

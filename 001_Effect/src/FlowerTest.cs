@@ -119,8 +119,7 @@ public class FlowerTest : MonoBehaviour
     {
         if(true == m_bOpen && false == m_bAnim)
         {
-            m_fStartTime = Time.realtimeSinceStartup;
-            m_bAnim = true;
+            ObjOpenFlower();
         }
     }
 

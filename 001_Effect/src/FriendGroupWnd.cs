@@ -210,9 +210,9 @@ public class FriendGroupWnd : MonoBehaviour
 
 
     /// <summary>
-    /// Only checks the stored rank: adding a friend or adding to the blacklist goes on past the
-    /// switch only when the name is absent or already blacklisted, and removing only when it is
-    /// blacklisted. Nothing is sent after the switch.
+    /// Only checks the stored rank: adding a friend goes on past the switch only when the name is
+    /// absent or already blacklisted, adding to the blacklist only when it is absent or not yet
+    /// blacklisted, and removing only when it is blacklisted. Nothing is sent after the switch.
     /// </summary>
     public static void ListActive(string FriendName, LISTACTIVE ActiveType)
     {
@@ -236,7 +236,7 @@ public class FriendGroupWnd : MonoBehaviour
                 {
                     if (g_ClientFriendData.TryGetValue(FriendName, out FriendData) == true)
                     {
-                        if (FriendData.wRelationRank == (ushort)FRIENDRANK.BLACKLIST)
+                        if (FriendData.wRelationRank != (ushort)FRIENDRANK.BLACKLIST)
                         {
                             break;
                         }

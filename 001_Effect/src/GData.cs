@@ -216,6 +216,8 @@ using Effect.Function;
             {
                 // With no arguments a string entry is required; a zero id or a missing entry
                 // leaves ptrString null here.
+                if (ptrString == null)
+                    return;
                 chat_infostr = ptrString.pString;
             }
             else if (argString != null && argString.Length >= 1)

@@ -103,6 +103,8 @@ public class GUITryGetTooltip : MonoBehaviour
                 // An empty string sends the state back to detection, and no bubble is shown.
                 if (TextTemp.Text == string.Empty)
                 {
+                    TextTemp.gameObject.SetActive(false);
+                    m_TooltipBubble.gameObject.SetActive(false);
                     m_TooltipState = TooltipState.Initialize;
                     break;
                 }

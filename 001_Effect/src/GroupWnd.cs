@@ -486,7 +486,7 @@ public class GroupWnd : MonoBehaviour
                 m_RelationList.RemoveItem(partnerInfo.GetComponent<UIListItem>(), true);
             }
 
-            m_Relations.Remove(uLoginID);
+            m_Relations.Remove(m_uServantLoginID);
         }
         // The relation button is hidden only when no rows and no pet remain.
         if (m_RelationList.Count <= 0 && m_PetWnd == null &&

@@ -64,7 +64,7 @@ public class HelpWnd : MonoBehaviour {
 		m_HelpMenu.sceneItems = new GameObject[length];
 
 		//option 생성
-		for(uint uStringNumber = 2811, j = 0; uStringNumber < 2900 ; uStringNumber++, j++)
+		for(uint uStringNumber = 2811, j = 0; uStringNumber < 2900 ; uStringNumber++)
 		{
 			GameObject created = (GameObject)Instantiate(m_OptionPrototype.gameObject);
 			// Instantiate's result is used before the null check below.
@@ -83,10 +83,10 @@ public class HelpWnd : MonoBehaviour {
 			if(!newOption.SetOption(uStringNumber))
 			{
 				Destroy(created);
-				break;
+				continue;
 			}
 			m_HelpMenu.AddItem(newOption.gameObject);
-			m_HelpMenu.sceneItems[j]=newOption.gameObject;
+			m_HelpMenu.sceneItems[j++]=newOption.gameObject;
 			
 		}
 		//예시는 비활성화

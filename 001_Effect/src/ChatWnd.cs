@@ -88,11 +88,12 @@ public class ChatWnd : MonoBehaviour {
 
     public void SendMessageAndroid()
     {
-        // Sends only after the touch keyboard reports done. The keyboard reference is then
-        // cleared, so the same input is not sent twice.
+        // Sends only after the touch keyboard reports done, unless it was cancelled. The keyboard
+        // reference is then cleared, so the same input is not sent twice.
         if (keyboard != null && keyboard.done == true )
         {
-            SendMessageToServer(m_TextField.Text);
+            if (!keyboard.wasCanceled)
+                SendMessageToServer(m_TextField.Text);
             m_TextField.Text = string.Empty;
 
             keyboard = null;
@@ -103,7 +104,8 @@ public class ChatWnd : MonoBehaviour {
     {
         if (keyboard != null && keyboard.done == true)
         {
-            SendSecertMessage(m_TextField.Text);
+            if (!keyboard.wasCanceled)
+                SendSecertMessage(m_TextField.Text);
             m_TextField.Text = string.Empty;
 
             keyboard = null;

@@ -74,8 +74,8 @@ public class InstantMsgWnd : MonoBehaviour
 	
 	/// <summary>
 	/// A tap on the area collider picks the area channel. A release picks by the collider under the
-	/// pointer. Any other collider hides the channel buttons. This reads hitInfo.collider without a
-	/// null check.
+	/// pointer. Any other collider, or none on release, hides the channel buttons. The tap branch
+	/// reads hitInfo.collider without a null check.
 	/// </summary>
 	void ClickBtn( ref POINTER_INFO ptr )
 	{
@@ -92,7 +92,11 @@ public class InstantMsgWnd : MonoBehaviour
 		}
 		else if( ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE_OFF )
 		{
-			if( ptr.hitInfo.collider.name == "BtnGroupChannel" )
+			if( null == ptr.hitInfo.collider )
+			{
+				CloseChannel();
+			}
+			else if( ptr.hitInfo.collider.name == "BtnGroupChannel" )
 			{
 				ChannelGroup();
 			}
@@ -116,7 +120,7 @@ public class InstantMsgWnd : MonoBehaviour
 	/// </summary>
 	void	Update()
 	{
-		// The keyboard is polled each frame. Its text is sent once, then the reference is cleared
+		// The keyboard is polled each frame. Its text is sent once unless cancelled, then the reference is cleared
 		// so it is not sent again.
 		if( null != keyboard && keyboard.done )
 		{
@@ -124,7 +128,10 @@ public class InstantMsgWnd : MonoBehaviour
 			
 			status = transform.parent.GetComponent<MainStatus>();
 			
-			status.m_MiniChatWnd.SendMessageToServer( keyboard.text );
+			if( !keyboard.wasCanceled )
+			{
+				status.m_MiniChatWnd.SendMessageToServer( keyboard.text );
+			}
 			
 			keyboard = null;
 		}

@@ -103,6 +103,7 @@ namespace UnityEngine
 
 		public string text { get; set; }
 		public bool done { get; private set; }
+		public bool wasCanceled { get; private set; }
 		public static bool visible { get { return s_shown != null; } }
 
 		public static TouchScreenKeyboard Open(string text) { return s_shown = new TouchScreenKeyboard(text); }

@@ -77,8 +77,9 @@ public class ItemShopSlider : MonoBehaviour
         //檢查總共有多少的貨幣可以購買
         m_uTotalHaveMoney = ItemWnd.GetItemTotalCount(m_StoreWnd.m_ShopData.uCurrency);
         // The unit price after the buying rate is price * (1000 - rate) / 1000 in integer math,
-        // e.g. price 250 and rate 200 give 200. A result of zero makes this division throw.
-        uBuyCount = m_uTotalHaveMoney / (uint)((m_StoreWnd.m_SelectedItem.m_Item.GetItemPreice() * (1000-m_StoreWnd.m_nBuyingRate)) / 1000);
+        // e.g. price 250 and rate 200 give 200. A result of zero means currency places no cap.
+        uint uUnitPrice = (uint)((m_StoreWnd.m_SelectedItem.m_Item.GetItemPreice() * (1000-m_StoreWnd.m_nBuyingRate)) / 1000);
+        uBuyCount = (uUnitPrice != 0) ? m_uTotalHaveMoney / uUnitPrice : uint.MaxValue;
 
         //先算出slot能買的總數
         uBuyMax = (uint)(_ITEMDATA_.GetItemCountMax(m_StoreWnd.m_SelectedItem.m_Item.GetItemType()) * m_nTotalEmptyValidSlot);

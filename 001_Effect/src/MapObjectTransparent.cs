@@ -30,6 +30,7 @@ public class MapObjectTransparent : MonoBehaviour
 			return;
 
 		Transform[] children = transform.GetComponentsInChildren<Transform>(true);
+		bool stepped = false;
 		foreach(var v in children)
 		{
 			var r = v.renderer;
@@ -53,8 +54,10 @@ public class MapObjectTransparent : MonoBehaviour
 					}
 				}
 			
-				// This step runs once per child renderer, so an object with three renderers fades
-				// three times as fast and its hold time runs out three times as fast.
+				// This step runs once per frame, on the first child renderer found.
+				if(stepped)
+					continue;
+				stepped = true;
 				if(isTransparent)
 				{
 					// The rate fields are divided into 1, so offTransparencyPerSec = 0.5 lowers

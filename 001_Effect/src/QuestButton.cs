@@ -82,7 +82,7 @@ public class QuestButton : MonoBehaviour {
 				_QUESTDATA_ pQuestData = m_QuestData;
 				// The saved record may be null when the quest was never taken. Goal progress then
 				// shows as 0.
-				Solleren.Network.Protocols.GameClient.GameServer.DB_QUEST_DATA dbQuestData = QuestWnd.GetQuest(m_QuestData.id);
+				Solleren.Network.Protocols.GameClient.GameServer.DB_QUEST_DATA dbQuestData = (m_QuestData != null) ? QuestWnd.GetQuest(m_QuestData.id) : null;
 				if(pQuestData != null) {
 					string strRewardTitle = string.Empty;
 					string strRewardValue = string.Empty;
@@ -139,7 +139,9 @@ public class QuestButton : MonoBehaviour {
 								m_QuestWnd.m_RewardItem[i].gameObject.SetActive(true);
 								if(pQuestData.uPrizeItemNum[i] == 1) {
 									m_QuestWnd.m_RewardItemCount[i].gameObject.SetActive(false);
+									m_QuestWnd.m_RewardItemName[i].gameObject.SetActive(true);
 								} else {
+									m_QuestWnd.m_RewardItemCount[i].gameObject.SetActive(true);
 									m_QuestWnd.m_RewardItemName[i].gameObject.SetActive(false);
 								}
 

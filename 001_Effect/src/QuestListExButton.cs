@@ -225,10 +225,12 @@ public class QuestListExButton : MonoBehaviour
                         if (m_QuestData.uPrizeItemNum[i] == 1)
                         {
                             m_QuestListEx.m_RewardItemCount[i].gameObject.SetActive(false);
+                            m_QuestListEx.m_RewardItemName[i].gameObject.SetActive(true);
                         }
                         else
                         {
                             m_QuestListEx.m_RewardItemName[i].gameObject.SetActive(false);
+                            m_QuestListEx.m_RewardItemCount[i].gameObject.SetActive(true);
                         }
                         // Skips the hide below; empty ids and unknown items fall through and hide
                         // the slot.

@@ -120,9 +120,9 @@ public class QuestProgressWnd : MonoBehaviour
 			Utilities.setActive(gameObject, active);
 
 			// m_Questid and the list items share indices, and Refresh depends on that pairing.
-			for(int i = 0; i < m_List.Count; i++)
+			foreach(uint uQuestID in m_Questid.ToArray())
 			{
-				Refresh(m_Questid[i], 0);
+				Refresh(uQuestID, 0);
 			}
 		}
 	}

@@ -220,7 +220,8 @@ public class QuestRecommendItem : MonoBehaviour {
 					}
 				}
 				else {
-					m_TargetIcon.SetIcon(itemData.uIcons[11]);
+					if(itemData != null)
+						m_TargetIcon.SetIcon(itemData.uIcons[11]);
 				}
 				break;
 			case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
@@ -288,7 +289,8 @@ public class QuestRecommendItem : MonoBehaviour {
 						}
 					}
 					else {
-						m_TargetIcon.SetIcon(itemData.uIcons[11]);
+						if(itemData != null)
+							m_TargetIcon.SetIcon(itemData.uIcons[11]);
 					}
 					break;
 				case (byte)_QUESTDATA_.QuestGoalType.MAP_TRIGGER_ACTION:
@@ -412,7 +414,8 @@ public class QuestRecommendItem : MonoBehaviour {
 					}
 				}
 				else {
-					m_TargetIcon.SetIcon(itemData.uIcons[11]);
+					if(itemData != null)
+						m_TargetIcon.SetIcon(itemData.uIcons[11]);
 				}
 				m_QuestCount.Text = nCount > 0 ? "OK" : "";
 				break;

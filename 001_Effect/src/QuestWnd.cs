@@ -359,7 +359,7 @@ public class QuestWnd : MonoBehaviour
         if (m_RewardItemInfo.gameObject.activeInHierarchy == true)
         {
             m_RewardItemInfo.gameObject.SetActive(false);
-            m_RewardItem[m_bRewardItemNum].transform.position = m_PosLastRewardItem;
+            m_RewardItem[m_bLastRewardItemNum].transform.position = m_PosLastRewardItem;
             return;
         }
 
@@ -379,9 +379,11 @@ public class QuestWnd : MonoBehaviour
         // Moves the chosen item 5 units toward the camera from the panel so it draws in front of
         // it.
         m_RewardItem[m_bRewardItemNum].transform.position = new UnityEngine.Vector3(m_PosLastRewardItem.x, m_PosLastRewardItem.y, m_RewardItemInfo.transform.position.z - 5.0f);
+        m_bLastRewardItemNum = m_bRewardItemNum;
     }
 
     private byte m_bRewardItemNum = 0;
+    private byte m_bLastRewardItemNum = 0;
 
     public void OnRewardBtn1Tap()
     {

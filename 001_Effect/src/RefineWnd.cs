@@ -245,9 +245,9 @@ public class RefineWnd : MonoBehaviour
             _ITEMDATA_ refineStoneData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nRefineStoneSlot).uItemID);
             DB_ITEM_DATA cEquipItemDBData = ItemWnd.GetItemBySlot(m_nEquipSlot);
             _ITEMDATA_ eEquipData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nEquipSlot).uItemID);
-            // This lookup uses m_nMediumSlot even when it is 0. mediumData is only read inside the
+            // This lookup runs only when a medium is placed. mediumData is only read inside the
             // branch below that requires a placed medium.
-            _ITEMDATA_ mediumData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nMediumSlot).uItemID);
+            _ITEMDATA_ mediumData = m_nMediumSlot != EMPTY_SLOT_NUM ? _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nMediumSlot).uItemID) : null;
 
             // A stone fits if it is a weapon stone on a weapon, an armor stone on equipment, or a
             // "Both" stone on either. Anything else is rejected.
@@ -303,7 +303,7 @@ public class RefineWnd : MonoBehaviour
             _ITEMDATA_ GemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nGemSlot).uItemID);
             DB_ITEM_DATA cEquipItemDBData = ItemWnd.GetItemBySlot(m_nEquipSlot);
             _ITEMDATA_ eEquipData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nEquipSlot).uItemID);
-            _ITEMDATA_ mediumData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nMediumSlot).uItemID);
+            _ITEMDATA_ mediumData = m_nMediumSlot != EMPTY_SLOT_NUM ? _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemWnd.GetItemBySlot(m_nMediumSlot).uItemID) : null;
             
             // The gem decides which equipment types it may go into.
             if (GemData.IsGemEquipType(eEquipData.cType) == false)
@@ -774,6 +774,7 @@ public class RefineWnd : MonoBehaviour
             itemInfoClt.m_ItemRefine.Text = "";
         }
 
+        itemInfoClt.m_ItemType.Text = "";
         if (itemData.cQuality > 0)
         {
             itemInfoClt.m_ItemType.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)itemData.cQuality).pString;

@@ -365,8 +365,8 @@ public class SEPlayer : MonoBehaviour
         }
         m_bIsFade = false;
         m_fFadeCount = 0;
-        // The source is stopped once the loop ends.
-        seSources[channel].audio.Stop();
+        // The source is left at its target volume once the loop ends.
+        seSources[channel].audio.volume = originVolume;
     }
     /// <summary>
     /// フェードの再生コルーチンを開始

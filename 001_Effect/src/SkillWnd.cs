@@ -110,7 +110,7 @@ public class SkillWnd : MonoBehaviour
 
 	public void ObjShow()
   	{ 
-		ObjShow( !gameObject );
+		ObjShow( !gameObject.activeSelf );
   	}
   	
 	public void ObjShow(bool bShow)
@@ -251,7 +251,7 @@ public class SkillWnd : MonoBehaviour
 				_MAGICDATA_ pMagicData = _MAGICDATA_.GetMagicGroupLevel(uMagicGroup,(byte)((cMagicLevel<1)?(1):(cMagicLevel)) );
 				
 				// Only the first skill placed in the tree becomes the initial detail selection.
-				if( bFirstSel ){
+				if( bFirstSel && pMagicData != null ){
 					OnCheckMagic( pMagicData, true );
 					bFirstSel = false;
 				}

@@ -308,7 +308,7 @@ namespace Solleren.Characters
 		
 		public void Emotion(int nIndex, float time)
 		{
-			if( Visible 		==  true) return;
+			if( Visible 		==  false) return;
 			
 			var emotionDataInfo = View.GetComponent<EmotionDataInfo>();
 			// The first call on a view adds the component and builds the controller; later calls

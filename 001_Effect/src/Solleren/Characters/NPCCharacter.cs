@@ -1233,7 +1233,8 @@ namespace Solleren.Characters
         public void ForceTouch()
         {
             Vector3 touchpos = new Vector3(Position.x, 100, Position.z);
-            CharacterController.Move(touchpos);
+            CharacterController.ForceSetPosition(touchpos);
+            CharacterController.Move(new Vector3(0, Field_Y - touchpos.y, 0));
         }
 
         #region MoveMethod

@@ -42,7 +42,7 @@ namespace Solleren.CheckVersion
         public override void Update()
         {
 			// Polled from both Update and LateUpdate, so a status change is seen twice per frame;
-			// the DisConnected branch has no guard against that.
+			// the DisConnected branch guards against that through connectwebStatus.
 			CheckConnectStatus();
         }
 		
@@ -115,6 +115,7 @@ namespace Solleren.CheckVersion
                 warningObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
                 warningObj.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString;
                 warningObj.GetComponentInChildren<SpriteText>().SetColor(new Color(1, (float)0.59607846, 0, 1));
+                connectwebStatus = status_CheckWebConnect.CHECKWEBCONNECT;
                 // Clearing serverOnOk means a later FaileConnect falls into the quiet branch and
                 // shows no window.
                 GData.serverOnOk = false;
@@ -136,6 +137,7 @@ namespace Solleren.CheckVersion
                     // rather than a drop.
                     commonWnd.check_s = status_CheckWebConnect.CONNECTWEB;
                     connectwebStatus = status_CheckWebConnect.CHECKWEBCONNECT;
+                    GData.serverOnOk = false;
                 }
                 else if (GData.serverOnOk == false)
                 {

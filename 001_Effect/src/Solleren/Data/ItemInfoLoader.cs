@@ -51,9 +51,8 @@ namespace Solleren.Data
 				
 				ItemInfo item = new ItemInfo();
 
-				// The guard only requires two columns while four are read, so a row with 2 or 3
-				// columns can fail at the third read.
-				if( ( buf != null ) && ( 2 <= data.GetTsvCountMax(buf) ) ) {
+				// The guard requires all four columns that are read, so a shorter row is skipped.
+				if( ( buf != null ) && ( 4 <= data.GetTsvCountMax(buf) ) ) {
 					item.ver = ver;
                     item.id = UInt32.Parse(data.GetTsvCount(buf, 0));
 					item.name_id = UInt32.Parse(data.GetTsvCount(buf, 1));

@@ -49,9 +49,9 @@ namespace Solleren.Data
 				
 				SoundInfo info = new SoundInfo();
 
-				// The guard only requires two columns while three are read, so a two-column row
-				// can fail when reading the resource id.
-				if( ( buf != null ) && ( 2 <= data.GetTsvCountMax(buf) ) ) {
+				// The guard requires the three columns that are read, so a shorter row
+				// is skipped.
+				if( ( buf != null ) && ( 3 <= data.GetTsvCountMax(buf) ) ) {
 					int point = 0;
 					
 					info.ver = ver;

@@ -83,21 +83,25 @@ namespace Solleren.FadeTasks
                 FadeStatus = FADESTATUS.FADEOUT;
                 FadeLastColor = FadeColor;
 
-                //フェード終了までの時間を超えた場合
-                if (this.callback_complete != null)
-                {
-                    // The callback runs before ReleaseTask, so a callback that starts a new fade
-                    // finds this task still registered and posts to it.
-                    this.callback_complete(fadeobject);
-                }
+                DelegateEndFadeComplete callback = this.callback_complete;
 
                 // Cleared so the callback cannot run twice if LateUpdate is called again before
                 // the release takes effect.
                 callback_complete = null;
 
-                //タスク終了
                 lateUpdateHandler = null;
-                GData.ReleaseTask(this);
+
+                //フェード終了までの時間を超えた場合
+                if (callback != null)
+                {
+                    // The callback runs before ReleaseTask, so a callback that starts a new fade
+                    // finds this task still registered and posts to it.
+                    callback(fadeobject);
+                }
+
+                //タスク終了
+                if (lateUpdateHandler == null)
+                    GData.ReleaseTask(this);
             }
         }
 

@@ -127,6 +127,7 @@ namespace Solleren.FieldTasks
                         //check for refine level
                         int minRefine = pQData.nGoalParam[j, 2];
                         int maxRefine = pQData.nGoalParam[j, 3];
+                        num = (uint)pQData.nGoalParam[j, 1];
                         foreach (KeyValuePair<int, DB_ITEM_DATA> item in ItemWnd.g_ItemPackage)
                         {
                             if ((int)item.Value.uItemID == pQData.nGoalParam[j, 0])
@@ -160,8 +161,7 @@ namespace Solleren.FieldTasks
                         // positive value means the goal is not met.
                         if (bRefreshQuestRecommendWnd)
                         {
-                            if (num > 0)
-                                QuestWnd.g_DbQuestData[pQData.id].lFinishTime = -1;
+                            QuestWnd.g_DbQuestData[pQData.id].lFinishTime = num > 0 ? 0 : -1;
 
                             m_StatusObject.m_QuestRecommendWnd.Refresh(pQData.id, num);
                         }

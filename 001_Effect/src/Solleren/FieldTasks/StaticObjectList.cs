@@ -20,6 +20,10 @@ namespace Solleren.FieldTasks
         public StaticObjectList(){
         }
 
+        internal class FadeHost : MonoBehaviour
+        {
+        }
+
         public void CleanUp()
         {
             // Every element must be a StaticObject; any other type in the list makes the cast
@@ -57,7 +61,7 @@ namespace Solleren.FieldTasks
                     this.RemoveAt(i);
                     // The blank MonoBehaviour added here only gives the fade helper a component on
                     // this object.
-                    MonoBehaviour m = val.m_GameObject.AddComponent<MonoBehaviour>();
+                    MonoBehaviour m = val.m_GameObject.AddComponent<FadeHost>();
                     Script_Functions.objSetMixerFadeOut(m, val.m_GameObject, 255, 0, 20, 0);
 
                     break;

@@ -51,7 +51,7 @@ namespace Solleren.FieldTasks
                 if (val.m_uID == id)
                 {
                     this.RemoveAt(i);
-                    MonoBehaviour m = val.m_GameObject.AddComponent<MonoBehaviour>();
+                    MonoBehaviour m = val.m_GameObject.AddComponent<StaticObjectList.FadeHost>();
                     // The shader is switched to an alpha blend first so the fade-out can show
                     // through; without it the fade may not be visible.
                     Script_Functions.objSetShader(val.m_GameObject, "FY/DiffuseAlphaBlend");

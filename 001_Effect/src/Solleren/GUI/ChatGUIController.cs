@@ -80,14 +80,15 @@ namespace Solleren.GUI
 		}
 		
 		/// <summary>
-		/// Called every frame. Once the keyboard reports done, it sends and clears the text, then
+		/// Called every frame. Once the keyboard reports done, it sends (unless cancelled) and clears the text, then
 		/// adds the setCount newest posts to the list.
 		/// </summary>
 		public void ChatUpdate(){
 			//チャット用キーボードが入力後に入力完了されていたらチャットを送信して、リセットを行います。
 			if( keyboard != null && keyboard.done )
 			{
-				SendMessage( uiTextField.Text );
+				if( !keyboard.wasCanceled && !string.IsNullOrEmpty( uiTextField.Text ) )
+					SendMessage( uiTextField.Text );
 				uiTextField.Text = string.Empty;
 				keyboard = null;
 			}

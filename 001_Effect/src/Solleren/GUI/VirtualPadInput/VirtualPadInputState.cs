@@ -216,7 +216,9 @@ namespace Solleren.GUI.VirtualPadInput
                 touchCount = 0;
 			}
 		
-            if (touchCount > 0 && this.IsVirtualPadHit(Input.mousePosition))
+            if (touchCount > 0 && (this.IsVirtualPadHit(Input.mousePosition) ||
+                (input.phase == VirtualPadInputData.InputPhase.Ended && this.lastInput != null &&
+                 (this.lastInput.phase == VirtualPadInputData.InputPhase.Began || this.lastInput.phase == VirtualPadInputData.InputPhase.Moved))))
 			{
                 if (GetTouchReleased(touchCount))
                 {

@@ -459,10 +459,12 @@ namespace Solleren.Roots
         {
             if (m_uOutLookEquipmentIds[1] == 0) return;
             // The name must contain the hair id, otherwise the old hair is replaced. Destroy is
-            // deferred, so the field stays non-null this frame and the reload below is skipped
-            // until the next call.
+            // deferred, so the field is cleared at once and the reload below runs in this call.
             if (m_HairObjectRoot != null && !m_HairObjectRoot.name.Contains(m_uOutLookEquipmentIds[1].ToString()))
+            {
                 GameObject.Destroy(m_HairObjectRoot);
+                m_HairObjectRoot = null;
+            }
             if (m_HairObjectRoot == null && m_uOutLookEquipmentIds[1] != 0)
             {
                 m_HairObjectRoot = GData.dataLoadManager.LoadObjectWithCopy(m_uOutLookEquipmentIds[1]);
@@ -502,7 +504,10 @@ namespace Solleren.Roots
             {
                 if (i == 0) continue;
                 if (m_AllOutLookJobEquipmentData[i] != null)
+                {
                     GameObject.Destroy(m_AllOutLookJobEquipmentData[i]);
+                    m_AllOutLookJobEquipmentData[i] = null;
+                }
                 if (m_uOutLookEquipmentIds[i + 4 + 9] != 0 && m_uOutLookEquipmentIds[i + 4 + 4] == 0 && m_AllOutLookJobEquipmentData[i] == null)
                 {
                     GameObject ObjectModel;
@@ -561,11 +566,15 @@ namespace Solleren.Roots
                     continue;
                 }
                 if (m_AllOutLookEquipmentData[i] != null)
+                {
                     GameObject.Destroy(m_AllOutLookEquipmentData[i]);
+                    m_AllOutLookEquipmentData[i] = null;
+                }
                 if (m_uOutLookEquipmentIds[i + 4] != 0 && m_AllOutLookEquipmentData[i] == null)
                 {
                     GameObject ObjectModel;
                     GameObject WeaponModel = null;
+                    bool ScaleUp = false;
                     int ArrayTargetIndex = i + 4;
                     if (m_OutLookEquipmentItem[ArrayTargetIndex] != null
                         && (m_OutLookEquipmentItem[ArrayTargetIndex].cType == 23 || m_OutLookEquipmentItem[ArrayTargetIndex].cType == 24))
@@ -583,10 +592,9 @@ namespace Solleren.Roots
                     else
                     {
                         ObjectModel = GData.dataLoadManager.LoadObject(m_uOutLookEquipmentIds[ArrayTargetIndex]);
-                        // This reads the local player's sex, not this avatar's m_cSex. The scale
-                        // is set on the loaded source object, so later instances inherit it.
-                        if (ArrayTargetIndex == 5 && GData.Self.m_cSex == 0)
-                            ObjectModel.transform.localScale = new Vector3(3.4f, 3.4f, 3.4f);
+                        // This reads this avatar's m_cSex. The scale is set on the new instance
+                        // below, so the loaded source object keeps its own scale.
+                        ScaleUp = ArrayTargetIndex == 5 && m_cSex == 0;
                     }
                     // This dereferences the item without a null check, so an id without an item
                     // throws here.
@@ -601,6 +609,7 @@ namespace Solleren.Roots
                     {
                         m_AllOutLookEquipmentData[i] = (GameObject)GameObject.Instantiate(ObjectModel);
                         m_AllOutLookEquipmentData[i].name = ObjectModel.name;
+                        if (ScaleUp) m_AllOutLookEquipmentData[i].transform.localScale = new Vector3(3.4f, 3.4f, 3.4f);
                         m_AllOutLookEquipmentData[i].SetActive(false);
                     }
                     else
@@ -916,7 +925,10 @@ namespace Solleren.Roots
         {
             if (m_uOutLookEquipmentIds[1] == 0) return;
             if (m_HairObjectRoot != null && !m_HairObjectRoot.name.Contains(m_uOutLookEquipmentIds[1].ToString()))
+            {
                 GameObject.Destroy(m_HairObjectRoot);
+                m_HairObjectRoot = null;
+            }
             if (m_HairObjectRoot == null && m_uOutLookEquipmentIds[1] != 0)
             {
                 m_HairObjectRoot = GData.dataLoadManager.LoadObjectWithCopy(m_uOutLookEquipmentIds[1]);
@@ -932,7 +944,10 @@ namespace Solleren.Roots
             {
                 if (i == 0) continue;
                 if (m_AllOutLookJobEquipmentData[i] != null)
+                {
                     GameObject.Destroy(m_AllOutLookJobEquipmentData[i]);
+                    m_AllOutLookJobEquipmentData[i] = null;
+                }
                 if (m_uOutLookEquipmentIds[i + 4 + 9] != 0 && m_uOutLookEquipmentIds[i + 4 + 4] == 0 && m_AllOutLookJobEquipmentData[i] == null)
                 {
                     GameObject ObjectModel;
@@ -990,7 +1005,10 @@ namespace Solleren.Roots
                     continue;
                 }
                 if (m_AllOutLookEquipmentData[i] != null)
+                {
                     GameObject.Destroy(m_AllOutLookEquipmentData[i]);
+                    m_AllOutLookEquipmentData[i] = null;
+                }
                 if (m_uOutLookEquipmentIds[i + 4] != 0 && m_AllOutLookEquipmentData[i] == null)
                 {
                     GameObject ObjectModel;
@@ -1231,9 +1249,10 @@ namespace Solleren.Roots
                             bones.Add(foundTrans);
                             boneMap.Add(foundTrans.name, ibone);
                             ibone++;
-                            // The bind pose is the bone's current world matrix, so the combined
-                            // skin is bound to whatever pose the cloned bones hold at this moment.
-                            bindPoses.Add(foundTrans.localToWorldMatrix);
+                            // The bind pose is the inverse of the bone's current world matrix, so
+                            // the combined skin is bound to whatever pose the cloned bones hold at
+                            // this moment.
+                            bindPoses.Add(foundTrans.worldToLocalMatrix);
                         }
                     }
 
@@ -1334,8 +1353,10 @@ namespace Solleren.Roots
         public void Enabled(bool flag)
         {
             if (m_Primefield == null) return;
-            // Uses the root's own renderer. A root without a renderer throws here.
-            m_Primefield.renderer.enabled = flag;
+            // Uses the root's own renderer, or the first skinned renderer below it when the root
+            // has none.
+            Renderer rend = m_Primefield.renderer != null ? m_Primefield.renderer : m_Primefield.GetComponentInChildren<SkinnedMeshRenderer>();
+            if (rend != null) rend.enabled = flag;
         }
 
         public void Active(bool flag)

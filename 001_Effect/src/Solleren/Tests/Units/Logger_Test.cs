@@ -81,6 +81,10 @@ namespace Solleren.Tests.Units
 			logTarget = new LogTargetForTest();
 			// A fresh target per test, so call flags never carry over between tests.
 			logger.Initialize(logTarget);
+			foreach ( Logger.Priority p in Enum.GetValues(typeof (Logger.Priority)) )
+			{
+				logger.UnsetFilter(p);
+			}
 		}
 
 		[UnitTest]

@@ -26,55 +26,55 @@ namespace Solleren.Tests.Units
 		[UnitTest]
 		public void BecomeCamelizedString()
 		{
-			object.Equals("Foo", "foo".Camelize());
+			Assert.True(object.Equals("Foo", "foo".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromUnderscoredWords()
 		{
-			object.Equals("FooBar", "foo_bar".Camelize());
+			Assert.True(object.Equals("FooBar", "foo_bar".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromTwoUnderscoredWords()
 		{
-			object.Equals("FooBar", "foo__bar".Camelize());
+			Assert.True(object.Equals("FooBar", "foo__bar".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromPrefixedWithUnderscore()
 		{
-			object.Equals("Foo", "_foo".Camelize());
+			Assert.True(object.Equals("Foo", "_foo".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromPrefixedWithTwoUnderscore()
 		{
-			object.Equals("Foo", "__foo".Camelize());
+			Assert.True(object.Equals("Foo", "__foo".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromSuffixedWithUnderscore()
 		{
-			object.Equals("Foo", "foo_".Camelize());
+			Assert.True(object.Equals("Foo", "foo_".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeCamelizedStringFromSuffixedWithTwoUnderscore()
 		{
-			object.Equals("Foo", "foo__".Camelize());
+			Assert.True(object.Equals("Foo", "foo__".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeEmptyStringFromOnlyUnderscore()
 		{
-			object.Equals(string.Empty, "_".Camelize());
+			Assert.True(object.Equals(string.Empty, "_".Camelize()));
 		}
 		
 		[UnitTest]
 		public void BecomeEmptyStringFromTwoUnderscore()
 		{
-			object.Equals(string.Empty, "__".Camelize());
+			Assert.True(object.Equals(string.Empty, "__".Camelize()));
 		}
 		
 		[UnitTest]

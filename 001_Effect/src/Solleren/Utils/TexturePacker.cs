@@ -95,10 +95,12 @@ namespace Solleren.Utils
 				textureResult = new Texture2D(1024, 1024);
 				
 				Texture2D[]	texTempArr = new Texture2D[textureList.Count];
+				// Entries without a texture get a 1x1 stand-in so rects stay in list order.
+				Texture2D	texBlank = new Texture2D(1, 1);
 				
 				for(int i = 0; i < textureList.Count; i++){
 					TexturePartsInfo	tmpPartsInfo = (TexturePartsInfo)textureList[i];
-					texTempArr[i] = tmpPartsInfo.TextureData;
+					texTempArr[i] = tmpPartsInfo.TextureData != null ? tmpPartsInfo.TextureData : texBlank;
 				}
 				// Rects are in UV space (0 to 1), one per entry and in list order. A rect with x
 				// 0.5 and width 0.25 maps the material's u range 0 to 1 onto atlas u 0.5 to 0.75.

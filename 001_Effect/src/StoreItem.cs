@@ -128,7 +128,7 @@ public class StoreItem : MonoBehaviour
 		if((object)itemData == null)
 			return;
 
-		m_ItemButton.SetIcon(storeWnd.m_uIconSelect);
+		m_ItemButton.SetIcon(m_uSelfItemIcon);
 	}	
 	
 	void OnCommand() 

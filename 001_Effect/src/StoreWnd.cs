@@ -222,7 +222,7 @@ public class StoreWnd : MonoBehaviour
 			return 2737;
 		}
 		
-		if(itemData.uPrice > ItemWnd.GetItemTotalCount(256))
+		if((long)itemData.uPrice * (1000 - m_nBuyingRate) / 1000 > ItemWnd.GetItemTotalCount(m_ShopData.uCurrency))
 		{
 			return 2738;
 		}

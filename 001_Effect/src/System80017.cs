@@ -16,6 +16,7 @@ public class System80017 : MonoBehaviour
     private Vector3 m_StartPos;
     private GameObject[] m_Rects;
     private bool  m_bPlay;
+    private Coroutine m_Coroutine;
 	
 	// Use this for initialization
 	void Start () 
@@ -39,7 +40,11 @@ public class System80017 : MonoBehaviour
         
         // A new coroutine starts only when m_bPlay is true, and the coroutine clears it at once,
         // so only one pass runs at a time.
-        StartCoroutine(PlayAnimation());
+        if (null != m_Coroutine)
+        {
+            StopCoroutine(m_Coroutine);
+        }
+        m_Coroutine = StartCoroutine(PlayAnimation());
 	}
 
     IEnumerator PlayAnimation()
@@ -159,6 +164,11 @@ public class System80017 : MonoBehaviour
     public void StopAnimation()
     {
         m_bPlay = false;
+        if (null != m_Coroutine)
+        {
+            StopCoroutine(m_Coroutine);
+            m_Coroutine = null;
+        }
     }
 
     public bool SetIntervalLength(float fLength)

@@ -157,9 +157,10 @@ public class System80018 : MonoBehaviour
             return false;
         }
         m_bPlay = false;
-        // Stop sets m_bEnd, which ends a running sequence on its next loop check before the new
+        // Stop sets m_bEnd, and any running sequence is ended at once before the new
         // parameters take effect.
         Stop();
+        StopAllCoroutines();
         m_SysEff80015.gameObject.SetActive(false);
 
         m_fPressTime = fPressTime;

@@ -148,6 +148,7 @@ public class TalkWnd : MonoBehaviour
 
                     if (m_cSelectCount >= 3)
                     {
+                        m_Select3.gameObject.transform.position = gameObject.transform.position + new Vector3(0f, (m_cSelectCount - 5) * 46 + 328, -1f);
                         m_Select3.GetComponent<EZUIButton>().Text = m_pEvent.pSelect[2];
                     }
                 }

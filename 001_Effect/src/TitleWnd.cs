@@ -171,13 +171,14 @@ public class TitleWnd : MonoBehaviour
             foreach (uint entry in GData.PatchManager.ServerList)
             {
                 // Names are looked up at 1057 plus the server entry. Entries with no name are
-                // skipped, not ended on.
+                // skipped, not ended on; each item keeps its position in ServerList.
                 theName = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)1057+entry);
                 if (theName!=null && !string.IsNullOrEmpty(theName.pString))
                 {
                     GameObject button = GData.dataLoadManager.LoadObjectWithCopy( "TitleIPBtn", "Data/GUI/");
                     m_IPList.AddItem( button.GetComponent<UIListItem>() );
                     button.GetComponent<UIListItem>().Text = theName.pString;
+                    button.GetComponent<UIListItem>().Data = (uint)Array.IndexOf(GData.PatchManager.ServerList, entry);
                 }
             }
  		}
@@ -369,9 +370,9 @@ public class TitleWnd : MonoBehaviour
 			// This flag blocks LoginChar and DeleteChar until UpdateCharList clears it, so no slot
 			// can be acted on while the list is still loading.
 			g_bSrartLoadChar = true;
-			// For the BOD server type the list index is itself the area id. Otherwise it is an
-			// index into ServerList, which InitIPList walks in the same order.
-			g_uAreaID = (uint)m_IPList.SelectedItem.Index;
+			// For the BOD server type the list index is itself the area id. Otherwise it is the
+			// index into ServerList that InitIPList kept on the item.
+			g_uAreaID = (m_IPList.SelectedItem.Data != null) ? (uint)m_IPList.SelectedItem.Data : (uint)m_IPList.SelectedItem.Index;
 			switch ( GData.PatchManager.LoginType )
 			{
 				case C2A_RequestOauthActive.LOGINTYPE.DEVELOP_SELECT:
@@ -391,9 +392,7 @@ public class TitleWnd : MonoBehaviour
 						}
 						else
 						{
-							// The list only contains servers whose name string exists. If one in
-							// the middle was skipped, list positions no longer line up with
-							// ServerList entries.
+							// g_uAreaID is the selected server's position in ServerList.
 							uArea = GData.PatchManager.ServerList[(int)g_uAreaID];
 						}
 
@@ -659,6 +658,7 @@ public class TitleWnd : MonoBehaviour
             m_cCreateIndex = cIndex;
             Utilities.setActive(m_CharListWnd.gameObject, false);
             Utilities.setActive(m_CreateCharWnd.gameObject, true);
+            m_cCreateCharStep = 0;
             StartCoroutine(PlayPrologueDialog());
         }
     }

@@ -79,13 +79,13 @@ public class TradeConfirm : MonoBehaviour
     {
         if (m_CurrentProcessButton != null)
         {
-            // This reads parent before the null check on m_ParentObject below.
-            TradeWnd parent = m_CurrentProcessButton.m_ParentObject.GetComponent<TradeWnd>();
+            // parent stays null when m_ParentObject is unset.
+            TradeWnd parent = m_CurrentProcessButton.m_ParentObject == null ? null : m_CurrentProcessButton.m_ParentObject.GetComponent<TradeWnd>();
             if (m_CurrentProcessButton.m_ParentObject == null
                 || m_CurrentProcessButton.m_Item == null || m_CurrentProcessButton.m_Item.GetItemDBData() == null
                 || m_CurrentProcessButton.m_Icon == null || m_CurrentProcessButton.m_Icon.IsDraggable == false
                 || m_CurrentProcessButton.m_OwnerType == TradeButton.OWNERWND.TARGETWND
-                || m_CurrentProcessButton.m_OwnerType == parent.m_DragTypeFrom)
+                || parent == null || m_CurrentProcessButton.m_OwnerType == parent.m_DragTypeFrom)
             {
                 OnCancel();
                 return;

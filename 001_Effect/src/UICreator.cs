@@ -78,6 +78,14 @@ public class UICreator : MonoBehaviour {
 		return offset * ratio;
 	}
 	
+	private static bool IsButtonFallbackLabel( Transform tr )
+	{
+		Transform parent = tr.parent;
+		if( parent == null || parent.GetComponent<EZUIButton>() == null ) return false;
+		if( parent.FindChild("textimage") != null ) return false;
+		return tr.name == parent.name.Substring(0,1) + "-2_text";
+	}
+	
 	/// <summary>
 	/// UIの配置をやり直す。
 	/// </summary>
@@ -172,7 +180,7 @@ public class UICreator : MonoBehaviour {
 			SimpleSprite sprite = tr.GetComponent<SimpleSprite>();
 			
 			//キャラ名のラベル画像には下のパラメータは発生しないとする。
-			if( sprite != null && sprite.name != "textimage" ){
+			if( sprite != null && sprite.name != "textimage" && !IsButtonFallbackLabel(tr) ){
 				//リスト要素の場合は対象外とする（スクロールリストにぶら下がっているものを判別)
 				bool isScrollListItem = false;
 				// The sprite is resized only when it has a parent and that parent has no

@@ -29,8 +29,11 @@ public class VertexCountDisplay : MonoBehaviour {
         // objects are still searched below.
         GameObject[] array = (GameObject[])FindObjectsOfType(typeof(GameObject));
         foreach (GameObject go in array) {
-            // Each found object also returns meshes from all its children, so a mesh is added once
-            // for every found object it sits under.
+            // Only root objects are searched, since each one also returns meshes from all its
+            // children.
+            if (go.transform.parent != null) {
+                continue;
+            }
             MeshFilter[] filters = go.GetComponentsInChildren<MeshFilter>(true);
             foreach (MeshFilter f in filters) {
                 if (f.renderer == null) {

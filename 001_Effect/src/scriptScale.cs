@@ -135,6 +135,8 @@ public class scriptScale : MonoBehaviour {
         // A NaN end time means no tween has started yet, so the first queued one is taken at once.
         if (float.IsNaN(m_fEndTime) || Time.time >= m_fEndTime)
         {
+            if(!float.IsNaN(m_fEndTime) && !m_StartVector3.Equals(m_EndVector3))
+                setScale(m_EndVector3);
             if(endCheck())
 			{
 				return;

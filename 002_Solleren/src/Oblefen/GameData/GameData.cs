@@ -297,11 +297,11 @@ namespace Oblefen.GameData
 			string prefix = "setting/";
 			if (cSvrType != 1)
 				prefix = Environment.GetEnvironmentVariable ("SMP01_TW_SETTING");
-			if (prefix == string.Empty)
-				return false;
+			if (prefix == null || prefix == string.Empty)
+				prefix = "setting/";
 
 			// Returns true for any known name, even when this role skips that table. False means
-			// role 0, an empty prefix, or an unknown name.
+			// role 0 or an unknown name.
 			switch (dataname) {
 			case "attrib":
 				if (cSvrType == 1 || cSvrType == 2)

@@ -682,7 +682,7 @@ namespace Oblefen.GameData {
             _GAMEDATA_<_MAGICDATA_>.Load(Data_list);
 
             // SelectClass에서 선택한 직업 그룹이 (1001~2000번대의 스킬그룹)  정보가 없을경우 보정
-            for (int j = 1001; j < MAX_PET_GROUP_NUM; ++j) {
+            for (int j = MAX_JOB_GROUP_NUM; j < MAX_PET_GROUP_NUM; ++j) {
                 if (null == g_MagicGroups[j]) continue;
                 // k starts at 1, so a missing level 1 stays null. Each null level takes the row of
                 // the level below it, and because the walk goes upward, gaps chain. For example,

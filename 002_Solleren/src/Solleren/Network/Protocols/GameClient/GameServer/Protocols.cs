@@ -1472,7 +1472,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             // The cast to int comes after the shift, so only the former upper 32 bits are compared
             // against the enum values.
             int type = (int)(qQuickData[index] >> 32);
-            if (type > (Int32)Type.ITEM_UNIQUE)
+            if ((qQuickData[index] >> 32) > (ulong)Type.ITEM_UNIQUE)
             {
                 type = (int)Type.ITEM_UNIQUE;
                 value = qQuickData[index];

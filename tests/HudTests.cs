@@ -88,8 +88,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// With no servers the version check's connect fails: the warning says so and closes from
-		/// its button (the check shows it again while the connection stays down).
+		/// With no servers the version check's connect fails: the warning says so, once, and closes
+		/// from its button, leaving none.
 		/// </summary>
 		[Fact]
 		public void WarningWindowClosesFromItsButton()
@@ -104,6 +104,8 @@ namespace Tests
 				FieldLogin.Touch(warning.m_ButtonConfirm);
 				PlayerLoop.RunFrame();
 				Assert.True(warning == null);
+				PlayerLoop.RunFrames(10);
+				Assert.Null(GameObject.Find("WarningWnd"));
 			}
 			finally
 			{

@@ -160,7 +160,8 @@ namespace Tests
 		/// <summary>
 		/// "camera on" typed into the debug console puts up the debug camera in place of the main one;
 		/// "camera zoom 4" moves it 4 units out along its offset from its target (0,0,0), two fingers
-		/// spread apart move it 10 units in, and "camera rot h 90" orbits it about its target.
+		/// spread apart move it 10 units in, and "camera rot h 90" orbits it about its target; spread
+		/// again, they stop it 5 units from its target, still facing it.
 		/// </summary>
 		[Fact]
 		public void CameraOnPutsUpTheDebugCameraThatZoomsAndOrbits()
@@ -184,6 +185,9 @@ namespace Tests
 			Assert.Equal(0f, Vector3.Distance(way * 14, camera.position), 3);
 			type("camera rot h 90");
 			Assert.Equal(0f, Vector3.Distance(new Vector3(-14, 0, 0), camera.position), 3);
+			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
+			FieldLogin.Touches(new[] { new Vector2(430, 320), new Vector2(530, 320) }, new[] { new Vector2(380, 320), new Vector2(580, 320) });
+			Assert.Equal(0f, Vector3.Distance(new Vector3(-5, 0, 0), camera.position), 3);
 			Assert.Equal(0f, Vector3.Distance(camera.position.normalized, -camera.forward), 3);
 			// the debug button hides the console again
 			FieldLogin.Touch(console.DebugButton);

@@ -2317,7 +2317,7 @@ namespace Effect.Function
         /// <param name="bFaceTo">응시 여부</param>
         /// <param name="bDestroySelf">목표까지 도달시 파괴될것인가 여부</param>
         // Left out, the range is 0.2, the one most calls pass, and the flags are face-to and kept on
-        // arrival: SkillScript.50 tells that both differ from the (false, true) it passes.
+        // arrival: SkillScript.Skill1005MagicHit tells that both differ from the (false, true) it passes.
         public static void objSetTraceTo(NPCCharacter Attacker, NPCCharacter Defenderer, GameObject ObjSelf, GameObject ObjTarget, MODELTAGINDEX_NPC TagPoint, float Speed, float CollideRange = 0.2f, bool bFaceTo = true, bool bDestroySelf = false)
         {
             objSetTraceTo(Attacker, Defenderer, ObjSelf, ObjTarget, TagPoint, Speed, CollideRange, bFaceTo, bDestroySelf, Vector3.zero);

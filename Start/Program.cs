@@ -82,7 +82,7 @@ public static class Program
 		ConsoleGUIController console = controller.AddComponent<ConsoleGUIController>();
 		console.Console = NewTextField(guiCamera.gameObject, "DebugConsole");
 		console.ConsoleInput = NewTextField(guiCamera.gameObject, "DebugConsoleInput");
-		console.DebugButton = NewChild(guiCamera.gameObject, "DebugButton").AddComponent<EZUIButton>();
+		console.DebugButton = NewChild(guiCamera.gameObject, "DebugButton").AddComponent<UIButton>();
 
 		GameObject pad = new GameObject("VirtualPad");
 		pad.tag = "VirtualPad";

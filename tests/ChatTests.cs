@@ -48,10 +48,10 @@ namespace Tests
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				// the mini chat panel speaks on the area channel before the chat window was ever shown
 				ChatWnd mini = status.m_MiniChatWnd;
-				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.transform.Find("BtnMiniChat").GetComponent<UIButton>());
 				mini.m_TextField.SetInputText("hi");
 				TouchScreenKeyboard.Type("hi");
-				FieldLogin.Touch(mini.transform.Find("BtnSend").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mini.transform.Find("BtnSend").GetComponent<UIButton>());
 				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).type);
 
 				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
@@ -68,14 +68,14 @@ namespace Tests
 				Assert.Equal("hello *******", bo.WaitFor<ResponseChat>(ProtocolID.ResponseChat).message);
 
 				FieldLogin.Touch(chat.m_channelShortcut);
-				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnGuild").GetComponent<EZUIButton>());
+				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnGuild").GetComponent<UIButton>());
 				chat.m_inputStr.SetInputText("to the guild");
 				FieldLogin.Touch(chat.m_sendInputStr);
 
 				FieldLogin.Touch(chat.m_channelShortcut);
 				chat.m_secrectNameStr.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.TAP });
 				chat.m_secrectNameStr.SetInputText("Bo");
-				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnSecret").GetComponent<EZUIButton>());
+				FieldLogin.Touch(chat.m_shortcutList.transform.Find("BtnSecret").GetComponent<UIButton>());
 				Assert.Equal("Bo", chat.m_channelShortcut.spriteText.Text);
 				chat.m_inputStr.SetInputText("psst");
 				FieldLogin.Touch(chat.m_sendInputStr);
@@ -95,7 +95,7 @@ namespace Tests
 				TradeGuildTests.SecondPlayer cy = new TradeGuildTests.SecondPlayer("Cy");
 				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "hi" });
 				FieldLogin.RunUntil(() => area.Count == 3);
-				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<EZUIButton>());
+				FieldLogin.Touch(chat.transform.Find("BtnViewArea").GetComponent<UIButton>());
 				FieldLogin.Touch(area.GetItem(2).gameObject.GetComponent<DialogBoxScript>().m_nameBtn);
 				Assert.Equal("Cy", chat.m_channelShortcut.spriteText.Text);
 
@@ -106,7 +106,7 @@ namespace Tests
 					int nLines = instant.Count;
 					mini.m_TextField.SetInputText("psst " + pButton);
 					TouchScreenKeyboard.Type("psst " + pButton);
-					FieldLogin.Touch(mini.transform.Find(pButton).GetComponent<EZUIButton>());
+					FieldLogin.Touch(mini.transform.Find(pButton).GetComponent<UIButton>());
 					Assert.Equal("", mini.m_TextField.Text);
 					FieldLogin.RunUntil(() => instant.Count == nLines + 1);
 					Assert.Equal("To Cy:psst " + pButton, instant.GetItem(nLines).gameObject.GetComponent<InstantMsgContainer>().m_TextMsg.Text);
@@ -193,7 +193,7 @@ namespace Tests
 				FieldLogin.Touch(line.m_BtnChannel[0]);
 				Assert.True(status.m_MenuWnd.activeInHierarchy && status.m_ChatWnd.gameObject.activeInHierarchy);
 				Assert.Equal((byte)ChatControllerScript.ChatChannel.Area, status.m_ChatWnd.GetSpeakChannel());
-				FieldLogin.Touch(status.m_ChatWnd.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_ChatWnd.transform.Find("BtnClose").GetComponent<UIButton>());
 				PlayerLoop.RunFrame();
 				Assert.False(status.m_ChatWnd.gameObject.activeSelf);
 				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
@@ -231,7 +231,7 @@ namespace Tests
 				// the chat's friend list: the online friend's name picked, a line whispers to it
 				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
 				ChatControllerScript chat = status.m_ChatWnd;
-				FieldLogin.Touch(chat.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<EZUIButton>());
+				FieldLogin.Touch(chat.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<UIButton>());
 				FriendListScript online = chat.GetComponentInChildren<FriendListScript>();
 				FieldLogin.Touch(online.m_FScrollList.GetItem(1).gameObject.GetComponent<FriendListContainerScript>().m_playerName);
 				chat.m_inputStr.SetInputText("psst");
@@ -243,8 +243,8 @@ namespace Tests
 				friends = status.m_FriendGroupWnd;
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4);
 				UIScrollList group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
-				Assert.Equal("Rin", group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single().Text);
-				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				Assert.Equal("Rin", group.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true).Single().Text);
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true).Single());
 				FriendDataProc panel = friends.m_CurrnetFriendDataWnd;
 				Assert.True(panel.gameObject.activeSelf);
 				Assert.Equal("Rin", panel.m_FaceIcon.Text);
@@ -256,13 +256,13 @@ namespace Tests
 				FieldLogin.Touch(panel.m_MarkButton);
 				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].wRelationRank == (ushort)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND);
 				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
-				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true).Single());
 				Assert.Equal("Unmark", panel.m_MarkButton.Text);
 				// Rin leaves the game: its panel, opened again, shows it offline, its map unknown
 				rin.m_End.CloseConnect();
 				FieldLogin.RunUntil(() => FriendGroupWnd.g_ClientFriendData["Rin"].cOnLineStatus == 0);
 				group = friends.m_FirendGroupList.GetItem(2).gameObject.GetComponent<UIScrollList>();
-				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true).Single());
 				Assert.Equal("Unknown", panel.m_MapPositionContext.Text);
 				FieldLogin.Touch(panel.m_ActionButton2);
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 3);
@@ -271,7 +271,7 @@ namespace Tests
 				AskName(friends.m_RelationSwitchButton, "Rin");
 				// invite-code row, friends title, blacklist title, blacklist sublist
 				FieldLogin.RunUntil(() => friends.m_FirendGroupList.Count == 4 && (group = friends.m_FirendGroupList.GetItem(3).gameObject.GetComponent<UIScrollList>()) != null);
-				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true).Single());
+				FieldLogin.Touch(group.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true).Single());
 				FriendDataProc detail = friends.m_CurrnetFriendDataWnd;
 				Assert.True(detail.gameObject.activeSelf);
 				Assert.Equal("Rin", detail.m_FaceIcon.Text);
@@ -287,7 +287,7 @@ namespace Tests
 		}
 
 		/// <summary>A friend window's button opens the name dialog; the name is typed and confirmed.</summary>
-		static void AskName(EZUIButton button, string pName)
+		static void AskName(UIButton button, string pName)
 		{
 			FieldLogin.Touch(button);
 			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_protocol != null);

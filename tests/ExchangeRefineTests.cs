@@ -37,9 +37,9 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				ItemWnd bag = status.m_ItemWnd;
 				// the ruby's details tell what it fits: weapons
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<UIButton>());
 				Assert.Contains("Fits：Weapon\n", bag.m_ItemInfoWnd.m_NormalCommentsContainer.Text);
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<UIButton>());
 				Assert.Equal("Refine", bag.m_ItemInfoWnd.m_RefineButton.Text);
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_RefineButton);
 				RefineWnd refine = bag.m_RefineWnd;
@@ -47,21 +47,21 @@ namespace Tests
 				PlayerLoop.RunFrame();
 
 				// the sword and the stone tapped put into the window
-				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<UIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<UIButton>());
 				Assert.Equal("Short Sword", refine.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
 				Assert.Equal("Refine", refine.m_RefineButton.Text);
 				Assert.Equal("535 G", refine.m_displayPrice.Text);
 				// the clothes in its place show their own grade and price (equipment pays a fifth), then the sword again
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 1).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 1).GetComponent<UIButton>());
 				Assert.Equal(("Common Outfit", "107 G"), (refine.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemType.Text, refine.m_displayPrice.Text));
-				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<UIButton>());
 				FieldLogin.Touch(refine.m_RefineButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG).GetParam_Equip_Refine() == 1);
 				Assert.Equal(315u, ItemWnd.GetItemTotalCount(GOLD));
 				Assert.Null(ItemWnd.GetItemBySlot(BAG + 2));
 
-				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG + 3).GetComponent<UIButton>());
 				Assert.Equal("Embed", refine.m_RefineButton.Text);
 				FieldLogin.Touch(refine.m_RefineButton);
 				Assert.True(bag.m_ItemMsgWnd.gameObject.activeInHierarchy);
@@ -78,7 +78,7 @@ namespace Tests
 				// worn, it adds that attack in the attribute window
 				int nAttack = ItemsJobTests.AttackAndDefence(status).Item1;
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
-				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<UIButton>());
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
 				Assert.Equal(nAttack + 6, ItemsJobTests.AttackAndDefence(status).Item1);
@@ -100,8 +100,8 @@ namespace Tests
 				FieldLogin.StartInField("Exa");
 				ItemsJobTests.BuyAtMerchant((POTION, 3));
 				TalkWnd talk = QuestsSettingsTests.TalkTo(Field, 3);
-				FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
-				FieldLogin.Touch((EZUIButton)talk.m_Select2);
+				FieldLogin.Touch(talk.m_Msg.GetComponent<UIButton>());
+				FieldLogin.Touch((UIButton)talk.m_Select2);
 				ExchangeWnd wnd = null;
 				FieldLogin.RunUntil(() => Field.m_TalkWndObject != null && (wnd = Field.m_TalkWndObject.GetComponentInChildren<ExchangeWnd>()) != null);
 
@@ -113,7 +113,7 @@ namespace Tests
 				Assert.True(wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				Assert.Equal("Red Potion", wnd.m_ExchangedMatrialName.Text);
 				Assert.Single(wnd.m_NeedItemTargetList.GetComponentsInChildren<ExchangeNeedItemTargetContainer>(true));
-				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnBlock").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnBlock").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => !wnd.m_ExchangedMatrialInfo.gameObject.activeSelf);
 				FieldLogin.Touch(trade.m_ExchangeCommandButton);
 				FieldLogin.Touch(wnd.m_BuySlider.m_CancelButton);
@@ -134,12 +134,12 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_NeedItems[0]);
 				_OBJECTDATA_ elder = _OBJECTDATA_.GetData(1, 1);
 				NPCCharacter before = GData.Self;
-				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnGo").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.m_ExchangedMatrialInfo.transform.Find("BtnGo").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd() && Field.m_TalkWndObject != null, 15000);
 				Assert.Equal(elder.pos.x, GData.Self.GetPosition().x, 2);
 				Assert.Equal(elder.pos.y, GData.Self.GetPosition().z, 2);
 				PlayerLoop.RunFrame();
-				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)elder.nAction).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)elder.nAction).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<UIButton>().Text);
 			}
 			finally { FieldLogin.Stop(); }
 		}

@@ -70,7 +70,7 @@ namespace Tests
 		/// the width). A frame runs before, as the knob is there once the slider has started, and
 		/// after, as the slider calls its method later, before the user's next tap.
 		/// </summary>
-		public static void DragKnob(EZUISlider slider, float value)
+		public static void DragKnob(UISlider slider, float value)
 		{
 			PlayerLoop.RunFrame();
 			Assert.True(slider.gameObject.activeInHierarchy, slider.name + " is not shown");
@@ -167,10 +167,10 @@ namespace Tests
 				Touch(status.m_StatusMenuBtn);
 				PlayerLoop.RunFrame();
 			}
-			EZUIButton entry = null;
+			UIButton entry = null;
 			for (int i = 0; i < status.m_MenuScroll.Count && entry == null; i++)
 			{
-				EZUIButton button = status.m_MenuScroll.GetItem(i).gameObject.GetComponentInChildren<EZUIButton>();
+				UIButton button = status.m_MenuScroll.GetItem(i).gameObject.GetComponentInChildren<UIButton>();
 				if (button.methodToInvoke == handler) entry = button;
 			}
 			Assert.NotNull(entry);
@@ -269,7 +269,7 @@ namespace Tests
 		{
 			Title.m_Account.Text = account;
 			Title.m_Pwd.Text = pwd;
-			Touch(Title.m_StartButton.GetComponent<EZUIButton>());
+			Touch(Title.m_StartButton.GetComponent<UIButton>());
 			RunUntil(() => Title.m_CharListWnd.activeSelf);
 		}
 
@@ -298,7 +298,7 @@ namespace Tests
 			Touch(CheckName(name).m_ButtonConfirm);
 			Touch(Title.m_RButtonGuardian[0]);
 			Touch(Title.m_BtnNextStep);
-			EZUIButton talk = Title.m_MsgWnd.GetComponent<EZUIButton>();
+			UIButton talk = Title.m_MsgWnd.GetComponent<UIButton>();
 			Touch(talk);
 			Touch(talk);
 			Touch(Title.m_RButtonAlign[nAlign - 1]);
@@ -329,9 +329,9 @@ namespace Tests
 		}
 
 		/// <summary>A button of the title window that no field names.</summary>
-		public static EZUIButton TitleButton(string path)
+		public static UIButton TitleButton(string path)
 		{
-			return Title.transform.Find(path).GetComponent<EZUIButton>();
+			return Title.transform.Find(path).GetComponent<UIButton>();
 		}
 
 		/// <summary>Touches the first slot's character: the map login, then the field.</summary>
@@ -345,7 +345,7 @@ namespace Tests
 		public static TitleWnd LeaveField(MainStatus status, string button)
 		{
 			OpenFromMenu(status, "OpenSystemWnd");
-			Touch(status.m_SystemWnd.transform.Find(button).GetComponent<EZUIButton>());
+			Touch(status.m_SystemWnd.transform.Find(button).GetComponent<UIButton>());
 			return TitleAfterField();
 		}
 

@@ -104,7 +104,7 @@ namespace Tests
 				// the monster library lists the slime's group with its kill, also after a job change
 				// (whose answer is the whole status again)
 				GrowthTests.Tap(status.m_JobMenu, "BtnNextPage");
-				FieldLogin.Touch(status.m_JobMenu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				FieldLogin.Touch(status.m_JobMenu.m_List.GetItem(0).gameObject.GetComponentInChildren<UIButton>());
 				FieldLogin.RunUntil(() => GData.Self.JobData.id == 1);
 				PlayerLoop.RunFrames(10);
 				FieldLogin.OpenFromMenu(status, "OpenMonsterLibraryWnd");
@@ -256,36 +256,36 @@ namespace Tests
 					FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 					PlayerLoop.RunFrame();
 					TalkWnd wnd = field.m_TalkWndObject.GetComponent<TalkWnd>();
-					EZUIButton speech = wnd.m_Msg.GetComponent<EZUIButton>();
+					UIButton speech = wnd.m_Msg.GetComponent<UIButton>();
 					Assert.Equal(talk.pSpeech, speech.Text);
 					FieldLogin.Touch(speech);
 					MonoBehaviour[] answers = { wnd.m_Select1, wnd.m_Select2, wnd.m_Select3 };
 					for (int i = 0; i < answers.Length; i++)
 					{
 						Assert.Equal(!string.IsNullOrEmpty(talk.pSelect[i]), answers[i].gameObject.activeSelf);
-						if (answers[i].gameObject.activeSelf) Assert.Equal(talk.pSelect[i], ((EZUIButton)answers[i]).Text);
+						if (answers[i].gameObject.activeSelf) Assert.Equal(talk.pSelect[i], ((UIButton)answers[i]).Text);
 					}
 					Assert.True(wnd.m_ExitBtn.activeSelf);
-					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<EZUIButton>());
+					FieldLogin.Touch(wnd.m_ExitBtn.GetComponent<UIButton>());
 					FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				}
 
 				_EVENTDATA_ thanks = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_OBJECTDATA_.GetData(1, 2).nAction).nJump[0]);
 				TalkWnd guardTalk = QuestsSettingsTests.TalkTo(field, 2);
-				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<EZUIButton>());
-				EZUIButton answer = (EZUIButton)guardTalk.m_Select1;
+				FieldLogin.Touch(guardTalk.m_Msg.GetComponent<UIButton>());
+				UIButton answer = (UIButton)guardTalk.m_Select1;
 				Assert.Equal("Thanks", answer.Text);
 				FieldLogin.Touch(answer, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.Equal(new Color(1f, 0.59607846f, 0f, 1f), answer.spriteText.color);
 				FieldLogin.Touch(answer, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
 				Assert.Equal(Color.white, answer.spriteText.color);
 				FieldLogin.Touch(answer);
-				FieldLogin.RunUntil(() => guardTalk.m_Msg.GetComponent<EZUIButton>().Text == thanks.pSpeech);
+				FieldLogin.RunUntil(() => guardTalk.m_Msg.GetComponent<UIButton>().Text == thanks.pSpeech);
 
 				TalkWnd cards = QuestsSettingsTests.TalkTo(field, 3);
-				EZUIButton said = cards.m_Msg.GetComponent<EZUIButton>();
+				UIButton said = cards.m_Msg.GetComponent<UIButton>();
 				FieldLogin.Touch(said);
-				FieldLogin.Touch((EZUIButton)cards.m_Select3);
+				FieldLogin.Touch((UIButton)cards.m_Select3);
 				UIRadioBtn blade = cards.m_SelectEx[1];
 				FieldLogin.RunUntil(() => blade.gameObject.activeInHierarchy && blade.transform.eulerAngles == Vector3.zero);
 				FieldLogin.Touch(blade);
@@ -400,13 +400,13 @@ namespace Tests
 				FieldLogin.RunUntil(() => goTo.gameObject.activeInHierarchy && goTo.m_cType == (byte)QuestButton.QuestButtonType.SrcNpc);
 				_OBJECTDATA_ npc = _OBJECTDATA_.GetData((uint)goTo.m_nParam2, (byte)goTo.m_nParam3);
 				NPCCharacter before = GData.Self;
-				FieldLogin.Touch(goTo.GetComponent<EZUIButton>());
+				FieldLogin.Touch(goTo.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => GData.Self != before && GData.Self.IsLoadEnd(), 15000);
 				Assert.Equal(npc.pos.x, GData.Self.GetPosition().x, 2);
 				Assert.Equal(npc.pos.y, GData.Self.GetPosition().z, 2);
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
-				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)npc.nAction).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<UIButton>().Text);
 			}
 			finally
 			{

@@ -59,7 +59,7 @@ namespace Tests
 				FieldLogin.TapOn("Elder");
 				FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 				PlayerLoop.RunFrame();
-				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(1u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+				Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(1u).pSpeech, field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<UIButton>().Text);
 			}
 			finally
 			{

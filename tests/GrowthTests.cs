@@ -13,7 +13,7 @@ namespace Tests
 		/// <summary>Taps the button at that path of the window; the frame after it runs.</summary>
 		internal static void Tap(Component wnd, string path)
 		{
-			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<EZUIButton>());
+			FieldLogin.Touch(wnd.transform.Find(path).GetComponent<UIButton>());
 			PlayerLoop.RunFrame();
 		}
 
@@ -129,7 +129,7 @@ namespace Tests
 					foreach (uint photo in pages[i])
 					{
 						// the page slid in to the middle (it stops there the frame after), the screen is tapped
-						FieldLogin.RunUntil(() => System.Array.Exists(film.GetComponentsInChildren<EZUIButton>(), b => b.m_nIcon == photo && b.transform.position.x <= 0));
+						FieldLogin.RunUntil(() => System.Array.Exists(film.GetComponentsInChildren<UIButton>(), b => b.m_nIcon == photo && b.transform.position.x <= 0));
 						PlayerLoop.RunFrame();
 						FieldLogin.Touch(film.m_BlockWnd);
 					}
@@ -179,8 +179,8 @@ namespace Tests
 				Tap(menu, "BtnNextPage");
 				Assert.True(menu.m_JobWnd.activeSelf);
 				Assert.Equal(GData.PlayerParams.m_cJobSlot - 1, menu.m_List.Count);
-				Assert.Equal("", menu.m_List.GetItem(1).gameObject.GetComponentInChildren<EZUIButton>().methodToInvoke);
-				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				Assert.Equal("", menu.m_List.GetItem(1).gameObject.GetComponentInChildren<UIButton>().methodToInvoke);
+				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<UIButton>());
 				FieldLogin.RunUntil(() => GData.Self.JobData.id == 1 && FieldLogin.Server.m_Characters[GData.Self.Id].cJob == 1);
 				Assert.False(menu.m_JobWnd.activeSelf);
 				FieldLogin.OpenFromMenu(status, "OpenSkillWnd");
@@ -199,7 +199,7 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.Equal("Mage", skills.m_SelJobText.Text);
 				Assert.Equal(4, skills.m_SkillTree.GetComponentsInChildren<SkillButton>(true).Length);
-				Assert.Equal(200 + uOwnJob, menu.m_List.GetItem(0).gameObject.GetComponentsInChildren<EZUIButton>(true)[0].m_nIcon);
+				Assert.Equal(200 + uOwnJob, menu.m_List.GetItem(0).gameObject.GetComponentsInChildren<UIButton>(true)[0].m_nIcon);
 				// Greet the Guard handed in raises the Swordsman to job level 3, whose stats the HUD's full HP shows
 				Solleren.FieldTasks.FieldTask field = (Solleren.FieldTasks.FieldTask)GData.GetTask(Solleren.Tasks.Base.TaskType.FieldTask);
 				QuestsSettingsTests.Pick(QuestsSettingsTests.Quests(QuestsSettingsTests.TalkTo(field, 1)), 102);
@@ -212,11 +212,11 @@ namespace Tests
 				// a Red Potion bought and drunk (HP over the Mage's 100), then back to the Mage: full at its 100
 				ItemsJobTests.BuyAtMerchant((30001001u, 1));
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
-				FieldLogin.Touch(status.m_ItemWnd.GetItemButtont(ItemWnd.FindItemByFunc(item => item.uItemID == 30001001u).nSlot).GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_ItemWnd.GetItemButtont(ItemWnd.FindItemByFunc(item => item.uItemID == 30001001u).nSlot).GetComponent<UIButton>());
 				FieldLogin.Touch(status.m_ItemWnd.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => GData.PlayerParams.m_nHP > 100);
 				Tap(menu, "BtnNextPage");
-				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+				FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<UIButton>());
 				FieldLogin.RunUntil(() => GData.Self.JobData.id == uOwnJob);
 				Assert.Equal("100/100", status.m_SelfStatus.m_TextHP.Text);
 			}
@@ -244,7 +244,7 @@ namespace Tests
 				Assert.True(bag.m_QuickWndSet.gameObject.activeInHierarchy);
 				const uint SWORD = 10001001;
 				int nSlot = ItemWnd.FindItemByFunc(item => item.uItemID == SWORD).nSlot;
-				EZUIButton sword = bag.GetItemButtont(nSlot).GetComponent<EZUIButton>();
+				UIButton sword = bag.GetItemButtont(nSlot).GetComponent<UIButton>();
 				FieldLogin.Drag(sword, bag.m_QuickWndSet.m_QuickButton[1].transform.position);
 				FieldLogin.RunUntil(() => quin.m_QuickKey.qQuickData[1] != 0 && quin.m_QuickKey.qQuickData[1] == GData.QuickKey.qQuickData[1]);
 				FieldLogin.Touch(bag.m_QuickButton);

@@ -55,7 +55,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.DummyTitleTask));
 				Assert.False(GData.TryGetTask(TaskType.WelsazaLoginTask));
 				TitleWnd title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();
-				FieldLogin.Touch(title.m_StartButton.GetComponent<EZUIButton>());
+				FieldLogin.Touch(title.m_StartButton.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => title.m_CharListWnd.activeSelf);
 				Assert.Same(guest, FieldLogin.Server.FindByToken(OblefenOauth.GetLoginToken()));
 				Assert.Equal("Create Character", title.m_CharName[0].Text);

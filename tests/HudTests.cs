@@ -63,7 +63,7 @@ namespace Tests
 					FieldLogin.OpenFromMenu(status, entry.Key);
 					FieldLogin.RunUntil(entry.Value);
 					if (!closed.TryGetValue(entry.Key, out Component wnd)) continue;
-					FieldLogin.Touch(wnd.transform.Find("BtnClose").GetComponent<EZUIButton>());
+					FieldLogin.Touch(wnd.transform.Find("BtnClose").GetComponent<UIButton>());
 					PlayerLoop.RunFrame();
 					Assert.False(wnd.gameObject.activeSelf, entry.Key);
 				}
@@ -73,10 +73,10 @@ namespace Tests
 
 				// the news tells of the new job's skill point; its row opens the skill window
 				FieldLogin.Touch(status.m_NewsBtn);
-				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_NewsWnd.m_SkillNumber.GetComponent<UIButton>());
 				Assert.True(status.m_SkillWnd.gameObject.activeSelf);
 				// and of the attribute points: that row opens the attribute window at its point page
-				FieldLogin.Touch(status.m_NewsWnd.m_AttNumber.GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_NewsWnd.m_AttNumber.GetComponent<UIButton>());
 				PlayerLoop.RunFrame();
 				Assert.True(status.n_AttribWnd.m_PointPage.activeInHierarchy);
 				Assert.DoesNotContain("Exception", errors.ToString());
@@ -100,7 +100,7 @@ namespace Tests
 				Program.CreateFirstScene();
 				FieldLogin.RunUntil(() => GameObject.Find("WarningWnd") != null);
 				CommonWnd warning = GameObject.Find("WarningWnd").GetComponent<CommonWnd>();
-				Assert.Equal("The connection to the server failed. Please try again.", warning.GetComponent<EZUIButton>().Text);
+				Assert.Equal("The connection to the server failed. Please try again.", warning.GetComponent<UIButton>().Text);
 				FieldLogin.Touch(warning.m_ButtonConfirm);
 				PlayerLoop.RunFrame();
 				Assert.True(warning == null);
@@ -138,7 +138,7 @@ namespace Tests
 				};
 				foreach (KeyValuePair<string, FilController.TouchTipType> invite in invites)
 				{
-					FieldLogin.Touch(action.Find(invite.Key).GetComponent<EZUIButton>());
+					FieldLogin.Touch(action.Find(invite.Key).GetComponent<UIButton>());
 					PlayerLoop.RunFrame();
 					Assert.Equal(invite.Value, avatar.m_TouchTip);
 				}
@@ -151,14 +151,14 @@ namespace Tests
 				// (the first chosen at creation) hits a slime tapped then, once the player has walked near it
 				Solleren.Characters.NPCCharacter slime = FieldTests.Monster(field, 1);
 				FieldLogin.WalkUntilShown(() => slime.GetPosition());
-				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<EZUIButton>());
+				FieldLogin.Touch(action.Find("BtnGuardian").GetComponent<UIButton>());
 				Assert.Equal("Guardian of Fire", field.FocusMagic.pName);
 				FieldLogin.TapOn(() => slime.GetPosition());
 				FieldLogin.RunUntil(() => slime.IsDead() && FieldTests.Shown("-100"));
-				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<EZUIButton>());
+				FieldLogin.Touch(action.Find("BtnCatch").GetComponent<UIButton>());
 				Assert.Equal("Catch", field.FocusMagic.pName);
 
-				FieldLogin.Touch(action.Find("BtnExit").GetComponent<EZUIButton>());
+				FieldLogin.Touch(action.Find("BtnExit").GetComponent<UIButton>());
 				bo.WaitFor(ProtocolID.PushCharacterDepop);
 				Assert.Equal("", errors.ToString());
 			}
@@ -187,7 +187,7 @@ namespace Tests
 				FieldLogin.Touch(gui.GetComponentInChildren<CommonWnd>().m_ButtonConfirm);
 				CommonWnd message = null;
 				FieldLogin.RunUntil(() => (message = gui.GetComponentInChildren<CommonWnd>()) != null && message.m_cType == 0);
-				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString, message.GetComponent<EZUIButton>().Text);
+				Assert.Equal(_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString, message.GetComponent<UIButton>().Text);
 
 				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				bo.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "join us" });

@@ -52,7 +52,7 @@ namespace Tests
 
 				EnterCodeAtTitle(pCode);
 
-				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnReward").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[1].activeInHierarchy && invite.m_uNumber == 1);
 				InviteCodeGift gift = invite.m_GiftList.GetItem(0).gameObject.GetComponent<InviteCodeGift>();
 				Assert.Equal("1 invited", gift.m_Condition.Text);
@@ -65,11 +65,11 @@ namespace Tests
 				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
 
 				// the code page's quit, asked and confirmed: the login page, with no warning of a closed link
-				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnInfo").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnInfo").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[0].activeInHierarchy);
-				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnQuit").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnQuit").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[2].activeInHierarchy);
-				FieldLogin.Touch(invite.m_Page[2].transform.Find("BtnQuit").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[2].transform.Find("BtnQuit").GetComponent<UIButton>());
 				TitleWnd title = FieldLogin.TitleAfterField();
 				PlayerLoop.RunFrames(10);
 				Assert.True(title.m_LoginWnd.activeSelf);
@@ -110,10 +110,10 @@ namespace Tests
 				FieldLogin.RunUntil(() => ask.gameObject.activeInHierarchy);
 				PlayerLoop.RunFrame();
 				// its clear button leaves the leader's ask, which only a map change drops
-				FieldLogin.Touch(ask.transform.Find("BtnClearAll").GetComponent<EZUIButton>());
+				FieldLogin.Touch(ask.transform.Find("BtnClearAll").GetComponent<UIButton>());
 				PlayerLoop.RunFrames(30);
 				Assert.True(ask.gameObject.activeInHierarchy);
-				FieldLogin.Touch(ask.GetComponent<EZUIButton>());
+				FieldLogin.Touch(ask.GetComponent<UIButton>());
 
 				FieldLogin.RunUntil(() => GData.PlayerParams.ulMapID == 5 && GData.Self.IsLoadEnd(), 15000);
 				GroupWnd group = ((FieldTask)GData.GetTask(TaskType.FieldTask)).m_StatusObject.m_GroupWnd;

@@ -31,9 +31,9 @@ namespace Tests
 		static void TalkAndPickFirst(byte cTag)
 		{
 			TalkWnd talk = QuestsSettingsTests.TalkTo(Field, cTag);
-			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			UIButton speech = talk.m_Msg.GetComponent<UIButton>();
 			FieldLogin.Touch(speech);
-			FieldLogin.Touch((EZUIButton)talk.m_Select1);
+			FieldLogin.Touch((UIButton)talk.m_Select1);
 		}
 
 		/// <summary>The merchant's shop, which his first answer opens in the talk.</summary>
@@ -55,14 +55,14 @@ namespace Tests
 				BuyAtShop(store, uItemID, nCount);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(uItemID) == uHad + nCount);
 			}
-			FieldLogin.Touch(Field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+			FieldLogin.Touch(Field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<UIButton>());
 			FieldLogin.RunUntil(() => Field.m_TalkWndObject == null);
 		}
 
 		/// <summary>A tap on the bag's slot of that server slot.</summary>
 		static void TapSlot(ItemWnd bag, int nSlot)
 		{
-			FieldLogin.Touch(bag.GetItemButtont(nSlot).GetComponent<EZUIButton>());
+			FieldLogin.Touch(bag.GetItemButtont(nSlot).GetComponent<UIButton>());
 		}
 
 
@@ -104,7 +104,7 @@ namespace Tests
 
 				// the potion's use closed the menu's windows
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
-				FieldLogin.Drag(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>(), bag.GetItemButtont(BAG + 5).transform.position);
+				FieldLogin.Drag(bag.GetItemButtont(BAG + 2).GetComponent<UIButton>(), bag.GetItemButtont(BAG + 5).transform.position);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 5) != null && ItemWnd.GetItemBySlot(BAG + 2) == null);
 				TapSlot(bag, BAG + 5);
 				FieldLogin.Touch(info.m_SortButton);
@@ -118,7 +118,7 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.Equal(1, slider.CurrentNumberValue);
 				Assert.Equal("2", bag.m_ItemSellSlider.m_Sprite1.Text);
-				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
+				FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == 1 && ItemWnd.GetItemTotalCount(GOLD) == 972);
 			}
 			finally { FieldLogin.Stop(); }
@@ -191,7 +191,7 @@ namespace Tests
 		{
 			FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
 			VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
-			FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<EZUIButton>());
+			FieldLogin.Touch(wnd.transform.Find("m_DrawVItem").GetComponent<UIButton>());
 			CommonWnd dialog = Object.FindObjectsOfType(typeof(CommonWnd)).Cast<CommonWnd>().Single(w => w.m_cType == 24);
 			Assert.Equal("Enter the V item code.", dialog.m_Text.Text);
 			if (pCode == null)
@@ -239,7 +239,7 @@ namespace Tests
 				for (int i = 0; i < 2; i++)
 				{
 					FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
-					FieldLogin.Touch(status.GetComponentInChildren<VItemWnd>().transform.Find("m_DrawRItem").GetComponent<EZUIButton>());
+					FieldLogin.Touch(status.GetComponentInChildren<VItemWnd>().transform.Find("m_DrawRItem").GetComponent<UIButton>());
 					FieldLogin.RunUntil(() => Notes().Contains(i == 0 ? "Reward items drawn: 1" : "There is no reward item to draw."));
 				}
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(STONE));
@@ -261,12 +261,12 @@ namespace Tests
 				uint uPotions = ItemWnd.GetItemTotalCount(POTION);
 				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
 				VItemWnd wnd = status.GetComponentInChildren<VItemWnd>();
-				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(POTION) == uPotions + 5);
 				Assert.Contains("Event items drawn: 1", Notes());
 
 				FieldLogin.OpenFromMenu(status, "OpenVItemWnd");
-				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.transform.Find("m_DrawEventItem").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => Notes().Contains("There is no event item to draw."));
 				Assert.Equal(uPotions + 5, ItemWnd.GetItemTotalCount(POTION));
 			}
@@ -284,7 +284,7 @@ namespace Tests
 			Assert.True(store.m_Confirm.gameObject.activeSelf);
 			UISliderEx slider = store.m_Confirm.m_ConfirmSlider;
 			FieldLogin.DragKnob(slider, nCount < 0 ? 1f : (float)nCount / slider.TotalContainer);
-			FieldLogin.Touch(store.m_Confirm.transform.Find(pButton).GetComponent<EZUIButton>());
+			FieldLogin.Touch(store.m_Confirm.transform.Find(pButton).GetComponent<UIButton>());
 		}
 
 		/// <summary>
@@ -326,7 +326,7 @@ namespace Tests
 					Assert.Equal(SWORD, ItemWnd.GetItemBySlot(BAG + 1 + i).uItemID);
 					FieldLogin.Touch(bag.m_ItemInfoWnd.m_DeleteButton);
 					Assert.Equal(1, bag.m_ItemSellSlider.m_Slider.CurrentNumberValue);
-					FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<EZUIButton>());
+					FieldLogin.Touch(bag.m_ItemSellSlider.transform.Find("m_OK").GetComponent<UIButton>());
 					FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 6 - i && store.m_SelfMoney.GetComponent<SpriteText>().Text == 20 * i + "G");
 				}
 
@@ -334,7 +334,7 @@ namespace Tests
 				StoreItem sword = store.m_StoreList.GetComponentsInChildren<StoreItem>(true).Single(i => i.m_Item.GetItemID() == SWORD);
 				FieldLogin.Touch(sword.m_ItemButton);
 				Assert.False(store.m_Confirm.gameObject.activeSelf);
-				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<EZUIButton>().Text == "You do not have enough gold.");
+				Assert.Contains(GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>(), w => w.GetComponent<UIButton>().Text == "You do not have enough gold.");
 			}
 			finally { FieldLogin.Stop(); }
 		}
@@ -357,18 +357,18 @@ namespace Tests
 				BankItem bankCell = bank.m_StorageContainer.m_ListData.GetComponentsInChildren<BankItem>(true).First(c => c.m_Slot == 0);
 				Assert.Equal(SWORD, bagCell.m_Item.GetItemID());
 
-				FieldLogin.Touch(bagCell.GetComponent<EZUIButton>());
+				FieldLogin.Touch(bagCell.GetComponent<UIButton>());
 				FieldLogin.Touch(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => bankCell.m_Item.GetItemDBData() != null);
 				Assert.Null(ItemWnd.GetItemBySlot(BAG));
 				Assert.Equal(SWORD, FieldLogin.Server.FindByCharacter(session.m_Character.uID).m_Bank[3].uItemID);
-				FieldLogin.Touch(bankCell.GetComponent<EZUIButton>());
+				FieldLogin.Touch(bankCell.GetComponent<UIButton>());
 				FieldLogin.Touch(bank.m_ItemInfoWnd.m_UseButton);
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 1 && bankCell.m_Item.GetItemDBData() == null);
 
 				// the gold: the slider runs from minus the bag's gold (into the bank) to the bank's (out of it);
 				// its labels show each side's gold after the move
-				EZUIButton bagGold = bank.m_PackageContainer.GetComponent<EZUIButton>(), bankGold = bank.m_StorageContainer.GetComponent<EZUIButton>();
+				UIButton bagGold = bank.m_PackageContainer.GetComponent<UIButton>(), bankGold = bank.m_StorageContainer.GetComponent<UIButton>();
 				BankConfirm confirm = bank.m_BankConfirmWnd;
 				FieldLogin.Touch(bank.m_StorageCashButton);
 				UISliderEx slider = confirm.m_Slider;

@@ -75,7 +75,7 @@ namespace Tests
 				MallItemContainer item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 				Assert.Equal("50P", item.m_NeedPoint.Text);
 				// its points button offers the title, whose point store sells them; closed, the mall stays
-				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<UIButton>());
 				ActiveWarningWnd tip = GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>();
 				Assert.Equal("Points are bought at the title. Go there?", tip.m_Context.Text);
 				Assert.Equal("To title", tip.m_ButtonOK.Text);
@@ -84,10 +84,10 @@ namespace Tests
 				Assert.Null(GameObject.Find("ErrorWnd"));
 				Assert.True(mall.gameObject.activeInHierarchy);
 				// the fifth page lists the other items (the Red Potion), the sixth the main hands again
-				FieldLogin.Touch(mall.transform.Find("BtnPage5").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnPage5").GetComponent<UIButton>());
 				Assert.Equal(1, mall.m_ItemScrollList.Count);
 				Assert.Equal(" Red Potion", mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>().m_ItemIcon.Text);
-				FieldLogin.Touch(mall.transform.Find("BtnPage6").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnPage6").GetComponent<UIButton>());
 				item = mall.m_ItemScrollList.GetItem(0).gameObject.GetComponent<MallItemContainer>();
 
 				FieldLogin.Touch(item.m_ItemIcon);
@@ -103,7 +103,7 @@ namespace Tests
 				FieldLogin.Server.m_MapSessions[0].m_Character.uMallPoint = 60;
 				FieldLogin.Touch(mall.m_ConfirmWnd.m_OKButton);
 				// the mall closed by its button and opened again from the menu: the balance is asked anew
-				FieldLogin.Touch(mall.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnClose").GetComponent<UIButton>());
 				Assert.False(mall.gameObject.activeSelf);
 				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
 				FieldLogin.RunUntil(() => mall.gameObject.activeInHierarchy && mall.m_ItemScrollList.Count == 1 && GData.Self.nCurrentPoint == 60);
@@ -121,7 +121,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(10001001) == nSwords + 1 && GData.Self.nCurrentPoint == 10);
 
 				// the points button's "To title": the title's login, typed, shows the list, whose character enters the field
-				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<UIButton>());
 				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);
 				FieldLogin.TitleAfterField();
 				// its own login, sent with the new page's empty fields, failed; the page is back, its warning answered
@@ -147,7 +147,7 @@ namespace Tests
 			try
 			{
 				FieldLogin.StartAsGuest();
-				FieldLogin.Touch(FieldLogin.Title.m_StartButton.GetComponent<EZUIButton>());
+				FieldLogin.Touch(FieldLogin.Title.m_StartButton.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => FieldLogin.Title.m_CharListWnd.activeSelf);
 				FieldLogin.CreateChar("Gus");
 				FieldLogin.SelectChar();
@@ -155,14 +155,14 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "TryAskForMallStore");
 				MallStore mall = status.m_MallStore;
 				FieldLogin.RunUntil(() => mall.m_ItemScrollList.Count == 1);
-				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<EZUIButton>());
+				FieldLogin.Touch(mall.transform.Find("BtnBundle").GetComponent<UIButton>());
 				FieldLogin.Touch(GameObject.Find("ErrorWnd").GetComponent<ActiveWarningWnd>().m_ButtonOK);
 
 				// the sign-in's title again: its tap starts the title, which signs in by itself and opens its point store
 				FieldLogin.Touch(FieldLogin.SignIn(WelsazaWnd.WelsazaActive.WaitForTapToStart).getTapToStart);
 				VirtualMallStore store = null;
 				FieldLogin.RunUntil(() => GData.gameMainObject.inAppPurchaseManager != null && (store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall).m_SellItems[1].gameObject.activeSelf);
-				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+				Assert.Equal("Points you have: 0", store.GetComponent<UIButton>().Text);
 				// closed, the store gives the title back, which signs in again to the list
 				FieldLogin.Touch(store.m_CloseButton);
 				FieldLogin.Title = ((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>();

@@ -31,7 +31,7 @@ namespace Tests
 		internal static void InviteToParty(MainStatus status, TradeGuildTests.SecondPlayer other, byte cResponse)
 		{
 			TapAvatar(other);
-			FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<EZUIButton>());
+			FieldLogin.Touch(status.m_TargetPlayerWnd.transform.Find("BtnParty").GetComponent<UIButton>());
 			other.WaitFor(ProtocolID.PRT_RequestTargetAction);
 			other.Send(new CMD_ResponseTargetAction() { cResponse = cResponse });
 		}
@@ -103,12 +103,12 @@ namespace Tests
 
 				FieldLogin.Touch(row.m_PartnerBtn);
 				Assert.True(row.m_Kick_Promote.activeSelf);
-				FieldLogin.Touch(row.m_Kick_Promote.transform.Find("BtnPromote").GetComponent<EZUIButton>());
+				FieldLogin.Touch(row.m_Kick_Promote.transform.Find("BtnPromote").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => !GroupWnd.g_bLeader && group.m_uLeaderLoginID == uBo);
 
 				FieldLogin.Touch(row.m_PartnerBtn);
 				Assert.True(row.m_Leave.activeSelf);
-				FieldLogin.Touch(row.m_Leave.transform.Find("BtnLeave").GetComponent<EZUIButton>());
+				FieldLogin.Touch(row.m_Leave.transform.Find("BtnLeave").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => group.m_PartnerList.Count == 0);
 				Assert.Empty(group.m_Partners);
 				Assert.All(FieldLogin.Server.m_MapSessions, session => Assert.Null(session.m_Party));

@@ -24,7 +24,7 @@ namespace Tests
 			if (!status.m_ItemWnd.gameObject.activeInHierarchy) FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 			ItemWnd bag = status.m_ItemWnd;
 			FieldLogin.RunUntil(() => ItemWnd.GetItemBySlot(BAG + 2) != null);
-			FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<EZUIButton>());
+			FieldLogin.Touch(bag.GetItemButtont(BAG + 2).GetComponent<UIButton>());
 			Assert.Equal("Wolf Whistle", bag.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
 			FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
 			return bag.m_ItemInfoWnd;
@@ -62,7 +62,7 @@ namespace Tests
 				Assert.Equal("127", pet.m_Repletion.Text);
 				Assert.Equal(1f, pet.m_MPBar.Value);
 
-				FieldLogin.Touch(pet.transform.Find("m_RepletionBtn").GetComponent<EZUIButton>());
+				FieldLogin.Touch(pet.transform.Find("m_RepletionBtn").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => pet.m_Repletion.Text == "147" && ItemWnd.GetItemTotalCount(FOOD) == 2);
 				for (int ai = 2; ai >= 0; ai--)
 				{
@@ -71,7 +71,7 @@ namespace Tests
 					Assert.True(pet.m_AIBtn[ai].Value && !pet.m_AIBtn[(ai + 1) % 3].Value);
 				}
 
-				FieldLogin.Touch(pet.transform.Find("m_HoldBtn").GetComponent<EZUIButton>());
+				FieldLogin.Touch(pet.transform.Find("m_HoldBtn").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => GData.PetParams == null && Field.NPCObjectList.FindById(uPet) == null);
 				Assert.False(pet.gameObject.activeInHierarchy);
 				Assert.DoesNotContain("Exception", errors.ToString());
@@ -128,7 +128,7 @@ namespace Tests
 
 				// the action window's catch on the wolf: it leaves the field, its whistle comes into the bag
 				FieldLogin.OpenFromMenu(status, "OpenActionWnd");
-				FieldLogin.Touch(status.m_ActionWnd.transform.Find("BtnCatch").GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_ActionWnd.transform.Find("BtnCatch").GetComponent<UIButton>());
 				FieldLogin.TapOn(() => wolf.GetPosition());
 				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(WHISTLE) == 2 && field.NPCObjectList.FindById(wolf.Id) == null);
 				Assert.DoesNotContain("Exception", errors.ToString());

@@ -54,7 +54,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 5);
 
 				// the recommended row's text opens the quest window on it, with its goal met
-				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				FieldLogin.Touch(Recommended(field.m_StatusObject, 102, "BtnQuestInfo"));
 				QuestWnd wnd = field.m_StatusObject.m_QuestWnd;
@@ -64,17 +64,17 @@ namespace Tests
 				FieldLogin.Touch(wnd.m_RewardItem[0]);
 				Assert.True(wnd.m_RewardItemInfo.gameObject.activeSelf);
 				Assert.Equal("Item information", wnd.m_RewardItemInfoTitle.Text);
-				FieldLogin.Touch(wnd.m_RewardItemInfo.transform.Find("BtnBlock").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.m_RewardItemInfo.transform.Find("BtnBlock").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => !wnd.m_RewardItemInfo.gameObject.activeSelf);
 				// the tabs of the other lands' pages show their quest givers
 				string[] givers = { "Scout", "Hermit", "Tomb Keeper" };
 				for (int nPage = 2; nPage < 5; nPage++)
 				{
-					FieldLogin.Touch(wnd.transform.Find("BtnPage" + (nPage + 1)).GetComponent<EZUIButton>());
+					FieldLogin.Touch(wnd.transform.Find("BtnPage" + (nPage + 1)).GetComponent<UIButton>());
 					Assert.True(wnd.m_QuestTree[nPage].gameObject.activeInHierarchy);
 					Assert.Equal(givers[nPage - 2], wnd.m_QuestTree[nPage].GetItem(0).Text);
 				}
-				FieldLogin.Touch(wnd.transform.Find("BtnPage1").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.transform.Find("BtnPage1").GetComponent<UIButton>());
 
 				Pick(Quests(TalkTo(field, 1)), 102);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(102) == 2);
@@ -85,7 +85,7 @@ namespace Tests
 				// the quest's finish plays its film: each photo waits for a tap on the screen
 				FilmWnd film = null;
 				FieldLogin.RunUntil(() => (film = (FilmWnd)System.Array.Find(Object.FindObjectsOfType(typeof(FilmWnd)), o => true)) != null);
-				EZUIButton screen = film.m_BlockWnd;
+				UIButton screen = film.m_BlockWnd;
 				int nTaps = 0;
 				FieldLogin.RunUntil(() =>
 				{
@@ -134,7 +134,7 @@ namespace Tests
 				// the Elder's Slime Hunt, taken as well, counts the same kills
 				Pick(list, 100);
 				FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(100) == 1);
-				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 
 				System.Action kill = () =>
@@ -171,7 +171,7 @@ namespace Tests
 
 				// the hunt's five kills met, handed in, give level 2 and its next quest, to report to
 				// the Guard, who takes it back in his talk
-				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<EZUIButton>());
+				FieldLogin.Touch(field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 				for (int i = 0; i < 4; i++) kill();
 				Pick(Quests(TalkTo(field, 1)), 100);
@@ -202,29 +202,29 @@ namespace Tests
 			if (field.m_TalkWndObject != null)
 			{
 				GameObject exit = field.m_TalkWndObject.GetComponent<TalkWnd>().m_ExitBtn;
-				FieldLogin.Touch(exit.GetComponent<EZUIButton>());
+				FieldLogin.Touch(exit.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => field.m_TalkWndObject == null);
 			}
 			FieldLogin.TapOn(_OBJECTDATA_.RangeData(1, cTag)[0].pName);
 			FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
 			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();
-			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)cTag).pSpeech, talk.m_Msg.GetComponent<EZUIButton>().Text);
+			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)cTag).pSpeech, talk.m_Msg.GetComponent<UIButton>().Text);
 			return talk;
 		}
 
 		/// <summary>The recommended quests, from the menu: that button of the quest's row.</summary>
-		static EZUIButton Recommended(MainStatus status, uint uQuestID, string button)
+		static UIButton Recommended(MainStatus status, uint uQuestID, string button)
 		{
 			FieldLogin.OpenFromMenu(status, "OpenQuestRecommendWnd");
 			QuestRecommendItem row = System.Array.Find(status.m_QuestRecommendWnd.GetComponentsInChildren<QuestRecommendItem>(), r => r.m_QuestData.id == uQuestID);
-			return row.transform.Find(button).GetComponent<EZUIButton>();
+			return row.transform.Find(button).GetComponent<UIButton>();
 		}
 
 		/// <summary>A tap on the speech goes on to the NPC's quests.</summary>
 		internal static QuestListEx Quests(TalkWnd talk)
 		{
-			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			UIButton speech = talk.m_Msg.GetComponent<UIButton>();
 			FieldLogin.Touch(speech);
 			FieldLogin.RunUntil(() => talk.m_QuestListExWnd != null);
 			return talk.m_QuestListExWnd.GetComponent<QuestListEx>();
@@ -236,7 +236,7 @@ namespace Tests
 			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
 				if (button.m_nParam1 == (int)uQuestID) FieldLogin.Touch(button.m_QuestText);
 			Assert.Equal((int)uQuestID, list.m_SelectedButton.GetComponent<QuestListExButton>().m_nParam1);
-			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<EZUIButton>());
+			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<UIButton>());
 		}
 
 		/// <summary>
@@ -257,7 +257,7 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				SystemWnd wnd = status.m_SystemWnd;
 				// the knob is taken and dragged a quarter along the slider
-				EZUISlider slider = wnd.m_BGMVolume;
+				UISlider slider = wnd.m_BGMVolume;
 				UIScrollKnob knob = slider.GetComponentInChildren<UIScrollKnob>();
 				Vector3 at = slider.transform.TransformPoint(new Vector3(-0.25f * slider.width, 0, 0));
 				POINTER_INFO ptr = new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.PRESS, ray = new Ray(knob.transform.position - slider.transform.forward * 5, slider.transform.forward) };

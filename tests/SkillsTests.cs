@@ -90,7 +90,7 @@ namespace Tests
 				// the quick-key set opens and closes from its own close button; opened again, the skill
 				// is held, dragged over the seventh key and let go
 				FieldLogin.Touch(wnd.m_OpenQuickWndButton);
-				FieldLogin.Touch(wnd.m_QuickWndSet.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				FieldLogin.Touch(wnd.m_QuickWndSet.transform.Find("BtnClose").GetComponent<UIButton>());
 				Assert.False(wnd.m_QuickWndSet.gameObject.activeSelf);
 				PutOnQuickKey(wnd, 1, 6);
 				ulong uGroup;
@@ -121,7 +121,7 @@ namespace Tests
 				FieldLogin.Touch(bag.m_QuickButton);
 				PlayerLoop.RunFrames(2);
 				QuickWndSet set = bag.m_QuickWndSet;
-				FieldLogin.Drag(bag.GetItemButtont(ItemWnd.FindItemByFunc(item => item.nSlot >= 26).nSlot).GetComponent<EZUIButton>(), set.m_QuickButton[0].transform.position);
+				FieldLogin.Drag(bag.GetItemButtont(ItemWnd.FindItemByFunc(item => item.nSlot >= 26).nSlot).GetComponent<UIButton>(), set.m_QuickButton[0].transform.position);
 				uint uItem = set.m_QuickButton[0].m_nIcon;
 				FieldLogin.Drag(set.m_QuickButton[6], set.m_QuickButton[0].transform.position, 0.6f);
 				FieldLogin.Touch(bag.m_QuickButton);
@@ -136,7 +136,7 @@ namespace Tests
 				FieldLogin.Touch(set.m_QuickButton[0], POINTER_INFO.INPUT_EVENT.PRESS);
 				FieldLogin.Touch(set.m_QuickButton[0]);
 				PlayerLoop.Run(0.6);
-				Assert.Equal(16, set.GetComponentsInChildren<EZUIButton>().Length);	// the keys and the close button, no key carried
+				Assert.Equal(16, set.GetComponentsInChildren<UIButton>().Length);	// the keys and the close button, no key carried
 				FieldLogin.Touch(bag.m_QuickButton);
 				PlayerLoop.RunFrames(2);
 				Assert.False(bar.m_QuickButton[1].gameObject.activeInHierarchy);
@@ -197,7 +197,7 @@ namespace Tests
 
 				BuffWnd buffs = status.m_BuffWnd;
 				FieldLogin.RunUntil(() => buffs.gameObject.activeInHierarchy && buffs.m_List.Count == 1);
-				EZUIButton buff = buffs.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>();
+				UIButton buff = buffs.m_List.GetItem(0).gameObject.GetComponentInChildren<UIButton>();
 				FieldLogin.Touch(buff, POINTER_INFO.INPUT_EVENT.PRESS);
 				Assert.True(buffs.m_Tooltip.gameObject.activeInHierarchy);
 				Assert.StartsWith("Blessing\n", buffs.m_Tooltip.m_Text.Text);

@@ -47,7 +47,7 @@ namespace Tests
 				FieldLogin.RunUntil(() => (exit = System.Array.ConvertAll(UnityEngine.Object.FindObjectsOfType(typeof(PatcherMainObject)), p => ((PatcherMainObject)p).transform.Find("BtnExit")).FirstOrDefault()) != null);
 				Assert.True(GData.dataLoadManager.IsPatchStarted());
 				// the patch screen's exit button quits the game: no frame runs after it
-				FieldLogin.Touch(exit.GetComponent<EZUIButton>());
+				FieldLogin.Touch(exit.GetComponent<UIButton>());
 				Assert.Equal(0, PlayerLoop.Run(1));
 			}
 			finally
@@ -90,7 +90,7 @@ namespace Tests
 				Assert.EndsWith(", 0.00 MB of 0.00 MB", patcher.m_UpdateStateSlider.Text);
 				// a tap on its lane makes it walk, faster by 0.2 a tap
 				float fSpeed = monster["wk"].speed;
-				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<EZUIButton>());
+				FieldLogin.Touch(patcher.transform.Find("BtnMonster").GetComponent<UIButton>());
 				Assert.True(monster.IsPlaying("wk"));
 				Assert.Equal(fSpeed + 0.2f, monster["wk"].speed);
 				FieldLogin.RunUntil(() => GData.taskScheduler != null && GData.TryGetTask(TaskType.DummyTitleTask));
@@ -132,17 +132,17 @@ namespace Tests
 				FieldLogin.Touch(FieldLogin.Title.CallVirtualMallButton);
 				VirtualMallStore store = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
 				FieldLogin.RunUntil(() => store.m_SellItems[1].gameObject.activeSelf);
-				Assert.Equal("100P", store.m_SellItems[0].GetComponent<EZUIButton>().Text);
+				Assert.Equal("100P", store.m_SellItems[0].GetComponent<UIButton>().Text);
 				Assert.Equal("Price: $0.99", store.m_SellItems[0].m_Price.Text);
-				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+				Assert.Equal("Points you have: 0", store.GetComponent<UIButton>().Text);
 
-				FieldLogin.Touch(store.m_SellItems[1].GetComponent<EZUIButton>());
+				FieldLogin.Touch(store.m_SellItems[1].GetComponent<UIButton>());
 				Assert.Equal("Buy 550 points for $4.99?", store.m_Confirm.m_ContextText.Text);
 				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
 				FieldLogin.RunUntil(() => store.m_Confirm.m_ButtonOK.gameObject.activeSelf);
 				Assert.Equal("An unknown error occurred.", store.m_Confirm.m_ContextText.Text);
 				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);
-				Assert.Equal("Points you have: 0", store.GetComponent<EZUIButton>().Text);
+				Assert.Equal("Points you have: 0", store.GetComponent<UIButton>().Text);
 				// its restore finds nothing paid; the OK of that note opens the store again
 				FieldLogin.Touch(store.m_RestoreButton);
 				FieldLogin.Touch(store.m_Confirm.m_ButtonOK);

@@ -35,10 +35,10 @@ namespace Tests
 
 				// the invite code page: skip, confirm the skip, the server registers it, OK closes
 				InviteCodeTitle invite = title.GetComponentInChildren<InviteCodeTitle>();
-				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnSkip").GetComponent<EZUIButton>());
-				FieldLogin.Touch(invite.m_Page[3].transform.Find("BtnSkip").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[0].transform.Find("BtnSkip").GetComponent<UIButton>());
+				FieldLogin.Touch(invite.m_Page[3].transform.Find("BtnSkip").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => invite.m_Page[1].activeSelf);
-				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnOK").GetComponent<EZUIButton>());
+				FieldLogin.Touch(invite.m_Page[1].transform.Find("BtnOK").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => invite == null);
 
 				FieldLogin.CreateChar("Alder", 0);
@@ -61,7 +61,7 @@ namespace Tests
 				FieldLogin.DragKnob(title.m_CreateCharSlider[0], 1f);
 				Assert.Equal("81", title.m_CreateCharSetting[0].Text);
 				CommonWndEx check = FieldLogin.CheckName("Alder");
-				Assert.Equal(Text(3502), check.GetComponent<EZUIButton>().Text);
+				Assert.Equal(Text(3502), check.GetComponent<UIButton>().Text);
 				Assert.False(check.m_ButtonConfirm.gameObject.activeSelf);
 				FieldLogin.Touch(check.m_ButtonCancel);
 				// a free name leads to the guardians: the one picked tells of itself; back to the first page
@@ -115,8 +115,8 @@ namespace Tests
 				MainStatus status = FieldLogin.StartInField("Cedar");
 				FieldLogin.OpenFromMenu(status, "OpenSystemWnd");
 				FieldLogin.Server.Dispose();
-				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<EZUIButton>());
-				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>().Any(w => w.GetComponent<EZUIButton>().Text == "Entry is not ready!"));
+				FieldLogin.Touch(status.m_SystemWnd.transform.Find("BtnChangeCharacter").GetComponent<UIButton>());
+				FieldLogin.RunUntil(() => !GData.TryGetTask(TaskType.FieldTask) && GData.gameMainObject.guiController.guiCamera.GetComponentsInChildren<CommonWnd>().Any(w => w.GetComponent<UIButton>().Text == "Entry is not ready!"));
 				Assert.True(((TitleTask)GData.GetTask(TaskType.DummyTitleTask)).m_TitleWnd.GetComponent<TitleWnd>().m_StartButton.activeSelf);
 			}
 			finally

@@ -64,12 +64,12 @@ namespace Tests
 				GuildMember row = guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>();
 				Assert.Equal("Gil", row.m_MemberName.Text);
 				Assert.Equal("Guild master", row.m_Rank.Text);
-				FieldLogin.Touch(guild.transform.Find("BtnClose").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnClose").GetComponent<UIButton>());
 				Assert.False(guild.IsVisible());
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
 
 				SecondPlayer bo = new SecondPlayer("Bo");
-				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnInvite.GetComponent<UIButton>());
 				CommonWnd invite = GameObject.Find("CommonWndTextField").GetComponent<CommonWnd>();
 				invite.m_Field.SetInputText("Bo");
 				invite.m_Field.Commit();
@@ -80,27 +80,27 @@ namespace Tests
 				Assert.Equal("2", guild.m_MemberNum.Text);
 
 				// the donation page lists the potions bought; one batch is given
-				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnContribution.GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => guild.m_ListContribution.Count == 1);
 				GuildContribution potion = guild.m_ListContribution.GetItem(0).gameObject.GetComponent<GuildContribution>();
 				Assert.Equal("Red Potion", potion.m_ItemName.Text);
-				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "5");
 				// its knob dragged back gives none, the button one batch again
 				FieldLogin.DragKnob(potion.m_Slider, 0f);
 				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "0");
-				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<EZUIButton>());
+				FieldLogin.Touch(potion.transform.Find("BtnIncrease").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => guild.m_ContributionExp.Text == "5");
-				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnSendContribution").GetComponent<UIButton>());
 				FieldLogin.RunUntil(() => guild.m_Exp.Text == "5");
 				Assert.Equal(2u, ItemWnd.GetItemTotalCount(potion.m_ItemData.id));
 				// the member page: the giver's row (and the window's own count) shows its gift; Bo's row
 				// picked and kicked, once the question is answered
-				FieldLogin.Touch(guild.transform.Find("BtnPage2").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnPage2").GetComponent<UIButton>());
 				Assert.Equal("5", guild.m_MemberList.GetItem(0).gameObject.GetComponent<GuildMember>().m_Exp.Text);
 				Assert.Equal("5", guild.m_SelfExp.Text);
 				FieldLogin.Touch(guild.m_MemberList.GetItem(1).gameObject.GetComponent<GuildMember>().m_ToggleBtn);
-				FieldLogin.Touch(guild.m_BtnKick.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnKick.GetComponent<UIButton>());
 				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
 				Assert.Equal("Kick the chosen members?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
@@ -108,7 +108,7 @@ namespace Tests
 
 				// the leader's page: a kick time picked from its list, a logo from the logo menu; each
 				// changes the guild, whose news comes back
-				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<UIButton>());
 				FieldLogin.Touch(guild.m_BtnAutoKick);
 				UIScrollList kickTimes = guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>();
 				Assert.Equal("15 days away", kickTimes.GetItem(2).Text);
@@ -116,10 +116,10 @@ namespace Tests
 				FieldLogin.Touch((UIListItem)kickTimes.GetItem(2));
 				FieldLogin.RunUntil(() => guild.m_lUpdateTime != lUpdate);
 				Assert.Null(guild.m_BtnAutoKick.GetComponentInChildren<UIScrollList>());
-				FieldLogin.Touch(guild.m_BtnChangeLogo.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnChangeLogo.GetComponent<UIButton>());
 				Assert.True(guild.m_WndLogoMenu.activeSelf);
 				lUpdate = guild.m_lUpdateTime;
-				FieldLogin.Touch(guild.m_WndLogoMenu.transform.Find("Logo5").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_WndLogoMenu.transform.Find("Logo5").GetComponent<UIButton>());
 				Assert.False(guild.m_WndLogoMenu.activeSelf);
 				FieldLogin.RunUntil(() => guild.m_lUpdateTime != lUpdate);
 				// public and auto-join go with the kick time; the deputies may invite, the members edit the notice
@@ -134,13 +134,13 @@ namespace Tests
 				FieldLogin.RunUntil(() => status.m_GuildWnd.m_GuildName.Text == "Knights");
 				guild = status.m_GuildWnd;
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
-				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnPage3").GetComponent<UIButton>());
 				Assert.Equal(new[] { 1, 0 }, guild.m_TBtnRankPower1.Select(toggle => toggle.StateNum));
 				Assert.Equal(new[] { 0, 1 }, guild.m_TBtnRankPower2.Select(toggle => toggle.StateNum));
 
 				// the leader disbands it, once the question is answered
-				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<EZUIButton>());
-				FieldLogin.Touch(guild.m_BtnDisband.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.transform.Find("BtnPage1").GetComponent<UIButton>());
+				FieldLogin.Touch(guild.m_BtnDisband.GetComponent<UIButton>());
 				question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
 				Assert.Equal("Disband the guild?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
@@ -177,7 +177,7 @@ namespace Tests
 				bo.m_End.CloseConnect();
 				FieldLogin.RunUntil(() => guild.m_Members[bo.m_Character.uID].lLogoutTime > 0);
 				FieldLogin.OpenFromMenu(status, "OpenChatWnd");
-				FieldLogin.Touch(status.m_ChatWnd.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<EZUIButton>());
+				FieldLogin.Touch(status.m_ChatWnd.transform.Find("m_friendList/m_ScrollOutBtn").GetComponent<UIButton>());
 				Assert.Equal(2, status.m_ChatWnd.GetComponentInChildren<FriendListScript>().m_FScrollList.Count);
 
 				FieldLogin.OpenFromMenu(status, "OpenGuildWnd");
@@ -186,7 +186,7 @@ namespace Tests
 				Assert.False(guild.m_BtnDisband.activeSelf);
 				// a member has no leader's page
 				Assert.False(guild.transform.Find("BtnPage3").gameObject.activeSelf);
-				FieldLogin.Touch(guild.m_BtnLeave.GetComponent<EZUIButton>());
+				FieldLogin.Touch(guild.m_BtnLeave.GetComponent<UIButton>());
 				CommonWnd question = GameObject.Find("CommonWndAlternative").GetComponent<CommonWnd>();
 				Assert.Equal("Leave the guild?", question.m_Text.Text);
 				FieldLogin.Touch(question.m_ButtonConfirm);
@@ -228,13 +228,13 @@ namespace Tests
 				// tapped, it shows in the information panel, which a tap on it closes
 				FieldLogin.Touch(bagSlot.m_Icon);
 				Assert.Equal(bagSlot.m_Item.GetItemName(), trade.m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>().m_ItemName.Text);
-				FieldLogin.Touch(trade.m_ItemInfoWnd.GetComponent<EZUIButton>());
+				FieldLogin.Touch(trade.m_ItemInfoWnd.GetComponent<UIButton>());
 				Assert.False(trade.m_ItemInfoWnd.gameObject.activeSelf);
 				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.PRESS);
 				Vector3 target = trade.m_SelfItems[0].transform.position;
 				bagSlot.m_Icon.OnInput(new POINTER_INFO() { evt = POINTER_INFO.INPUT_EVENT.DRAG, ray = new Ray(target - Vector3.forward * 10.0f, Vector3.forward) });
 				FieldLogin.Touch(bagSlot.m_Icon, POINTER_INFO.INPUT_EVENT.RELEASE_OFF);
-				FieldLogin.Touch(trade.transform.Find("BtnGold").GetComponent<EZUIButton>());
+				FieldLogin.Touch(trade.transform.Find("BtnGold").GetComponent<UIButton>());
 				FieldLogin.DragKnob(trade.m_TradeConfirmWnd.m_Slider, 0.1f);
 				Assert.Equal("Offer gold / 100G", trade.m_TradeConfirmWnd.m_Slider.Text);
 				FieldLogin.Touch(trade.m_TradeConfirmWnd.m_InTradeButton);

@@ -44,7 +44,7 @@ namespace Tests
 			for (int i = 0; i < items.Length; i++)
 			{
 				int nKey = i + 1;
-				EZUIButton item = bag.GetItemButtont(ItemWnd.FindItemByFunc(it => it.uItemID == items[i]).nSlot).GetComponent<EZUIButton>();
+				UIButton item = bag.GetItemButtont(ItemWnd.FindItemByFunc(it => it.uItemID == items[i]).nSlot).GetComponent<UIButton>();
 				FieldLogin.RunUntil(() => Pointed(item) && Pointed(bag.m_QuickWndSet.m_QuickButton[nKey]));
 				FieldLogin.Drag(item, bag.m_QuickWndSet.m_QuickButton[nKey].transform.position);
 				FieldLogin.RunUntil(() => GData.QuickKey.GetQuickKey(nKey, out ulong value) == DB_QUICK_KEY_DATA.Type.ITEM_PROTO && value == items[i]);
@@ -71,7 +71,7 @@ namespace Tests
 			ChooseQuest(status, quest);
 			QuestWnd wnd = status.m_QuestWnd;
 			FieldLogin.RunUntil(() => Pointed(wnd.m_BeginnerQB[2]));
-			FieldLogin.Touch(wnd.m_BeginnerQB[2].GetComponent<EZUIButton>());
+			FieldLogin.Touch(wnd.m_BeginnerQB[2].GetComponent<UIButton>());
 			Arrive(field, (uint)quest.nGoalParam[0, 0], (byte)quest.nGoalParam[0, 1]);
 			FieldLogin.RunUntil(() => QuestButton.GetQuestStateByQuestID(quest.id) == 5);
 		}
@@ -94,7 +94,7 @@ namespace Tests
 			ChooseQuest(status, quest);
 			QuestWnd wnd = status.m_QuestWnd;
 			FieldLogin.RunUntil(() => Pointed(wnd.m_ButtonGoTo));
-			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<EZUIButton>());
+			FieldLogin.Touch(wnd.m_ButtonGoTo.GetComponent<UIButton>());
 			return Arrive(field, quest.uSrcMap, (byte)quest.uSrcNpc);
 		}
 
@@ -104,12 +104,12 @@ namespace Tests
 		/// </summary>
 		static void Answer(TalkWnd talk)
 		{
-			EZUIButton speech = talk.m_Msg.GetComponent<EZUIButton>();
+			UIButton speech = talk.m_Msg.GetComponent<UIButton>();
 			FieldLogin.Touch(speech);
 			PlayerLoop.RunFrame();
 			if (!talk.m_Select1.gameObject.activeInHierarchy) return;
 			string asked = speech.Text;
-			FieldLogin.Touch(talk.m_Select1.GetComponent<EZUIButton>());
+			FieldLogin.Touch(talk.m_Select1.GetComponent<UIButton>());
 			FieldLogin.RunUntil(() => speech.Text != asked);
 			FieldLogin.Touch(speech);
 		}
@@ -122,7 +122,7 @@ namespace Tests
 			QuestListEx list = talk.m_QuestListExWnd.GetComponent<QuestListEx>();
 			foreach (QuestListExButton button in list.GetComponentsInChildren<QuestListExButton>(true))
 				if (button.m_nParam1 == (int)quest.id) FieldLogin.Touch(button.m_QuestText);
-			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<EZUIButton>());
+			FieldLogin.Touch(list.transform.Find("BtnAccept").GetComponent<UIButton>());
 		}
 
 		/// <summary>The menu's quest entry; the quest's row once the stage points at it, then its info scrolled to the end.</summary>
@@ -143,7 +143,7 @@ namespace Tests
 		{
 			string speech = _GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)_OBJECTDATA_.GetData(uStage, cTag).nAction).pSpeech;
 			FieldLogin.RunUntil(() => field.m_StageData.id == uStage && field.m_TalkWndObject != null
-				&& field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text == speech, 15000);
+				&& field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<UIButton>().Text == speech, 15000);
 			return field.m_TalkWndObject.GetComponent<TalkWnd>();
 		}
 
@@ -174,10 +174,10 @@ namespace Tests
 			JobMenu menu = status.m_JobMenu;
 			FieldLogin.RunUntil(() => menu.gameObject.activeSelf && !status.m_StatusMenuBtn.gameObject.activeInHierarchy);
 			Assert.Equal(1u, GData.Self.JobData.id);
-			FieldLogin.Touch(menu.transform.Find("BtnNextPage").GetComponent<EZUIButton>());
+			FieldLogin.Touch(menu.transform.Find("BtnNextPage").GetComponent<UIButton>());
 			FieldLogin.RunUntil(() => menu.m_JobWnd.activeInHierarchy);
 			PlayerLoop.RunFrames(2);
-			FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<EZUIButton>());
+			FieldLogin.Touch(menu.m_List.GetItem(0).gameObject.GetComponentInChildren<UIButton>());
 			FieldLogin.RunUntil(() => GData.Self.JobData.id != 1);
 		}
 	}

@@ -64,9 +64,9 @@ namespace Tests
 			FieldLogin.RunUntil(() => Field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
 			TalkWnd talk = Field.m_TalkWndObject.GetComponent<TalkWnd>();
-			FieldLogin.Touch(talk.m_Msg.GetComponent<EZUIButton>());
-			Assert.Equal("To the training ground", ((EZUIButton)talk.m_Select2).Text);
-			FieldLogin.Touch((EZUIButton)talk.m_Select2);
+			FieldLogin.Touch(talk.m_Msg.GetComponent<UIButton>());
+			Assert.Equal("To the training ground", ((UIButton)talk.m_Select2).Text);
+			FieldLogin.Touch((UIButton)talk.m_Select2);
 			FieldLogin.RunUntil(() => GData.TryGetTask(TaskType.FieldTask) && Field.m_StageData != null && Field.m_StageData.id == TRAINING_GROUND
 				&& Field.m_StatusObject != null && !Field.m_StatusObject.m_Beginner.m_bTutorialFin);
 			return Field.m_StatusObject;
@@ -81,7 +81,7 @@ namespace Tests
 		/// <summary>Step 2: the move button the stage puts up walks the avatar to the training spot.</summary>
 		static void MoveToTheSpot(Character tutee)
 		{
-			System.Func<EZUIButton> move = () => System.Array.Find((EZUIButton[])Object.FindObjectsOfType(typeof(EZUIButton)), b => b.methodToInvoke == "Stage_Move1" && b.gameObject.activeInHierarchy && b.name.EndsWith("(Clone)"));
+			System.Func<UIButton> move = () => System.Array.Find((UIButton[])Object.FindObjectsOfType(typeof(UIButton)), b => b.methodToInvoke == "Stage_Move1" && b.gameObject.activeInHierarchy && b.name.EndsWith("(Clone)"));
 			FieldLogin.RunUntil(() => move() != null);
 			FieldLogin.Touch(move());
 			_OBJECTDATA_ spot = _OBJECTDATA_.GetData(TRAINING_GROUND, 21);
@@ -149,7 +149,7 @@ namespace Tests
 			GrowthTests.SpendAPointAsLed(status);
 			FieldLogin.RunUntil(() => status.m_Beginner.m_bTutorialFin && Field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
-			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<EZUIButton>().Text);
+			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(2200502u).pSpeech, Field.m_TalkWndObject.GetComponent<TalkWnd>().m_Msg.GetComponent<UIButton>().Text);
 			Assert.Equal(Character.START_BASIC_POINT - 2, GData.PlayerParams.m_uBasicPoint);
 		}
 

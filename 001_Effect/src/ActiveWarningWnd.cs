@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class ActiveWarningWnd : MonoBehaviour {
 
-    public EZUIButton m_ButtonOK;
-    public EZUIButton m_ButtonCancel;
+    public UIButton m_ButtonOK;
+    public UIButton m_ButtonCancel;
     public SpriteText m_Context;
 
 }

@@ -51,12 +51,12 @@ public class AssetBundleLoader : MonoBehaviour
     private  long TotalDownloadSize = 0;
 
     //for loading anime
-    public EZUIButton       m_HintButton;
+    public UIButton       m_HintButton;
     public SimpleSprite[]   m_LoadingAnime;
     //====
 
     protected GameObject    m_ErrorWnd      = null;
-    public EZUISlider m_UpdateStateSlider = null;
+    public UISlider m_UpdateStateSlider = null;
     
     /// <summary>
     /// Static, so the streaming coroutine starts at most once per process, however many loader

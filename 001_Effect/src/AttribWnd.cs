@@ -31,7 +31,7 @@ public class AttribWnd : MonoBehaviour
     /// m_TotalPoint.
     /// </summary>
     public SpriteText[] m_OriPoint; 
-    public EZUIButton[] m_PointPagePictures; 
+    public UIButton[] m_PointPagePictures; 
 
 	public SpriteText	m_Attack;	
 	public SpriteText	m_Defend;	
@@ -43,11 +43,11 @@ public class AttribWnd : MonoBehaviour
 	public SpriteText[]	m_ElementDamage;
 	public SpriteText[]	m_ElementResist;
 
- 	public EZUIButton m_BtnPoint; 
+ 	public UIButton m_BtnPoint; 
     private bool      m_bShow;
 
     
-    public EZUIButton[] m_JobButtons; 
+    public UIButton[] m_JobButtons; 
     /// <summary>
     /// Public so the inspector can set whether the point page opens along with the window; ObjShow
     /// applies it each time the window is shown.
@@ -60,11 +60,11 @@ public class AttribWnd : MonoBehaviour
     /// </summary>
     private uint      m_uLeftPoint ; 
     public GameObject m_PointPage ;
-    public EZUISlider[] m_PointSlider ; 
+    public UISlider[] m_PointSlider ; 
     public SpriteText m_TextLeftPoint ;  
     
-    public EZUIButton m_BtnOK ; 
-    public EZUIButton m_BtnPointPageExit ;
+    public UIButton m_BtnOK ; 
+    public UIButton m_BtnPointPageExit ;
     protected List<_JOBDATA_> m_OtherJobDatas = new List<_JOBDATA_>(8);
 
     private MainStatus      m_MainStatus = null; 
@@ -370,7 +370,7 @@ public class AttribWnd : MonoBehaviour
     /// Steps a stat slider by one point (nAdd is +1 or -1) and re-derives the staged points from
     /// the slider position, capped by the points left.
     /// </summary>
-    public void SliderAddOnePoint(EZUISlider slider,byte basicPoint,uint uNowPoint,out uint uOutPoint,int nAdd)
+    public void SliderAddOnePoint(UISlider slider,byte basicPoint,uint uNowPoint,out uint uOutPoint,int nAdd)
     {
 		 // Slider full scale is the room up to 99 minus the stat's base, capped by the player's
 		 // basic points; with base 90 and 20 points left the scale is 9, so one step moves the
@@ -447,7 +447,7 @@ public class AttribWnd : MonoBehaviour
     /// Same as SliderAddOnePoint but reads the slider position the player dragged to, without
     /// stepping it.
     /// </summary>
-    public void SliderAddPoint(EZUISlider slider,byte basicPoint,uint uNowPoint,out uint uOutPoint)
+    public void SliderAddPoint(UISlider slider,byte basicPoint,uint uNowPoint,out uint uOutPoint)
     {
         uint basicBatchPoint = 99u - basicPoint;
         if(basicBatchPoint > GData.PlayerParams.m_uBasicPoint )

@@ -10,11 +10,11 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 public class BankConfirm : MonoBehaviour
 {
     public UISliderEx   m_Slider;       // slider main body
-    public EZUIButton m_Icon;
-    public EZUIButton   m_CancelButton;  // cancel button
-    public EZUIButton   m_InTradeButton; // force to save into bank; only for number slider
-    public EZUIButton   m_DecreaseButton; // slider decrease one button
-    public EZUIButton   m_IncreaseButton; // slider increase one button
+    public UIButton m_Icon;
+    public UIButton   m_CancelButton;  // cancel button
+    public UIButton   m_InTradeButton; // force to save into bank; only for number slider
+    public UIButton   m_DecreaseButton; // slider decrease one button
+    public UIButton   m_IncreaseButton; // slider increase one button
     public SpriteText            m_BankStorageValue;
     public SpriteText            m_PackStorageValue;
 

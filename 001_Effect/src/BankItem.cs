@@ -20,12 +20,12 @@ public class BankItem : MonoBehaviour
 
     [HideInInspector]
     public int m_Slot = -1;
-    protected EZUIButton m_Icon;
+    protected UIButton m_Icon;
     protected bool m_bActive = true;
 
     void Awake()
     {
-        m_Icon = GetComponent<EZUIButton>();
+        m_Icon = GetComponent<UIButton>();
     }
 
     /// <summary>

@@ -10,7 +10,7 @@ using Solleren.Network.Protocols.Structure;
 public class BankWnd : MonoBehaviour
 {
     public ItemInfoWnd m_ItemInfoWnd;
-    public EZUIButton m_StorageCashButton;
+    public UIButton m_StorageCashButton;
     /// <summary>
     /// Bank contents keyed by slot number; bank slot N is shown in m_CurrentBankItems[N - 3].
     /// </summary>
@@ -283,7 +283,7 @@ public class BankWnd : MonoBehaviour
         UIScrollList BankPackageContainer = (UIScrollList)m_PackageContainer.m_ListData;
         if (BankPackageContainer == null) return;
 
-        EZUIButton PackageIcon = m_PackageContainer.GetComponent<EZUIButton>();
+        UIButton PackageIcon = m_PackageContainer.GetComponent<UIButton>();
         PackageIcon.SetIcon(1501);
 
         m_PackageContainer.m_nTotalVaildSlots = (int)m_PackageData.GetTotalValidSlotNum();
@@ -296,7 +296,7 @@ public class BankWnd : MonoBehaviour
             m_PackageContainer.m_nCurrentPageNumeber = i;
 
             NewItemContainer = GData.dataLoadManager.LoadObjectWithCopy("BankItemContainer", "Data/GUI/BankWnd/");
-            EZUIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<EZUIButton>();
+            UIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<UIButton>();
             ItemContainerIcon.SetIcon(1504);
             BankItemContainer BankItemContainer = ItemContainerIcon.gameObject.GetComponent<BankItemContainer>();
             
@@ -366,7 +366,7 @@ public class BankWnd : MonoBehaviour
         UIScrollList BankStorageContainer = (UIScrollList)m_StorageContainer.m_ListData;
         if (BankStorageContainer == null) return;
 
-        EZUIButton StorageIcon = m_StorageContainer.GetComponent<EZUIButton>();
+        UIButton StorageIcon = m_StorageContainer.GetComponent<UIButton>();
         StorageIcon.SetIcon(1502);
         
         m_StorageContainer.m_nTotalVaildSlots = (int)uTotalVaildStorage;
@@ -378,7 +378,7 @@ public class BankWnd : MonoBehaviour
             m_StorageContainer.m_nCurrentPageNumeber = i;
 
             NewItemContainer = GData.dataLoadManager.LoadObjectWithCopy("BankItemContainer", "Data/GUI/BankWnd/");
-            EZUIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<EZUIButton>();
+            UIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<UIButton>();
             ItemContainerIcon.SetIcon(1505);
             BankItemContainer BankItemContainer = ItemContainerIcon.gameObject.GetComponent<BankItemContainer>();
 
@@ -467,7 +467,7 @@ public class BankWnd : MonoBehaviour
     /// </summary>
     private void UpdateGoldCount()
     {
-        EZUIButton PackageGoldCount = m_PackageContainer.GetComponent<EZUIButton>();
+        UIButton PackageGoldCount = m_PackageContainer.GetComponent<UIButton>();
         if (PackageGoldCount != null)
         {
             uint CurGoldCount = 0;
@@ -484,7 +484,7 @@ public class BankWnd : MonoBehaviour
             PackageGoldCount.Text += 'G';
         }
         
-        EZUIButton BankGoldCount = m_StorageContainer.GetComponent<EZUIButton>();
+        UIButton BankGoldCount = m_StorageContainer.GetComponent<UIButton>();
         if (BankGoldCount != null)
         {
             uint CurGoldCount = 0;
@@ -509,7 +509,7 @@ public class BankWnd : MonoBehaviour
     {
         bool isEquipment = false;
 
-        EZUIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
+        UIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
         ItemInfoCollection InfoCollection = m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>();
         InfoCollection.m_ItemName.Text = string.Empty;
         InfoCollection.m_ItemType.Text = string.Empty;
@@ -573,7 +573,7 @@ public class BankWnd : MonoBehaviour
             
             iRefine = m_SelectedItem.m_Item.GetItemRefine();
 
-            EZUIButton ItemUseButton = m_ItemInfoWnd.m_UseButton;
+            UIButton ItemUseButton = m_ItemInfoWnd.m_UseButton;
             if (m_SelectedItem.m_Item.IsNoStored() == true)
             {
                 m_ItemInfoWnd.m_UseButton.gameObject.SetActive(false);

@@ -15,9 +15,9 @@ public partial class BeginnerTutorial : MonoBehaviour
 {
 	const byte MAX_TUTORIAL_NUM = 15;
 	
-	public EZUIButton  m_BlockWnd;
-	public EZUIButton  m_FullBlockWnd;
-	public EZUIButton  m_BtnMove;
+	public UIButton  m_BlockWnd;
+	public UIButton  m_FullBlockWnd;
+	public UIButton  m_BtnMove;
 	public byte        m_cMonsterDead          = 0;
 	public bool        m_bEffectFin            = false;
 	public bool        m_bTutorialFin          = true;
@@ -943,7 +943,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 		while( SkillPointBackup <= GData.PlayerParams.m_Jobs[GData.Self.JobData.id].point
 			&& GData.PlayerParams.GetMagicLevel(((GameData._MAGICDATA_)(Skills[weaponType].m_Button.m_AppData)).uGroup) < 1 )
 		{
-			if( m_MainStatus.m_SkillWnd.m_PointButton.controlState != EZUIButton.CONTROL_STATE.DISABLED )
+			if( m_MainStatus.m_SkillWnd.m_PointButton.controlState != UIButton.CONTROL_STATE.DISABLED )
 			{
 				pointerTarget.gameObject.SetActive( false );
 				tempTarget[0].gameObject.SetActive( false );
@@ -1053,7 +1053,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 		GameObject clickTarget = GData.dataLoadManager.LoadObjectWithCopy(80015);
 		clickTarget.transform.parent = tempTarget.transform;
 		clickTarget.transform.localPosition = new Vector3( 25f, -25f, -1.0f );
-		EZUIButton btnMove = Instantiate( m_BtnMove ) as EZUIButton;
+		UIButton btnMove = Instantiate( m_BtnMove ) as UIButton;
 		btnMove.gameObject.SetActive(true);
 		btnMove.SetIcon( 0x0010 );
 		
@@ -1518,7 +1518,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 		}
 		
 		UIListItemContainer uli = m_MainStatus.m_JobMenu.m_List.GetItem(0) as UIListItemContainer;
-		EZUIButton ezB          = uli.GetComponentInChildren<EZUIButton>();
+		UIButton ezB          = uli.GetComponentInChildren<UIButton>();
 		tempTarget.transform.parent = ezB.transform;
 		tempTarget.transform.localPosition = new Vector3( 0f, -38.0f, -1.0f );
 		tempTarget.transform.localRotation = new Quaternion( 0, 0, 0, 0 );
@@ -1534,7 +1534,7 @@ public partial class BeginnerTutorial : MonoBehaviour
 			for( int i = 1; i < m_MainStatus.m_JobMenu.m_List.Count; i++ )
 			{
 				uli = m_MainStatus.m_JobMenu.m_List.GetItem(i) as UIListItemContainer;
-				ezB = uli.GetComponentInChildren<EZUIButton>();
+				ezB = uli.GetComponentInChildren<UIButton>();
 				
 				ezB.gameObject.SetActive( false );
 			}

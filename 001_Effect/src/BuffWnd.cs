@@ -112,7 +112,7 @@ public class BuffWnd : MonoBehaviour {
             // countdown target.
             i.Data = buff.time;
 
-            EZUIButton o = i.GetComponentInChildren<EZUIButton>();
+            UIButton o = i.GetComponentInChildren<UIButton>();
             o.SetIcon(buff.magicdata.uIcon);
 
             o.m_AppData = buff.magicdata;
@@ -121,8 +121,8 @@ public class BuffWnd : MonoBehaviour {
             o.whenToInvoke = POINTER_INFO.INPUT_EVENT.PRESS;
             // A second handler on NO_CHANGE keeps the tooltip open while the pointer rests on the
             // button.
-            o.scriptWithMethod = new EZUIButton.ScriptWithMethod[1];
-            o.scriptWithMethod[0] = new EZUIButton.ScriptWithMethod();
+            o.scriptWithMethod = new UIButton.ScriptWithMethod[1];
+            o.scriptWithMethod[0] = new UIButton.ScriptWithMethod();
             o.scriptWithMethod[0].scriptWithMethodToInvoke = this;
             o.scriptWithMethod[0].methodToInvoke = "OnBuffButtonNoChange";
             o.scriptWithMethod[0].whenToInvoke = POINTER_INFO.INPUT_EVENT.NO_CHANGE;
@@ -159,7 +159,7 @@ public class BuffWnd : MonoBehaviour {
     void OnBuffButtonPress() {
         // The invoking button is looked up by method name because the button calls this method
         // with no arguments.
-        EZUIButton btn = UIManager.GetInvoker("OnBuffButtonPress") as EZUIButton;
+        UIButton btn = UIManager.GetInvoker("OnBuffButtonPress") as UIButton;
         if (btn == null)
             return;
 

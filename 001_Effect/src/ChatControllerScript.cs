@@ -57,12 +57,12 @@ public class ChatControllerScript : MonoBehaviour
     public UIScrollList m_FListScroll;
     public UIScrollList[] m_MsgDisplayScroll;
 
-    public EZUIButton m_shortcutList;
+    public UIButton m_shortcutList;
 
-    public EZUIButton m_channelShortcut;
+    public UIButton m_channelShortcut;
 
-    public EZUIButton m_sendInputStr;
-    public EZUIButton m_sendBoardcast;
+    public UIButton m_sendInputStr;
+    public UIButton m_sendBoardcast;
 
     protected byte m_cViewChannel;
     // Area, as Awake sets it: the window starts hidden, and the mini chat speaks through it before its Awake.

@@ -49,8 +49,8 @@ public class CommonWnd : MonoBehaviour
     public SpriteText m_CommonTitle;
     public SpriteText m_CommonTitleEng;
 
-    public EZUIButton m_ButtonCancel;
-    public EZUIButton m_ButtonConfirm;
+    public UIButton m_ButtonCancel;
+    public UIButton m_ButtonConfirm;
 
     public CheckVersion.status_CheckWebConnect check_s = CheckVersion.status_CheckWebConnect.CHECKWEBUNCONNECT; //檢查網路是否真的有通過
     [HideInInspector]
@@ -77,7 +77,7 @@ public class CommonWnd : MonoBehaviour
             //create "帳號不符合規則的視窗"
             GameObject wnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
             wnd.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-            wnd.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(uCreateGuildFailString).pString;
+            wnd.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(uCreateGuildFailString).pString;
 
             // Fixed z keeps the new dialog in front of the GUI camera.
             wnd.transform.position = new Vector3(0, 0, -330);

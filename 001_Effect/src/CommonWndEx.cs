@@ -13,8 +13,8 @@ public class CommonWndEx : MonoBehaviour
     public SpriteText m_CommonTitle;
     public SpriteText m_CommonTitleEng;
 
-    public EZUIButton m_ButtonCancel;
-    public EZUIButton m_ButtonConfirm;
+    public UIButton m_ButtonCancel;
+    public UIButton m_ButtonConfirm;
 	
 	// Use this for initialization
 	void Start () 

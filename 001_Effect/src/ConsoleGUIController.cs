@@ -14,7 +14,7 @@ public class ConsoleGUIController : MonoBehaviour
     /// </summary>
     public UITextField Console = null;
     public UITextField ConsoleInput = null;
-    public EZUIButton DebugButton = null;
+    public UIButton DebugButton = null;
 
 
     // delegate = Committed = executed function when "Enter" was pressed

@@ -12,7 +12,7 @@ public class DialogBoxScript : MonoBehaviour
     public GameObject m_chatWnd;
     public SpriteText m_playerName;
     public SpriteText m_playerDialog;
-    public EZUIButton m_nameBtn;
+    public UIButton m_nameBtn;
 
     public bool m_bAvoidReplying;
 

@@ -9,7 +9,7 @@ using Solleren.NetworkTasks;
 /// </summary>
 public class EmotWnd : MonoBehaviour {
 
-	public EZUIButton[] EmotBtns;
+	public UIButton[] EmotBtns;
 
 	// Use this for initialization
 	void Start () 

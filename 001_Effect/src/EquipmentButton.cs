@@ -13,7 +13,7 @@ using Solleren.FieldTasks;
 /// </summary>
 public class EquipmentButton : MonoBehaviour
 {
-    public EZUIButton m_Icon;
+    public UIButton m_Icon;
     public SpriteText m_Text_Embed;
     public SpriteText m_Text_Refine;
 

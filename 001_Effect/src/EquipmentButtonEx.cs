@@ -39,7 +39,7 @@ public class EquipmentButtonEx : MonoBehaviour
             return;
         }
 
-        EZUIButton pButton = gameObject.GetComponent<EZUIButton>();
+        UIButton pButton = gameObject.GetComponent<UIButton>();
         if (pButton == null)
         {
             return;

@@ -81,7 +81,7 @@ public class EquipmentWnd : MonoBehaviour
 
     public ItemInfoSimpleWnd m_ItemInfoSimpleWnd;
     
-    public EZUIButton m_CommandButton;
+    public UIButton m_CommandButton;
 	
     public UIScrollList m_EquipmentSelectList;
     
@@ -318,7 +318,7 @@ public class EquipmentWnd : MonoBehaviour
 
     public void InfoUpdate()
     {
-        EZUIButton pItemInfoIcon = m_ItemInfoSimpleWnd.m_ItemInfo;
+        UIButton pItemInfoIcon = m_ItemInfoSimpleWnd.m_ItemInfo;
         ItemInfoCollectionSimple pItemInfoCollection = pItemInfoIcon.GetComponent<ItemInfoCollectionSimple>();
 
         if (GData.Self == null)
@@ -517,7 +517,7 @@ public class EquipmentWnd : MonoBehaviour
                 m_AvatarPreviewRoom.m_EquipmentSlots[i].m_ParentObject = this.gameObject;
                 m_AvatarPreviewRoom.m_EquipmentSlots[i].m_ButtonType = (EQUIPMENTTYPE)i;
 
-                EZUIButton pySlotButton = m_AvatarPreviewRoom.m_EquipmentSlots[i].gameObject.GetComponent<EZUIButton>();
+                UIButton pySlotButton = m_AvatarPreviewRoom.m_EquipmentSlots[i].gameObject.GetComponent<UIButton>();
                 // widget button
                 pySlotButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(g_uStringIndex[i]).pString;
 
@@ -539,7 +539,7 @@ public class EquipmentWnd : MonoBehaviour
 
     public void Initialize()
     {
-        EZUIButton pItemInfoIcon = m_ItemInfoSimpleWnd.m_ItemInfo;
+        UIButton pItemInfoIcon = m_ItemInfoSimpleWnd.m_ItemInfo;
 
         ItemInfoCollectionSimple pItemInfoCollection = pItemInfoIcon.GetComponent<ItemInfoCollectionSimple>();
 

@@ -17,8 +17,8 @@ public class ExchangeItemContainer : MonoBehaviour
 
     public SpriteText m_GetCount;
 
-    public EZUIButton m_ExchangeItemIcon;
-    public EZUIButton m_ExchangeCommandButton;
+    public UIButton m_ExchangeItemIcon;
+    public UIButton m_ExchangeCommandButton;
 #endregion
 
 #region Private vars

@@ -14,16 +14,16 @@ public class ExchangeShopSlider : MonoBehaviour
     public SpriteText m_SellCount;
     public UISliderEx m_ConfirmSlider;
     public UIScrollList m_CastItemsList;
-    public EZUIButton m_DecreaseButton;
-    public EZUIButton m_IncreaseButton;
-    public EZUIButton m_BuyButton;
-    public EZUIButton m_CancelButton;
-    public EZUIButton m_SelectItemInfo;
+    public UIButton m_DecreaseButton;
+    public UIButton m_IncreaseButton;
+    public UIButton m_BuyButton;
+    public UIButton m_CancelButton;
+    public UIButton m_SelectItemInfo;
 
     int m_nTotalEmptyValidSlot = -1;
     uint m_uTotalHaveMoney = 0;
     uint m_uNowLeftWeight = 0;
-    EZUIButton[] m_CastItemsButton;
+    UIButton[] m_CastItemsButton;
     _ITEMDATA_[] m_CastItemData;
 
     void Start()
@@ -181,7 +181,7 @@ public class ExchangeShopSlider : MonoBehaviour
         
         // There is one button per non-null cast item, in the same order as m_CastItemData, and
         // OnConfirmSlider walks both arrays in step.
-        m_CastItemsButton = new EZUIButton[(int)cIndex];
+        m_CastItemsButton = new UIButton[(int)cIndex];
 
         byte cCurrentIndex = 0;
         for (int i = 0; i < m_CastItemData.Length; i++)
@@ -194,7 +194,7 @@ public class ExchangeShopSlider : MonoBehaviour
                 {
                     uIcon = m_CastItemData[i].uIcons[0];
                 }
-                m_CastItemsButton[cCurrentIndex] = p_Object.GetComponentInChildren<EZUIButton>();
+                m_CastItemsButton[cCurrentIndex] = p_Object.GetComponentInChildren<UIButton>();
                 m_CastItemsList.AddItem((IUIListObject)p_Object.GetComponent<UIListItemContainer>());
 
                 if (m_CastItemsButton[cCurrentIndex] != null)
@@ -230,11 +230,11 @@ public class ExchangeShopSlider : MonoBehaviour
         if (bAddNextMsg)
         {
             NotBuyStr = _GAMEDATA_<uint, _STRINGDATA_>.GetData(801);
-            m_ExchangeWnd.m_BuySlider.GetComponent<EZUIButton>().Text = string.Format(NotBuyStr.pString, strMsg);
+            m_ExchangeWnd.m_BuySlider.GetComponent<UIButton>().Text = string.Format(NotBuyStr.pString, strMsg);
         }
         else
         {
-            m_ExchangeWnd.m_BuySlider.GetComponent<EZUIButton>().Text = string.Empty;
+            m_ExchangeWnd.m_BuySlider.GetComponent<UIButton>().Text = string.Empty;
         }
 
         if (m_ExchangeWnd.m_SelectedItem.m_ExchangeData.uGetNum == 1)

@@ -26,8 +26,8 @@ public class ExchangeWnd : MonoBehaviour
     public SpriteText m_ExchangedMatrialInfoTitle;
     public SpriteText m_ExchangedMatrialName;
     public SimpleSprite m_ExchangedMatrialIcon;
-    public EZUIButton[] m_HaveSlots;
-    public EZUIButton[] m_NeedItems;
+    public UIButton[] m_HaveSlots;
+    public UIButton[] m_NeedItems;
     public SpriteText m_SelfWeight;
     public SpriteText m_SelfMoney;
     protected ArrayList m_ExchangeListButtonRemeber = new ArrayList();
@@ -59,7 +59,7 @@ public class ExchangeWnd : MonoBehaviour
     {
         bool bEnableExchange = false;
         m_ExchangedMatrialInfo.gameObject.SetActive(false);
-        EZUIButton itemIcon = m_ItemInfo.m_ItemInfo;
+        UIButton itemIcon = m_ItemInfo.m_ItemInfo;
         ItemInfoCollection itemInfo = itemIcon.GetComponent<ItemInfoCollection>();
         itemInfo.m_ItemName.Text = "";
         itemInfo.m_ItemType.Text = "";
@@ -186,7 +186,7 @@ public class ExchangeWnd : MonoBehaviour
 
         if (!bEnableExchange)
         {
-            foreach (EZUIButton slotIcon in m_HaveSlots)
+            foreach (UIButton slotIcon in m_HaveSlots)
                 slotIcon.gameObject.SetActive(false);
         }
         else

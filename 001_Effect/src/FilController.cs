@@ -318,7 +318,7 @@ public class FilController : MonoBehaviour {
 		return true;
 	}
 	
-	private EZUIButton m_TouchTipIcon = null;
+	private UIButton m_TouchTipIcon = null;
 	
 	[SerializeField]
 	private TouchTipType m_TouchTipVaue = TouchTipType.None;
@@ -375,7 +375,7 @@ public class FilController : MonoBehaviour {
 		
 		GameObject obj = GData.dataLoadManager.LoadObjectWithCopy(id);
 		obj.name = this.name+"_TouchTip";
-		m_TouchTipIcon = obj.GetComponent<EZUIButton>();
+		m_TouchTipIcon = obj.GetComponent<UIButton>();
 		m_TouchTipIcon.transform.position = transform.position + new Vector3(0f,0f,-0.1f);
 		
 		Script_Functions.objAddChild(obj.gameObject,gameObject,1);

@@ -5,9 +5,9 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 
 public class FilmWnd : MonoBehaviour
 {
-    public EZUIButton m_Photo;
-    public EZUIButton m_BlockWnd;
-    public EZUIButton m_Exit;
+    public UIButton m_Photo;
+    public UIButton m_BlockWnd;
+    public UIButton m_Exit;
     public Oblefen.GameData._EVENTDATA_ m_EventData;
 
     private bool m_bLockClick;
@@ -60,8 +60,8 @@ public class FilmWnd : MonoBehaviour
         Vector3 curPhotoStartPos = new Vector3(fEdge, 0, m_BlockWnd.transform.position.z + -15);
         Vector3 prePhotoStartPos = new Vector3(0, 0, m_BlockWnd.transform.position.z + -12);
 
-        EZUIButton currentPhoto = (EZUIButton)Object.Instantiate(m_Photo);
-        EZUIButton previousPhoto = (EZUIButton)Object.Instantiate(m_Photo);
+        UIButton currentPhoto = (UIButton)Object.Instantiate(m_Photo);
+        UIButton previousPhoto = (UIButton)Object.Instantiate(m_Photo);
 
         currentPhoto.gameObject.SetActive(true);
         previousPhoto.gameObject.SetActive(true);

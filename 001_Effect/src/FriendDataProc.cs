@@ -18,7 +18,7 @@ using Oblefen.GameData;
 public class FriendDataProc : MonoBehaviour
 {
 
-    public EZUIButton m_FaceIcon;
+    public UIButton m_FaceIcon;
 
     public SpriteText m_Bitrhday;
     public SpriteText m_BitrhdayContext;
@@ -35,12 +35,12 @@ public class FriendDataProc : MonoBehaviour
     public SimpleSprite m_SexBoy;
     public SimpleSprite m_SexGirl;
 
-    public EZUIButton m_ActionButton1;
-    public EZUIButton m_ActionButton2;
-    public EZUIButton m_ActionButton3;
+    public UIButton m_ActionButton1;
+    public UIButton m_ActionButton2;
+    public UIButton m_ActionButton3;
 
-    public EZUIButton m_CloseButton;
-    public EZUIButton m_MarkButton;
+    public UIButton m_CloseButton;
+    public UIButton m_MarkButton;
 
     public FriendGroupWnd.FRIENDDATA m_CurrentFriendData = null;
 

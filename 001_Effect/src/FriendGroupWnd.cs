@@ -75,9 +75,9 @@ public class FriendGroupWnd : MonoBehaviour
     /// </summary>
     protected static bool m_bIsNeedUpdate = false;
 
-    public EZUIButton m_RelationActiveButton;
-    public EZUIButton m_RelationSwitchButton;
-    public EZUIButton m_CloseButton;
+    public UIButton m_RelationActiveButton;
+    public UIButton m_RelationSwitchButton;
+    public UIButton m_CloseButton;
     public UIScrollList m_FirendGroupList;
     public FriendDataProc m_CurrnetFriendDataWnd;
 
@@ -437,7 +437,7 @@ public class FriendGroupWnd : MonoBehaviour
                         RelationActive ContainerActiveEx = GroupListContainerContainerSub.GetComponent<RelationActive>();
                         UIListItemContainer ContainerItems = GroupListContainerContainerSub.GetComponent<UIListItemContainer>();
 
-                        EZUIButton SubContainerItems = GroupListContainerContainerSub.GetComponentInChildren<EZUIButton>();
+                        UIButton SubContainerItems = GroupListContainerContainerSub.GetComponentInChildren<UIButton>();
                         // Items are created inactive; the scroll list controls them once they are
                         // added.
                         GroupListContainerContainerSub.SetActive(false);

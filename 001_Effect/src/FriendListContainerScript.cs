@@ -9,7 +9,7 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 /// </summary>
 public class FriendListContainerScript : MonoBehaviour {
 
-	public EZUIButton m_playerName;
+	public UIButton m_playerName;
 
 	public GameObject m_chatWnd;
 	public FriendListScript m_FLWnd;

@@ -292,7 +292,7 @@ public class GUITryGetTooltip : MonoBehaviour
                 return pTooltipStringProcessor.GetStoreItemTooltip(lastHitStoreItem);
             case TooltipAdder.Type.QUICK_WND:
 
-                EZUIButton HotKey = pLastHitObj.GetComponent<EZUIButton>();
+                UIButton HotKey = pLastHitObj.GetComponent<UIButton>();
                 int key = 0;
 
                 if(!HotKey)

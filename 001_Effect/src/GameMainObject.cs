@@ -70,7 +70,7 @@ public class GameMainObject : MonoBehaviour
     /// Guards against posting the check-version message again while a check is still in progress.
     /// </summary>
     bool do_checkversion = false;
-    EZUIButton m_ErrorWnd;
+    UIButton m_ErrorWnd;
 
     public GameObject   CheckBackground;
     public GUIController guiController;
@@ -223,7 +223,7 @@ public class GameMainObject : MonoBehaviour
         {
             // A fresh copy is loaded on each failure and m_ErrorWnd is replaced with it.
             GameObject l_Getobject = GData.dataLoadManager.LoadObjectWithCopy("ErrorWnd","Data/GUI/PatchWnd/");
-            m_ErrorWnd = l_Getobject.GetComponent<EZUIButton>();
+            m_ErrorWnd = l_Getobject.GetComponent<UIButton>();
             l_Getobject.SetActive(true);
             enableErrorWnd();
             _STRINGDATA_ l_Context = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3124);

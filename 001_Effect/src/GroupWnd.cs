@@ -30,10 +30,10 @@ public class GroupWnd : MonoBehaviour
     public bool m_bPartner = false;
     public bool m_bRelation = false;
 
-    public EZUIButton m_BtnShowPartner;
-    public EZUIButton m_BtnShowPartnerArrow;
-    public EZUIButton m_BtnShowRelation;
-    public EZUIButton m_BtnShowRelationArrow;
+    public UIButton m_BtnShowPartner;
+    public UIButton m_BtnShowPartnerArrow;
+    public UIButton m_BtnShowRelation;
+    public UIButton m_BtnShowRelationArrow;
 
     private bool m_bShowPartner = true;
     private bool m_bShowRelation = true;
@@ -350,7 +350,7 @@ public class GroupWnd : MonoBehaviour
         }
 
         // Routes taps on the pet row to OnPetWndTap.
-        EZUIButton button = m_PetWnd.m_PartnerBtn.GetComponent<EZUIButton>();
+        UIButton button = m_PetWnd.m_PartnerBtn.GetComponent<UIButton>();
         if (button != null)
         {
             button.scriptWithMethodToInvoke = this;

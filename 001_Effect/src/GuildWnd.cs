@@ -44,7 +44,7 @@ public class GuildWnd : MonoBehaviour
 	public UIStateToggleBtn[] m_TBtnRankPower1;
 	public UIStateToggleBtn[] m_TBtnRankPower2;
 
-	public EZUIButton m_BtnAutoKick;
+	public UIButton m_BtnAutoKick;
 	byte m_cKickTime;
 	GameObject m_KickTimeTable;
 
@@ -460,7 +460,7 @@ public class GuildWnd : MonoBehaviour
 		if ( m_bEditBulletin == false )
 		{
 			//공지 수정모드로 전환
-			m_BtnBulletinEdit.GetComponent<EZUIButton>().Text = "ok";
+			m_BtnBulletinEdit.GetComponent<UIButton>().Text = "ok";
 			m_BulletinField.gameObject.SetActive(true);
 			m_BulletinField.Text = m_Bulletin.Text;
 			m_Bulletin.gameObject.SetActive(false);
@@ -502,7 +502,7 @@ public class GuildWnd : MonoBehaviour
 			}
 			
 			//수정된 공지를 서버에 등록하기
-			m_BtnBulletinEdit.GetComponent<EZUIButton>().Text = "edit";
+			m_BtnBulletinEdit.GetComponent<UIButton>().Text = "edit";
 			
 			m_BulletinField.gameObject.SetActive(false);
 			// The displayed notice is updated locally before the server replies.
@@ -521,7 +521,7 @@ public class GuildWnd : MonoBehaviour
 
 	void InitBulletin()
 	{
-		m_BtnBulletinEdit.GetComponent<EZUIButton>().Text = "edit";
+		m_BtnBulletinEdit.GetComponent<UIButton>().Text = "edit";
 		m_BulletinField.gameObject.SetActive(false);
 		m_Bulletin.gameObject.SetActive(true);
 		m_bEditBulletin = false;

@@ -2,7 +2,7 @@ using UnityEngine;
 using Oblefen.GameData;
 
 public class HelpOption : MonoBehaviour {
-	public EZUIButton m_Selection;
+	public UIButton m_Selection;
 	private uint m_uStringNumber = 0;//도움말 string data 번호
 
 	/// <summary>

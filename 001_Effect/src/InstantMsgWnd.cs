@@ -25,19 +25,19 @@ public class InstantMsgWnd : MonoBehaviour
 	public BoxCollider				m_InstantMsgCollider;
 	
 	public SimpleSprite				m_MsgBase;
-	public EZUIButton[]				m_BtnChannel;	//0-멘트 / 1-객실 / 2-지역 / 3-길드 / 4-비밀
-	public EZUIButton				m_BtnTalk;	
-	public EZUIButton				m_BtnDropDown;
+	public UIButton[]				m_BtnChannel;	//0-멘트 / 1-객실 / 2-지역 / 3-길드 / 4-비밀
+	public UIButton				m_BtnTalk;	
+	public UIButton				m_BtnDropDown;
 	public GameObject				m_EmptyChannelSet;
 	
 	//////  추가  //////
-	public EZUISlider				m_Slider;
+	public UISlider				m_Slider;
 	
-	public EZUIButton				m_ArrowUp;
-	public EZUIButton				m_ArrowDown;
+	public UIButton				m_ArrowUp;
+	public UIButton				m_ArrowDown;
 	//////  추가  //////
 	
-	public EZUIButton[]				m_LockMenuBtn;
+	public UIButton[]				m_LockMenuBtn;
 	#endregion
 	
 	#region // 멤버 변수 선언 영역 //

@@ -10,9 +10,9 @@ using Solleren.Network.Protocols.GameClient.GameServer;
 public class InviteCodeGift : MonoBehaviour
 {
     public SpriteText m_Condition;
-    public EZUIButton[] m_RewardIcon;
+    public UIButton[] m_RewardIcon;
     public SpriteText[] m_ItemName;
-    public EZUIButton m_GetGiftBtn;
+    public UIButton m_GetGiftBtn;
     public SimpleSprite m_Black;
     public uint m_uNumberIndex = 0;
 

@@ -11,7 +11,7 @@ public class InviteCodeTitle : MonoBehaviour {
 
     public GameObject[] m_Page;                 // 页面
 
-    public EZUIButton[] m_RewardIcon;           // 礼包内容图标
+    public UIButton[] m_RewardIcon;           // 礼包内容图标
     public SpriteText[] m_ItemName;             // 礼包名称
 
     public UITextField m_CodeField;             // 邀请码输入框

@@ -22,12 +22,12 @@ public class ItemButton : MonoBehaviour
     [HideInInspector]
     public ItemObject m_Item;                                                       // 取得されたアイテム
     [HideInInspector]
-    public EZUIButton m_Icon;
+    public UIButton m_Icon;
     protected bool m_bActive = true;
 
     private void Awake()
     {
-        m_Icon = GetComponent<EZUIButton>();
+        m_Icon = GetComponent<UIButton>();
     }
 
     private void Start()

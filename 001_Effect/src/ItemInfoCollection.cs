@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class ItemInfoCollection : MonoBehaviour {
 
-	public EZUIButton m_IconBoy;
-	public EZUIButton m_IconGirl;
+	public UIButton m_IconBoy;
+	public UIButton m_IconGirl;
 	public SpriteText m_ItemLevel;
 	public SpriteText m_ItemName;
 	public SpriteText m_ItemRefine;
 	public SpriteText m_ItemType;
 	public SpriteText m_ItemWeight;
-	public EZUIButton m_IconDrop;
-	public EZUIButton m_IconStorage;
-	public EZUIButton m_IconTrade;
+	public UIButton m_IconDrop;
+	public UIButton m_IconStorage;
+	public UIButton m_IconTrade;
 }

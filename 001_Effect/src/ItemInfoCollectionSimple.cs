@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class ItemInfoCollectionSimple : MonoBehaviour {
 
-	public EZUIButton m_IconBoy;
-	public EZUIButton m_IconGirl;
+	public UIButton m_IconBoy;
+	public UIButton m_IconGirl;
 	public SpriteText m_ItemName;
 	public SpriteText m_ItemRefine;
 	public SpriteText m_ItemType;

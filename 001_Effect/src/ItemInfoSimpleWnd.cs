@@ -3,9 +3,9 @@ using UnityEngine;
 public class ItemInfoSimpleWnd : MonoBehaviour {
 
 	public UIListItemContainer m_CommentsContainer;
-	public EZUIButton 	m_ItemInfo;
-	public EZUIButton[]	m_GemFrame;
-	public EZUIButton[]	m_GemIcon;
+	public UIButton 	m_ItemInfo;
+	public UIButton[]	m_GemFrame;
+	public UIButton[]	m_GemIcon;
 
 	/// <summary>
 	/// Resets every gem slot to the empty frame and icon. m_GemIcon is indexed by m_GemFrame's

@@ -6,15 +6,15 @@ public class ItemInfoWnd : MonoBehaviour {
 	public UIListItemContainer	m_NormalCommentsContainer;
 	public UIScrollList			m_EquipmentComments;
 	public UIListItemContainer	m_EquipmentCommentsContainer;
-	public EZUIButton	m_ItemInfo;
-	public EZUIButton	m_ItemInfoDetail;
-	public EZUIButton	m_UseButton;
-	public EZUIButton	m_RefineButton;
-	public EZUIButton	m_EmbedButton;
-	public EZUIButton	m_DeleteButton;
-	public EZUIButton	m_SortButton;
-	public EZUIButton[]	m_GemFrame;
-	public EZUIButton[]	m_GemIcon;
+	public UIButton	m_ItemInfo;
+	public UIButton	m_ItemInfoDetail;
+	public UIButton	m_UseButton;
+	public UIButton	m_RefineButton;
+	public UIButton	m_EmbedButton;
+	public UIButton	m_DeleteButton;
+	public UIButton	m_SortButton;
+	public UIButton[]	m_GemFrame;
+	public UIButton[]	m_GemIcon;
 
 	/// <summary>
 	/// Same gem reset as the simple window, except that each gem icon is null-checked on its own.

@@ -3,8 +3,8 @@ using Oblefen.GameData;
 using UnityEngine;
 public class ItemMsgWnd : MonoBehaviour {
 	public ItemWnd		m_ItemWnd;
-	public EZUIButton	m_MsgConfirm;
-	public EZUIButton	m_MsgCancel;
+	public UIButton	m_MsgConfirm;
+	public UIButton	m_MsgCancel;
 	public SpriteText	m_Msg;
 
 	private bool		m_bShow;

@@ -6,15 +6,15 @@ public class ItemSellSlider : MonoBehaviour{
 	public SpriteText	m_Sprite1;
 	public SpriteText	m_Sprite2;
 	public UIScrollList m_MoneyString;
-	public EZUIButton	m_Icon;
+	public UIButton	m_Icon;
 	public SpriteText	m_ItemName;
 		
 	private uint		m_nItemValue;
 		
 	private ItemObject	m_pItemObject;
 	private ItemButton	m_pItemButton;
-	public EZUIButton m_pDecreaseButton;//减
-	public EZUIButton m_pIncreaseButton;//加
+	public UIButton m_pDecreaseButton;//减
+	public UIButton m_pIncreaseButton;//加
 	/// <summary>
 	/// pItemData is not null-checked, so an unknown uItemID throws here. The sell value is the
 	/// item's recycle value, and a value of zero hides the money display.

@@ -8,15 +8,15 @@ public class ItemShopSlider : MonoBehaviour
     public StoreWnd m_StoreWnd;
     public UISliderEx m_ConfirmSlider;
     public UIScrollList m_CastItemsList;
-    public EZUIButton m_DecreaseButton;
-    public EZUIButton m_IncreaseButton;
-    public EZUIButton m_BuyButton;
-    public EZUIButton m_CancelButton;
-    public EZUIButton m_SelectItemInfo;
+    public UIButton m_DecreaseButton;
+    public UIButton m_IncreaseButton;
+    public UIButton m_BuyButton;
+    public UIButton m_CancelButton;
+    public UIButton m_SelectItemInfo;
     private int m_nTotalEmptyValidSlot;
     private uint m_uTotalHaveMoney;
     private uint m_uNowLeftWeight;
-    private EZUIButton[] m_CastItemsButton;
+    private UIButton[] m_CastItemsButton;
 
 
 
@@ -189,8 +189,8 @@ public class ItemShopSlider : MonoBehaviour
         // One cost entry is added per InitData call; OnEnable clears the list, so calling this
         // again while enabled adds another row.
         m_CastItemsList.AddItem(CastItem.GetComponent<UIListItemContainer>());
-        m_CastItemsButton = new EZUIButton[1];
-        m_CastItemsButton[0] = CastItem.GetComponentInChildren<EZUIButton>();
+        m_CastItemsButton = new UIButton[1];
+        m_CastItemsButton[0] = CastItem.GetComponentInChildren<UIButton>();
         m_CastItemsButton[0].SetIcon(uIcon);
         m_CastItemsButton[0].Text = "0";
 
@@ -210,10 +210,10 @@ public class ItemShopSlider : MonoBehaviour
         if (bIsClear)
         {
             pNorData = _GAMEDATA_<uint, _STRINGDATA_>.GetData(801);
-            m_StoreWnd.m_Confirm.GetComponent<EZUIButton>().Text = string.Format(pNorData.pString, strMsg);
+            m_StoreWnd.m_Confirm.GetComponent<UIButton>().Text = string.Format(pNorData.pString, strMsg);
         }else
         {
-            m_StoreWnd.m_Confirm.GetComponent<EZUIButton>().Text = string.Empty;
+            m_StoreWnd.m_Confirm.GetComponent<UIButton>().Text = string.Empty;
         }
     }
     

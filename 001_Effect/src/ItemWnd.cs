@@ -29,10 +29,10 @@ public class ItemWnd : MonoBehaviour
 	public GameObject m_PageObj;
 	public GameObject m_SelfMoney;
 	public GameObject m_SelfWeight;
-	public EZUIButton m_QuickButton;
+	public UIButton m_QuickButton;
 	public GameObject m_ItemButton;
 	public GameObject m_SelectedPic;
-	public EZUIButton[] m_InfoEquipGems;
+	public UIButton[] m_InfoEquipGems;
 	public SpriteText m_WndTitle;
 	public UIScrollList m_ItemList;
 	public QuickWndSet m_QuickWndSet;
@@ -429,7 +429,7 @@ public class ItemWnd : MonoBehaviour
 		m_nTotalValidPackageSlot = nValidSlotNum;
 		for(int i=0; i<125; i++)
 		{
-			EZUIButton button = m_TotalItemButton[i].gameObject.GetComponent<EZUIButton>();
+			UIButton button = m_TotalItemButton[i].gameObject.GetComponent<UIButton>();
 			if(button == null)
 				continue;
 			if(i < m_nTotalValidPackageSlot)
@@ -459,7 +459,7 @@ public class ItemWnd : MonoBehaviour
 	public void InfoUpdate()
 	{
 		bool bMutiVersion = false;
-		EZUIButton itemInfo = m_ItemInfoWnd.m_ItemInfo;
+		UIButton itemInfo = m_ItemInfoWnd.m_ItemInfo;
 		
 		ItemInfoCollection content = m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>();
 		content.m_ItemName.Text = string.Empty;
@@ -552,7 +552,7 @@ public class ItemWnd : MonoBehaviour
 				// whether the equipment comment layout and the equip wording are used.
 				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref job, ref maxLevel);
 				
-				EZUIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
+				UIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
 				goItemInfoDetail.Text = GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData( 278 ).pString;				
 				
 				if(itemType == (byte)ITEM_TYPE.REINFORCE)

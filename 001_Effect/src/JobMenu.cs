@@ -66,7 +66,7 @@ public class JobMenu : MonoBehaviour {
 			UIListItemContainer pItem = (UIListItemContainer)Instantiate( m_Container );
 			pItem.gameObject.SetActive( true );
 
-			EZUIButton button = pItem.GetComponentInChildren< EZUIButton >();
+			UIButton button = pItem.GetComponentInChildren< UIButton >();
 			// Slots beyond the unlocked list get a placeholder icon and no callback, so tapping
 			// them does nothing.
 			if( i < m_OtherJobDatas.Count )

@@ -13,7 +13,7 @@ using Solleren.Network.Protocols;
 /// </summary>
 public class LoadingAnime : MonoBehaviour 
 {
-	public EZUIButton m_HintButton;
+	public UIButton m_HintButton;
 	public EquipmentAvatarPreviewRoom m_AvatarPreview;
 
 	bool m_bInitChar;

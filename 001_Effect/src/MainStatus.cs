@@ -62,18 +62,18 @@ public class MainStatus : MonoBehaviour {
     public QuestP m_QuestP;
 
     [HideInInspector]
-    public EZUIButton	m_NewsBtn;
+    public UIButton	m_NewsBtn;
     [HideInInspector]
-    public EZUIButton	m_NewsNumber;
+    public UIButton	m_NewsNumber;
     [HideInInspector]
-    public EZUIButton	m_StatusMenuBtn;
+    public UIButton	m_StatusMenuBtn;
     [HideInInspector]
-    public EZUIButton	m_QuickEmotBtn;
+    public UIButton	m_QuickEmotBtn;
     [HideInInspector]
-    public EZUIButton	m_QuickWndBtn;
+    public UIButton	m_QuickWndBtn;
 
     public UIListItemContainer[]	m_BeginnerBtn;
-    public EZUIButton[]		m_LockMenuBtn;
+    public UIButton[]		m_LockMenuBtn;
     public GameObject		m_StatusLV;
     public GameObject		m_JobWnd;
 
@@ -708,8 +708,8 @@ public class MainStatus : MonoBehaviour {
         Effect.Function.Script_Functions.objPlaySoundEffect(m_MenuScroll.gameObject, "hit017", 1);
     }
     Vector3 alignUp;
-    public EZUIButton[] m_SwapBtn;
-    public EZUIButton	m_HelpBtn;
+    public UIButton[] m_SwapBtn;
+    public UIButton	m_HelpBtn;
 
     public string m_SelfName;
     public string m_BirthDay;
@@ -923,7 +923,7 @@ public class MainStatus : MonoBehaviour {
 
 	public GameObject m_TargetPlayerWnd;
 	
-	public EZUIButton m_TargetPlayerBtn;
+	public UIButton m_TargetPlayerBtn;
 	
 	public uint m_uFoucsPlayerID;
 	

@@ -17,7 +17,7 @@ public class MallConfirm : MonoBehaviour
         WAIT_FOR_EXITPUSH = 4
     }
     protected MallStore m_Caller = null;
-    public EZUIButton m_ItemIcon;
+    public UIButton m_ItemIcon;
 	public SpriteText m_ItemCount;
     public SpriteText m_CurrentPoint;
     public SpriteText m_CostPoint;
@@ -25,9 +25,9 @@ public class MallConfirm : MonoBehaviour
     public SpriteText m_BuyCount;
     
 	public UISliderEx m_CountSlider;
-	public EZUIButton m_OKButton;
-    public EZUIButton m_CancelButton;
-    protected EZUIButton m_CurrentButton;
+	public UIButton m_OKButton;
+    public UIButton m_CancelButton;
+    protected UIButton m_CurrentButton;
     [HideInInspector]
     public String m_StatusText;
     protected byte m_cCountDown = 0;
@@ -52,7 +52,7 @@ public class MallConfirm : MonoBehaviour
     void Start()
     {
         m_CurrentStatus = STATUS.WAIT_FOR_REQUEST;
-        m_CurrentButton = gameObject.GetComponent<EZUIButton>();
+        m_CurrentButton = gameObject.GetComponent<UIButton>();
     }
     void OnEnable()
     {

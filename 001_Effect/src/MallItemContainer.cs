@@ -8,7 +8,7 @@ using Oblefen.GameData;
 /// </summary>
 public class MallItemContainer : MonoBehaviour {
 	
-	public EZUIButton m_ItemIcon;
+	public UIButton m_ItemIcon;
     public SpriteText m_NeedPoint;
     public SpriteText m_ItemCount;
 	public SpriteText m_NowDiscount;

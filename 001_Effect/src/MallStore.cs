@@ -548,7 +548,7 @@ public class MallStore : MonoBehaviour
     /// </summary>
     public void OpenType(_MALLSTORE_.TYPEDEFINE OpenType)
     {
-        EZUIButton tempButton = this.gameObject.GetComponent<EZUIButton>();
+        UIButton tempButton = this.gameObject.GetComponent<UIButton>();
         _STRINGDATA_ TempStringData = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)SYSTEMSTRING.UI_VIRTUAL_ITEMMALL);
         if (TempStringData == null)
         {

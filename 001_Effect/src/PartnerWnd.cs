@@ -31,7 +31,7 @@ public class PartnerWnd : MonoBehaviour
     [HideInInspector]
     public GroupWnd m_GroupWnd = null;
 
-    public EZUIButton m_PartnerBtn = null;
+    public UIButton m_PartnerBtn = null;
 
     public SpriteText m_PartnerName = null;
     public SpriteText m_Level = null;

@@ -10,8 +10,8 @@ using Solleren.Utils;
 [System.Serializable]
 public class PatcherMainObject : MonoBehaviour
 {
-    public EZUISlider m_UpdateStateSlider;
-    protected EZUIButton m_ErrorWnd;
+    public UISlider m_UpdateStateSlider;
+    protected UIButton m_ErrorWnd;
 
     private DataLoadManager dataLoadManager;
     private DataLoader CurrentMountObject;
@@ -457,7 +457,7 @@ public class PatcherMainObject : MonoBehaviour
         // The error window is created hidden with its buttons unbound, so they do nothing until an
         // error binds them.
         GameObject window = (GameObject)Instantiate(GData.dataLoadManager.LoadObject("ErrorWnd", "Data/GUI/PatchWnd/"));
-        m_ErrorWnd = window.GetComponent<EZUIButton>();
+        m_ErrorWnd = window.GetComponent<UIButton>();
         window.SetActive(false);
         disableErrorWnd();
     }

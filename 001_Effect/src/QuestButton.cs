@@ -227,7 +227,7 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].m_cType = (byte)QuestButtonType.SrcNpc;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam2 = (int)pQuestData.uSrcMap;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam3 = (int)pQuestData.uSrcNpc;
-							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
 							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
@@ -307,7 +307,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_TextGoal[i].Text = uCount + " / " + pQuestData.nGoalParam[i, 1];
 									_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)pQuestData.nGoalParam[i, 0]);
 									if(pItemData != null) {
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_TargetIcon[i].SetIcon(pItemData.uIcons[0]);
 										m_QuestWnd.m_TargetIcon[i].gameObject.SetActive(true);
 									} else {
@@ -330,7 +330,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.Monster;
 									m_QuestWnd.m_ButtonTarget[i].m_QuestData = pQuestData;
 									m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
-									m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pMonsterData.pName;
+									m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
 									m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
 									GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 									if(sourceObject != null) {
@@ -390,7 +390,7 @@ public class QuestButton : MonoBehaviour {
 									if(pMonsterData != null && pItemData != null) {
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.Monster;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
 										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 										if(sourceObject != null) {
@@ -451,7 +451,7 @@ public class QuestButton : MonoBehaviour {
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.SrcNpc;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam2 = pQuestData.nGoalParam[i, 0];
 										m_QuestWnd.m_ButtonTarget[i].m_nParam3 = pQuestData.nGoalParam[i, 1];
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
 										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 										if(sourceObject != null) {
@@ -506,7 +506,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_TextGoal[i].Text = uCount + " / " + pQuestData.nGoalParam[i, 1];
 									_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)pQuestData.nGoalParam[i, 0]);
 									if(pItemData != null) {
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.SrcNpc;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam2 = pQuestData.nGoalParam[i, 2];
 										m_QuestWnd.m_ButtonTarget[i].m_nParam3 = pQuestData.nGoalParam[i, 3];
@@ -530,7 +530,7 @@ public class QuestButton : MonoBehaviour {
 										if((uint)pQuestData.nGoalParam[i, 1] > 0) {
 											pMonsterData = _GAMEDATA_<uint, _MONSTERDATA_>.GetData((uint)pQuestData.nGoalParam[i, 1]);
 											if(pMonsterData != null) {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pMonsterData.pName;
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
 												GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 												if(sourceObject != null) {
 													var ani = sourceObject.GetComponent<Animation>();
@@ -576,9 +576,9 @@ public class QuestButton : MonoBehaviour {
 											m_QuestWnd.m_TargetIcon[i].SetIcon(11);
 											m_QuestWnd.m_TargetIcon[i].gameObject.SetActive(true);
 											if(dbQuestData != null && dbQuestData.nGoalParam[i] > 0) {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = "Clear!";
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = "Clear!";
 											}else {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = string.Empty;
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = string.Empty;
 											}
 										}
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
@@ -603,7 +603,7 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].m_cType = (byte)QuestButtonType.SrcNpc;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam2 = (int)pQuestData.uDestMap;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam3 = (int)pQuestData.uDestNpc;
-							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
 							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);

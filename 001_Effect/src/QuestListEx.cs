@@ -17,7 +17,7 @@ public class QuestListEx : MonoBehaviour
     public SpriteText m_RewardValue2;				// 기타보상
     public UIScrollList m_InfoList;
     // 아이템
-    public EZUIButton[] m_RewardItem;                // 버튼
+    public UIButton[] m_RewardItem;                // 버튼
     public SpriteText[] m_RewardItemCount;             // 갯수
     public SpriteText[] m_RewardItemName;              // 아이템명
     public SimpleSprite m_QuestInfoIcon;

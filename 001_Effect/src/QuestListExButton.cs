@@ -15,8 +15,8 @@ public class QuestListExButton : MonoBehaviour
     [HideInInspector]
     public _QUESTDATA_ m_QuestData;
 
-    public EZUIButton m_QuestButton;
-    public EZUIButton m_QuestText;
+    public UIButton m_QuestButton;
+    public UIButton m_QuestText;
 
     public void Init()
     {
@@ -118,7 +118,7 @@ public class QuestListExButton : MonoBehaviour
         m_QuestListEx.m_SelectedButton = gameObject;
         // This reads m_QuestData before the null check below, so a row without quest data throws
         // here.
-        m_QuestListEx.gameObject.GetComponent<EZUIButton>().Text = m_QuestData.pName;
+        m_QuestListEx.gameObject.GetComponent<UIButton>().Text = m_QuestData.pName;
 
         if (m_QuestData != null)
         {

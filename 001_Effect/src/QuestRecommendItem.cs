@@ -21,7 +21,7 @@ public class QuestRecommendItem : MonoBehaviour {
 	public GameObject m_QuestPicRunning = null;
 	public GameObject m_Priority = null;
 	public GameObject m_BtnCharacterSparkle = null;
-	public EZUIButton m_BtnGoto = null;
+	public UIButton m_BtnGoto = null;
 
 	private GameObject m_NPCObject = null;
 

@@ -11,7 +11,7 @@ public class QuestRecommendWnd : MonoBehaviour
 {
 	public UIScrollList m_List;
 	public QuestRecommendItem m_Item;
-	public EZUIButton m_Btn_Empty;
+	public UIButton m_Btn_Empty;
 
 	[HideInInspector]
 	public bool m_bInit = false;

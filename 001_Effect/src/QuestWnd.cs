@@ -31,9 +31,9 @@ public class QuestWnd : MonoBehaviour
     public SpriteText[] m_TextGoal;
     public GameObject[] m_NPCObject;
 
-    public EZUIButton[] m_TargetIcon;
+    public UIButton[] m_TargetIcon;
 
-    public EZUIButton[] m_RewardItem;                // 버튼
+    public UIButton[] m_RewardItem;                // 버튼
     public SpriteText[] m_RewardItemCount;             // 갯수
     public SpriteText[] m_RewardItemName;              // 아이템명
     public UIScrollList m_RewardItemInfo;

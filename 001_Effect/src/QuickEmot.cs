@@ -9,7 +9,7 @@ using Oblefen.GameData;
 /// Paged emote panel: button slot plus page times five picks an entry in the icon table.
 /// </summary>
 public class QuickEmot : MonoBehaviour {
-	public EZUIButton[] m_QuickEmotButton;
+	public UIButton[] m_QuickEmotButton;
 	public SpriteText[] m_QuickEmotText;
 
 	public int m_cPage = 0;

@@ -13,7 +13,7 @@ public class QuickFlower : MonoBehaviour {
 	public const int QUICK_PER_FLOWER = 5;
 
 	public MonoBehaviour m_FlowerPetal;
-	public EZUIButton[] m_FlowerBase = new EZUIButton[QUICK_PER_FLOWER];
+	public UIButton[] m_FlowerBase = new UIButton[QUICK_PER_FLOWER];
 
 	protected Vector3 m_OpenPetal, m_ClosePetal, m_DeltaPetal, m_StartPetal, m_DestPetal, m_DeltaPositionPetal;
 
@@ -66,7 +66,7 @@ public class QuickFlower : MonoBehaviour {
 				m_FlowerPetal.transform.localScale += m_DeltaPetal * Time.deltaTime / m_fDuration;
 				m_FlowerPetal.transform.position += m_DeltaPositionPetal * Time.deltaTime / m_fDuration;
 
-				foreach (EZUIButton button in m_FlowerBase) {
+				foreach (UIButton button in m_FlowerBase) {
 					Color buttoncolor = button.spriteText.Color;
 
 					// Alpha is set from a single frame's fraction, not from elapsed time, so
@@ -82,7 +82,7 @@ public class QuickFlower : MonoBehaviour {
 					m_FlowerPetal.transform.localScale = m_ClosePetal;
 					m_FlowerPetal.transform.position = m_StartPetal;
 
-					foreach (EZUIButton button in m_FlowerBase) {
+					foreach (UIButton button in m_FlowerBase) {
 						Color buttoncolor = button.spriteText.Color;
 
 						buttoncolor.a = 0.0f;
@@ -94,7 +94,7 @@ public class QuickFlower : MonoBehaviour {
 					m_FlowerPetal.transform.localScale = m_OpenPetal;
 					m_FlowerPetal.transform.position = m_DestPetal;
 
-					foreach (EZUIButton button in m_FlowerBase) {
+					foreach (UIButton button in m_FlowerBase) {
 						Color buttoncolor = button.spriteText.Color;
 
 						buttoncolor.a = 1.0f;

@@ -18,7 +18,7 @@ public class QuickWnd : MonoBehaviour {
     private Solleren.FieldTasks.FieldTask m_Field = null;
 	
 	public const int QUICK_PER_BUTTON = 5;
-    public EZUIButton[] m_QuickButton = new EZUIButton[QUICK_PER_BUTTON];
+    public UIButton[] m_QuickButton = new UIButton[QUICK_PER_BUTTON];
     public SpriteText[] m_QuickText = new SpriteText[QUICK_PER_BUTTON];
 	/// <summary>
 	/// Per-slot cooldown group and duration in seconds, filled by UpdateQuickKey and reset to zero
@@ -556,8 +556,8 @@ public class QuickWnd : MonoBehaviour {
         SelectBtn.SetActive(true);
         // The highlight is sized to 56x56 and placed one unit nearer the camera on z so it draws
         // over the button.
-        SelectBtn.GetComponent<EZUIButton>().width = 56;
-        SelectBtn.GetComponent<EZUIButton>().height = 56;
+        SelectBtn.GetComponent<UIButton>().width = 56;
+        SelectBtn.GetComponent<UIButton>().height = 56;
         m_BtnWnd.Add(SelectBtn);
         
         SelectBtn.transform.parent = transform;
@@ -585,8 +585,8 @@ public class QuickWnd : MonoBehaviour {
 
         GameObject SelectBtn = GData.dataLoadManager.LoadObjectWithCopy("SelectedBtn", "Data/GUI/ItemWnd/");
         SelectBtn.SetActive(true);
-        SelectBtn.GetComponent<EZUIButton>().width = 56;
-        SelectBtn.GetComponent<EZUIButton>().height = 56;
+        SelectBtn.GetComponent<UIButton>().width = 56;
+        SelectBtn.GetComponent<UIButton>().height = 56;
         m_BtnWnd.Add(SelectBtn);
         SelectBtn.transform.parent = transform;
 		
@@ -613,8 +613,8 @@ public class QuickWnd : MonoBehaviour {
 
         GameObject SelectBtn = GData.dataLoadManager.LoadObjectWithCopy("SelectedBtn", "Data/GUI/ItemWnd/");
         SelectBtn.SetActive(true);
-        SelectBtn.GetComponent<EZUIButton>().width = 56;
-        SelectBtn.GetComponent<EZUIButton>().height = 56;
+        SelectBtn.GetComponent<UIButton>().width = 56;
+        SelectBtn.GetComponent<UIButton>().height = 56;
         m_BtnWnd.Add(SelectBtn);
         SelectBtn.transform.parent = transform;
 		
@@ -641,8 +641,8 @@ public class QuickWnd : MonoBehaviour {
 
         GameObject SelectBtn = GData.dataLoadManager.LoadObjectWithCopy("SelectedBtn", "Data/GUI/ItemWnd/");
         SelectBtn.SetActive(true);
-        SelectBtn.GetComponent<EZUIButton>().width = 56;
-        SelectBtn.GetComponent<EZUIButton>().height = 56;
+        SelectBtn.GetComponent<UIButton>().width = 56;
+        SelectBtn.GetComponent<UIButton>().height = 56;
         m_BtnWnd.Add(SelectBtn);
         SelectBtn.transform.parent = transform;
 		
@@ -668,8 +668,8 @@ public class QuickWnd : MonoBehaviour {
 
         GameObject SelectBtn = GData.dataLoadManager.LoadObjectWithCopy("SelectedBtn", "Data/GUI/ItemWnd/");
         SelectBtn.SetActive(true);
-        SelectBtn.GetComponent<EZUIButton>().width = 56;
-        SelectBtn.GetComponent<EZUIButton>().height = 56;
+        SelectBtn.GetComponent<UIButton>().width = 56;
+        SelectBtn.GetComponent<UIButton>().height = 56;
         m_BtnWnd.Add(SelectBtn);
         SelectBtn.transform.parent = transform;
 		

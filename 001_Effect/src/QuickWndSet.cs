@@ -14,7 +14,7 @@ using Solleren.FieldTasks;
 /// </summary>
 public class QuickWndSet : MonoBehaviour
 {
-	public EZUIButton[] m_QuickButton;
+	public UIButton[] m_QuickButton;
 	public SpriteText[] m_QuickText;
 	
 	public int m_nPage;
@@ -31,7 +31,7 @@ public class QuickWndSet : MonoBehaviour
 	
 	private int m_nBtn;
 	
-	protected EZUIButton m_Drag;
+	protected UIButton m_Drag;
 	protected ulong m_qDragData;
 	/// <summary>
 	/// Global slot index under the dragged icon, or -1 when the pointer is over no slot on this
@@ -52,7 +52,7 @@ public class QuickWndSet : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		foreach(EZUIButton btn in m_QuickButton)
+		foreach(UIButton btn in m_QuickButton)
 		{
 			btn.SetDragPosUpdater(DragPosDelegate);
 		}
@@ -64,7 +64,7 @@ public class QuickWndSet : MonoBehaviour
 		m_bStart = true;
 		OnEnable();
 
-		foreach(EZUIButton btn in m_QuickButton)
+		foreach(UIButton btn in m_QuickButton)
 		{
 			btn.SetInputDelegate(ClickBtn);
 		}
@@ -291,7 +291,7 @@ public class QuickWndSet : MonoBehaviour
 		return true;
 	}
 	
-	public void SetDrag(EZUIButton drag, string name, Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type type, uint value)
+	public void SetDrag(UIButton drag, string name, Solleren.Network.Protocols.GameClient.GameServer.DB_QUICK_KEY_DATA.Type type, uint value)
 	{
 		// Packs the slot type into the upper 32 bits and the value into the lower 32; e.g. type 2
 		// with value 5 gives 0x0000000200000005.
@@ -299,7 +299,7 @@ public class QuickWndSet : MonoBehaviour
 		
 	}
 	
-	public void SetDrag(EZUIButton drag, string name, ulong dragdata)
+	public void SetDrag(UIButton drag, string name, ulong dragdata)
 	{
 		// Non-draggable sources are ignored without touching the current drag.
 		if(drag != null && !drag.IsDraggable)
@@ -314,7 +314,7 @@ public class QuickWndSet : MonoBehaviour
 		{
 			// The drag icon is a copy, so the source button stays in its slot; it is drawn 10%
 			// larger and 10 units toward the camera so it sits over the bar.
-			m_Drag = Instantiate(drag) as EZUIButton;
+			m_Drag = Instantiate(drag) as UIButton;
 			m_Drag.gameObject.SetActive(true);
 			m_Drag.transform.parent = transform;
 			m_Drag.transform.localScale = new Vector3(1.1f, 1.1f, 1.0f);
@@ -363,7 +363,7 @@ public class QuickWndSet : MonoBehaviour
 		if(m_Drag == null)
 			return;
 		
-		foreach(EZUIButton qw in m_QuickButton)
+		foreach(UIButton qw in m_QuickButton)
 		{
 			if(qw.gameObject.collider == null)
 				continue;
@@ -396,7 +396,7 @@ public class QuickWndSet : MonoBehaviour
 		float frac;
 		// Outside every slot the icon follows the pointer on the owner's drag plane and the event
 		// is passed on with the copy as target, so the item window can react to it.
-		EZUIButton owner = ptr.targetObj as EZUIButton;
+		UIButton owner = ptr.targetObj as UIButton;
 		owner.GetDragPlane().Raycast(ptr.ray, out frac);
 		m_Drag.transform.position = m_Drag.GetCompensationOffset() + ptr.ray.origin + ptr.ray.direction * (frac - owner.DragOffset);
 		m_Drag.transform.localPosition = new Vector3(m_Drag.transform.localPosition.x, m_Drag.transform.localPosition.y, -10.0f);

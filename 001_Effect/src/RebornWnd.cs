@@ -40,6 +40,6 @@ public class RebornWnd : MonoBehaviour
 		Solleren.NetworkTasks.NetworkTask.PostPacket(req);
 	}
 	
-	public EZUIButton	m_RebornByMap;
-	public EZUIButton	m_RebornByItem;
+	public UIButton	m_RebornByMap;
+	public UIButton	m_RebornByItem;
 }

@@ -12,14 +12,14 @@ public class RefineWnd : MonoBehaviour
 {
     public GameObject m_ParentObject;
     public ItemWnd m_itemWnd;
-    public EZUIButton m_ItemInfo;
-    public EZUIButton m_RefineButton;
-    public EZUIButton m_CancelButton;
-    public EZUIButton m_IconEquip;
-    public EZUIButton m_IconRefineStone;
-    public EZUIButton m_IconMedium;
-    public EZUIButton[] m_GemFrame;
-    public EZUIButton[] m_GemIcon;
+    public UIButton m_ItemInfo;
+    public UIButton m_RefineButton;
+    public UIButton m_CancelButton;
+    public UIButton m_IconEquip;
+    public UIButton m_IconRefineStone;
+    public UIButton m_IconMedium;
+    public UIButton[] m_GemFrame;
+    public UIButton[] m_GemIcon;
     public SpriteText m_TextPercent;
     public SpriteText m_TextRefineStoneInfo;
     public SpriteText m_TextMediumInfo;
@@ -759,7 +759,7 @@ public class RefineWnd : MonoBehaviour
 
         _ITEMDATA_.LimitReturn(itemData, ref nStigma, ref nClass, ref nSex, ref nMarriage);
 
-        // EZUIButton의 정보를 바꿔준다~
+        // UIButton의 정보를 바꿔준다~
         m_nEquipSlot = nEquipSlot;
         m_IconEquip.SetIcon(itemData.uIcons[0]);
         m_ItemInfo.SetIcon(itemData.uIcons[0]);

@@ -22,7 +22,7 @@ public class RelationActive : MonoBehaviour
 	public object ParamData = null;
 
 	//好友情誼按鈕
-	static EZUIButton m_CommandWnd = null;
+	static UIButton m_CommandWnd = null;
 
 	public void FriendGroupTitleTap()
 	{
@@ -57,7 +57,7 @@ public class RelationActive : MonoBehaviour
 			GameObject obj = GData.dataLoadManager.LoadObjectWithCopy("GetFriend", "Data/GUI/RelationWnd/");
 			if(obj == null) {return;}
 
-			m_CommandWnd = obj.GetComponent<EZUIButton>();
+			m_CommandWnd = obj.GetComponent<UIButton>();
 		}
 
 		CommonWnd Scp = m_CommandWnd.GetComponent<CommonWnd>();
@@ -89,7 +89,7 @@ public class RelationActive : MonoBehaviour
 			GameObject obj = GData.dataLoadManager.LoadObjectWithCopy("GetFriend", "Data/GUI/RelationWnd/");
 			if(obj == null) {return;}
 
-			m_CommandWnd = obj.GetComponent<EZUIButton>();
+			m_CommandWnd = obj.GetComponent<UIButton>();
 		}
 
 		CommonWnd Scp = m_CommandWnd.GetComponent<CommonWnd>();

@@ -34,13 +34,13 @@ public class SelfStatus : MonoBehaviour
 	
 	public SimpleSprite m_Pic = null;
 	
-	public EZUIButton m_QuestRecommendBtn = null;
+	public UIButton m_QuestRecommendBtn = null;
 
 	public GameObject m_StaticVIP = null;
 	public GameObject m_StaticSubset = null;
 
 	public QuestSimpleWnd m_QuestSimpleWnd = null;
-	public EZUIButton m_QuestSimpleBtn = null;
+	public UIButton m_QuestSimpleBtn = null;
 	#endregion	
 	
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public class SkillButton : MonoBehaviour
 {
-	public EZUIButton m_Button;
+	public UIButton m_Button;
 	public SimpleSprite m_BaseFrame;
 
 	public SkillWnd m_SkillWnd;

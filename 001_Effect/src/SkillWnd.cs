@@ -21,7 +21,7 @@ public class SkillWnd : MonoBehaviour
 	private	_JOBDATA_			m_SelJobData;
 
   	//skill info
-  	public	EZUIButton	m_SkillIcon;			// 스킬 그림	
+  	public	UIButton	m_SkillIcon;			// 스킬 그림	
 	public 	SpriteText	m_SkillName;			// 스킬 이름
 	public 	SpriteText	m_SkillLearnMagic;		// 선행 스킬
 	public 	SpriteText	m_SkillJobLevel;		// 직업 레벨
@@ -33,10 +33,10 @@ public class SkillWnd : MonoBehaviour
 	private uint 			m_uAddPoint;
 
 	// point info
-	public	EZUIButton	m_PointButton;
-  	public	EZUIButton	m_AddButton;			// Add Button
-  	public	EZUIButton	m_SubButton;			// Sub Button	
-  	public	EZUIButton	m_OpenQuickWndButton;	// 퀵창바꾸기
+	public	UIButton	m_PointButton;
+  	public	UIButton	m_AddButton;			// Add Button
+  	public	UIButton	m_SubButton;			// Sub Button	
+  	public	UIButton	m_OpenQuickWndButton;	// 퀵창바꾸기
   	public	QuickWndSet	m_QuickWndSet;		// QuickWndSet Wnd
   
 

@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class SollerenWelsazaWnd : MonoBehaviour {
 
-    public EZUIButton m_ButtonClose;
-    public EZUIButton m_NormalButton;
-    public EZUIButton m_FaceBookButton;
-    public EZUIButton m_TwitterButton;
+    public UIButton m_ButtonClose;
+    public UIButton m_NormalButton;
+    public UIButton m_FaceBookButton;
+    public UIButton m_TwitterButton;
 }

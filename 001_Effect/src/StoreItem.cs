@@ -9,7 +9,7 @@ using Solleren.FieldTasks;
 /// </summary>
 public class StoreItem : MonoBehaviour
 {
-	public EZUIButton m_ItemButton;
+	public UIButton m_ItemButton;
 	public SpriteText m_TextPrice;
 	
 	[HideInInspector] public uint m_uSelfItemIcon;
@@ -153,7 +153,7 @@ public class StoreItem : MonoBehaviour
 													
 			errObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
 				
-			errObj.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)nID).pString;
+			errObj.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)nID).pString;
 			errObj.GetComponentInChildren<SpriteText>().SetColor(new Color(1, 0.59607846f, 0f, 1));
 			
 			return;

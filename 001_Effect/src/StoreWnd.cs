@@ -282,7 +282,7 @@ public class StoreWnd : MonoBehaviour
 	{
 		bool lim = false;
 		
-		EZUIButton infoButton = m_ItemInfoWnd.m_ItemInfo;
+		UIButton infoButton = m_ItemInfoWnd.m_ItemInfo;
 		ItemInfoCollection infoCollection 
 			= infoButton.GetComponent<ItemInfoCollection>();
 			

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class System80018 : MonoBehaviour 
 {
-	public EZUIButton m_SysEff80015;
+	public UIButton m_SysEff80015;
 	public GameObject m_Arrow;
 	public GameObject m_Rect;
     private float m_fPressTime; //sec

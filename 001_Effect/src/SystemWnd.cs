@@ -33,9 +33,9 @@ public class SystemWnd : MonoBehaviour {
         PUSHMSG_ITEM    = 8,
     }
 
-    public EZUISlider         m_BGMVolume;
-    public EZUISlider         m_SoundVolume;
-    public EZUISlider         m_SimplifyVolume;
+    public UISlider         m_BGMVolume;
+    public UISlider         m_SoundVolume;
+    public UISlider         m_SimplifyVolume;
 
     public UIRadioBtn[]       m_Shunt;
 

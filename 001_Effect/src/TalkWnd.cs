@@ -10,15 +10,15 @@ public class TalkWnd : MonoBehaviour
     public MonoBehaviour    m_Face;         // Sprite
     public MonoBehaviour    m_Emot;         // Sprite
     public MonoBehaviour    m_NpcName;      // SpriteText
-    public MonoBehaviour    m_Msg;          // EZUIButton
+    public MonoBehaviour    m_Msg;          // UIButton
 
-    public MonoBehaviour    m_Select1;      // EZUIButton
-    public MonoBehaviour    m_Select2;      // EZUIButton
-    public MonoBehaviour    m_Select3;      // EZUIButton
+    public MonoBehaviour    m_Select1;      // UIButton
+    public MonoBehaviour    m_Select2;      // UIButton
+    public MonoBehaviour    m_Select3;      // UIButton
 
     public UIRadioBtn[]     m_SelectEx;
 
-    public EZUIButton       m_Confirm;
+    public UIButton       m_Confirm;
 
     public _EVENTDATA_      m_pEvent;
 
@@ -54,10 +54,10 @@ public class TalkWnd : MonoBehaviour
 
     void Init()
     {
-        EZUIButton face_ui_button = m_Face.GetComponent<EZUIButton>();
+        UIButton face_ui_button = m_Face.GetComponent<UIButton>();
         MeshRenderer face_mesh_render = m_Face.GetComponent<MeshRenderer>();
 
-        EZUIButton emot_ui_button = m_Emot.GetComponent<EZUIButton>();
+        UIButton emot_ui_button = m_Emot.GetComponent<UIButton>();
         MeshRenderer emot_mesh_render = m_Emot.GetComponent<MeshRenderer>();
 
         // Without an event only the portrait renderer is turned on. Name, speech and answers stay
@@ -125,7 +125,7 @@ public class TalkWnd : MonoBehaviour
         m_NpcName.GetComponent<SpriteText>().Text = m_pEvent.pName;
         // Every "%1" in the speech becomes the player's display name.
         msg = msg.Replace("%1", GData.PlayerParams.DisplayName);
-        m_Msg.GetComponent<EZUIButton>().Text = msg;
+        m_Msg.GetComponent<UIButton>().Text = msg;
 
         if (m_cSelectCount <= 0)
         {
@@ -139,16 +139,16 @@ public class TalkWnd : MonoBehaviour
                 // Buttons stack above the window, 92 units apart. With 2 answers the first sits at
                 // y+374 and the second at y+282. With 1 answer the first sits at y+328.
                 m_Select1.gameObject.transform.position = gameObject.transform.position + new Vector3(0f, (m_cSelectCount - 1) * 46 + 328, -1f);
-                m_Select1.GetComponent<EZUIButton>().Text = m_pEvent.pSelect[0];
+                m_Select1.GetComponent<UIButton>().Text = m_pEvent.pSelect[0];
 
                 if (m_cSelectCount >= 2)
                 {
                     m_Select2.gameObject.transform.position = gameObject.transform.position + new Vector3(0f, (m_cSelectCount - 3) * 46 + 328, -1f);
-                    m_Select2.GetComponent<EZUIButton>().Text = m_pEvent.pSelect[1];
+                    m_Select2.GetComponent<UIButton>().Text = m_pEvent.pSelect[1];
 
                     if (m_cSelectCount >= 3)
                     {
-                        m_Select3.GetComponent<EZUIButton>().Text = m_pEvent.pSelect[2];
+                        m_Select3.GetComponent<UIButton>().Text = m_pEvent.pSelect[2];
                     }
                 }
             }
@@ -266,7 +266,7 @@ public class TalkWnd : MonoBehaviour
         }
 
         // The chosen answer is previewed in the speech area. Nothing is sent before OnConfirm.
-        m_Msg.GetComponent<EZUIButton>().Text = m_pEvent.pSelect[check];
+        m_Msg.GetComponent<UIButton>().Text = m_pEvent.pSelect[check];
         m_Confirm.gameObject.SetActive(true);
     }
 
@@ -359,14 +359,14 @@ public class TalkWnd : MonoBehaviour
         MeshRenderer face_mesh_render = m_Face.GetComponent<MeshRenderer>();
         MeshRenderer emot_mesh_render = m_Emot.GetComponent<MeshRenderer>();
 
-        (m_Select1 as EZUIButton).scriptWithMethodToInvoke = this;
-        (m_Select1 as EZUIButton).methodToInvoke = "NextPage1";
+        (m_Select1 as UIButton).scriptWithMethodToInvoke = this;
+        (m_Select1 as UIButton).methodToInvoke = "NextPage1";
 
-        (m_Select2 as EZUIButton).scriptWithMethodToInvoke = this;
-        (m_Select2 as EZUIButton).methodToInvoke = "NextPage2";
+        (m_Select2 as UIButton).scriptWithMethodToInvoke = this;
+        (m_Select2 as UIButton).methodToInvoke = "NextPage2";
 
-        (m_Select3 as EZUIButton).scriptWithMethodToInvoke = this;
-        (m_Select3 as EZUIButton).methodToInvoke = "NextPage3";
+        (m_Select3 as UIButton).scriptWithMethodToInvoke = this;
+        (m_Select3 as UIButton).methodToInvoke = "NextPage3";
 
         if (m_cSelectCount >= 1)
         {
@@ -439,48 +439,48 @@ public class TalkWnd : MonoBehaviour
     /// </summary>
     void NextPage1()
     {
-        (m_Select1 as EZUIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
+        (m_Select1 as UIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
 
-        (m_Select1 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select1 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select1 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select1 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select2 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select2 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select2 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select2 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select3 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select3 as UIButton).methodToInvoke = string.Empty;
 
         NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option1, });
     }
 
     void NextPage2()
     {
-        (m_Select2 as EZUIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
+        (m_Select2 as UIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
 
-        (m_Select1 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select1 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select1 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select1 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select2 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select2 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select2 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select2 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select3 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select3 as UIButton).methodToInvoke = string.Empty;
 
         NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option2, });
     }
 
     void NextPage3()
     {
-        (m_Select3 as EZUIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
+        (m_Select3 as UIButton).spriteText.SetColor(new Color(1.0f, 1.0f, 1.0f, 1.0f));
 
-        (m_Select1 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select1 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select1 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select1 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select2 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select2 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select2 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select2 as UIButton).methodToInvoke = string.Empty;
 
-        (m_Select3 as EZUIButton).scriptWithMethodToInvoke = null;
-        (m_Select3 as EZUIButton).methodToInvoke = string.Empty;
+        (m_Select3 as UIButton).scriptWithMethodToInvoke = null;
+        (m_Select3 as UIButton).methodToInvoke = string.Empty;
 
         NetworkTask.PostPacket(new TalkEvent() { type = (byte)TalkEvent.Type.Option3, });
     }

@@ -26,7 +26,7 @@ public class TitleWnd : MonoBehaviour
 	/// <summary>
 	///	Login Wnd.
 	/// </summary>
-	public EZUIButton						CallVirtualMallButton;
+	public UIButton						CallVirtualMallButton;
 	public GameObject						m_LoginWnd;
 	public GameObject 						m_StartButton;
     public UITextField						m_Account;
@@ -45,11 +45,11 @@ public class TitleWnd : MonoBehaviour
     public SpriteText[]          m_CharMap;
     public SpriteText[]          m_CharBirthDay;
     public SpriteText[]          m_CharLogoutTime;
-    public EZUIButton[]          m_CharPic;
+    public UIButton[]          m_CharPic;
     private CharacterBaseInformation[]      m_CharBaseInfo;
-    public EZUIButton[]          m_TargetButton;
-    public EZUIButton[]          m_DeleteButton;
-    public EZUIButton[]          m_CreateButton;
+    public UIButton[]          m_TargetButton;
+    public UIButton[]          m_DeleteButton;
+    public UIButton[]          m_CreateButton;
     public EquipmentAvatarPreviewRoom[]      m_AvatarPreview;
 
     /// <summary>
@@ -62,10 +62,10 @@ public class TitleWnd : MonoBehaviour
     private byte                  m_cCreateIndex = 0;
     public EquipmentAvatarPreviewRoom       m_CreateAvatarPreview;
     public UISliderExSimple[]     m_CreateCharSlider;
-    public EZUIButton             m_Pic;
-    public EZUIButton             m_BtnMonth;
-    public EZUIButton             m_BtnDay;
-    public EZUIButton             m_FullBlackWnd;
+    public UIButton             m_Pic;
+    public UIButton             m_BtnMonth;
+    public UIButton             m_BtnDay;
+    public UIButton             m_FullBlackWnd;
     private bool                  m_bSex;
     private byte                  m_cCreateCharStep = 0;
     private bool                  m_bSpeedUp = false;
@@ -80,8 +80,8 @@ public class TitleWnd : MonoBehaviour
     [HideInInspector]
     public C2A_RequestMallStoreStatus.ASKCMD		CurrnetStatus;
     public GameObject            m_MsgWnd;
-    public EZUIButton            m_Face;
-    public EZUIButton            m_Emot;
+    public UIButton            m_Face;
+    public UIButton            m_Emot;
     public SpriteText            m_NpcName;
     public SpriteText            m_Msg;
     public GameObject            m_GuardianWnd;
@@ -90,8 +90,8 @@ public class TitleWnd : MonoBehaviour
     public UIRadioBtn[]          m_RButtonGuardian;
     public UIRadioBtn[]          m_RButtonJob;
     public UIRadioBtn[]          m_RButtonAlign;
-    public EZUIButton            m_BtnPreStep;
-    public EZUIButton            m_BtnNextStep;
+    public UIButton            m_BtnPreStep;
+    public UIButton            m_BtnNextStep;
 	public	static	bool		g_bSrartLoadChar = false;
     private		bool		m_bRotateChar;
     private     InviteCodeTitle m_InviteCodeWnd;
@@ -770,7 +770,7 @@ public class TitleWnd : MonoBehaviour
                         {
                             GameObject helpMeIcon = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                             helpMeIcon.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-                            helpMeIcon.GetComponent<EZUIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3030).pString);
+                            helpMeIcon.GetComponent<UIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3030).pString);
                             helpMeIcon.transform.position = new Vector3(0, 0, -330);
 
                             //	"이름에 #S가 포함되어 있습니다.";
@@ -795,7 +795,7 @@ public class TitleWnd : MonoBehaviour
                         {
                             GameObject helpMeIcon = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                             helpMeIcon.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-                            helpMeIcon.GetComponent<EZUIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3030).pString);
+                            helpMeIcon.GetComponent<UIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3030).pString);
                             helpMeIcon.transform.position = new Vector3(0, 0, -330);
                             //	금지어포함;
                             return;
@@ -812,7 +812,7 @@ public class TitleWnd : MonoBehaviour
             {
                 GameObject helpMeIcon = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                 helpMeIcon.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-                helpMeIcon.GetComponent<EZUIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString);
+                helpMeIcon.GetComponent<UIButton>().Text = (_GAMEDATA_<uint, _STRINGDATA_>.GetData(3031).pString);
                 helpMeIcon.transform.position = new Vector3(0, 0, -330);
  
                return;
@@ -837,7 +837,7 @@ public class TitleWnd : MonoBehaviour
 
         _STRINGDATA_ theStringData = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)3501);
         
-        EZUIButton theButton = m_CheckObject.GetComponent<EZUIButton>();
+        UIButton theButton = m_CheckObject.GetComponent<UIButton>();
         theButton.Text = (theStringData!=null)?theStringData.pString:string.Empty;
 
         theCommonWndEx.setButtonDisable();

@@ -20,7 +20,7 @@ public class TradeButton : MonoBehaviour
 	public SpriteText m_Text_Count;
 
 	[HideInInspector] public ItemObject m_Item = null;
-	[HideInInspector] public EZUIButton m_Icon;
+	[HideInInspector] public UIButton m_Icon;
 	[HideInInspector] public int m_Slot = -1;
 
 	protected bool m_bActive = true;
@@ -28,7 +28,7 @@ public class TradeButton : MonoBehaviour
 	// Use this for initialization
 	private void Awake()
 	{
-		m_Icon = GetComponent<EZUIButton>();
+		m_Icon = GetComponent<UIButton>();
 	}
 
 	private void Start()

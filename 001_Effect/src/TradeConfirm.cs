@@ -8,12 +8,12 @@ public class TradeConfirm : MonoBehaviour
 {
     public UISliderEx m_Slider;
 
-    public EZUIButton m_Icon;
-    public EZUIButton m_CancelButton;
-    public EZUIButton m_InTradeButton;
+    public UIButton m_Icon;
+    public UIButton m_CancelButton;
+    public UIButton m_InTradeButton;
 
-    public EZUIButton m_DecreaseButton;
-    public EZUIButton m_IncreaseButton;
+    public UIButton m_DecreaseButton;
+    public UIButton m_IncreaseButton;
 
     protected TradeButton m_CurrentProcessButton = null;
     protected DB_ITEM_DATA m_CurrentProcessDBData = null;

@@ -24,7 +24,7 @@ public class TradeWnd : MonoBehaviour {
 	
 	public SpriteText 		m_SelfTradeMoney;
 	public SpriteText 		m_SelfName;
-	public EZUIButton		m_SelfConfirm;
+	public UIButton		m_SelfConfirm;
 	public TradeButton[]	m_SelfItems = new TradeButton[MAX_TRADE_ITEM_NUM];
 	
 	public SpriteText  		m_TargetTradeMoney;
@@ -45,7 +45,7 @@ public class TradeWnd : MonoBehaviour {
 	public uint				m_uCurrentGiveMoney;
 	protected FieldTask 		m_FieldTask;
 	protected NPCCharacter 		m_Owner;
-	protected EZUIButton 		m_Drag;
+	protected UIButton 		m_Drag;
 	protected ItemObject 		m_DragItemObject;
 	protected TradeButton		m_DragItemCollided;
 	[HideInInspector]
@@ -100,7 +100,7 @@ public class TradeWnd : MonoBehaviour {
 					ItemButtonObject.transform.localPosition = new Vector3(pageObj.transform.position.x + 70*cIndexPos,pageObj.transform.position.y - 70*rIndexPos, pageObj.transform.position.z - 1.0f);
 					ItemButtonObject.transform.parent = pageObj.transform;
 
-					EZUIButton button = ItemButtonObject.GetComponent<EZUIButton>();
+					UIButton button = ItemButtonObject.GetComponent<UIButton>();
 					button.SetDragPosUpdater(new EZDragDropHelper.UpdateDragPositionDelegate(DragPosDelegate));
 					
 					TradeButton CurrentItemButton = ItemButtonObject.GetComponent<TradeButton>();
@@ -248,7 +248,7 @@ public class TradeWnd : MonoBehaviour {
 		
 		bool isEquipment = false;
 			
-		EZUIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
+		UIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
 		ItemInfoCollection comp = m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>();
 		
 		comp.m_ItemName.Text = string.Empty;
@@ -491,7 +491,7 @@ public class TradeWnd : MonoBehaviour {
 		m_TargetTradeMoney.Text += "G";
 	}
 	
-	public void SetDrag(EZUIButton drag, ItemObject dragitem)
+	public void SetDrag(UIButton drag, ItemObject dragitem)
 	{
 		// Undraggable sources are ignored; a null drag means the drag has ended.
 		if(drag != null && drag.IsDraggable == false) return;
@@ -505,7 +505,7 @@ public class TradeWnd : MonoBehaviour {
 		
 		if(drag != null)
 		{
-			m_Drag = Instantiate(drag) as EZUIButton;
+			m_Drag = Instantiate(drag) as UIButton;
 			
 			m_Drag.gameObject.SetActive(true);
 			
@@ -582,7 +582,7 @@ public class TradeWnd : MonoBehaviour {
 		
 		// With no slot under the pointer the copy follows the pointer on the button's drag plane,
 		// and the snap target is cleared.
-		EZUIButton dragTarget = ptr.targetObj as EZUIButton;
+		UIButton dragTarget = ptr.targetObj as UIButton;
 		
 		float distance;
 		

@@ -98,7 +98,7 @@ public class UICreator : MonoBehaviour {
 			pos = anchor.transform.position;
 			
 			//ボタン系の位置を計算する
-			EZUIButton Button = tr.GetComponent<EZUIButton>();
+			UIButton Button = tr.GetComponent<UIButton>();
 			if( Button != null )
 			{
 				// Top-left scales both axes toward the anchor. For other alignments, left-aligned

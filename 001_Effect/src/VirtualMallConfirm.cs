@@ -11,13 +11,13 @@ using Oblefen.GameData;
 using Oblefen.IAB;
 
 /// <summary>
-/// Confirmation dialog shared by purchase, restore and loading prompts; its title is the EZUIButton
+/// Confirmation dialog shared by purchase, restore and loading prompts; its title is the UIButton
 /// text on the same GameObject.
 /// </summary>
 public class VirtualMallConfirm : MonoBehaviour
 {
-    public EZUIButton m_ButtonOK = null;
-    public EZUIButton m_ButtonCancel = null;
+    public UIButton m_ButtonOK = null;
+    public UIButton m_ButtonCancel = null;
     [HideInInspector]
     public VirtualMallItem.ClientPointData m_SelectData = null;
     public VirtualMallStore m_VirtualMallStore = null;
@@ -47,7 +47,7 @@ public class VirtualMallConfirm : MonoBehaviour
     
     public void SetTitle(string pContext)
     {
-        EZUIButton pButton = gameObject.GetComponent<EZUIButton>();
+        UIButton pButton = gameObject.GetComponent<UIButton>();
         pButton.Text = pContext;
     }
     public void SetContext(string pContext)
@@ -77,7 +77,7 @@ public class VirtualMallConfirm : MonoBehaviour
 
         // Balance before the purchase, kept so a later point change can be compared against it.
         StartVirtualPoint = m_VirtualMallStore.CURRENTPOINT;
-        EZUIButton pButton = gameObject.GetComponent<EZUIButton>();
+        UIButton pButton = gameObject.GetComponent<UIButton>();
         pButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(2246).pString;
     }
     

@@ -49,7 +49,7 @@ public class VirtualMallItem : MonoBehaviour
     /// </summary>
     public void UpdateSelf()
     {
-        EZUIButton pButton = gameObject.GetComponent<EZUIButton>();
+        UIButton pButton = gameObject.GetComponent<UIButton>();
         if (m_PointData == null)
         {
             gameObject.SetActive(false);

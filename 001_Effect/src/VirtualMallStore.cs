@@ -14,14 +14,14 @@ using Oblefen.IAB;
 /// </summary>
 public class VirtualMallStore : MonoBehaviour
 {
-    public EZUIButton m_CloseButton = null;
-    public EZUIButton m_VirtualMallStoreMask = null;
+    public UIButton m_CloseButton = null;
+    public UIButton m_VirtualMallStoreMask = null;
 
     public VirtualMallConfirm m_Confirm = null;
 
     public VirtualMallItem[] m_SellItems;
 
-    public EZUIButton m_RestoreButton = null;
+    public UIButton m_RestoreButton = null;
 
     [HideInInspector]
     public TitleWnd m_TitleWnd = null;
@@ -171,7 +171,7 @@ public class VirtualMallStore : MonoBehaviour
         m_RestoreButton.methodToInvoke = "AskForRestoreVirtualPoint";
         m_RestoreButton.gameObject.SetActive(true);
 
-        EZUIButton pButton = gameObject.GetComponent<EZUIButton>();
+        UIButton pButton = gameObject.GetComponent<UIButton>();
         // Balance text: format 2252 filled with string 2210, followed by the number of points.
         pButton.Text = string.Format(Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(2252).pString, 
                                     Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(2210).pString )

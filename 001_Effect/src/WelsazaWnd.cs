@@ -32,18 +32,18 @@ public class WelsazaWnd : MonoBehaviour
 
 	public const string SendObject = "WelsazaTitle";
 
-	public EZUIButton			getNewsButton;
-	public EZUIButton			setAccountButton;
-	public EZUIButton			setReportButton;
+	public UIButton			getNewsButton;
+	public UIButton			setAccountButton;
+	public UIButton			setReportButton;
 
-	public EZUIButton			bundleAccountButton;	// 기존 계정
-	public EZUIButton 			inviteCodeButton;		// 초대코드
+	public UIButton			bundleAccountButton;	// 기존 계정
+	public UIButton 			inviteCodeButton;		// 초대코드
 
-	public EZUIButton			selectAccountWnd;
+	public UIButton			selectAccountWnd;
 
-	public EZUIButton			getTapToStart;
+	public UIButton			getTapToStart;
 
-	public EZUIButton			askAccountActive;
+	public UIButton			askAccountActive;
 
 	private GameObject			CommonWndRecord;
 
@@ -280,7 +280,7 @@ public class WelsazaWnd : MonoBehaviour
 
 		_STRINGDATA_ titleData = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.WELSAZAWND_SET_ACCOUNT_TITLE_TEXT );
 
-		this.selectAccountWnd.gameObject.GetComponent<EZUIButton>().Text  = titleData.pString ;
+		this.selectAccountWnd.gameObject.GetComponent<UIButton>().Text  = titleData.pString ;
 
 		SelectWnd.m_FaceBookButton.scriptWithMethodToInvoke		= this ;
 		SelectWnd.m_FaceBookButton.methodToInvoke				= "onSetAccountFaceBook" ;
@@ -394,7 +394,7 @@ public class WelsazaWnd : MonoBehaviour
 		
 		_STRINGDATA_ titleData = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.WELSAZAWND_BUNDLE_ACCOUNT_TITLE_TEXT );
 		
-		this.selectAccountWnd.gameObject.GetComponent<EZUIButton>().Text  = titleData.pString ;
+		this.selectAccountWnd.gameObject.GetComponent<UIButton>().Text  = titleData.pString ;
 		
 		SelectWnd.m_FaceBookButton.scriptWithMethodToInvoke		= this ;
 		SelectWnd.m_FaceBookButton.methodToInvoke				= "onBundleAccountFaceBook" ;
@@ -725,7 +725,7 @@ public class WelsazaWnd : MonoBehaviour
 					if( null != CommonWndRecord )
 					{
 						CommonWndRecord.name = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.COMMON_WARNING_WND_TITLE ).pString;
-						CommonWndRecord.GetComponent<EZUIButton>().Text 
+						CommonWndRecord.GetComponent<UIButton>().Text 
 							 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( welsazaLoginTask.uRecordStringID ).pString;
 					}
 					else
@@ -736,7 +736,7 @@ public class WelsazaWnd : MonoBehaviour
 						// Parenting to the GUI camera is what places the loaded window in the UI
 						// layer; the text is set after parenting.
 						CommonWndRecord.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-						CommonWndRecord.GetComponent<EZUIButton>().Text 
+						CommonWndRecord.GetComponent<UIButton>().Text 
 							 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( welsazaLoginTask.uRecordStringID ).pString;
 					
 						CommonWndRecord.GetComponentInChildren<SpriteText>().SetColor(
@@ -762,7 +762,7 @@ public class WelsazaWnd : MonoBehaviour
 				if( null != CommonWndRecord )
 				{
 					CommonWndRecord.name = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.COMMON_WARNING_WND_TITLE ).pString;
-					CommonWndRecord.GetComponent<EZUIButton>().Text 
+					CommonWndRecord.GetComponent<UIButton>().Text 
 						 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( setReportTask.uRecordStringID ).pString;
 				}
 				else
@@ -771,7 +771,7 @@ public class WelsazaWnd : MonoBehaviour
 					CommonWndRecord.name = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.COMMON_WARNING_WND_TITLE ).pString;
 					
 					CommonWndRecord.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-					CommonWndRecord.GetComponent<EZUIButton>().Text 
+					CommonWndRecord.GetComponent<UIButton>().Text 
 						 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( setReportTask.uRecordStringID ).pString;
 				
 					CommonWndRecord.GetComponentInChildren<SpriteText>().SetColor(
@@ -841,7 +841,7 @@ public class WelsazaWnd : MonoBehaviour
 					if( null != CommonWndRecord )
 					{
 						CommonWndRecord.name = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.COMMON_WARNING_WND_TITLE ).pString;
-						CommonWndRecord.GetComponent<EZUIButton>().Text 
+						CommonWndRecord.GetComponent<UIButton>().Text 
 							 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( Auth.uRecordStringID ).pString;
 					}
 					else
@@ -850,7 +850,7 @@ public class WelsazaWnd : MonoBehaviour
 						CommonWndRecord.name = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)STRINGDATA_INDEX.COMMON_WARNING_WND_TITLE ).pString;
 						
 						CommonWndRecord.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-						CommonWndRecord.GetComponent<EZUIButton>().Text 
+						CommonWndRecord.GetComponent<UIButton>().Text 
 							 = _GAMEDATA_<uint, _STRINGDATA_>.GetData( Auth.uRecordStringID ).pString;
 					
 						CommonWndRecord.GetComponentInChildren<SpriteText>().SetColor(

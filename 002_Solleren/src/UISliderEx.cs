@@ -5,7 +5,7 @@ using UnityEngine;
 /// step buttons at the ends of the range.
 /// </summary>
 [AddComponentMenu("EZ GUI/Controls/SliderEx")]
-public class UISliderEx : EZUISlider 
+public class UISliderEx : UISlider 
 {
 	public UIScrollList	m_ScrollList	= null;
 	
@@ -137,8 +137,8 @@ public class UISliderEx : EZUISlider
 		} 
 	}
 
-	public EZUIButton m_IncreaseButton;
-	public EZUIButton m_DecreaseButton;
+	public UIButton m_IncreaseButton;
+	public UIButton m_DecreaseButton;
 		
 	public override void Start()
 	{

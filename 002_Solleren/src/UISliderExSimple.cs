@@ -4,7 +4,7 @@ using UnityEngine;
 /// Simpler integer slider that shows its current number as its text.
 /// </summary>
 [AddComponentMenu("EZ GUI/Controls/SliderExSimple")]
-public class UISliderExSimple : EZUISlider 
+public class UISliderExSimple : UISlider 
 {
 	/// <summary>
 	/// Starting at 0..1 keeps the span non-zero before any limits are set.

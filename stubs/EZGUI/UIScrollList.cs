@@ -17,7 +17,7 @@ public class UIScrollList : MonoBehaviour, IUIObject
 	/// <summary>The size of the window the items are seen through.</summary>
 	public Vector2 viewableArea;
 	public float itemSpacing;
-	public EZUISlider slider;
+	public UISlider slider;
 	/// <summary>Items placed in the scene that the list takes when it starts.</summary>
 	public GameObject[] sceneItems = new GameObject[0];
 

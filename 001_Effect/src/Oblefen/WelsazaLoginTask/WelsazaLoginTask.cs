@@ -171,7 +171,7 @@ namespace Oblefen.WelsazaLoginTask
 					
 					cloneObject.name = "WarningWnd";
 					cloneObject.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-					cloneObject.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(networkTask.ConnectStatus == ConnectStatus.FaileConnect ? _STRING.ID3404 : _STRING.ID3401).pString;
+					cloneObject.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(networkTask.ConnectStatus == ConnectStatus.FaileConnect ? _STRING.ID3404 : _STRING.ID3401).pString;
 					// The same orange used by the other warnings here: green 152/255 ≈ 0.596.
 					cloneObject.GetComponentInChildren<SpriteText>().SetColor(new Color(1f, 152f/255f, 0f, 1.0f));
 				}
@@ -335,7 +335,7 @@ namespace Oblefen.WelsazaLoginTask
 									
 									cloneObject.name = "WarningWnd";
 									cloneObject.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-									cloneObject.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRING.ID3166).pString;
+									cloneObject.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRING.ID3166).pString;
 
 									CommonWnd LoginWarningWnd = (CommonWnd) cloneObject.GetComponent(typeof(CommonWnd));
 									// 0xFF is set only on this warning, not on the connection

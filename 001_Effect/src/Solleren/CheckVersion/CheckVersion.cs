@@ -113,7 +113,7 @@ namespace Solleren.CheckVersion
                 warningObj = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                 warningObj.name = "WarningWnd";
                 warningObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-                warningObj.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString;
+                warningObj.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3401).pString;
                 warningObj.GetComponentInChildren<SpriteText>().SetColor(new Color(1, (float)0.59607846, 0, 1));
                 // Clearing serverOnOk means a later FaileConnect falls into the quiet branch and
                 // shows no window.
@@ -129,7 +129,7 @@ namespace Solleren.CheckVersion
                     warningObj = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     warningObj.name = "WarningWnd";
                     warningObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-                    warningObj.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3404).pString;
+                    warningObj.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(3404).pString;
                     warningObj.GetComponentInChildren<SpriteText>().SetColor(new Color(1, (float)0.59607846, 0, 1));
                     commonWnd = warningObj.GetComponent("CommonWnd") as CommonWnd;
                     // Marks the window so its handler can tell it came from a failed reconnect

@@ -393,7 +393,7 @@ namespace Solleren.FieldTasks
 							GameObject oGuiObj = GData.dataLoadManager.LoadObjectWithCopy(
 								"CommonWnd","Data/GUI/");
 							oGuiObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-							oGuiObj.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint,_STRINGDATA_>.GetData(3403).pString;
+							oGuiObj.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint,_STRINGDATA_>.GetData(3403).pString;
 							oGuiObj.GetComponentInChildren<SpriteText>().SetColor(new Color(255.0f/255.0f,152.0f/255.0f,0.0f,1));
 						}
 						break;

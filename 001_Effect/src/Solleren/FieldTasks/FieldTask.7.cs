@@ -32,7 +32,7 @@ namespace Solleren.FieldTasks
 		{
 			GameObject l_Wnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
 			l_Wnd.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
-			l_Wnd.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(uStringID).pString;
+			l_Wnd.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(uStringID).pString;
 		}
 
 		/// <summary>

@@ -60,10 +60,10 @@ public class ActionGUIController
 	
 	
 		// Button
-		EZUIButton equipButton = GameObject.Find(GUIPath_Top + GUI_Button1).GetComponent<EZUIButton>();
-		EZUIButton compoundButton = GameObject.Find(GUIPath_Top + GUI_Button2).GetComponent<EZUIButton>();
-		EZUIButton deleteButton = GameObject.Find(GUIPath_Top + GUI_Button3).GetComponent<EZUIButton>();
-		EZUIButton cancelButton = GameObject.Find(GUIPath_Top + GUI_Cancel).GetComponent<EZUIButton>();
+		UIButton equipButton = GameObject.Find(GUIPath_Top + GUI_Button1).GetComponent<UIButton>();
+		UIButton compoundButton = GameObject.Find(GUIPath_Top + GUI_Button2).GetComponent<UIButton>();
+		UIButton deleteButton = GameObject.Find(GUIPath_Top + GUI_Button3).GetComponent<UIButton>();
+		UIButton cancelButton = GameObject.Find(GUIPath_Top + GUI_Cancel).GetComponent<UIButton>();
 		//Default
 		equipButton.gameObject.SetActive(false);
 		compoundButton.gameObject.SetActive(false);

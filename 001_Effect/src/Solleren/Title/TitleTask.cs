@@ -148,7 +148,7 @@ namespace Solleren.Title
                                 GameObject warningWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                 warningWnd.name = "WarningWnd";
                                 warningWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                warningWnd.GetComponent<EZUIButton>().Text = "Data Error";
+                                warningWnd.GetComponent<UIButton>().Text = "Data Error";
                                 warningWnd.GetComponent<CommonWnd>().m_ButtonConfirm.scriptWithMethodToInvoke = m_TitleWnd.GetComponent<TitleWnd>();
                                 warningWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "SetTitleReady";
                                 warningWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
@@ -190,7 +190,7 @@ namespace Solleren.Title
                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     chatWnd.name = "WarningWnd";
                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                    chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
+                    chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     // ConfirmData exists only while a purchase confirmation is pending. Its
                     // payload is pushed as a pass process before the flow is marked as failed, so
@@ -207,7 +207,7 @@ namespace Solleren.Title
                     GameObject chatWnd2 = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     chatWnd2.name = "WarningWnd";
                     chatWnd2.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                    chatWnd2.GetComponent<EZUIButton>().Text = "Account is not ready!";
+                    chatWnd2.GetComponent<UIButton>().Text = "Account is not ready!";
                     chatWnd2.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     // This is the same pending-order handling as the failed-connect case, but the
                     // flow is marked DIS_CONNECT.
@@ -251,7 +251,7 @@ namespace Solleren.Title
                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     chatWnd.name = "WarningWnd";
                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                    chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
+                    chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     break;
 
@@ -261,7 +261,7 @@ namespace Solleren.Title
                     GameObject chatWnd2 = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     chatWnd2.name = "WarningWnd";
                     chatWnd2.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                    chatWnd2.GetComponent<EZUIButton>().Text = "Entry is not ready!";
+                    chatWnd2.GetComponent<UIButton>().Text = "Entry is not ready!";
                     chatWnd2.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     break;
             }
@@ -326,7 +326,7 @@ namespace Solleren.Title
                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                     chatWnd.name = "WarningWnd";
                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                    chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3401u).pString; ;
+                    chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3401u).pString; ;
                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     return;
             }
@@ -386,7 +386,7 @@ namespace Solleren.Title
                         GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                         chatWnd.name = "WarningWnd";
                         chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                        chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
+                        chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3404u).pString; ;
                         // The shop status is reset so the window does not treat the failed map
                         // connection as a pending shop command.
                         m_TitleWnd.GetComponent<TitleWnd>().CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.NONE;
@@ -400,7 +400,7 @@ namespace Solleren.Title
                         GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                         chatWnd.name = "WarningWnd";
                         chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                        chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3401u).pString; ;
+                        chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3401u).pString; ;
                         m_TitleWnd.GetComponent<TitleWnd>().CurrnetStatus = C2A_RequestMallStoreStatus.ASKCMD.NONE;
                         chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                     }
@@ -530,7 +530,7 @@ namespace Solleren.Title
                                     wndTitleFail.m_TipWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     wndTitleFail.m_TipWnd.name = "WarningWnd";
                                     wndTitleFail.m_TipWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    wndTitleFail.m_TipWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
+                                    wndTitleFail.m_TipWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.scriptWithMethodToInvoke = wndTitleFail;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "SetTitleReady";
                                     wndTitleFail.m_TipWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
@@ -540,7 +540,7 @@ namespace Solleren.Title
                                     wndTitleFail.m_TipWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     wndTitleFail.m_TipWnd.name = "WarningWnd";
                                     wndTitleFail.m_TipWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    wndTitleFail.m_TipWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
+                                    wndTitleFail.m_TipWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.scriptWithMethodToInvoke = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "enableButtons";
                                     wndTitleFail.m_TipWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
@@ -550,7 +550,7 @@ namespace Solleren.Title
                                     wndTitleFail.m_TipWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     wndTitleFail.m_TipWnd.name = "WarningWnd";
                                     wndTitleFail.m_TipWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    wndTitleFail.m_TipWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
+                                    wndTitleFail.m_TipWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.scriptWithMethodToInvoke = GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall;
                                     wndTitleFail.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "enableButtons";
                                     wndTitleFail.m_TipWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
@@ -654,7 +654,7 @@ namespace Solleren.Title
                                 wndTitle.m_TipWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                 wndTitle.m_TipWnd.name = "WarningWnd";
                                 wndTitle.m_TipWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                wndTitle.m_TipWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
+                                wndTitle.m_TipWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(720u).pString;
                                 wndTitle.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.scriptWithMethodToInvoke = wndTitle;
                                 wndTitle.m_TipWnd.GetComponent<CommonWnd>().m_ButtonConfirm.methodToInvoke = "SetTitleReady";
                                 wndTitle.m_TipWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
@@ -685,7 +685,7 @@ namespace Solleren.Title
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    chatWnd.GetComponent<EZUIButton>().Text = "Login Failed!";
+                                    chatWnd.GetComponent<UIButton>().Text = "Login Failed!";
                                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 }
                                 //Successful login
@@ -707,7 +707,7 @@ namespace Solleren.Title
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    chatWnd.GetComponent<EZUIButton>().Text = "Login Failed!";
+                                    chatWnd.GetComponent<UIButton>().Text = "Login Failed!";
                                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 }
                                 //Successful login
@@ -753,7 +753,7 @@ namespace Solleren.Title
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    chatWnd.GetComponent<EZUIButton>().Text = "Map Login Failed!";
+                                    chatWnd.GetComponent<UIButton>().Text = "Map Login Failed!";
                                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
 
                                 }
@@ -798,7 +798,7 @@ namespace Solleren.Title
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(1095u).pString;
+                                    chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(1095u).pString;
                                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 }
                             }
@@ -830,7 +830,7 @@ namespace Solleren.Title
                                     GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                     chatWnd.name = "WarningWnd";
                                     chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                    chatWnd.GetComponent<EZUIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3402u).pString;
+                                    chatWnd.GetComponent<UIButton>().Text = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3402u).pString;
                                     chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 }
 
@@ -889,7 +889,7 @@ namespace Solleren.Title
                                 GameObject chatWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                 chatWnd.name = "WarningWnd";
                                 chatWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
-                                chatWnd.GetComponent<EZUIButton>().Text = showVal;
+                                chatWnd.GetComponent<UIButton>().Text = showVal;
                                 chatWnd.GetComponentInChildren<SpriteText>().SetColor(new UnityEngine.Color(1.0f, 0.59607846f, 0.0f, 1.0f));
                                 // The popup is moved to z = -400.
                                 chatWnd.transform.position = new UnityEngine.Vector3(0, 0, -400);
@@ -919,13 +919,13 @@ namespace Solleren.Title
                                     case E2C_CreateNameCheck.NAMERESULT.Blocked:
                                     case E2C_CreateNameCheck.NAMERESULT.INVALID:
                                         Oblefen.GameData._STRINGDATA_ strdCheckFail = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3502u);
-                                        EZUIButton esText = title.m_CheckObject.GetComponent<EZUIButton>();
+                                        UIButton esText = title.m_CheckObject.GetComponent<UIButton>();
                                         esText.Text = strdCheckFail == null ? string.Empty : strdCheckFail.pString;
                                         wnd.setCancelButtonEnable();
                                         break;
                                     case E2C_CreateNameCheck.NAMERESULT.Yes:
                                         Oblefen.GameData._STRINGDATA_ strdCheckOk = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3503u);
-                                        EZUIButton esTex2t = title.m_CheckObject.GetComponent<EZUIButton>();
+                                        UIButton esTex2t = title.m_CheckObject.GetComponent<UIButton>();
                                         esTex2t.Text = strdCheckOk == null ? string.Empty : strdCheckOk.pString;
                                         // Only an accepted name enables confirm, which goes on to
                                         // CreateCharNextStep. Cancel is enabled for both results.

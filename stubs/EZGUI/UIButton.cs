@@ -1,11 +1,11 @@
-// Stand-in for the widget library's button (EZUIButton) and the controls built on it: UIListItem,
+// Stand-in for the widget library's button (UIButton) and the controls built on it: UIListItem,
 // UIRadioBtn, UIStateToggleBtn and UIProgressBar. A tap (OnInput with TAP, the default
 // whenToInvoke) calls the value-changed delegate and methodToInvoke on scriptWithMethodToInvoke
 // (a radio button and a toggle too, after their change);
 // each scriptWithMethod entry is called on its own event. Nothing draws.
 using UnityEngine;
 
-public class EZUIButton : AutoSpriteControlBase
+public class UIButton : AutoSpriteControlBase
 {
 	public enum CONTROL_STATE
 	{
@@ -132,7 +132,7 @@ public class EZUIButton : AutoSpriteControlBase
 }
 
 /// <summary>A button that a UIScrollList holds as one of its items; a tap also selects it.</summary>
-public class UIListItem : EZUIButton, IUIListObject
+public class UIListItem : UIButton, IUIListObject
 {
 	int m_index;
 	UIScrollList m_list;

@@ -1,4 +1,4 @@
-// Stand-in for the widget library's slider (EZUISlider) and its knob (UIScrollKnob). The slider
+// Stand-in for the widget library's slider (UISlider) and its knob (UIScrollKnob). The slider
 // holds Value (0..1); a change moves the knob and calls the value-changed delegates and, as the
 // library's MonoBehaviour.Invoke on scriptWithMethodToInvoke does, a frame later the inspector's
 // methodToInvoke there (also while the slider itself is hidden). Dragging the
@@ -7,7 +7,7 @@
 // the title's creation page its first random look). Nothing draws.
 using UnityEngine;
 
-public class EZUISlider : AutoSpriteControlBase
+public class UISlider : AutoSpriteControlBase
 {
 	public float defaultValue;
 	public MonoBehaviour scriptWithMethodToInvoke;
@@ -74,11 +74,11 @@ public class EZUISlider : AutoSpriteControlBase
 
 /// <summary>The part of a slider that the pointer drags; it lies at Value along the slider's width,
 /// centred on the slider.</summary>
-public class UIScrollKnob : EZUIButton
+public class UIScrollKnob : UIButton
 {
-	protected EZUISlider m_slider;
+	protected UISlider m_slider;
 
-	public void SetSlider(EZUISlider s)
+	public void SetSlider(UISlider s)
 	{
 		m_slider = s;
 	}

@@ -28,7 +28,7 @@ public class EffectShell : MonoBehaviour
     //===============================================
     //  이펙트 관련 함수들
     //===============================================
-    public int IsContainerEmpty()
+    public int GetContainerCount()
     {
         return transform.GetChildCount();
     }
@@ -62,7 +62,7 @@ public class EffectShell : MonoBehaviour
 
         // Spawned effect objects are children of this transform, so the shell waits while any of
         // them are alive.
-        if (IsContainerEmpty() > 0)
+        if (GetContainerCount() > 0)
         {
             return;
         }

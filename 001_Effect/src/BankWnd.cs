@@ -539,9 +539,9 @@ public class BankWnd : MonoBehaviour
         {
             m_ItemInfoWnd.m_UseButton.gameObject.SetActive(true);
             m_ItemInfoWnd.m_ItemInfoDetail.gameObject.SetActive(true);
-            InfoCollection.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? 1002 : (int)1001));
-            InfoCollection.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? 1002 : (int)1001));
-            InfoCollection.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? 1002 : (int)1001));
+            InfoCollection.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? 1002 : 1001));
+            InfoCollection.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? 1002 : 1001));
+            InfoCollection.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? 1002 : 1001));
             
             if (m_SelectedItem.m_Item.GetItemProtoName() == string.Empty)
             {

@@ -930,9 +930,7 @@ public class DataLoadManager : MonoBehaviour
         m_DataLoadStringBuilder.Append("Data/model/" + GData.g_PrefebsData.PREFEBPATHS[7] + "/"
                                                      + folderId + "/"
                                                      + SlahMaterialname);
-        Material mat = LoadAsMaterial(m_DataLoadStringBuilder.ToString());
-
-        return mat;
+        return LoadAsMaterial(m_DataLoadStringBuilder.ToString());
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class LoadingAnime : MonoBehaviour
 			// 3201 to 3242 is loaded.
 			if( _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)3242 ) != null )
 			{
-				m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, (int)3242 ) ).pString;
+				m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, 3242 ) ).pString;
 				m_bInitText = true;
 			}
 		}
@@ -98,7 +98,7 @@ public class LoadingAnime : MonoBehaviour
 	{
 		if( m_bInitText == true )
 		{
-			m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, (int)3242 ) ).pString;
+			m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, 3242 ) ).pString;
 		}
 
 		if( m_bInitChar == true )

@@ -437,7 +437,7 @@ namespace Effect.Function
 			yield return new WaitForSeconds(0.1f);
 			GameObject Obj3 = Script_Functions.objCreateObjectRelative(objMehaviour.transform, 701302, Attacker.NPCObjectView.gameObject, new Vector3(angleEx1*0.9f,-3.5f,-1));
 			Script_Functions.objSetScaleFade(objMehaviour, Obj3, new Vector3(1f,1f,1f),new Vector3(1.3f,1.3f,1.3f),5,0);
-			Script_Functions.objSetScale(Obj3, new Vector3((float)1f*angleEx1,1f,1f));
+			Script_Functions.objSetScale(Obj3, new Vector3(1f*angleEx1,1f,1f));
 			Script_Functions.objTranslateTo(Obj3, Camera.mainCamera.gameObject, Vector3.back * 5);
 			yield return new WaitForSeconds(0.3f);
 			// at001 is re-added whole before cutting frames 7 to 15.

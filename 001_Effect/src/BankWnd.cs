@@ -232,7 +232,7 @@ public class BankWnd : MonoBehaviour
             return;
 
         UISliderEx ScrollBar = null;
-        UIScrollList BankPackageContainer = (UIScrollList)m_PackageContainer.m_ListData;
+        UIScrollList BankPackageContainer = m_PackageContainer.m_ListData;
 
         if (BankPackageContainer.slider != null)
         {
@@ -250,7 +250,7 @@ public class BankWnd : MonoBehaviour
             return;
 
         UISliderEx ScrollBar = null;
-        UIScrollList BankStorageContainer = (UIScrollList)m_StorageContainer.m_ListData;
+        UIScrollList BankStorageContainer = m_StorageContainer.m_ListData;
 
         if (BankStorageContainer.slider != null)
         {
@@ -280,13 +280,13 @@ public class BankWnd : MonoBehaviour
         GameObject NewItemContainer = null;
         GameObject NewObject = null;
 
-        UIScrollList BankPackageContainer = (UIScrollList)m_PackageContainer.m_ListData;
+        UIScrollList BankPackageContainer = m_PackageContainer.m_ListData;
         if (BankPackageContainer == null) return;
 
         UIButton PackageIcon = m_PackageContainer.GetComponent<UIButton>();
         PackageIcon.SetIcon(1501);
 
-        m_PackageContainer.m_nTotalVaildSlots = (int)m_PackageData.GetTotalValidSlotNum();
+        m_PackageContainer.m_nTotalVaildSlots = m_PackageData.GetTotalValidSlotNum();
         m_PackageContainer.m_nMaxSlotNums = 125;
         // Rounds up: 125 / 10 = 12, plus 1 for the remainder of 5, gives 13.
         m_PackageContainer.m_nTotalPage =  (m_PackageContainer.m_nMaxSlotNums / 10) + (m_PackageContainer.m_nMaxSlotNums % 10 == 0 ? 0 : 1);
@@ -332,7 +332,7 @@ public class BankWnd : MonoBehaviour
                     
                     // The backpack table is keyed by the absolute slot, so the base index is added
                     // to the grid index.
-                    if(ItemWnd.g_ItemPackage.TryGetValue((int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + (int)nSlotNumber, out NewData))
+                    if(ItemWnd.g_ItemPackage.TryGetValue((int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + nSlotNumber, out NewData))
                     {
                         m_CurrentPackageItems[(i * 10) + j].SelfUpdate(NewData);
                     }
@@ -363,7 +363,7 @@ public class BankWnd : MonoBehaviour
         GameObject NewItemContainer = null;
         GameObject NewObject = null;
 
-        UIScrollList BankStorageContainer = (UIScrollList)m_StorageContainer.m_ListData;
+        UIScrollList BankStorageContainer = m_StorageContainer.m_ListData;
         if (BankStorageContainer == null) return;
 
         UIButton StorageIcon = m_StorageContainer.GetComponent<UIButton>();
@@ -623,7 +623,7 @@ public class BankWnd : MonoBehaviour
 
             if (isEquipment)
             {
-                _JOBDATA_ CurrentJob = _GAMEDATA_<uint, _JOBDATA_>.GetData((uint)GData.Self.JobData.id);
+                _JOBDATA_ CurrentJob = _GAMEDATA_<uint, _JOBDATA_>.GetData(GData.Self.JobData.id);
                 if (_ITEMDATA_.IsJobLimitedEquipment(m_SelectedItem.m_Item.GetItemType()) == true &&
                     (CurrentJob.uFlag & _ITEMDATA_.WeaponJobFlagTransform(m_SelectedItem.m_Item.GetItemType())) != 0)
                 {

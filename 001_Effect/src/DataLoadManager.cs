@@ -164,7 +164,7 @@ public class DataLoadManager : MonoBehaviour
             {
                 // The patcher is instantiated from the Inspector prefab only on first use and
                 // reused afterwards.
-                m_PatcherMainObject = (PatcherMainObject)Instantiate((PatcherMainObject)usePatcherMainObject);
+                m_PatcherMainObject = (PatcherMainObject)Instantiate(usePatcherMainObject);
             }
             m_PatcherMainObject.gameObject.SetActive(true);
 

@@ -593,7 +593,7 @@ public class EffectAttributes : MonoBehaviour {
                 float distance = Vector3.Distance(m_ActionDatas.m_MoveStart, m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset);
                 // A zero distance counts as arrival straight away, which avoids a division by
                 // zero.
-                float moveProgress = distance == 0 ? 1 : (float)m_ActionDatas.m_fMoveSpeed * (Time.time - m_fNowTime) / distance;
+                float moveProgress = distance == 0 ? 1 : m_ActionDatas.m_fMoveSpeed * (Time.time - m_fNowTime) / distance;
                 transform.position = Vector3.Lerp(m_ActionDatas.m_MoveStart, m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset, moveProgress);
                 if ((m_uBehaviourFlag & (uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_FACETO) != 0) {
                     transform.LookAt(m_ActionDatas.m_MovePosition + m_ActionDatas.m_PositionOffset);
@@ -618,7 +618,7 @@ public class EffectAttributes : MonoBehaviour {
                     // Once the elapsed time reaches m_fMoveSpeed, the phase is clamped to its
                     // final value and the curve flag is cleared, so this branch runs one last time
                     // and stops.
-                    step = ((float)m_ActionDatas.m_fMoveSpeed / horzine_speed) * 2 * Mathf.PI;
+                    step = (m_ActionDatas.m_fMoveSpeed / horzine_speed) * 2 * Mathf.PI;
                     m_uBehaviourFlag &= ~((uint)EFFECTBEHAVIOUR.SP_BEHAVIOUR_SHM);
                 } else {
                     step = ((Time.time - m_fNowTime) / horzine_speed) * 2 * Mathf.PI;

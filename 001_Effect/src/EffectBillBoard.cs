@@ -150,7 +150,7 @@ public class EffectBillBoard : MonoBehaviour
                 enabled = false;//current Def Data is wrong! 
 
             if (SubFrames[i].m_nMaterialListID > maxMatTableID)
-                maxMatTableID = (int)SubFrames[i].m_nMaterialListID;
+                maxMatTableID = SubFrames[i].m_nMaterialListID;
 
             SubsbasicPlayTime[i] = SubFrames[i].m_fDislayTime;
             totalPlayTime += SubsbasicPlayTime[i];

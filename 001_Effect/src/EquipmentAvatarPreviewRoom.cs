@@ -84,7 +84,7 @@ public class EquipmentAvatarPreviewRoom : MonoBehaviour
 		}
 		
 		// -1 means the item type has no equipment slot to show.
-		int slotNum = Oblefen.GameData._ITEMDATA_.EquipmentsSlotTable( (byte)ItemData.cType );
+		int slotNum = Oblefen.GameData._ITEMDATA_.EquipmentsSlotTable( ItemData.cType );
 		if( -1 == slotNum ||
 			null == m_EquipInfo ||
 			null == m_Jobdata )

@@ -287,7 +287,7 @@ public class ExchangeWnd : MonoBehaviour
         m_NeedItemTargetList.ClearList(true);
         m_ExchangedMatrialInfoTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_UI_OBJECT).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_ABOUT_INFO).pString;
         m_ExchangedMatrialName.Text = needItem.pName;
-        m_ExchangedMatrialIcon.SetIcon((uint)m_NeedItems[m_cMatrialItemNum].m_nIcon);
+        m_ExchangedMatrialIcon.SetIcon(m_NeedItems[m_cMatrialItemNum].m_nIcon);
         m_ExchangedMatrialInfoContainer.Text = ItemWnd.GetAttrWithText(needItem, null).Replace(_GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_UI_OBJECT).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_ABOUT_INFO).pString + '\n', "");
 
         // A source map or tag of 0 falls back to 1.

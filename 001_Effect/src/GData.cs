@@ -159,12 +159,12 @@ using Effect.Function;
 
             // Item and recovery actions, and any item-type chat, also show in the item message
             // window.
-            if (wActType == (short)Protocol.ACT_TAKEN_ITEM ||
-                 wActType == (short)Protocol.ACT_ACQUIRED_ITEM ||
-                 wActType == (short)Protocol.ACT_RECOVER_HP ||
-                 wActType == (short)Protocol.ACT_RECOVER_SP ||
-                wActType == (short)Protocol.ACT_RECOVER_JP ||
-                 wActType == (short)Protocol.ACT_RECOVER_PP ||
+            if (wActType == Protocol.ACT_TAKEN_ITEM ||
+                 wActType == Protocol.ACT_ACQUIRED_ITEM ||
+                 wActType == Protocol.ACT_RECOVER_HP ||
+                 wActType == Protocol.ACT_RECOVER_SP ||
+                wActType == Protocol.ACT_RECOVER_JP ||
+                 wActType == Protocol.ACT_RECOVER_PP ||
                  cChatType == (byte)SystemWnd.PUSHMSG_MSGBLOCK_TYPE.PUSHMSG_ITEM)
             {
                 task.m_StatusObject.m_ItemWnd.m_ItemMsgWnd.ShowMsg(chat_infostr, false);
@@ -183,13 +183,13 @@ using Effect.Function;
             // lookup.
             if (!SystemWnd.IsItemMsgEnable())
             {
-                if (wActType == (short)Protocol.ACT_TAKEN_ITEM
-                || wActType == (short)Protocol.ACT_ACQUIRED_ITEM
-                || wActType == (short)Protocol.ACT_RECOVER_HP
-                || wActType == (short)Protocol.ACT_RECOVER_SP
-                || wActType == (short)Protocol.ACT_RECOVER_JP
-                || wActType == (short)Protocol.ACT_RECOVER_PP
-                || wActType == (short)Protocol.ACT_EFFECT_ABNORMAL_RECOVER
+                if (wActType == Protocol.ACT_TAKEN_ITEM
+                || wActType == Protocol.ACT_ACQUIRED_ITEM
+                || wActType == Protocol.ACT_RECOVER_HP
+                || wActType == Protocol.ACT_RECOVER_SP
+                || wActType == Protocol.ACT_RECOVER_JP
+                || wActType == Protocol.ACT_RECOVER_PP
+                || wActType == Protocol.ACT_EFFECT_ABNORMAL_RECOVER
                 )
                 {
                     return;
@@ -249,13 +249,13 @@ using Effect.Function;
             chommchatinfo.setCount = -1;
             ChatGUIController.ChatObject.ChatDataAdd(chommchatinfo);
 
-            if (wActType == (short)Protocol.ACT_TAKEN_ITEM ||
-                 wActType == (short)Protocol.ACT_ACQUIRED_ITEM ||
-                 wActType == (short)Protocol.ACT_RECOVER_HP ||
-                 wActType == (short)Protocol.ACT_RECOVER_SP ||
-                 wActType == (short)Protocol.ACT_RECOVER_JP ||
-                 wActType == (short)Protocol.ACT_RECOVER_PP ||
-                 wActType == (short)Protocol.ACT_EFFECT_ABNORMAL_RECOVER )
+            if (wActType == Protocol.ACT_TAKEN_ITEM ||
+                 wActType == Protocol.ACT_ACQUIRED_ITEM ||
+                 wActType == Protocol.ACT_RECOVER_HP ||
+                 wActType == Protocol.ACT_RECOVER_SP ||
+                 wActType == Protocol.ACT_RECOVER_JP ||
+                 wActType == Protocol.ACT_RECOVER_PP ||
+                 wActType == Protocol.ACT_EFFECT_ABNORMAL_RECOVER )
             {
                 // Unlike the string overload, the item window is shown only when the chat type is
                 // also ITEM.

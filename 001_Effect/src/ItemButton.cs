@@ -293,7 +293,7 @@ public class ItemButton : MonoBehaviour
             }
             else
             {   // メインメニューを閉じます
-                MainStatus status = ((MainStatus)itemWnd.transform.parent.GetComponent<MainStatus>());
+                MainStatus status = (itemWnd.transform.parent.GetComponent<MainStatus>());
                 if(status != null)
                 {
                     status.CloseWndUntilEndOfFrame();

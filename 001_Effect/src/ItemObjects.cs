@@ -30,7 +30,7 @@ public class ItemObject
 		
 		SetItemDBData(ItemDBData);
 		
-		_ITEMDATA_ pItemData = (_ITEMDATA_)_GAMEDATA_<uint, _ITEMDATA_>.GetData(m_DbItemData.uItemID);
+		_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(m_DbItemData.uItemID);
 		
 		if ( pItemData == null )
 			return;
@@ -58,7 +58,7 @@ public class ItemObject
 		if ( 0 == ItemDataID )
 			return;
 			
-		_ITEMDATA_ pItemData = (_ITEMDATA_)_GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemDataID);
+		_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(ItemDataID);
 	
 		if ( pItemData == null )
 			return;

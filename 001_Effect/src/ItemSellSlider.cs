@@ -27,7 +27,7 @@ public class ItemSellSlider : MonoBehaviour{
 		m_Slider.CurrentNumberValue = nCurValue;
 		m_Slider.Text = "0";
 
-		_ITEMDATA_ pItemData = (_ITEMDATA_)_GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
+		_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
 	
 		
 		m_nItemValue = pItemData.uRecycle;

@@ -753,7 +753,7 @@ public class ItemWnd : MonoBehaviour
 				itemIcon = m_SelectedItem.m_Item.GetItemData().uIcons[GData.PlayerParams.Gender];
 			else if(m_SelectedItem.m_Item.GetItemData().uIcons.Length == 1)
 				itemIcon = m_SelectedItem.m_Item.GetItemData().uIcons[0];
-			itemInfo.SetIcon((uint)itemIcon);
+			itemInfo.SetIcon(itemIcon);
 			
 			// Exactly one of the two comment panels is visible; both get the same text above.
 			m_ItemInfoWnd.m_EquipmentComments.gameObject.SetActive(bMutiVersion);
@@ -1398,8 +1398,8 @@ public class ItemWnd : MonoBehaviour
 	public void SetItemData(byte cType, DB_ITEM_DATA ItemData)
 	{
 		int nSlot = ItemData == null ? 0 : ItemData.nSlot;
-		uint uItemID = (uint)(ItemData == null ? 0 : ItemData.uItemID);
-		uint uItemCount = (uint)(ItemData == null ? 0 : ItemData.uItemCount);
+		uint uItemID = ItemData == null ? 0 : ItemData.uItemID;
+		uint uItemCount = ItemData == null ? 0 : ItemData.uItemCount;
 		_ITEMDATA_ itemData = uItemID == 0? null : _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
 		
 		switch((PushItem.UPDATETYPE)cType)

@@ -40,7 +40,7 @@ public class MainMenuGUI : MonoBehaviour {
 	/// </summary>
 	public void init(Camera guiCamera)
 	{
-		Debug.Log("TOP NAME:" + gameObject.name as string);
+		Debug.Log("TOP NAME:" + gameObject.name);
 		hpBar = gameObject.transform.FindChild(hpBarTag).gameObject.GetComponent<UIProgressBar>();
 		hpBar.SetCamera(guiCamera);
 		hpBar.Value = 1f;

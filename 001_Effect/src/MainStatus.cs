@@ -660,7 +660,7 @@ public class MainStatus : MonoBehaviour {
             // Object slots 21 to 49 are probed for each map. The byte loop variable stops below
             // 50, so it cannot wrap.
             for (byte i = 21; i < 50; ++i) {
-                _OBJECTDATA_ pData = _OBJECTDATA_.GetData(curMapID, (byte)i);
+                _OBJECTDATA_ pData = _OBJECTDATA_.GetData(curMapID, i);
                 if (pData != null) {
                     objectDatas.Add(pData);
                     _MONSTERDATA_ monster = _GAMEDATA_<uint, _MONSTERDATA_>.GetData((uint)pData.GetParam_GenMonsterID());

@@ -647,7 +647,7 @@ public class MallStore : MonoBehaviour
                     ClearNowData.m_ItemType.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemQuality()).pString;
                 }
                 // The item type string id is the item type added to ITEMTYPE_BOTH.
-                ClearNowData.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)(m_SelectedItem.m_Item.GetItemType() + (uint)SYSTEMSTRING.ITEMTYPE_BOTH)).pString;
+                ClearNowData.m_ItemType.Text += _GAMEDATA_<uint, _STRINGDATA_>.GetData(m_SelectedItem.m_Item.GetItemType() + (uint)SYSTEMSTRING.ITEMTYPE_BOTH).pString;
 
                 int iLimit = (int)_ITEMDATA_.GENDER.BOTH;
                 int Para1 = 0;

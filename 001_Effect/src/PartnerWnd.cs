@@ -140,7 +140,7 @@ public class PartnerWnd : MonoBehaviour
         }
 
         CMD_GroupCommand Request = new CMD_GroupCommand();
-        Request.cType = (byte)ENCMD_GroupCommand.SERVANT_KICK;
+        Request.cType = ENCMD_GroupCommand.SERVANT_KICK;
         Request.uFromLoginID = GData.Self.Id;
         Request.uTargetLoginID = m_PartnerData.uLoginID;
         NetworkTask.PostPacket(Request);
@@ -163,7 +163,7 @@ public class PartnerWnd : MonoBehaviour
         }
 
         CMD_GroupCommand Request = new CMD_GroupCommand();
-        Request.cType = (byte)ENCMD_GroupCommand.SERVANT_PROMOTE;
+        Request.cType = ENCMD_GroupCommand.SERVANT_PROMOTE;
         Request.uFromLoginID = GData.Self.Id;
         Request.uTargetLoginID = m_PartnerData.uLoginID;
         NetworkTask.PostPacket(Request);
@@ -179,7 +179,7 @@ public class PartnerWnd : MonoBehaviour
         }
 
         CMD_GroupCommand Request = new CMD_GroupCommand();
-        Request.cType = (byte)ENCMD_GroupCommand.SERVANT_KICK;
+        Request.cType = ENCMD_GroupCommand.SERVANT_KICK;
         Request.uFromLoginID = GData.Self.Id;
         // Leaving reuses the kick command, with the local player as both sender and target.
         Request.uTargetLoginID = GData.Self.Id;

@@ -22,7 +22,7 @@ public class PlayerParamsGUI : MonoBehaviour {
 	/// </summary>
 	public void init()
 	{
-		Debug.Log("*** SET ACTIVE UI:" + gameObject.name as string);
+		Debug.Log("*** SET ACTIVE UI:" + gameObject.name);
 		charaName = gameObject.transform.FindChild(charaNameTag).gameObject.GetComponent<SpriteText>();
 		charaName.Text = string.Empty;
 		lpPoint = gameObject.transform.FindChild(lpPointTag).gameObject.GetComponent<SpriteText>();

@@ -13,7 +13,7 @@ public class PlayerStatusGUI : MonoBehaviour {
 	/// </summary>
 	public void init()
 	{
-		Debug.Log("*** SET ACTIVE STATUS UI:" + gameObject.name as string);
+		Debug.Log("*** SET ACTIVE STATUS UI:" + gameObject.name);
 		hpValue = gameObject.transform.FindChild(hpValueTag).gameObject.GetComponent<SpriteText>();
 		hpValue.Text = string.Empty;
 		mpValue = gameObject.transform.FindChild(mpValueTag).gameObject.GetComponent<SpriteText>();

@@ -230,7 +230,7 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
-							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+							GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 							if(sourceObject != null) {
 								// The animation is started on the loaded source prefab before
 								// instantiating, so the copy begins in the looping "npcfp" pose.
@@ -332,7 +332,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
 									m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
 									m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-									GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+									GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 									if(sourceObject != null) {
 										var ani = sourceObject.GetComponent<Animation>();
 										if(ani != null) {
@@ -392,7 +392,7 @@ public class QuestButton : MonoBehaviour {
 										m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
 										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+										GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 										if(sourceObject != null) {
 											var ani = sourceObject.GetComponent<Animation>();
 											if(ani != null) {
@@ -453,7 +453,7 @@ public class QuestButton : MonoBehaviour {
 										m_QuestWnd.m_ButtonTarget[i].m_nParam3 = pQuestData.nGoalParam[i, 1];
 										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+										GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 										if(sourceObject != null) {
 											var ani = sourceObject.GetComponent<Animation>();
 											if(ani != null) {
@@ -531,7 +531,7 @@ public class QuestButton : MonoBehaviour {
 											pMonsterData = _GAMEDATA_<uint, _MONSTERDATA_>.GetData((uint)pQuestData.nGoalParam[i, 1]);
 											if(pMonsterData != null) {
 												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
-												GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+												GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 												if(sourceObject != null) {
 													var ani = sourceObject.GetComponent<Animation>();
 													if(ani != null) {
@@ -606,7 +606,7 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
-							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+							GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 							if(sourceObject != null) {
 								var ani = sourceObject.GetComponent<Animation>();
 								if(ani != null) {

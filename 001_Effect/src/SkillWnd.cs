@@ -256,7 +256,7 @@ public class SkillWnd : MonoBehaviour
 					bFirstSel = false;
 				}
 				
-				SkillButton pSkillButton = (SkillButton)Instantiate(m_CachedSkillButton) as SkillButton;
+				SkillButton pSkillButton = (SkillButton)Instantiate(m_CachedSkillButton);
 				pSkillButton.m_SkillWnd = this;
 				
 				pSkillButton.gameObject.SetActive(true);
@@ -299,7 +299,7 @@ public class SkillWnd : MonoBehaviour
 					bFirstSel = false;
 				}
 
-				SkillButton pSkillButton = (SkillButton)Instantiate(m_CachedSkillButton) as SkillButton;
+				SkillButton pSkillButton = (SkillButton)Instantiate(m_CachedSkillButton);
 				pSkillButton.m_SkillWnd = this;
 
 				pSkillButton.gameObject.SetActive(true);
@@ -326,7 +326,7 @@ public class SkillWnd : MonoBehaviour
 						// Strings 320 to 330 map in order onto m_CachedSkillLine, so index =
 						// string id - 320, and that array needs one entry for each id in the
 						// range.
-						SimpleSprite pLine = (SimpleSprite)Instantiate(m_CachedSkillLine[pStringData.id-320]) as SimpleSprite;            
+						SimpleSprite pLine = (SimpleSprite)Instantiate(m_CachedSkillLine[pStringData.id-320]);            
 
 						pLine.gameObject.SetActive(true);
 						pLine.transform.parent = item.transform;

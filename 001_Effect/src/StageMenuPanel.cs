@@ -40,7 +40,7 @@ public class StageMenuPanel : MonoBehaviour
 			if (m_bOpen)
 			{
 				Vector3 vec3= new Vector3(0.0f, 1.0f, 0.0f);
-				gameObject.transform.Translate ((float)(Time.deltaTime * m_fRadius / m_fDuration* vec3.x),(float)(Time.deltaTime * m_fRadius / m_fDuration* vec3.y), (float)(Time.deltaTime * m_fRadius / m_fDuration* vec3.z));
+				gameObject.transform.Translate (Time.deltaTime * m_fRadius / m_fDuration* vec3.x,Time.deltaTime * m_fRadius / m_fDuration* vec3.y, Time.deltaTime * m_fRadius / m_fDuration* vec3.z);
 		   		m_fAnimCount -= Time.deltaTime;
 			}
 			else

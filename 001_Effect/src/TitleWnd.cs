@@ -454,7 +454,7 @@ public class TitleWnd : MonoBehaviour
 				{
 					// A null protocol (after a single slot update) clears the map and logout text,
 					// because the per-slot area and time arrays are not available then.
-					_STAGEDATA_ theStageData = _GAMEDATA_<uint, _STAGEDATA_>.GetData( (uint)receivedProtocol.uAreaID[i] );
+					_STAGEDATA_ theStageData = _GAMEDATA_<uint, _STAGEDATA_>.GetData( receivedProtocol.uAreaID[i] );
 					m_CharMap[i].Text = (theStageData!=null)?theStageData.pName:string.Empty;
 				}
 				else
@@ -473,21 +473,21 @@ public class TitleWnd : MonoBehaviour
 
 				//	Equipment Avatar
 				Solleren.Network.Protocols.EquipmentInfomation equipInfo = new Solleren.Network.Protocols.EquipmentInfomation();
-				equipInfo.Face = (uint)m_CharBaseInfo[i].ava_base[0];
-				equipInfo.Hair = (uint)m_CharBaseInfo[i].ava_base[1];
-				equipInfo.HairColor = (uint)m_CharBaseInfo[i].ava_base[2];
-				equipInfo.BirthDay = (uint)m_CharBaseInfo[i].ava_base[3];
-				equipInfo.Head = (uint)m_CharBaseInfo[i].outlook[0];
-				equipInfo.Mask = (uint)m_CharBaseInfo[i].outlook[1];
-				equipInfo.Back = (uint)m_CharBaseInfo[i].outlook[2];
+				equipInfo.Face = m_CharBaseInfo[i].ava_base[0];
+				equipInfo.Hair = m_CharBaseInfo[i].ava_base[1];
+				equipInfo.HairColor = m_CharBaseInfo[i].ava_base[2];
+				equipInfo.BirthDay = m_CharBaseInfo[i].ava_base[3];
+				equipInfo.Head = m_CharBaseInfo[i].outlook[0];
+				equipInfo.Mask = m_CharBaseInfo[i].outlook[1];
+				equipInfo.Back = m_CharBaseInfo[i].outlook[2];
 
 				// The outlook array is not in equipment order: index 4 is the suit, index 3 the
 				// ride, and index 8 the main hand.
-				equipInfo.Suit = (uint)m_CharBaseInfo[i].outlook[4];
-				equipInfo.Ride = (uint)m_CharBaseInfo[i].outlook[3];
+				equipInfo.Suit = m_CharBaseInfo[i].outlook[4];
+				equipInfo.Ride = m_CharBaseInfo[i].outlook[3];
 
-				equipInfo.OffHand = (uint)m_CharBaseInfo[i].outlook[5];
-				equipInfo.MainHand = (uint)m_CharBaseInfo[i].outlook[8];
+				equipInfo.OffHand = m_CharBaseInfo[i].outlook[5];
+				equipInfo.MainHand = m_CharBaseInfo[i].outlook[8];
 				m_AvatarPreview[i].SetAvatarInfo(m_CharBaseInfo[i].gender, _GAMEDATA_<uint, _JOBDATA_>.GetData((uint)m_CharBaseInfo[i].job), equipInfo, 500f, PLAY_ANIME.SIT);
 
 				// BirthDay holds the month in the high byte and the day in the low byte. For
@@ -579,7 +579,7 @@ public class TitleWnd : MonoBehaviour
         if (m_CharBaseInfo.Length > cIndex && m_CharBaseInfo[cIndex].id > 0)
         {
             RequestEntryArea protocol = new RequestEntryArea();
-            protocol.cCharIndex = (byte)(cIndex);
+            protocol.cCharIndex = cIndex;
 
             NetworkTask.PostPacket(protocol);
 

@@ -132,12 +132,12 @@ public class TooltipStringProcessor
 
         _ITEMDATA_.LimitReturn(data, ref reLEVEL, ref LEVEL_TYPE, ref reROUTE, ref reJEXP);
 
-        AddLine(string.Format(  _GAMEDATA_<uint, _STRINGDATA_>.GetData(3005).pString, (int)reLEVEL ) );
+        AddLine(string.Format(  _GAMEDATA_<uint, _STRINGDATA_>.GetData(3005).pString, reLEVEL ) );
 
         // Skipped when it is zero or equal to the max level from _EXPDATA_.
         if (reJEXP != 0 && reJEXP != _EXPDATA_.g_PlayerExp.GetMaxLevel())
         {
-            AddLine(string.Format(  _GAMEDATA_<uint, _STRINGDATA_>.GetData(3020).pString, (int)reJEXP ));
+            AddLine(string.Format(  _GAMEDATA_<uint, _STRINGDATA_>.GetData(3020).pString, reJEXP ));
         }
 
 

@@ -91,8 +91,8 @@ public class TradeButton : MonoBehaviour
 			// icon.
 			int nSex = (int)(_ITEMDATA_.GENDER.MALE);
 			int nJob = (int)(EQUIP_JOB.EQUIP_JOB_NOT_TAKE);
-			int nLevel = (int)(0);
-			int nPoint = (int)(0);
+			int nLevel = 0;
+			int nPoint = 0;
 
 
 			bool bCanRefin = _ITEMDATA_.LimitReturn(data, ref nPoint, ref nJob, ref nSex, ref nLevel );
@@ -124,7 +124,7 @@ public class TradeButton : MonoBehaviour
 			m_Icon.IsDraggable = true;
 		}
 				
-		m_Icon.SetIcon( (uint)dwItemIconID );
+		m_Icon.SetIcon( dwItemIconID );
 	}
 
 	public void OnButtonTap()

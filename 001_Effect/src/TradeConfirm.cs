@@ -46,10 +46,10 @@ public class TradeConfirm : MonoBehaviour
         // The dragged button's icon wins, which keeps a gender-specific icon; with no button the
         // first icon or blank 16 is used.
         if (m_CurrentProcessButton != null)
-            m_Icon.SetIcon((uint)m_CurrentProcessButton.m_Icon.m_nIcon);
+            m_Icon.SetIcon(m_CurrentProcessButton.m_Icon.m_nIcon);
         else if (m_SecectItemData.uIcons != null && m_SecectItemData.uIcons.Length >= 1)
         {
-            m_Icon.SetIcon((uint)m_SecectItemData.uIcons[0]);
+            m_Icon.SetIcon(m_SecectItemData.uIcons[0]);
         }
         else
         {

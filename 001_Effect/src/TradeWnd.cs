@@ -315,7 +315,7 @@ public class TradeWnd : MonoBehaviour {
 				comp.m_ItemType.Text = Oblefen.GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)m_SelectedItem.m_Item.GetItemQuality()).pString;
 			}
 
-			comp.m_ItemType.Text += Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((uint)((uint)icls + Oblefen.GameData._STRINGDATA_._INDEX.ITEM_TYPE_WEAPON)).pString;
+			comp.m_ItemType.Text += Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((uint)icls + Oblefen.GameData._STRINGDATA_._INDEX.ITEM_TYPE_WEAPON).pString;
 						
 			if(isEquipment == true)
 			{

@@ -110,7 +110,7 @@ public class UISliderEx : UISlider
 		
 		// The 0.1 makes a product just below a whole number, such as 6.99, still give 7. With
 		// small 2, span 10 and Value 0.5 the result is 7.
-		return (int)m_nSmallValue + (int)(Value * m_uTotalContainer + 0.1f);
+		return m_nSmallValue + (int)(Value * m_uTotalContainer + 0.1f);
 	}
 
 	public int CurrentNumberValue

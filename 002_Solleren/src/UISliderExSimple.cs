@@ -99,7 +99,7 @@ public class UISliderExSimple : UISlider
 			return m_nSmallValue;
 		}
 		
-		return (int)m_nSmallValue + (int)(Value * (m_nLargeValue - m_nSmallValue) + 0.1f);
+		return m_nSmallValue + (int)(Value * (m_nLargeValue - m_nSmallValue) + 0.1f);
 	}
 	
 	public override float Value 

@@ -38,7 +38,7 @@ namespace Effect.Function
 
             yield return new WaitForSeconds(0.5f);
 
-            Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790030, "790034");
+            Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030, "790034");
             // The trail is created only after the half-second wind-up so it follows the swing, not
             // the idle pose.
             GameObject TempObj01 = Script_Functions.objAddSwordSlash(Attacker, Oblefen.Defines.MODELTAGINDEX_NPC.TAGPOINT01,

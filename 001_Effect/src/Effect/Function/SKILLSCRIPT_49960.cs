@@ -37,7 +37,7 @@ namespace Effect.Function
 
             // The trail is attached to a named bone instead of a tag point.
             GameObject Slash = Script_Functions.objAddSwordSlash(Attacker, "Bone_hair_04",
-                                                                          0.5f, 0.0f, 0.8f, true, 0, (Material)GData.dataLoadManager.LoadSlashMaterial(790030, "790030"), Vector3.left);
+                                                                          0.5f, 0.0f, 0.8f, true, 0, GData.dataLoadManager.LoadSlashMaterial(790030, "790030"), Vector3.left);
 
 			Script_Functions.objAddClipAnim( Attacker, "at002", "at002_2", 15, 20 );
 			Script_Functions.objSetAnimation( Attacker, "at002_2", WrapMode.ClampForever, 0.3f );			

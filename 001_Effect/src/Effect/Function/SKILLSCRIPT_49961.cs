@@ -37,7 +37,7 @@ namespace Effect.Function
 			Script_Functions.objSetAnimation( Attacker, "at001_1", WrapMode.ClampForever, 0.2f );
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 10); 
 	
-            Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790030, "790032");
+            Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030, "790032");
             // Three trails share one tag point and material; the y offsets of plus and minus 0.5
             // fan them into a spread.
             GameObject TempObj01 = Script_Functions.objAddSwordSlash(Attacker, Oblefen.Defines.MODELTAGINDEX_NPC.TAGPOINT02,

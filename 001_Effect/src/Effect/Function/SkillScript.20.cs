@@ -116,7 +116,7 @@ namespace Effect.Function
 			Script_Functions.objSetLife		 (Obj, 180); 			// 設定存活時間
 			// Frames 13 to 19 of at001 become the wind-up clip, held on its last frame by
 			// ClampForever.
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at001", "at001_1",  13, 19, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at001", "at001_1",  13, 19, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at001_1", WrapMode.ClampForever, 0.200F);
 			yield return new WaitForSeconds (0.1F);
 			
@@ -147,8 +147,8 @@ namespace Effect.Function
 			yield return new WaitForSeconds(0.3F);
 			// at001 is added again before the second sub-clip at001_2 (frames 20 to 26) is cut
 			// from it.
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at001") ;
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at001", "at001_2",  20, 26, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at001") ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at001", "at001_2",  20, 26, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at001_2", WrapMode.ClampForever, 0.1F);
 			// The attack clip is sped up so the swing finishes quickly under the sword trail.
 			Script_Functions.objSetAnimaSpeed	 (Attacker.NPCObjectView.gameObject,10);
@@ -260,7 +260,7 @@ namespace Effect.Function
 			
             GameObject Obj = Script_Functions.objCreateEmptyObject (objMehaviour.transform);
 			// Frames 0 to 4 of at002 form the wind-up; frames 5 to 15 form the swing that follows.
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at002", "at002_1",  0, 4, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at002", "at002_1",  0, 4, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at002_1", WrapMode.ClampForever, 0.200F);
 			
 			GameObject Obj20 = Script_Functions.objCreateObjectRelative (objMehaviour.transform,
@@ -292,7 +292,7 @@ namespace Effect.Function
 			// The attacker's animation speed is reset before the swing, undoing any change made
 			// earlier in the cast.
 			Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at002", "at002_2",  5, 15, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at002", "at002_2",  5, 15, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at002_2", WrapMode.ClampForever, 0.200F);
 			Script_Functions.objPlaySoundEffect (Attacker.NPCObjectView.gameObject, "swd025", 1f, false);
 			Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030,"790035");
@@ -386,7 +386,7 @@ namespace Effect.Function
 				angleEx *= -1;
 			
             GameObject Obj = Script_Functions.objCreateEmptyObject (objMehaviour.transform);
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at002", "at002_1",  0, 4, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at002", "at002_1",  0, 4, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at002_1", WrapMode.ClampForever, 0.200F);
 			
 			GameObject Obj2 = Script_Functions.objCreateObjectRelative (objMehaviour.transform,
@@ -409,7 +409,7 @@ namespace Effect.Function
 			yield return new WaitForSeconds(0.3F);
 			
 			Script_Functions.objResetAnimationSpeed(Attacker.NPCObjectView.gameObject);
-			Script_Functions.objAddClipAnim	 ((NPCCharacter)Attacker, "at002", "at002_2",  5, 15, false) ;
+			Script_Functions.objAddClipAnim	 (Attacker, "at002", "at002_2",  5, 15, false) ;
 			Script_Functions.objSetAnimation		 (Attacker, "at002_2", WrapMode.ClampForever, 0.200F);
 			Script_Functions.objPlaySoundEffect (Attacker.NPCObjectView.gameObject, "swd025", 1f, false);
 			Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030,"790038");

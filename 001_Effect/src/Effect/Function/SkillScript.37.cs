@@ -54,7 +54,7 @@ namespace Effect.Function
 				Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 13);				
 
 				
-				Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790030, "790035");
+				Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030, "790035");
 				GameObject TempObj01 = Script_Functions.objAddSwordSlash(Attacker, MODELTAGINDEX_NPC.TAGPOINT01, 3.3f, 0.0f, 1.5f, true, 0, useMaterial, Vector3.forward);
 				Script_Functions.objPlaySoundEffect(TempObj01, "swd001", 1.0f, false);
 
@@ -138,7 +138,7 @@ namespace Effect.Function
 			    Script_Functions.objAddClipAnim(Attacker, "at002", "at002_2", 7, 15, false);
 				Script_Functions.objSetAnimation(Attacker, "at002_2", WrapMode.ClampForever, 0.1f);
 				
-				Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790030, "790034");
+				Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790030, "790034");
 				GameObject TempObj01 = Script_Functions.objAddSwordSlash(Attacker, MODELTAGINDEX_NPC.TAGPOINT01, 3.3f, 0.0f, 1.5f, true, 0, useMaterial, Vector3.forward);			
 				Script_Functions.objPlaySoundEffect(TempObj01, "swd014", 1.0f, false);
 

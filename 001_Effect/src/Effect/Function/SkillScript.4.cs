@@ -31,7 +31,7 @@ namespace Effect.Function
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, (int)(16 * fAnimRate));
 
             // 刀Effect.
-            Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790020, "790021");
+            Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790020, "790021");
             GameObject SlashObj = Script_Functions.objAddSwordSlash(Attacker, MODELTAGINDEX_PC.TAGRHAND,
                 0.8f, 0.8f, 0.5f * fAnimRate, true, 0, useMaterial, Vector3.down);
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "swd017", 1);
@@ -111,7 +111,7 @@ namespace Effect.Function
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, (int)(20 * fAnimRate));
 
             // 刀Effect.
-            Material useMaterial = (Material)GData.dataLoadManager.LoadSlashMaterial(790020, "790021");
+            Material useMaterial = GData.dataLoadManager.LoadSlashMaterial(790020, "790021");
             GameObject SlashObj = Script_Functions.objAddSwordSlash(Attacker, MODELTAGINDEX_PC.TAGRHAND,
                 0.8f, 0.8f, 0.5f * fAnimRate, true, 0, useMaterial, Vector3.down);
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "swd043", 1);
@@ -267,7 +267,7 @@ namespace Effect.Function
             Script_Functions.objSetCollideEvent(objMehaviour, Attacker, Defender, ObjAttachTo, ArrowFadeOut);
 
             Script_Functions.objAddTrailTrack(objMehaviour, ObjAttachTo, 0.08f, 0.00f, 0.3f, true, 0xbf0002ff,
-                (Material)GData.dataLoadManager.LoadSlashMaterial(790010, "790010"));
+                GData.dataLoadManager.LoadSlashMaterial(790010, "790010"));
 
             // Same blend rule as the thrown-weapon skill. Example: stun 1000 ms, hit 300 ms, rate
             // 1 gives CastTime 0.7, HitTime stays 0.3.

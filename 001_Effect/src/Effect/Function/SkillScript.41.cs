@@ -126,7 +126,7 @@ namespace Effect.Function
             // The hit effect is placed at the hurt tag, or at the origin if the lookup leaves
             // Position unchanged. It is then pushed toward the camera so it draws in front of the
             // defender.
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700310u , Position + new UnityEngine.Vector3( ranfireX , ranfireY , 0 ) );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700310u , Position + new UnityEngine.Vector3( ranfireX , ranfireY , 0 ) );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit001" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
 
@@ -216,7 +216,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700503u , Position );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700503u , Position );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit003" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
 
@@ -267,7 +267,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700020u , Position );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700020u , Position );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit000" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
 
@@ -346,7 +346,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700503u , Position );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700503u , Position );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit003" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
 
@@ -407,7 +407,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700310u , Position );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700310u , Position );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit001" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
 
@@ -438,7 +438,7 @@ namespace Effect.Function
                 // effect per frame.
                 time += 0.06f;
                 UnityEngine.Vector3 pos = obj.transform.position;
-                UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)705011u , pos );
+                UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 705011u , pos );
                 // The trail piece is pushed along the camera axis by the same offset as the
                 // projectile it follows, so it sorts at the same depth.
                 Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , translate );
@@ -550,7 +550,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700503u , Position + new UnityEngine.Vector3( ranfireX , ranfireY , 0 ) );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700503u , Position + new UnityEngine.Vector3( ranfireX , ranfireY , 0 ) );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit003" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );
             
@@ -619,7 +619,7 @@ namespace Effect.Function
                 Script_Functions.objGetTagPosition( ref Position , Defender , Defines.MODELTAGINDEX_NPC.TAGHURT );
             }
 
-            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , (uint)700310u , Position );
+            UnityEngine.GameObject Obj1 = Script_Functions.objCreateObject( objMehaviour.transform , 700310u , Position );
             Script_Functions.objFlashCos( objMehaviour , Defender , UnityEngine.Color.white , 3f , 1 , 0.2f , 0f );
             Script_Functions.objPlaySoundEffect( Obj1 , "hit001" , 1 , false );
             Script_Functions.objTranslateTo( Obj1 , UnityEngine.Camera.mainCamera.gameObject , UnityEngine.Vector3.back * 5 );

@@ -68,7 +68,7 @@ namespace Effect.Function
 
 			// The speed is set before the clip is split into phases, so every phase below plays at
 			// this speed.
-			Script_Functions.objSetAnimaSpeed( Attacker.NPCObjectView.gameObject, (int)( 40 ) );
+			Script_Functions.objSetAnimaSpeed( Attacker.NPCObjectView.gameObject, 40 );
 
 			// The first phase covers frames 0 to 8 of "at001". The later phases continue at 9 to
 			// 17 and 17 to 24, so all three together play the whole clip in order.
@@ -94,7 +94,7 @@ namespace Effect.Function
 													false);
 	
 			// Wait
-			yield return new WaitForSeconds( (float) ( (float) 12 / 60 ) );
+			yield return new WaitForSeconds( (float) 12 / 60 );
 
 			//----------------------------------------------------------------------------------
 			// てぬぐい.
@@ -125,7 +125,7 @@ namespace Effect.Function
 			}
 
 			// Wait
-			yield return new WaitForSeconds( (float) ( (float) 30 / 60 ) );
+			yield return new WaitForSeconds( (float) 30 / 60 );
 
 			// At001_2
 			Script_Functions.objAddClipAnim( 
@@ -174,7 +174,7 @@ namespace Effect.Function
 			
 			// This waits 12/60 = 0.2 s. The waits in this skill total 12 + 30 + 12 + 30 = 84
 			// sixtieths, or 1.4 s.
-			yield return new WaitForSeconds( (float) ( (float) 12 / 60 ) );
+			yield return new WaitForSeconds( (float) 12 / 60 );
 
 			//----------------------------------------------------------------------------------
 			// 突き.
@@ -184,7 +184,7 @@ namespace Effect.Function
 
 					// The object created at the origin is only a template. The clone placed beside
 					// the attacker is the one that is moved, scaled, faded and given sound.
-					GameObject	Obj4 = (GameObject)
+					GameObject	Obj4 =
 					Script_Functions.objCreateObject( 
 													  objMehaviour.transform,
 													  701313,
@@ -241,7 +241,7 @@ namespace Effect.Function
 											       WrapMode.ClampForever );
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( (float) 30 / 60 ) );
+			yield return new WaitForSeconds( (float) 30 / 60 );
 
 			// SlashShader Detatch.
 			Script_Functions.objDetach( TempObj01 );
@@ -305,7 +305,7 @@ namespace Effect.Function
 					//----------------------------------------------------------------------------------
 					{
 							// Create.
-							GameObject	Obj1 = (GameObject)
+							GameObject	Obj1 =
 							Script_Functions.objCreateObject( 
 															  objMehaviour.transform,
 															  700503,
@@ -398,7 +398,7 @@ namespace Effect.Function
 			{
 					// Unlike the other effects, this circle is placed relative to the defender, at
 					// X equal to the facing offset.
-					GameObject	Obj3 = (GameObject)
+					GameObject	Obj3 =
 					Script_Functions.objCreateObjectRelative( 
 															  objMehaviour.transform,
 															  705007,
@@ -427,7 +427,7 @@ namespace Effect.Function
 
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 30.0f / 60.0f ) );
+			yield return new WaitForSeconds( 30.0f / 60.0f );
 	
 			// At0012
 			Script_Functions.objAddClipAnim( 
@@ -476,7 +476,7 @@ namespace Effect.Function
 			Script_Functions.objPlaySoundEffect(   TempObj02, "swd004", 1.0f, false );
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 6.0f / 60.0f ) );
+			yield return new WaitForSeconds( 6.0f / 60.0f );
 
 			//----------------------------------------------------------------------------------
 			// 爆発.
@@ -528,7 +528,7 @@ namespace Effect.Function
 					float		ranfireX1 = UnityEngine.Random.Range( 1.0f, 1.5f );
 					float		ranfireY1 = UnityEngine.Random.Range( -0.5f, -1.5f );
 					
-					GameObject	Obj1 = (GameObject)
+					GameObject	Obj1 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 700417,
@@ -551,7 +551,7 @@ namespace Effect.Function
 					ranfireX1 = UnityEngine.Random.Range( 1.0f, 1.5f );
 					ranfireY1 = UnityEngine.Random.Range( -0.5f, -1.5f );
 
-					GameObject	Obj12 = (GameObject)
+					GameObject	Obj12 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 700417,
@@ -566,7 +566,7 @@ namespace Effect.Function
 					ranfireX1 = UnityEngine.Random.Range( 1.0f, 1.5f );
 					ranfireY1 = UnityEngine.Random.Range( -0.5f, -1.5f );
 
-					GameObject	Obj13 = (GameObject)
+					GameObject	Obj13 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 700417,
@@ -582,7 +582,7 @@ namespace Effect.Function
 
 			}
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 6.0f / 60.0f ) );
+			yield return new WaitForSeconds( 6.0f / 60.0f );
 
 			//----------------------------------------------------------------------------------
 			// 煙.
@@ -593,7 +593,7 @@ namespace Effect.Function
 					float		ranfireX = UnityEngine.Random.Range( 0.2f, 2.0f );
 					float		ranfireY = UnityEngine.Random.Range( -0.0f, -3.5f );
 
-					GameObject	Obj1 = (GameObject)
+					GameObject	Obj1 =
 					Script_Functions.objCreateObjectRelative( 
 													 objMehaviour.transform,
 													 700417,
@@ -612,7 +612,7 @@ namespace Effect.Function
 					ranfireX = UnityEngine.Random.Range( 0.2f, 2.0f );
 					ranfireY = UnityEngine.Random.Range( -0.0f, -3.5f );
 
-					GameObject	Obj2 = (GameObject)
+					GameObject	Obj2 =
 					Script_Functions.objCreateObjectRelative( 
 													 objMehaviour.transform,
 													 700417,
@@ -627,7 +627,7 @@ namespace Effect.Function
 					ranfireX = UnityEngine.Random.Range( 0.2f, 2.0f );
 					ranfireY = UnityEngine.Random.Range( -0.0f, -3.5f );
 
-					GameObject	Obj3 = (GameObject)
+					GameObject	Obj3 =
 					Script_Functions.objCreateObjectRelative( 
 													 objMehaviour.transform,
 													 700417,
@@ -642,7 +642,7 @@ namespace Effect.Function
 					ranfireX = UnityEngine.Random.Range( 0.2f, 2.0f );
 					ranfireY = UnityEngine.Random.Range( -0.0f, -3.5f );
 
-					GameObject	Obj4 = (GameObject)
+					GameObject	Obj4 =
 					Script_Functions.objCreateObjectRelative( 
 													 objMehaviour.transform,
 													 700417,
@@ -657,7 +657,7 @@ namespace Effect.Function
 					ranfireX = UnityEngine.Random.Range( 0.2f, 2.0f );
 					ranfireY = UnityEngine.Random.Range( -0.0f, -3.5f );
 
-					GameObject	Obj5 = (GameObject)
+					GameObject	Obj5 =
 					Script_Functions.objCreateObjectRelative( 
 													 objMehaviour.transform,
 													 700417,
@@ -670,7 +670,7 @@ namespace Effect.Function
 					Script_Functions.objTranslateTo( Obj5, Camera.mainCamera.gameObject, Vector3.back * 5.0f );
 					
 					// This is a single larger burst at a fixed offset, with no random part.
-					GameObject	Obj6 = (GameObject)
+					GameObject	Obj6 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 701803,
@@ -689,7 +689,7 @@ namespace Effect.Function
 			}
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 30.0f / 60.0f ) );
+			yield return new WaitForSeconds( 30.0f / 60.0f );
 
 			// SlashShader Detatch.
 			Script_Functions.objDetach( TempObj01 );
@@ -742,7 +742,7 @@ namespace Effect.Function
 					//----------------------------------------------------------------------------------
 					{
 							// Create.
-							GameObject	Obj1 = (GameObject)
+							GameObject	Obj1 =
 							Script_Functions.objCreateObject( 
 															  objMehaviour.transform,
 															  700503,
@@ -798,7 +798,7 @@ namespace Effect.Function
 											       WrapMode.ClampForever );
 
 			// Speed 40 is set before the clip is split, as in SkillMagic49986.
-			Script_Functions.objSetAnimaSpeed( Attacker.NPCObjectView.gameObject, (int)( 40 ) );
+			Script_Functions.objSetAnimaSpeed( Attacker.NPCObjectView.gameObject, 40 );
 
 			Script_Functions.objAddClipAnim( 
 											 Attacker, 
@@ -820,7 +820,7 @@ namespace Effect.Function
 													false);
 
 			// Wait
-			yield return new WaitForSeconds( (float) ( (float) 12 / 60 ) );
+			yield return new WaitForSeconds( (float) 12 / 60 );
 
 			// At001_2
 			Script_Functions.objAddClipAnim( 
@@ -868,7 +868,7 @@ namespace Effect.Function
 																			 Vector3.forward );
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 24.0f / 60.0f ) );
+			yield return new WaitForSeconds( 24.0f / 60.0f );
 
 			// SlashShader Detatch.
 			Script_Functions.objDetach( TempObj01 );
@@ -917,7 +917,7 @@ namespace Effect.Function
 					//----------------------------------------------------------------------------------
 					{
 							// Create.
-							GameObject	Obj1 = (GameObject)
+							GameObject	Obj1 =
 							Script_Functions.objCreateObject( 
 															  objMehaviour.transform,
 															  700310,
@@ -1003,7 +1003,7 @@ namespace Effect.Function
 			Script_Functions.objPlaySoundEffect( Attacker.NPCObjectView.gameObject, "swd005", 1.0f, false );
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 18.0f / 60.0f ) );
+			yield return new WaitForSeconds( 18.0f / 60.0f );
 
 			// At0012
 			Script_Functions.objAddClipAnim( 
@@ -1051,7 +1051,7 @@ namespace Effect.Function
 			Script_Functions.objPlaySoundEffect(   Attacker.NPCObjectView.gameObject, "swd004", 1.0f, false );
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 12.0f / 60.0f ) );
+			yield return new WaitForSeconds( 12.0f / 60.0f );
 
 			//----------------------------------------------------------------------------------
 			// 火花.
@@ -1062,7 +1062,7 @@ namespace Effect.Function
 					float		ranfireX1 = 1.1f;
 					float		ranfireY1 = -0.7f;
 					
-					GameObject	Obj1 = (GameObject)
+					GameObject	Obj1 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 700417,
@@ -1082,7 +1082,7 @@ namespace Effect.Function
 					ranfireX1 = 0.9f;
 					ranfireY1 = -0.7f;
 
-					GameObject	Obj12 = (GameObject)
+					GameObject	Obj12 =
 					Script_Functions.objCreateObjectRelative( 
 															 objMehaviour.transform,
 															 700417,
@@ -1097,7 +1097,7 @@ namespace Effect.Function
 
 
 			// Wait.
-			yield return new WaitForSeconds( (float) ( 18.0f / 60.0f ) );
+			yield return new WaitForSeconds( 18.0f / 60.0f );
 
 			// SlashShader Detatch.
 			Script_Functions.objDetach( TempObj01 );
@@ -1151,7 +1151,7 @@ namespace Effect.Function
 					//----------------------------------------------------------------------------------
 					{
 							// Create.
-							GameObject	Obj1 = (GameObject)
+							GameObject	Obj1 =
 							Script_Functions.objCreateObject( 
 															  objMehaviour.transform,
 															  700310,

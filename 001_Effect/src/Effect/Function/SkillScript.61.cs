@@ -327,8 +327,8 @@ namespace Effect.Function
             Script_Functions.objSetCollideEvent(objMehaviour, Attacker, Defender, ObjL, CollideEvent);
             Script_Functions.objSetCollideEvent(objMehaviour, Attacker, Defender, ObjR, CollideEvent);
 
-            Script_Functions.objAddTrailTrack(objMehaviour, ObjL, 0.15f, 0, 0.2f, true,(uint) 0xff00f0ff, GData.dataLoadManager.LoadSlashMaterial((uint)0xC0DFA, "790010"));
-            Script_Functions.objAddTrailTrack(objMehaviour, ObjR, 0.15f, 0, 0.2f, true,(uint) 0xff00f0ff, GData.dataLoadManager.LoadSlashMaterial((uint)0xC0DFA, "790010"));
+            Script_Functions.objAddTrailTrack(objMehaviour, ObjL, 0.15f, 0, 0.2f, true,0xff00f0ff, GData.dataLoadManager.LoadSlashMaterial((uint)0xC0DFA, "790010"));
+            Script_Functions.objAddTrailTrack(objMehaviour, ObjR, 0.15f, 0, 0.2f, true,0xff00f0ff, GData.dataLoadManager.LoadSlashMaterial((uint)0xC0DFA, "790010"));
 
 
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "gsht016", 1.0f, false);

@@ -62,7 +62,7 @@ namespace Effect.Function
 
             // A life of zero ends the empty object that marks this skill's run; it is reached only
             // when the attacker lives through every wait.
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -139,7 +139,7 @@ namespace Effect.Function
             Script_Functions.objDetach(TempObj03);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.1f);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -187,7 +187,7 @@ namespace Effect.Function
             
             yield return new WaitForSeconds(0.5f);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.2f);
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -243,7 +243,7 @@ namespace Effect.Function
             Script_Functions.objDetach(TempObj01);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -293,7 +293,7 @@ namespace Effect.Function
             Script_Functions.objDetach(TempObj01);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -355,7 +355,7 @@ namespace Effect.Function
             }
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.2f);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -414,7 +414,7 @@ namespace Effect.Function
             Script_Functions.objDetach(TempObj01);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -477,7 +477,7 @@ namespace Effect.Function
             }
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }
@@ -529,7 +529,7 @@ namespace Effect.Function
             }
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.2f);
 
-            Script_Functions.objSetLife((GameObject)Obj, 0);
+            Script_Functions.objSetLife(Obj, 0);
 
             yield break;
         }

@@ -153,17 +153,17 @@ namespace Oblefen.CLDefine
             // 11 slots. Entry 4 has no attach point. The other entries copy bone or tag names by
             // index, so reordering PCBIPSNAME or PCTAGPOINT changes them.
             EQUIPMENTPOSITION = new string[11]; //주의
-            EQUIPMENTPOSITION[0] = (string)PCBIPSNAME[6];
-            EQUIPMENTPOSITION[1] = (string)PCBIPSNAME[6];
-            EQUIPMENTPOSITION[2] = (string)PCBIPSNAME[4];
-            EQUIPMENTPOSITION[3] = (string)PCBIPSNAME[1];
+            EQUIPMENTPOSITION[0] = PCBIPSNAME[6];
+            EQUIPMENTPOSITION[1] = PCBIPSNAME[6];
+            EQUIPMENTPOSITION[2] = PCBIPSNAME[4];
+            EQUIPMENTPOSITION[3] = PCBIPSNAME[1];
             EQUIPMENTPOSITION[4] = string.Empty;
-            EQUIPMENTPOSITION[5] = (string)PCTAGPOINT[1];
-            EQUIPMENTPOSITION[6] = (string)PCTAGPOINT[2];
-            EQUIPMENTPOSITION[7] = (string)PCTAGPOINT[3];
-            EQUIPMENTPOSITION[8] = (string)PCTAGPOINT[4];
-            EQUIPMENTPOSITION[9] = (string)PCBIPSNAME[ 9];
-            EQUIPMENTPOSITION[10] = (string)PCBIPSNAME[ 22];
+            EQUIPMENTPOSITION[5] = PCTAGPOINT[1];
+            EQUIPMENTPOSITION[6] = PCTAGPOINT[2];
+            EQUIPMENTPOSITION[7] = PCTAGPOINT[3];
+            EQUIPMENTPOSITION[8] = PCTAGPOINT[4];
+            EQUIPMENTPOSITION[9] = PCBIPSNAME[ 9];
+            EQUIPMENTPOSITION[10] = PCBIPSNAME[ 22];
         }     
     }
     

@@ -585,7 +585,7 @@ namespace Solleren.Characters
             {
                 // Buff durations come in milliseconds. long.MaxValue is treated as permanent and
                 // mapped to float.MaxValue seconds; otherwise 2500 ms becomes 2.5 s.
-                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), (float)(buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000)));
+                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000));
             }
             LoadStart();
 
@@ -626,7 +626,7 @@ namespace Solleren.Characters
 
             foreach (GameServer.SEND_BUFF_DATA buffdata in param.buffdata)
             {
-                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), (float)(buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000)));
+                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000));
             }
             LoadStart();
 
@@ -649,14 +649,14 @@ namespace Solleren.Characters
                 Rotation = new Vector3(349, 243, 341);
 
             JobData = _GAMEDATA_<uint, _JOBDATA_>.GetData((uint)param.job);
-            m_cSex = (byte)param.gender;
+            m_cSex = param.gender;
             SetEquip(param.ava_base, param.outlook);
             m_bEnemy = false;
             type = NPC_TYPE.AVATAR;
 
             foreach (GameServer.SEND_BUFF_DATA buffdata in param.buffdata)
             {
-                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), (float)(buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000)));
+                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000));
             }
             LoadStart();
         }
@@ -698,11 +698,11 @@ namespace Solleren.Characters
             m_bEnemy = ((param.flag & 64) != 0);
 
             JobData = _GAMEDATA_<uint, _JOBDATA_>.GetData((uint)param.avatar_info.job);
-            m_cSex = (byte)param.avatar_info.gender;
+            m_cSex = param.avatar_info.gender;
             SetEquip(param.avatar_info.ava_base, param.avatar_info.outlook);
             foreach (GameServer.SEND_BUFF_DATA buffdata in param.avatar_info.buffdata)
             {
-                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), (float)(buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000)));
+                AddBuffData(_GAMEDATA_<uint, _MAGICDATA_>.GetData(buffdata.magic), buffdata.msec == long.MaxValue ? float.MaxValue : ((float)buffdata.msec / 1000));
             }
             LoadStart();
             // LoadStart only installs the preload handler, so setting the type afterwards still
@@ -1088,31 +1088,31 @@ namespace Solleren.Characters
             // The current animation is recorded before the clip is known to exist, so IsDead and
             // ReplayAnim see the new state even if nothing plays.
             m_nAnim = (int)Type;
-            if (this.NPCObjectView.animation[playAnimeList[(int)m_nAnim]] == null)
+            if (this.NPCObjectView.animation[playAnimeList[m_nAnim]] == null)
             {
                 AnimationClip clip;
                 // Missing clips are loaded on demand from the transform prefab, the NPC or pet
                 // prefab, or the avatar's suit animation type and sex.
                 if (TransformPrefeb != 0)
-                    clip = GData.dataLoadManager.LoadAnimationClipData(TransformPrefeb, playAnimeList[(int)m_nAnim]);
+                    clip = GData.dataLoadManager.LoadAnimationClipData(TransformPrefeb, playAnimeList[m_nAnim]);
                 else if (type == NPC_TYPE.NPC)
-                    clip = GData.dataLoadManager.LoadAnimationClipData(this.m_MonsterData.uPrefeb, playAnimeList[(int)m_nAnim]);
+                    clip = GData.dataLoadManager.LoadAnimationClipData(this.m_MonsterData.uPrefeb, playAnimeList[m_nAnim]);
                 else if (type == NPC_TYPE.PET)
-                    clip = GData.dataLoadManager.LoadAnimationClipData(this.PetData.uPrefeb, playAnimeList[(int)m_nAnim]);
+                    clip = GData.dataLoadManager.LoadAnimationClipData(this.PetData.uPrefeb, playAnimeList[m_nAnim]);
                 else
-                    clip = GData.dataLoadManager.LoadAnimationClipData(AvatarRoot.SuitAnimationType, m_cSex, playAnimeList[(int)m_nAnim]);
+                    clip = GData.dataLoadManager.LoadAnimationClipData(AvatarRoot.SuitAnimationType, m_cSex, playAnimeList[m_nAnim]);
 
                 if (clip != null)
-                    Animation.AddClip(clip, playAnimeList[(int)m_nAnim]);
+                    Animation.AddClip(clip, playAnimeList[m_nAnim]);
 
                 if(TransformPrefeb == 0 && type == NPC_TYPE.AVATAR && m_SimpCam != null)
                 {
                     if (Type == PLAY_ANIME.IDLE)
-                        CharacterController.SimplifyIdle(playAnimeList[(int)m_nAnim], m_SimpCam);
+                        CharacterController.SimplifyIdle(playAnimeList[m_nAnim], m_SimpCam);
                 }
             }
 
-            if (this.NPCObjectView.animation[playAnimeList[(int)m_nAnim]] != null)
+            if (this.NPCObjectView.animation[playAnimeList[m_nAnim]] != null)
             {
                 EffectAttributes Ef = this.NPCObjectView.gameObject.GetComponent<EffectAttributes>();
                 if (Ef == null)
@@ -1147,29 +1147,29 @@ namespace Solleren.Characters
                     }
                 }
 
-                Ef.m_PlayingClipName = playAnimeList[(int)m_nAnim];
+                Ef.m_PlayingClipName = playAnimeList[m_nAnim];
                 Ef.m_fAnimaSpeed = CurrentAnimationSpeed;
 
                 if (TryToStop == true)
                 {
                     Animation.Stop();
                 }
-                this.NPCObjectView.animation[playAnimeList[(int)m_nAnim]].wrapMode = Mode;
+                this.NPCObjectView.animation[playAnimeList[m_nAnim]].wrapMode = Mode;
 
                 // Frozen characters get speed 0, so the clip is set but holds its pose.
                 if(Ef.GetAttributeType(EFFECTATTRIBUTES.SP_ATTRIB_FREEZE) == false)
-                    this.NPCObjectView.animation[playAnimeList[(int)m_nAnim]].speed = CurrentAnimationSpeed;
+                    this.NPCObjectView.animation[playAnimeList[m_nAnim]].speed = CurrentAnimationSpeed;
                 else
-                    this.NPCObjectView.animation[playAnimeList[(int)m_nAnim]].speed = 0;
+                    this.NPCObjectView.animation[playAnimeList[m_nAnim]].speed = 0;
 
                 // A fade time of 0 switches at once; the short overload uses a 0.3 s crossfade.
                 if (FadeTime == 0)
                 {
-                    this.NPCObjectView.animation.Play(playAnimeList[(int)m_nAnim]);
+                    this.NPCObjectView.animation.Play(playAnimeList[m_nAnim]);
                 }
                 else
                 {
-                    this.NPCObjectView.animation.CrossFade(playAnimeList[(int)m_nAnim], FadeTime);
+                    this.NPCObjectView.animation.CrossFade(playAnimeList[m_nAnim], FadeTime);
                 }
 
                 if (QueuedType != PLAY_ANIME.NONE && QueuedType != PLAY_ANIME.LIST_MAX)
@@ -1184,11 +1184,11 @@ namespace Solleren.Characters
                     if (this.NPCObjectView.animation[playAnimeList[nNextAnim]] == null)
                     {
                         if (TransformPrefeb != 0)
-                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(TransformPrefeb, playAnimeList[(int)nNextAnim]), playAnimeList[(int)nNextAnim]);
+                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(TransformPrefeb, playAnimeList[nNextAnim]), playAnimeList[nNextAnim]);
                         else if (type == NPC_TYPE.NPC || type == NPC_TYPE.PET)
-                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(GetCurrentPrefebID(), playAnimeList[(int)nNextAnim]), playAnimeList[(int)nNextAnim]);
+                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(GetCurrentPrefebID(), playAnimeList[nNextAnim]), playAnimeList[nNextAnim]);
                         else
-                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(AvatarRoot.SuitAnimationType, m_cSex, playAnimeList[(int)nNextAnim]), playAnimeList[(int)nNextAnim]);
+                            Animation.AddClip(GData.dataLoadManager.LoadAnimationClipData(AvatarRoot.SuitAnimationType, m_cSex, playAnimeList[nNextAnim]), playAnimeList[nNextAnim]);
                     }
 
                     if (Ef.GetAttributeType(EFFECTATTRIBUTES.SP_ATTRIB_FREEZE) == false)

@@ -142,7 +142,7 @@ namespace Solleren.FadeTasks
             // Needs an object tagged "FadeObject" in the scene; with none, FadeObject is null and
             // every fade message throws.
             FadeObject = GameObject.FindWithTag("FadeObject");
-            SimpleSprite sp = (SimpleSprite)FadeObject.GetComponent<SimpleSprite>();
+            SimpleSprite sp = FadeObject.GetComponent<SimpleSprite>();
             // Sized at 2048 by 2048 so the fade sprite covers the whole screen.
             sp.SetSize(2048, 2048);
             return;

@@ -179,7 +179,7 @@ namespace Solleren.FieldTasks
 						// LastExp and NextExp are table lookups for the current level and the next
 						// level. Level is narrowed to byte, so a level of 255 or more wraps. For
 						// example, Level + 1 = 256 becomes 0.
-						GData.PlayerParams.LastExp = _EXPDATA_.g_PlayerExp.GetExp((byte)GData.PlayerParams.Level);
+						GData.PlayerParams.LastExp = _EXPDATA_.g_PlayerExp.GetExp(GData.PlayerParams.Level);
 						GData.PlayerParams.NextExp = _EXPDATA_.g_PlayerExp.GetExp((byte)(GData.PlayerParams.Level + 1));
 
 						GData.PlayerParams.m_nMaxWeight = param.max_weight;

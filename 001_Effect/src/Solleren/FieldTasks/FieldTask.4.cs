@@ -475,13 +475,13 @@ namespace Solleren.FieldTasks
 			else if(param.emotID == (byte)VExpression.SLEEP || param.emotID == (byte)VExpression.COUNTER
 				|| param.emotID == (byte)VExpression.PEEP)
 			{
-				Script_Functions.objSetAnimation(targetNPC, targetNPC.playAnimeList[(int)targetNPC.m_nAnim], WrapMode.Loop);
+				Script_Functions.objSetAnimation(targetNPC, targetNPC.playAnimeList[targetNPC.m_nAnim], WrapMode.Loop);
 			}
 			else
 			{
 				// One-shot emotes hold on their last frame and restart from time 0.
-				Script_Functions.objSetAnimation(targetNPC, targetNPC.playAnimeList[(int)targetNPC.m_nAnim], WrapMode.ClampForever);
-				Script_Functions.objSetAnimationNormalizedTime(targetNPC, targetNPC.playAnimeList[(int)targetNPC.m_nAnim], 0f);
+				Script_Functions.objSetAnimation(targetNPC, targetNPC.playAnimeList[targetNPC.m_nAnim], WrapMode.ClampForever);
+				Script_Functions.objSetAnimationNormalizedTime(targetNPC, targetNPC.playAnimeList[targetNPC.m_nAnim], 0f);
 			}
 
 			int i = param.nParam;

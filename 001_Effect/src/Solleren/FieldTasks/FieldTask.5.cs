@@ -146,7 +146,7 @@ namespace Solleren.FieldTasks
                                 // within the refine range; num is what is still uncovered once all
                                 // stacks are seen.
                                 if (num >= item.Value.uItemCount){
-                                    num -= (uint)item.Value.uItemCount;
+                                    num -= item.Value.uItemCount;
                                 }
                                 else{
                                     // The stack covers the rest, so num drops to zero and the next
@@ -592,7 +592,7 @@ namespace Solleren.FieldTasks
 				GData.PlayerParams.Level = param.level;
 				// The experience thresholds must be recomputed before the next experience update,
 				// or the bar scales against the old level.
-				GData.PlayerParams.LastExp = _EXPDATA_.g_PlayerExp.GetExp((byte)(GData.PlayerParams.Level));
+				GData.PlayerParams.LastExp = _EXPDATA_.g_PlayerExp.GetExp(GData.PlayerParams.Level);
 				GData.PlayerParams.NextExp = _EXPDATA_.g_PlayerExp.GetExp((byte)(GData.PlayerParams.Level + 1));
 				m_StatusObject.m_SelfStatus.m_TextLV.Text = param.level.ToString();
 				m_StatusObject.m_Level = param.level.ToString();

@@ -88,10 +88,10 @@ namespace Solleren.FieldTasks
 			GroupWnd groupWnd = m_StatusObject.m_GroupWnd;
 			switch (param.cType)
 			{
-				case (byte)ENCMD_GroupCommand.SERVANT_KICK:
+				case ENCMD_GroupCommand.SERVANT_KICK:
 					groupWnd.RemovePartner(param.uTargetLoginID);
 					break;
-				case (byte)ENCMD_GroupCommand.SERVANT_PROMOTE:
+				case ENCMD_GroupCommand.SERVANT_PROMOTE:
 					groupWnd.m_uLeaderLoginID = param.uTargetLoginID;
 					groupWnd.UpdateInfo();
 					break;

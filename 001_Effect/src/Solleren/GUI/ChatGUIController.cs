@@ -62,8 +62,8 @@ namespace Solleren.GUI
 		
 		public void SetUpMainMenu(){
 			if( MainObject != null && MainObject.activeInHierarchy ){
-				GameObject obje = uiScrollList.transform.gameObject as GameObject;
-				BoxCollider bc = obje.GetComponent<BoxCollider>() as BoxCollider;
+				GameObject obje = uiScrollList.transform.gameObject;
+				BoxCollider bc = obje.GetComponent<BoxCollider>();
 				bc.enabled = false;
 			}
 		}

@@ -1208,7 +1208,7 @@ namespace Oblefen.GameData {
         /// </summary>
         public static bool IsEquipment(byte cItemType)
         {
-            if (cItemType >= (byte)ITEMTYPE_EQUIP_START && cItemType <= (byte)ITEMTYPE_SHIELD)
+            if (cItemType >= ITEMTYPE_EQUIP_START && cItemType <= ITEMTYPE_SHIELD)
                 return true;
             return false;
         }
@@ -1224,9 +1224,9 @@ namespace Oblefen.GameData {
         /// </summary>
         public static bool IsOutLookEquipment(byte cItemType)
         {
-            if (cItemType >= (byte)ITEMTYPE_WRIST && cItemType <= (byte)ITEMTYPE_KNUCKIESEX)
+            if (cItemType >= ITEMTYPE_WRIST && cItemType <= ITEMTYPE_KNUCKIESEX)
                 return true;
-            if (cItemType >= (byte)ITEMTYPE_OUTLOOKHEAD && cItemType <= (byte)ITEMTYPE_OUTLOOKRIDE)
+            if (cItemType >= ITEMTYPE_OUTLOOKHEAD && cItemType <= ITEMTYPE_OUTLOOKRIDE)
                 return true;
             return false;
         }
@@ -1237,14 +1237,14 @@ namespace Oblefen.GameData {
         /// </summary>
         public static bool IsJobLimitedEquipment(byte cItemType)
         {
-            if (cItemType > (byte)ITEMTYPE_WRIST && cItemType <= (byte)ITEMTYPE_KNUCKIESEX)
+            if (cItemType > ITEMTYPE_WRIST && cItemType <= ITEMTYPE_KNUCKIESEX)
                 return true;
             return false;
         }
 
         public static bool IsWeapon(byte cItemType)
         {
-            if (cItemType >= (byte)ITEMTYPE_DAGGER && cItemType <= (byte)ITEMTYPE_KNUCKIESEX)
+            if (cItemType >= ITEMTYPE_DAGGER && cItemType <= ITEMTYPE_KNUCKIESEX)
                 return true;
             return false;
         }
@@ -1254,7 +1254,7 @@ namespace Oblefen.GameData {
         /// </summary>
         public static bool IsDualWeapon(byte cItemType)
         {
-            if (cItemType >= (byte)ITEMTYPE_DUALSWORD && cItemType <= (byte)ITEMTYPE_KNUCKIESEX)
+            if (cItemType >= ITEMTYPE_DUALSWORD && cItemType <= ITEMTYPE_KNUCKIESEX)
                 return true;
             return false;
         }
@@ -1264,7 +1264,7 @@ namespace Oblefen.GameData {
         /// </summary>
         public static bool IsDualHandWeapon(byte cItemType)
         {
-            if (cItemType == (byte)ITEMTYPE_BOW)
+            if (cItemType == ITEMTYPE_BOW)
                 return true;
             return false;
         }

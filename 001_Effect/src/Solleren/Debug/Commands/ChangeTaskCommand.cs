@@ -25,7 +25,7 @@ namespace Solleren.Debug.Commands
 			{
 			// "field" is the only scene that can be entered.
 			case "field":
-				gameMainObject = GameObject.FindWithTag("GameMainObject").GetComponent<GameMainObject>() as GameMainObject;
+				gameMainObject = GameObject.FindWithTag("GameMainObject").GetComponent<GameMainObject>();
 				gameMainObject.FieldEnter(null);
 				break;
 			default:

@@ -10,18 +10,18 @@ namespace Solleren.Debug.Commands
         {
             // Each access searches for the object again; it expects a "GameMainObject" that has
             // the component.
-            get { return GameObject.Find("GameMainObject").GetComponent<FPSDisplay>() as FPSDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<FPSDisplay>(); }
         }
 
 
         private MemoryUsageDisplay MemoryUsage
         {
-            get { return GameObject.Find("GameMainObject").GetComponent<MemoryUsageDisplay>() as MemoryUsageDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<MemoryUsageDisplay>(); }
         }
 
         private VertexCountDisplay VertexCount
         {
-            get { return GameObject.Find("GameMainObject").GetComponent<VertexCountDisplay>() as VertexCountDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<VertexCountDisplay>(); }
         }
 
         /// <summary>

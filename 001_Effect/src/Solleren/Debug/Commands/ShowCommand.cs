@@ -7,18 +7,18 @@ namespace Solleren.Debug.Commands
     {
         private FPSDisplay Fps
         {
-            get { return GameObject.Find("GameMainObject").GetComponent<FPSDisplay>() as FPSDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<FPSDisplay>(); }
         }
 
 
         private MemoryUsageDisplay MemoryUsage
         {
-            get { return GameObject.Find("GameMainObject").GetComponent<MemoryUsageDisplay>() as MemoryUsageDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<MemoryUsageDisplay>(); }
         }
 
         private VertexCountDisplay VertexCount
         {
-            get { return GameObject.Find("GameMainObject").GetComponent<VertexCountDisplay>() as VertexCountDisplay; }
+            get { return GameObject.Find("GameMainObject").GetComponent<VertexCountDisplay>(); }
         }
 
         public void DoAll()

@@ -349,7 +349,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             base.UnpackMembers(ref Unpacker);
 
 
-            uLoginID = (uint)Unpacker.Get_uint32();
+            uLoginID = Unpacker.Get_uint32();
             pAccount = Unpacker.Get_string();
             pPwd = Unpacker.Get_string();
 
@@ -466,7 +466,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            ai = (byte)Unpacker.Get_byte();
+            ai = Unpacker.Get_byte();
         }
     }
 
@@ -521,7 +521,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            id = (uint)Unpacker.Get_uint32();
+            id = Unpacker.Get_uint32();
             ocp = Unpacker.Get_int32();
         }
     }
@@ -640,9 +640,9 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            type = (byte)Unpacker.Get_byte();
-            message = (string)Unpacker.Get_string();
-            pPrivateName = (string)Unpacker.Get_string();
+            type = Unpacker.Get_byte();
+            message = Unpacker.Get_string();
+            pPrivateName = Unpacker.Get_string();
         }
     }
 
@@ -711,11 +711,11 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             base.UnpackMembers(ref Unpacker);
 
 
-            this.uLoginID = (uint)Unpacker.Get_uint32();
-            this.cServerTalkType = (byte)Unpacker.Get_byte();
-            this.cClientTalkType = (byte)Unpacker.Get_byte();
-            this.Message = (string)Unpacker.Get_string();
-            this.pPrivateName = (string)Unpacker.Get_string();
+            this.uLoginID = Unpacker.Get_uint32();
+            this.cServerTalkType = Unpacker.Get_byte();
+            this.cClientTalkType = Unpacker.Get_byte();
+            this.Message = Unpacker.Get_string();
+            this.pPrivateName = Unpacker.Get_string();
         }        
     }
 
@@ -775,9 +775,9 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            cClientTalkType = (byte)Unpacker.Get_byte();
-            From = (string)Unpacker.Get_string();
-            Message = (string)Unpacker.Get_string();
+            cClientTalkType = Unpacker.Get_byte();
+            From = Unpacker.Get_string();
+            Message = Unpacker.Get_string();
         }
     }
 
@@ -840,9 +840,9 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            type = (byte)Unpacker.Get_byte();
-            from = (string)Unpacker.Get_string();
-            message = (string)Unpacker.Get_string();
+            type = Unpacker.Get_byte();
+            from = Unpacker.Get_string();
+            message = Unpacker.Get_string();
         }
     }
 
@@ -993,16 +993,16 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
 
 
             cCharIndex = Unpacker.Get_byte();
-            pName = (string)Unpacker.Get_string();
-            bSex = (bool)Unpacker.Get_boolean();
-            cMonth = (byte)Unpacker.Get_byte();
-            cDay = (byte)Unpacker.Get_byte();
-            cPic = (byte)Unpacker.Get_byte();
-            cHairStyle = (byte)Unpacker.Get_byte();
+            pName = Unpacker.Get_string();
+            bSex = Unpacker.Get_boolean();
+            cMonth = Unpacker.Get_byte();
+            cDay = Unpacker.Get_byte();
+            cPic = Unpacker.Get_byte();
+            cHairStyle = Unpacker.Get_byte();
             uHairColor = Unpacker.Get_uint32();
-            cGuardian = (byte)Unpacker.Get_byte();
-            cJob = (byte)Unpacker.Get_byte();
-            cAlign = (byte)Unpacker.Get_byte();
+            cGuardian = Unpacker.Get_byte();
+            cJob = Unpacker.Get_byte();
+            cAlign = Unpacker.Get_byte();
         }
     }
 
@@ -1251,8 +1251,8 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
             base.UnpackMembers(ref Unpacker);
 
 
-            this.pAccount = (string)Unpacker.Get_string();
-            this.pPwd = (string)Unpacker.Get_string();
+            this.pAccount = Unpacker.Get_string();
+            this.pPwd = Unpacker.Get_string();
             this.EndPointID = Unpacker.Get_uint32();
         }
     }
@@ -1596,7 +1596,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         {
             base.UnpackMembers(ref Unpacker);
 
-            group = (uint)Unpacker.Get_uint32();
+            group = Unpacker.Get_uint32();
             time = Unpacker.Get_uint32();
         }
     }

@@ -49,7 +49,7 @@ namespace GameServerStandIn
 		private static _ATTRIBDATA_ PetAttrib(DB_ITEM_DATA item)
 		{
 			_ITEMDATA_ data = _GAMEDATA_<uint, _ITEMDATA_>.GetData(item.uItemID);
-			_PETDATA_ pet = data == null ? null : _GAMEDATA_<uint, _PETDATA_>.GetData((uint)data.GetPetDataID());
+			_PETDATA_ pet = data == null ? null : _GAMEDATA_<uint, _PETDATA_>.GetData(data.GetPetDataID());
 			return pet == null ? _ATTRIBDATA_.g_EmptyAttrib : pet.LerpAttrib(Math.Max((byte)1, item.GetParam_Pet_Level()));
 		}
 

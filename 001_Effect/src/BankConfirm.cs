@@ -40,7 +40,7 @@ public class BankConfirm : MonoBehaviour
         m_Slider.Value = m_Slider.defaultValue;
         // Item 256 is the gold entry, so this dialog always shows gold; UpdateContent relies on
         // that id to draw balances.
-        m_SecectItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(256);
+        m_SecectItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData(GData.GALDID);
         m_Icon.Text = m_SecectItemData.pProtoName + m_SecectItemData.pName;
         if (m_SecectItemData.uIcons != null && m_SecectItemData.uIcons.Length >= 1)
         {
@@ -94,7 +94,7 @@ public class BankConfirm : MonoBehaviour
     private void UpdateContent()
     {
         _STRINGDATA_ strUnit = _GAMEDATA_<uint, _STRINGDATA_>.GetData(281);
-        if (m_SecectItemData.id == 256) // gold
+        if (m_SecectItemData.id == GData.GALDID) // gold
         {
             _STRINGDATA_ strBank = _GAMEDATA_<uint, _STRINGDATA_>.GetData(1951);
             _STRINGDATA_ strPack = _GAMEDATA_<uint, _STRINGDATA_>.GetData(1952);

@@ -81,7 +81,7 @@ public class ExchangeShopSlider : MonoBehaviour
         uint[] auPackageItemNum = new uint[5];
 
         //取得目前擁有的金額
-        m_uTotalHaveMoney = ItemWnd.GetItemTotalCount(256);
+        m_uTotalHaveMoney = ItemWnd.GetItemTotalCount(GData.GALDID);
         //取得可以兌換的上限
         uLargestnum = (uint)(_ITEMDATA_.GetItemCountMax(m_ExchangeWnd.m_SelectedItem.m_Item.GetItemType()) * m_nTotalEmptyValidSlot);
         //判斷可以兌換的上限的數量
@@ -113,7 +113,7 @@ public class ExchangeShopSlider : MonoBehaviour
 
             if (j == 0)
             {
-                m_CastItemData[j] = _GAMEDATA_<uint, _ITEMDATA_>.GetData(256);
+                m_CastItemData[j] = _GAMEDATA_<uint, _ITEMDATA_>.GetData(GData.GALDID);
                 auPackageItemNum[j] = m_uTotalHaveMoney;
                 cIndex++;
             }

@@ -382,7 +382,7 @@ public class ExchangeWnd : MonoBehaviour
         if (m_SelfMoney == null || m_OwnerPackage == null)
             return;
         // 256 is the item id whose total count is shown as gold.
-        uint nowGoldNum = ItemWnd.GetItemTotalCount(256);
+        uint nowGoldNum = ItemWnd.GetItemTotalCount(GData.GALDID);
         if (nowGoldNum != 0)
             m_SelfMoney.Text = string.Format("{0:#,###}", nowGoldNum);  // 単に1000で区切る
         else

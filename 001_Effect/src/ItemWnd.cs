@@ -1529,7 +1529,7 @@ public class ItemWnd : MonoBehaviour
 			default:
 				return;
 		}
-		if(uItemID == 256)			// 如果是金錢
+		if(uItemID == GData.GALDID)			// 如果是金錢
 		{
 			UpdatePackMoney();
 		}
@@ -1577,7 +1577,7 @@ public class ItemWnd : MonoBehaviour
 	}
 	public void UpdatePackMoney()
 	{
-		uint uiTotalMoney = GetItemTotalCount(256);
+		uint uiTotalMoney = GetItemTotalCount(GData.GALDID);
 		SpriteText moneyText = m_SelfMoney.GetComponent<SpriteText>();
 	
 		// "#,###" would print nothing for 0, so zero uses a plain ToString. 1234567 becomes

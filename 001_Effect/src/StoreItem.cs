@@ -76,7 +76,7 @@ public class StoreItem : MonoBehaviour
 		
 		// Only currency 256 gets the buying-rate discount and the "G" suffix; rate is in
 		// thousandths, so price 5000 at rate 200 gives 5000 * 800 / 1000 = 4000.
-		if(price.id == 256)
+		if(price.id == GData.GALDID)
 		{
 			// Widening to long before multiplying keeps price * (1000 - rate) from overflowing
 			// int.

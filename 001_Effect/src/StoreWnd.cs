@@ -84,7 +84,7 @@ public class StoreWnd : MonoBehaviour
 		
 		// The buying rate is kept only for currency 256 and is capped at 1000, which makes the
 		// price zero; values below zero are not clamped.
-		if(ShopData.uCurrency != 256)
+		if(ShopData.uCurrency != GData.GALDID)
 		{	
 			m_nBuyingRate = 0;
 		}	
@@ -169,7 +169,7 @@ public class StoreWnd : MonoBehaviour
 		else
 			spriteText.Text = uMoney.ToString();		
 			
-		if(m_ShopData.uCurrency == 256)
+		if(m_ShopData.uCurrency == GData.GALDID)
 			spriteText.Text += "G"; 
 	}
 	

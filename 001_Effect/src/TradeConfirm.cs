@@ -97,7 +97,7 @@ public class TradeConfirm : MonoBehaviour
         cmd.DBItemData = new DB_ITEM_DATA();
         // For item 256 the sign of the value picks the storage: positive for inventory, negative
         // for guild. Only the amount is sent.
-        if (m_CurrentProcessDBData.uItemID == 256u)
+        if (m_CurrentProcessDBData.uItemID == GData.GALDID)
             cmd.DBItemData.cStorageType = (byte)(m_Slider.CurrentNumberValue > 0 ? STORAGE_TYPE.INVENTORY : STORAGE_TYPE.GUILD);
         else
             cmd.DBItemData.cStorageType = m_CurrentProcessDBData.cStorageType;
@@ -120,7 +120,7 @@ public class TradeConfirm : MonoBehaviour
         gameObject.SetActive(false);
 
         // Item 256 and pushes with no slot button leave the slot display as it is.
-        if (m_CurrentProcessDBData.uItemID == 256u || m_CurrentProcessButton == null)
+        if (m_CurrentProcessDBData.uItemID == GData.GALDID || m_CurrentProcessButton == null)
             return;
 
         // Unsigned subtraction: when all are pushed the slot is cleared, otherwise it shows what
@@ -167,7 +167,7 @@ public class TradeConfirm : MonoBehaviour
     {
         _STRINGDATA_ strSlash = _GAMEDATA_<uint, _STRINGDATA_>.GetData(281);
 
-        if (m_SecectItemData.id == 256u)
+        if (m_SecectItemData.id == GData.GALDID)
         {
             _STRINGDATA_ strGold = _GAMEDATA_<uint, _STRINGDATA_>.GetData(1960);
 

@@ -156,7 +156,7 @@ public class TradeWnd : MonoBehaviour {
 		SetTotalValidSlotNum(mainStatus.m_ItemWnd.m_nTotalValidPackageSlot);		
 		UpdatePackWeight(mainStatus.m_ItemWnd.m_uNowWeight, mainStatus.m_ItemWnd.m_uMaxWeight);
 		// The bag's gold total is read as the count of item code 256.
-		UpdatePackMoney(ItemWnd.GetItemTotalCount(256));
+		UpdatePackMoney(ItemWnd.GetItemTotalCount(GData.GALDID));
 		UpdateSelfTradeMoney(0);
 		UpdateTargetTradeMoney(0);
 

@@ -1385,7 +1385,7 @@ namespace Solleren.Network.Protocols.GameClient.GameServer
         /// After UnpackMembers it holds whatever length the stream carried, so an index below 15
         /// isn't guaranteed to be in range.
         /// </summary>
-        public ulong[] qQuickData = new ulong[15];
+        public ulong[] qQuickData = new ulong[MAX_QUICK_KEY_NUM];
         public enum Type
         {
             NONE = 0,

@@ -10,7 +10,7 @@ using Solleren.Network.Protocols.Structure;
 public class BankWnd : MonoBehaviour
 {
     public ItemInfoWnd m_ItemInfoWnd;
-    public EZUIButton m_StorageCashButton;
+    public UIButton m_StorageCashButton;
     /// <summary>
     /// Bank contents keyed by slot number; bank slot N is shown in m_CurrentBankItems[N - 3].
     /// </summary>
@@ -232,7 +232,7 @@ public class BankWnd : MonoBehaviour
             return;
 
         UISliderEx ScrollBar = null;
-        UIScrollList BankPackageContainer = (UIScrollList)m_PackageContainer.m_ListData;
+        UIScrollList BankPackageContainer = m_PackageContainer.m_ListData;
 
         if (BankPackageContainer.slider != null)
         {
@@ -250,7 +250,7 @@ public class BankWnd : MonoBehaviour
             return;
 
         UISliderEx ScrollBar = null;
-        UIScrollList BankStorageContainer = (UIScrollList)m_StorageContainer.m_ListData;
+        UIScrollList BankStorageContainer = m_StorageContainer.m_ListData;
 
         if (BankStorageContainer.slider != null)
         {
@@ -280,13 +280,13 @@ public class BankWnd : MonoBehaviour
         GameObject NewItemContainer = null;
         GameObject NewObject = null;
 
-        UIScrollList BankPackageContainer = (UIScrollList)m_PackageContainer.m_ListData;
+        UIScrollList BankPackageContainer = m_PackageContainer.m_ListData;
         if (BankPackageContainer == null) return;
 
-        EZUIButton PackageIcon = m_PackageContainer.GetComponent<EZUIButton>();
+        UIButton PackageIcon = m_PackageContainer.GetComponent<UIButton>();
         PackageIcon.SetIcon(1501);
 
-        m_PackageContainer.m_nTotalVaildSlots = (int)m_PackageData.GetTotalValidSlotNum();
+        m_PackageContainer.m_nTotalVaildSlots = m_PackageData.GetTotalValidSlotNum();
         m_PackageContainer.m_nMaxSlotNums = 125;
         // Rounds up: 125 / 10 = 12, plus 1 for the remainder of 5, gives 13.
         m_PackageContainer.m_nTotalPage =  (m_PackageContainer.m_nMaxSlotNums / 10) + (m_PackageContainer.m_nMaxSlotNums % 10 == 0 ? 0 : 1);
@@ -296,7 +296,7 @@ public class BankWnd : MonoBehaviour
             m_PackageContainer.m_nCurrentPageNumeber = i;
 
             NewItemContainer = GData.dataLoadManager.LoadObjectWithCopy("BankItemContainer", "Data/GUI/BankWnd/");
-            EZUIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<EZUIButton>();
+            UIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<UIButton>();
             ItemContainerIcon.SetIcon(1504);
             BankItemContainer BankItemContainer = ItemContainerIcon.gameObject.GetComponent<BankItemContainer>();
             
@@ -332,7 +332,7 @@ public class BankWnd : MonoBehaviour
                     
                     // The backpack table is keyed by the absolute slot, so the base index is added
                     // to the grid index.
-                    if(ItemWnd.g_ItemPackage.TryGetValue((int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + (int)nSlotNumber, out NewData))
+                    if(ItemWnd.g_ItemPackage.TryGetValue((int)DB_ITEM_DATA.BASE_SLOTINDEX.PACKAGE + nSlotNumber, out NewData))
                     {
                         m_CurrentPackageItems[(i * 10) + j].SelfUpdate(NewData);
                     }
@@ -363,10 +363,10 @@ public class BankWnd : MonoBehaviour
         GameObject NewItemContainer = null;
         GameObject NewObject = null;
 
-        UIScrollList BankStorageContainer = (UIScrollList)m_StorageContainer.m_ListData;
+        UIScrollList BankStorageContainer = m_StorageContainer.m_ListData;
         if (BankStorageContainer == null) return;
 
-        EZUIButton StorageIcon = m_StorageContainer.GetComponent<EZUIButton>();
+        UIButton StorageIcon = m_StorageContainer.GetComponent<UIButton>();
         StorageIcon.SetIcon(1502);
         
         m_StorageContainer.m_nTotalVaildSlots = (int)uTotalVaildStorage;
@@ -378,7 +378,7 @@ public class BankWnd : MonoBehaviour
             m_StorageContainer.m_nCurrentPageNumeber = i;
 
             NewItemContainer = GData.dataLoadManager.LoadObjectWithCopy("BankItemContainer", "Data/GUI/BankWnd/");
-            EZUIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<EZUIButton>();
+            UIButton ItemContainerIcon = NewItemContainer.GetComponentInChildren<UIButton>();
             ItemContainerIcon.SetIcon(1505);
             BankItemContainer BankItemContainer = ItemContainerIcon.gameObject.GetComponent<BankItemContainer>();
 
@@ -469,7 +469,7 @@ public class BankWnd : MonoBehaviour
     /// </summary>
     private void UpdateGoldCount()
     {
-        EZUIButton PackageGoldCount = m_PackageContainer.GetComponent<EZUIButton>();
+        UIButton PackageGoldCount = m_PackageContainer.GetComponent<UIButton>();
         if (PackageGoldCount != null)
         {
             uint CurGoldCount = 0;
@@ -486,7 +486,7 @@ public class BankWnd : MonoBehaviour
             PackageGoldCount.Text += 'G';
         }
         
-        EZUIButton BankGoldCount = m_StorageContainer.GetComponent<EZUIButton>();
+        UIButton BankGoldCount = m_StorageContainer.GetComponent<UIButton>();
         if (BankGoldCount != null)
         {
             uint CurGoldCount = 0;
@@ -511,7 +511,7 @@ public class BankWnd : MonoBehaviour
     {
         bool isEquipment = false;
 
-        EZUIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
+        UIButton ItemIcon = m_ItemInfoWnd.m_ItemInfo;
         ItemInfoCollection InfoCollection = m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>();
         InfoCollection.m_ItemName.Text = string.Empty;
         InfoCollection.m_ItemType.Text = string.Empty;
@@ -541,9 +541,9 @@ public class BankWnd : MonoBehaviour
         {
             m_ItemInfoWnd.m_UseButton.gameObject.SetActive(true);
             m_ItemInfoWnd.m_ItemInfoDetail.gameObject.SetActive(true);
-            InfoCollection.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? 1002 : (int)1001));
-            InfoCollection.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? 1002 : (int)1001));
-            InfoCollection.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? 1002 : (int)1001));
+            InfoCollection.m_IconDrop.SetIcon((uint)(m_SelectedItem.m_Item.IsNoDelete() == true ? 1002 : 1001));
+            InfoCollection.m_IconStorage.SetIcon((uint)(m_SelectedItem.m_Item.IsNoStored() == true ? 1002 : 1001));
+            InfoCollection.m_IconTrade.SetIcon((uint)(m_SelectedItem.m_Item.IsNoTrade() == true ? 1002 : 1001));
             
             if (m_SelectedItem.m_Item.GetItemProtoName() == string.Empty)
             {
@@ -575,7 +575,7 @@ public class BankWnd : MonoBehaviour
             
             iRefine = m_SelectedItem.m_Item.GetItemRefine();
 
-            EZUIButton ItemUseButton = m_ItemInfoWnd.m_UseButton;
+            UIButton ItemUseButton = m_ItemInfoWnd.m_UseButton;
             if (m_SelectedItem.m_Item.IsNoStored() == true)
             {
                 m_ItemInfoWnd.m_UseButton.gameObject.SetActive(false);
@@ -625,7 +625,7 @@ public class BankWnd : MonoBehaviour
 
             if (isEquipment)
             {
-                _JOBDATA_ CurrentJob = _GAMEDATA_<uint, _JOBDATA_>.GetData((uint)GData.Self.JobData.id);
+                _JOBDATA_ CurrentJob = _GAMEDATA_<uint, _JOBDATA_>.GetData(GData.Self.JobData.id);
                 if (_ITEMDATA_.IsJobLimitedEquipment(m_SelectedItem.m_Item.GetItemType()) == true &&
                     (CurrentJob.uFlag & _ITEMDATA_.WeaponJobFlagTransform(m_SelectedItem.m_Item.GetItemType())) != 0)
                 {

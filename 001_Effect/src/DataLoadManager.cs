@@ -164,7 +164,7 @@ public class DataLoadManager : MonoBehaviour
             {
                 // The patcher is instantiated from the Inspector prefab only on first use and
                 // reused afterwards.
-                m_PatcherMainObject = (PatcherMainObject)Instantiate((PatcherMainObject)usePatcherMainObject);
+                m_PatcherMainObject = (PatcherMainObject)Instantiate(usePatcherMainObject);
             }
             m_PatcherMainObject.gameObject.SetActive(true);
 
@@ -930,9 +930,7 @@ public class DataLoadManager : MonoBehaviour
         m_DataLoadStringBuilder.Append("Data/model/" + GData.g_PrefebsData.PREFEBPATHS[7] + "/"
                                                      + folderId + "/"
                                                      + SlahMaterialname);
-        Material mat = LoadAsMaterial(m_DataLoadStringBuilder.ToString());
-
-        return mat;
+        return LoadAsMaterial(m_DataLoadStringBuilder.ToString());
     }
 
     /// <summary>

@@ -26,8 +26,8 @@ public class ExchangeWnd : MonoBehaviour
     public SpriteText m_ExchangedMatrialInfoTitle;
     public SpriteText m_ExchangedMatrialName;
     public SimpleSprite m_ExchangedMatrialIcon;
-    public EZUIButton[] m_HaveSlots;
-    public EZUIButton[] m_NeedItems;
+    public UIButton[] m_HaveSlots;
+    public UIButton[] m_NeedItems;
     public SpriteText m_SelfWeight;
     public SpriteText m_SelfMoney;
     protected ArrayList m_ExchangeListButtonRemeber = new ArrayList();
@@ -59,7 +59,7 @@ public class ExchangeWnd : MonoBehaviour
     {
         bool bEnableExchange = false;
         m_ExchangedMatrialInfo.gameObject.SetActive(false);
-        EZUIButton itemIcon = m_ItemInfo.m_ItemInfo;
+        UIButton itemIcon = m_ItemInfo.m_ItemInfo;
         ItemInfoCollection itemInfo = itemIcon.GetComponent<ItemInfoCollection>();
         itemInfo.m_ItemName.Text = "";
         itemInfo.m_ItemType.Text = "";
@@ -186,7 +186,7 @@ public class ExchangeWnd : MonoBehaviour
 
         if (!bEnableExchange)
         {
-            foreach (EZUIButton slotIcon in m_HaveSlots)
+            foreach (UIButton slotIcon in m_HaveSlots)
                 slotIcon.gameObject.SetActive(false);
         }
         else
@@ -288,7 +288,7 @@ public class ExchangeWnd : MonoBehaviour
         m_NeedItemTargetList.ClearList(true);
         m_ExchangedMatrialInfoTitle.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_UI_OBJECT).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_ABOUT_INFO).pString;
         m_ExchangedMatrialName.Text = needItem.pName;
-        m_ExchangedMatrialIcon.SetIcon((uint)m_NeedItems[m_cMatrialItemNum].m_nIcon);
+        m_ExchangedMatrialIcon.SetIcon(m_NeedItems[m_cMatrialItemNum].m_nIcon);
         m_ExchangedMatrialInfoContainer.Text = ItemWnd.GetAttrWithText(needItem, null).Replace(_GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_UI_OBJECT).pString + _GAMEDATA_<uint, _STRINGDATA_>.GetData(_STRINGDATA_._INDEX.COMMON_ABOUT_INFO).pString + '\n', "");
 
         // A source map or tag of 0 falls back to 1.
@@ -383,7 +383,7 @@ public class ExchangeWnd : MonoBehaviour
         if (m_SelfMoney == null || m_OwnerPackage == null)
             return;
         // 256 is the item id whose total count is shown as gold.
-        uint nowGoldNum = ItemWnd.GetItemTotalCount(256);
+        uint nowGoldNum = ItemWnd.GetItemTotalCount(GData.GALDID);
         if (nowGoldNum != 0)
             m_SelfMoney.Text = string.Format("{0:#,###}", nowGoldNum);  // 単に1000で区切る
         else

@@ -29,10 +29,10 @@ public class ItemWnd : MonoBehaviour
 	public GameObject m_PageObj;
 	public GameObject m_SelfMoney;
 	public GameObject m_SelfWeight;
-	public EZUIButton m_QuickButton;
+	public UIButton m_QuickButton;
 	public GameObject m_ItemButton;
 	public GameObject m_SelectedPic;
-	public EZUIButton[] m_InfoEquipGems;
+	public UIButton[] m_InfoEquipGems;
 	public SpriteText m_WndTitle;
 	public UIScrollList m_ItemList;
 	public QuickWndSet m_QuickWndSet;
@@ -429,7 +429,7 @@ public class ItemWnd : MonoBehaviour
 		m_nTotalValidPackageSlot = nValidSlotNum;
 		for(int i=0; i<125; i++)
 		{
-			EZUIButton button = m_TotalItemButton[i].gameObject.GetComponent<EZUIButton>();
+			UIButton button = m_TotalItemButton[i].gameObject.GetComponent<UIButton>();
 			if(button == null)
 				continue;
 			if(i < m_nTotalValidPackageSlot)
@@ -459,7 +459,7 @@ public class ItemWnd : MonoBehaviour
 	public void InfoUpdate()
 	{
 		bool bMutiVersion = false;
-		EZUIButton itemInfo = m_ItemInfoWnd.m_ItemInfo;
+		UIButton itemInfo = m_ItemInfoWnd.m_ItemInfo;
 		
 		ItemInfoCollection content = m_ItemInfoWnd.m_ItemInfo.GetComponent<ItemInfoCollection>();
 		content.m_ItemName.Text = string.Empty;
@@ -552,7 +552,7 @@ public class ItemWnd : MonoBehaviour
 				// whether the equipment comment layout and the equip wording are used.
 				bMutiVersion = _ITEMDATA_.LimitReturn(m_SelectedItem.m_Item.GetItemData(), ref minLevel, ref gender, ref job, ref maxLevel);
 				
-				EZUIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
+				UIButton goItemInfoDetail = m_ItemInfoWnd.m_ItemInfoDetail;
 				goItemInfoDetail.Text = GameData._GAMEDATA_<uint, _STRINGDATA_>.GetData( 278 ).pString;				
 				
 				if(itemType == (byte)ITEM_TYPE.REINFORCE)
@@ -753,7 +753,7 @@ public class ItemWnd : MonoBehaviour
 				itemIcon = m_SelectedItem.m_Item.GetItemData().uIcons[GData.PlayerParams.Gender];
 			else if(m_SelectedItem.m_Item.GetItemData().uIcons.Length == 1)
 				itemIcon = m_SelectedItem.m_Item.GetItemData().uIcons[0];
-			itemInfo.SetIcon((uint)itemIcon);
+			itemInfo.SetIcon(itemIcon);
 			
 			// Exactly one of the two comment panels is visible; both get the same text above.
 			m_ItemInfoWnd.m_EquipmentComments.gameObject.SetActive(bMutiVersion);
@@ -1398,8 +1398,8 @@ public class ItemWnd : MonoBehaviour
 	public void SetItemData(byte cType, DB_ITEM_DATA ItemData)
 	{
 		int nSlot = ItemData == null ? 0 : ItemData.nSlot;
-		uint uItemID = (uint)(ItemData == null ? 0 : ItemData.uItemID);
-		uint uItemCount = (uint)(ItemData == null ? 0 : ItemData.uItemCount);
+		uint uItemID = ItemData == null ? 0 : ItemData.uItemID;
+		uint uItemCount = ItemData == null ? 0 : ItemData.uItemCount;
 		_ITEMDATA_ itemData = uItemID == 0? null : _GAMEDATA_<uint, _ITEMDATA_>.GetData(uItemID);
 		
 		switch((PushItem.UPDATETYPE)cType)
@@ -1529,7 +1529,7 @@ public class ItemWnd : MonoBehaviour
 			default:
 				return;
 		}
-		if(uItemID == 256)			// 如果是金錢
+		if(uItemID == GData.GALDID)			// 如果是金錢
 		{
 			UpdatePackMoney();
 		}
@@ -1577,7 +1577,7 @@ public class ItemWnd : MonoBehaviour
 	}
 	public void UpdatePackMoney()
 	{
-		uint uiTotalMoney = GetItemTotalCount(256);
+		uint uiTotalMoney = GetItemTotalCount(GData.GALDID);
 		SpriteText moneyText = m_SelfMoney.GetComponent<SpriteText>();
 	
 		// "#,###" would print nothing for 0, so zero uses a plain ToString. 1234567 becomes

@@ -13,7 +13,7 @@ using Solleren.Network.Protocols;
 /// </summary>
 public class LoadingAnime : MonoBehaviour 
 {
-	public EZUIButton m_HintButton;
+	public UIButton m_HintButton;
 	public EquipmentAvatarPreviewRoom m_AvatarPreview;
 
 	bool m_bInitChar;
@@ -36,7 +36,7 @@ public class LoadingAnime : MonoBehaviour
 			// 3201 to 3242 is loaded.
 			if( _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)3242 ) != null )
 			{
-				m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, (int)3242 ) ).pString;
+				m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, 3242 ) ).pString;
 				m_bInitText = true;
 			}
 		}
@@ -98,7 +98,7 @@ public class LoadingAnime : MonoBehaviour
 	{
 		if( m_bInitText == true )
 		{
-			m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, (int)3242 ) ).pString;
+			m_HintButton.Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData( (uint)Oblefen.Random.GetRandomInt( 3201, 3242 ) ).pString;
 		}
 
 		if( m_bInitChar == true )

@@ -229,10 +229,10 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].m_cType = (byte)QuestButtonType.SrcNpc;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam2 = (int)pQuestData.uSrcMap;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam3 = (int)pQuestData.uSrcNpc;
-							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
-							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+							GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 							if(sourceObject != null) {
 								// The animation is started on the loaded source prefab before
 								// instantiating, so the copy begins in the looping "npcfp" pose.
@@ -309,7 +309,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_TextGoal[i].Text = uCount + " / " + pQuestData.nGoalParam[i, 1];
 									_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)pQuestData.nGoalParam[i, 0]);
 									if(pItemData != null) {
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_TargetIcon[i].SetIcon(pItemData.uIcons[0]);
 										m_QuestWnd.m_TargetIcon[i].gameObject.SetActive(true);
 									} else {
@@ -332,9 +332,9 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.Monster;
 									m_QuestWnd.m_ButtonTarget[i].m_QuestData = pQuestData;
 									m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
-									m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pMonsterData.pName;
+									m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
 									m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-									GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+									GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 									if(sourceObject != null) {
 										var ani = sourceObject.GetComponent<Animation>();
 										if(ani != null) {
@@ -392,9 +392,9 @@ public class QuestButton : MonoBehaviour {
 									if(pMonsterData != null && pItemData != null) {
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.Monster;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam1 = pQuestData.nGoalParam[i, 1];
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+										GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 										if(sourceObject != null) {
 											var ani = sourceObject.GetComponent<Animation>();
 											if(ani != null) {
@@ -453,9 +453,9 @@ public class QuestButton : MonoBehaviour {
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.SrcNpc;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam2 = pQuestData.nGoalParam[i, 0];
 										m_QuestWnd.m_ButtonTarget[i].m_nParam3 = pQuestData.nGoalParam[i, 1];
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
-										GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+										GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 										if(sourceObject != null) {
 											var ani = sourceObject.GetComponent<Animation>();
 											if(ani != null) {
@@ -508,7 +508,7 @@ public class QuestButton : MonoBehaviour {
 									m_QuestWnd.m_TextGoal[i].Text = uCount + " / " + pQuestData.nGoalParam[i, 1];
 									_ITEMDATA_ pItemData = _GAMEDATA_<uint, _ITEMDATA_>.GetData((uint)pQuestData.nGoalParam[i, 0]);
 									if(pItemData != null) {
-										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pItemData.pName;
+										m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pItemData.pName;
 										m_QuestWnd.m_ButtonTarget[i].m_cType = (byte)QuestButtonType.SrcNpc;
 										m_QuestWnd.m_ButtonTarget[i].m_nParam2 = pQuestData.nGoalParam[i, 2];
 										m_QuestWnd.m_ButtonTarget[i].m_nParam3 = pQuestData.nGoalParam[i, 3];
@@ -532,8 +532,8 @@ public class QuestButton : MonoBehaviour {
 										if((uint)pQuestData.nGoalParam[i, 1] > 0) {
 											pMonsterData = _GAMEDATA_<uint, _MONSTERDATA_>.GetData((uint)pQuestData.nGoalParam[i, 1]);
 											if(pMonsterData != null) {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = pMonsterData.pName;
-												GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = pMonsterData.pName;
+												GameObject sourceObject = GData.dataLoadManager.LoadObject(pMonsterData.uPrefeb);
 												if(sourceObject != null) {
 													var ani = sourceObject.GetComponent<Animation>();
 													if(ani != null) {
@@ -578,9 +578,9 @@ public class QuestButton : MonoBehaviour {
 											m_QuestWnd.m_TargetIcon[i].SetIcon(11);
 											m_QuestWnd.m_TargetIcon[i].gameObject.SetActive(true);
 											if(dbQuestData != null && dbQuestData.nGoalParam[i] > 0) {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = "Clear!";
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = "Clear!";
 											}else {
-												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<EZUIButton>().Text = string.Empty;
+												m_QuestWnd.m_ButtonTarget[i].gameObject.GetComponent<UIButton>().Text = string.Empty;
 											}
 										}
 										m_QuestWnd.m_ButtonTarget[i].m_QuestWnd = m_QuestWnd;
@@ -605,10 +605,10 @@ public class QuestButton : MonoBehaviour {
 							m_QuestWnd.m_ButtonTarget[3].m_cType = (byte)QuestButtonType.SrcNpc;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam2 = (int)pQuestData.uDestMap;
 							m_QuestWnd.m_ButtonTarget[3].m_nParam3 = (int)pQuestData.uDestNpc;
-							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<EZUIButton>().Text = pObjectData.pName;
+							m_QuestWnd.m_ButtonTarget[3].gameObject.GetComponent<UIButton>().Text = pObjectData.pName;
 							m_QuestWnd.m_ButtonTarget[3].gameObject.SetActive(true);
 							m_QuestWnd.m_ButtonTarget[3].m_QuestWnd = m_QuestWnd;
-							GameObject sourceObject = (GameObject) GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
+							GameObject sourceObject = GData.dataLoadManager.LoadObject(pObjectData.uPrefeb);
 							if(sourceObject != null) {
 								var ani = sourceObject.GetComponent<Animation>();
 								if(ani != null) {

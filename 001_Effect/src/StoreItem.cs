@@ -9,7 +9,7 @@ using Solleren.FieldTasks;
 /// </summary>
 public class StoreItem : MonoBehaviour
 {
-	public EZUIButton m_ItemButton;
+	public UIButton m_ItemButton;
 	public SpriteText m_TextPrice;
 	
 	[HideInInspector] public uint m_uSelfItemIcon;
@@ -76,7 +76,7 @@ public class StoreItem : MonoBehaviour
 		
 		// Only currency 256 gets the buying-rate discount and the "G" suffix; rate is in
 		// thousandths, so price 5000 at rate 200 gives 5000 * 800 / 1000 = 4000.
-		if(price.id == 256)
+		if(price.id == GData.GALDID)
 		{
 			// Widening to long before multiplying keeps price * (1000 - rate) from overflowing
 			// int.
@@ -153,7 +153,7 @@ public class StoreItem : MonoBehaviour
 													
 			errObj.transform.parent = GData.gameMainObject.guiController.guiCamera.transform;
 				
-			errObj.GetComponent<EZUIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)nID).pString;
+			errObj.GetComponent<UIButton>().Text = _GAMEDATA_<uint, _STRINGDATA_>.GetData((uint)nID).pString;
 			errObj.GetComponentInChildren<SpriteText>().SetColor(new Color(1, 0.59607846f, 0f, 1));
 			
 			return;

@@ -20,7 +20,7 @@ public class TradeButton : MonoBehaviour
 	public SpriteText m_Text_Count;
 
 	[HideInInspector] public ItemObject m_Item = null;
-	[HideInInspector] public EZUIButton m_Icon;
+	[HideInInspector] public UIButton m_Icon;
 	[HideInInspector] public int m_Slot = -1;
 
 	protected bool m_bActive = true;
@@ -28,7 +28,7 @@ public class TradeButton : MonoBehaviour
 	// Use this for initialization
 	private void Awake()
 	{
-		m_Icon = GetComponent<EZUIButton>();
+		m_Icon = GetComponent<UIButton>();
 	}
 
 	private void Start()
@@ -91,8 +91,8 @@ public class TradeButton : MonoBehaviour
 			// icon.
 			int nSex = (int)(_ITEMDATA_.GENDER.MALE);
 			int nJob = (int)(EQUIP_JOB.EQUIP_JOB_NOT_TAKE);
-			int nLevel = (int)(0);
-			int nPoint = (int)(0);
+			int nLevel = 0;
+			int nPoint = 0;
 
 
 			bool bCanRefin = _ITEMDATA_.LimitReturn(data, ref nPoint, ref nJob, ref nSex, ref nLevel );
@@ -124,7 +124,7 @@ public class TradeButton : MonoBehaviour
 			m_Icon.IsDraggable = true;
 		}
 				
-		m_Icon.SetIcon( (uint)dwItemIconID );
+		m_Icon.SetIcon( dwItemIconID );
 	}
 
 	public void OnButtonTap()

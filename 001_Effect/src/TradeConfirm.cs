@@ -8,12 +8,12 @@ public class TradeConfirm : MonoBehaviour
 {
     public UISliderEx m_Slider;
 
-    public EZUIButton m_Icon;
-    public EZUIButton m_CancelButton;
-    public EZUIButton m_InTradeButton;
+    public UIButton m_Icon;
+    public UIButton m_CancelButton;
+    public UIButton m_InTradeButton;
 
-    public EZUIButton m_DecreaseButton;
-    public EZUIButton m_IncreaseButton;
+    public UIButton m_DecreaseButton;
+    public UIButton m_IncreaseButton;
 
     protected TradeButton m_CurrentProcessButton = null;
     protected DB_ITEM_DATA m_CurrentProcessDBData = null;
@@ -46,10 +46,10 @@ public class TradeConfirm : MonoBehaviour
         // The dragged button's icon wins, which keeps a gender-specific icon; with no button the
         // first icon or blank 16 is used.
         if (m_CurrentProcessButton != null)
-            m_Icon.SetIcon((uint)m_CurrentProcessButton.m_Icon.m_nIcon);
+            m_Icon.SetIcon(m_CurrentProcessButton.m_Icon.m_nIcon);
         else if (m_SecectItemData.uIcons != null && m_SecectItemData.uIcons.Length >= 1)
         {
-            m_Icon.SetIcon((uint)m_SecectItemData.uIcons[0]);
+            m_Icon.SetIcon(m_SecectItemData.uIcons[0]);
         }
         else
         {
@@ -97,7 +97,7 @@ public class TradeConfirm : MonoBehaviour
         cmd.DBItemData = new DB_ITEM_DATA();
         // For item 256 the sign of the value picks the storage: positive for inventory, negative
         // for guild. Only the amount is sent.
-        if (m_CurrentProcessDBData.uItemID == 256u)
+        if (m_CurrentProcessDBData.uItemID == GData.GALDID)
             cmd.DBItemData.cStorageType = (byte)(m_Slider.CurrentNumberValue > 0 ? STORAGE_TYPE.INVENTORY : STORAGE_TYPE.GUILD);
         else
             cmd.DBItemData.cStorageType = m_CurrentProcessDBData.cStorageType;
@@ -120,7 +120,7 @@ public class TradeConfirm : MonoBehaviour
         gameObject.SetActive(false);
 
         // Item 256 and pushes with no slot button leave the slot display as it is.
-        if (m_CurrentProcessDBData.uItemID == 256u || m_CurrentProcessButton == null)
+        if (m_CurrentProcessDBData.uItemID == GData.GALDID || m_CurrentProcessButton == null)
             return;
 
         // Unsigned subtraction: when all are pushed the slot is cleared, otherwise it shows what
@@ -167,7 +167,7 @@ public class TradeConfirm : MonoBehaviour
     {
         _STRINGDATA_ strSlash = _GAMEDATA_<uint, _STRINGDATA_>.GetData(281);
 
-        if (m_SecectItemData.id == 256u)
+        if (m_SecectItemData.id == GData.GALDID)
         {
             _STRINGDATA_ strGold = _GAMEDATA_<uint, _STRINGDATA_>.GetData(1960);
 

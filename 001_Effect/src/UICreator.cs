@@ -81,7 +81,7 @@ public class UICreator : MonoBehaviour {
 	private static bool IsButtonFallbackLabel( Transform tr )
 	{
 		Transform parent = tr.parent;
-		if( parent == null || parent.GetComponent<EZUIButton>() == null ) return false;
+		if( parent == null || parent.GetComponent<UIButton>() == null ) return false;
 		if( parent.FindChild("textimage") != null ) return false;
 		return tr.name == parent.name.Substring(0,1) + "-2_text";
 	}
@@ -106,7 +106,7 @@ public class UICreator : MonoBehaviour {
 			pos = anchor.transform.position;
 			
 			//ボタン系の位置を計算する
-			EZUIButton Button = tr.GetComponent<EZUIButton>();
+			UIButton Button = tr.GetComponent<UIButton>();
 			if( Button != null )
 			{
 				// Top-left scales both axes toward the anchor. For other alignments, left-aligned

@@ -5,7 +5,7 @@ using UnityEngine;
 /// step buttons at the ends of the range.
 /// </summary>
 [AddComponentMenu("EZ GUI/Controls/SliderEx")]
-public class UISliderEx : EZUISlider 
+public class UISliderEx : UISlider 
 {
 	public UIScrollList	m_ScrollList	= null;
 	
@@ -110,7 +110,7 @@ public class UISliderEx : EZUISlider
 		
 		// The 0.1 makes a product just below a whole number, such as 6.99, still give 7. With
 		// small 2, span 10 and Value 0.5 the result is 7.
-		return (int)m_nSmallValue + (int)(Value * m_uTotalContainer + 0.1f);
+		return m_nSmallValue + (int)(Value * m_uTotalContainer + 0.1f);
 	}
 
 	public int CurrentNumberValue
@@ -137,8 +137,8 @@ public class UISliderEx : EZUISlider
 		} 
 	}
 
-	public EZUIButton m_IncreaseButton;
-	public EZUIButton m_DecreaseButton;
+	public UIButton m_IncreaseButton;
+	public UIButton m_DecreaseButton;
 		
 	public override void Start()
 	{

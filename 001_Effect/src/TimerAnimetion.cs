@@ -58,8 +58,8 @@ public class TimerAnimetion
     }
 
     /// <summary>
-    /// Adds the step to LastValue but never stores the result, so LastValue moves only when
-    /// FixedAnime is called.
+    /// Adds the step to LastValue and returns it without storing it; the caller stores the
+    /// result in LastValue.
     /// </summary>
     public float Calc(float delta)
     {

@@ -61,7 +61,7 @@ namespace Solleren.FieldTasks
 
 			switch (msg.ID)
 			{
-				case 20200:
+				case Message_CreateFieldMap:
 					{
 						ResponseCurrentGameStatus param = (ResponseCurrentGameStatus)msg.Param;
 						//// 맵 정리
@@ -147,7 +147,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 79 ResponseCurrentGameStatus :방 이동시 혹은 첫 게임 시작시의 최초 상태패킷
 				/// </summary>
-				case 20107:
+				case Message_SelfAvatarCreate:
 					{
 						ResponseCurrentGameStatus param = (ResponseCurrentGameStatus)msg.Param;
 
@@ -257,7 +257,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7a PushCharacterDepop : Npc 퇴장
 				/// </summary>
-				case 20102:
+				case Message_NpcDelete:
 					{
 						HandleMessage_NpcDelete((uint)msg.Param);
 						break;
@@ -265,13 +265,13 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 플레이어가 NPC를 몇명까지 움직일 수 있는 지 설정
 				/// </summary>
-				case 20103:
+				case Message_SetContorol:
 					{
 						HandleMessage_SetContorol((uint)msg.Param);
 						break;
 					}
 
-				case 20204:
+				case Message_LoadTsvFile_Camera:
 					{
 						HandleMessage_LoadTsvCameraEvent((string)msg.Param);
 						break;
@@ -280,19 +280,19 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// FieldTask의 LateUpdate에서 로직을 수행하기 위해 핸들러 First 예약
 				/// </summary>
-				case 20002:
+				case Message_Enter:
 					{
 						lateUpdateHandler = preEnter;
 						break;
 					}
-				case 23000:
+				case Message_PlayBGM:
 					{
 						MessageObject_PlayBGM param = (MessageObject_PlayBGM)msg.Param;
 						GData.PlayBGM(param.nextbgmid, 1f, param.fadetime);
 						break;
 					}
 
-				case 23001:
+				case Message_StopBGM:
 					{
 						MessageObject_StopBGM param = (MessageObject_StopBGM)msg.Param;
 						GData.StopBGM(param.fadetime);
@@ -302,7 +302,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 윈도우 에디터에서만 쓰이는 메시지
 				/// </summary>
-				case 20004:
+				case Message_preExit:
 					{
 						PreExit();
 						GData.StopBGM(0.1f);
@@ -314,7 +314,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 97 ResponseRelogin: 방 이동시 캐릭터 연결 종료 콜백
 				/// </summary>
-				case 20005:
+				case Message_ResponseReLogin:
 					{
 						ResponseRelogin param = (ResponseRelogin)msg.Param;
 						if(param.is_succeeded == false)
@@ -331,7 +331,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 72  PushMove : 이동
 				/// </summary>
-				case 20401:
+				case Message_Move:
 					{
 						PushMove pm = (PushMove)msg.Param;
 						NPCCharacter avatar = (NPCCharacter)NPCObjectList.FindById(pm.id);
@@ -373,7 +373,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 74 PushMoveAcc : 가속이동
 				/// </summary>
-				case 20402:
+				case Message_MoveAcc:
 					{
 						PushMoveAcc pma = (PushMoveAcc)msg.Param;
 						NPCCharacter avatar = (NPCCharacter)NPCObjectList.FindById(pma.id);
@@ -395,7 +395,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 맵 이동을 함
 				/// </summary>
-				case 20202:
+				case Message_FieldAdmission:
 					{
                         // The late-update handler is cleared and input is disabled before the
                         // fade, so nothing acts on the map that is being left. The message
@@ -407,7 +407,7 @@ namespace Solleren.FieldTasks
 						break;
 					}
 
-				case 20105: // 맵에서 릴리즈 되지 않았음.
+				case Message_NpcAnimationStop: // 맵에서 릴리즈 되지 않았음.
 					{
 						break;
 					}
@@ -428,7 +428,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 캐릭터 무빙을 허용함
 				/// </summary>
-				case 21000:
+				case Message_UIReset:
 					{
 						VirtualPadController.EnableVirtualPad(true);
 
@@ -436,12 +436,12 @@ namespace Solleren.FieldTasks
 							ChatGUIController.EnableChat(true);
 						break;
 					}
-				case 21010:
+				case Message_VirtualPAD_ON:
 					{
 						VirtualPadController.EnableVirtualPad(true);
 						break;
 					}
-				case 21011:
+				case Message_VirtualPAD_OFF:
 					{
 						VirtualPadController.EnableVirtualPad(false);
 						break;
@@ -449,7 +449,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 채팅창을 사용함
 				/// </summary>
-				case 21001:
+				case Message_MainMenu_ON:
 					{
 						if (ChatGUIController != null)
 							ChatGUIController.EnableChat(true);
@@ -458,7 +458,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 채팅창을 사용하지 않음
 				/// </summary>
-				case 21002:
+				case Message_MainMenu_OFF:
 					{
 						if (ChatGUIController != null)
 							ChatGUIController.EnableChat(false);
@@ -468,7 +468,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 윈도우 에디터의 NPC 창에서 특정 NPC의 편집창을 폈을 때 해당 NPC를 강조 하게 하는 기능
 				/// </summary>
-				case 30000:
+				case Message_DBG_ShowToggleEditCamera:
 					{
 						// Each message toggles the edit camera, so two messages in a row restore
 						// the previous state.
@@ -478,7 +478,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// 윈도우 에디터의 NPC 창에서 NPC 크기를 보정 할 수 있도록 함(모두 보정함)
 				/// </summary>
-				case 30001:
+				case Message_DBG_CharaRescale:
 					{
 						float f = (float)msg.Param;
 						// The same uniform scale is applied to every object in the list.
@@ -491,7 +491,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 77 PushUpdateEquipment : 장비 교체
 				/// </summary>
-				case 20104:
+				case Message_PushUpdateEquipment:
 					{
 						HandleMessage_PushUpdateEquipment((PushUpdateEquipment)msg.Param);
 						break;
@@ -499,33 +499,33 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7d PushCharacterPop : Npc 등장
 				/// </summary>
-				case 20403:
+				case Message_PopNPC:
 					{
 						PushCharacterPop param = (PushCharacterPop)msg.Param;
 						NPCCharacter npcc = HandleMessage_AvatarCreate(param);
 						break;
 					}
-                case 20405:
+                case Message_PopNPCMonster:
                     {
                         PushCharacterMonsterPop param = (PushCharacterMonsterPop)msg.Param;
                         NPCCharacter npc = HandleMessage_NpcCreate(param);
                         break;
                     }
-				case 20406:
+				case Message_PopPet:
 					{
 						PushCharacterPetPop param = (PushCharacterPetPop)msg.Param;
                         NPCCharacter npc = HandleMessage_PetCreate(param);
 						break;
 					}
 
-				case 20407:
+				case Message_PopSelfPet:
 					{
 						PushCharacterSelfPetPop param = (PushCharacterSelfPetPop)msg.Param;
 						HandleMessage_SelfPetCreate(param);
 						break;
 					}
 
-				case 20408:
+				case Message_DepopSelfPet:
 					{
 						PushCharacterSelfPetDepop param = (PushCharacterSelfPetDepop)msg.Param;
 						HandleMessage_DepopSelfPet(param);
@@ -535,7 +535,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7a PushCharacterDepop : Npc 퇴장
 				/// </summary>
-				case 20404:
+				case Message_DepopNPC:
 					{
 						PushCharacterDepop param = (PushCharacterDepop)msg.Param;
 						HandleMessage_NpcDepop(param);
@@ -545,7 +545,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 78 PushCreateStatic : 스태틱 오브젝트 생성
 				/// </summary>
-				case 20410:
+				case Message_CreateStatic:
 					{
 						HandleMessage_CreateStatic((PushCreateStatic)msg.Param);
 						break;
@@ -553,7 +553,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// STC 스킬 공격 시작(타겟)
 				/// </summary>
-				case 20449:
+				case Message_ChargeTarget:
 					{
 						HandMessage_ChargeTarget((PushChargeTarget)msg.Param);
 						break;
@@ -561,7 +561,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// STC 스킬 공격 시작(자기 주변 스킬)
 				/// </summary>
-				case 20450:
+				case Message_ChargePos:
 					{
 						HandMessage_ChargePos((PushChargePos)msg.Param);
 						break;
@@ -569,7 +569,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// STC 스킬 공격(타겟)
 				/// </summary>
-				case 20411:
+				case Message_CastTarget:
 					{
 						HandMessage_CastTarget((PushCastTarget)msg.Param);
 						break;
@@ -577,7 +577,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// STC 스킬 공격(자기 주변 스킬)
 				/// </summary>
-				case 20412:
+				case Message_CastPos:
 					{
 						HandMessage_CastPos((PushCastPos)msg.Param);
 						break;
@@ -585,7 +585,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// STC 스킬 히트
 				/// </summary>
-				case 20413:
+				case Message_HitTarget:
 					{
 						HandMessage_HitTarget((PushHitTarget)msg.Param);
 						break;
@@ -593,7 +593,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7c PushCreateTalkable : Talkable 오브젝트 생성
 				/// </summary>
-				case 20414:
+				case Message_CreateTalkable:
 					{
 						HandleMessage_CreateTalkable((PushCreateTalkable)msg.Param);
 						break;
@@ -601,7 +601,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7e PushTalk : Npc 대화창
 				/// </summary>
-				case 20415:
+				case Message_PushTalk:
 					{
 						HandleMessage_PushTalk((PushTalk)msg.Param);
 						break;
@@ -609,12 +609,12 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 7f PushBuff : Buff 정보
 				/// </summary>
-				case 20416:
+				case Message_PushBuff:
 					{
 						HandleMessage_PushBuff((PushBuff)msg.Param);
 						break;
 					}
-				case 20441:
+				case Message_PushCooldown:
 					{
 						HandleMessage_PushCooldown((PushCooldown)msg.Param);
 						break;
@@ -622,22 +622,22 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 82 PushChangeJob : Job 변경
 				/// </summary>
-				case 20417:
+				case Message_PushChangeJob:
 					{
 						HandleMessage_ChangeJob((PushChangeJob)msg.Param);
 						break;
 					}
-				case 20445:
+				case Message_PushEmot:
 					{
 						HandleMessage_PushEmot((PushEmot)msg.Param);
 						break;
 					}
-				case 20452:
+				case Message_PushPlayPhoto:
 					{
 						HandleMessage_PushPlayPhoto((PushPlayPhoto)msg.Param);
 						break;
 					}
-                case 20453:
+                case Message_PushUISwitch:
                     {
                         HandleMessage_PushUISwitch((PushUISwitch)msg.Param);
                         break;
@@ -645,12 +645,12 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 85 PushQuest : Quest 정보
 				/// </summary>
-				case 20418:
+				case Message_PushQuest:
 					{
 						HandleMessage_PushQuest(((PushQuest)msg.Param));
 						break;
 					}
-                case 20433:
+                case Message_PushQuestListEx:
                     {
                         HandleMessage_PushPushQuestListEx(((PushQuestListEx)msg.Param));
                         break;
@@ -658,7 +658,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8a PushItem : 아이템 정보
 				/// </summary>
-				case 20426:
+				case Message_M2Cc_PushItems:
 					{
 						HandleMessage_PushItem((M2Cc_PushItems)msg.Param);
 						break;
@@ -666,7 +666,7 @@ namespace Solleren.FieldTasks
                 /// <summary>
                 /// S2c 아이템 사용 및 업뎃 ACC
                 /// </summary>
-                case 20427:
+                case Message_UpdateItemStatus:
                     {
                         HandleMessage_UpdateItemStatus((UpdateItemStatus)msg.Param);
                         break;
@@ -674,7 +674,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8e PushUpdateHP : HP 정보
 				/// </summary>
-				case 20419:
+				case Message_UpdateHP:
 					{
 						HandleMessage_UpdateHP((PushUpdateHP)msg.Param);
 						break;
@@ -682,7 +682,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 90 PushUpdateMP : MP 정보
 				/// </summary>
-				case 20420:
+				case Message_UpdateMP:
 					{
 						HandleMessage_UpdateMP((PushUpdateMP)msg.Param);
 						break;
@@ -690,12 +690,12 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 79 PushUpdateOCP : OCP 정보
 				/// </summary>
-				case 20409:
+				case Message_UpdateOCP:
 					{
 						HandleMessage_UpdateOCP((PushUpdateOCP)msg.Param);
 						break;
 					}
-				case 20440:
+				case Message_UpdateLoyalty:
 					{
 						HandleMessage_UpdateLoyalty((PushUpdateLoyalty)msg.Param);
 						break;
@@ -703,7 +703,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8c PushUpdateBasicPoint : 회수 정보
 				/// </summary>
-				case 20423:
+				case Message_UpdateBasicPoint:
 					{
 						HandleMessage_UpdateBasicPoint((PushUpdateBasicPoint)msg.Param);
 						break;
@@ -711,7 +711,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8d PushUpdateLevel : 레벨 정보
 				/// </summary>
-				case 20424:
+				case Message_UpdateLevel:
 					{
 						HandleMessage_UpdateLevel((PushUpdateLevel)msg.Param);
 						break;
@@ -719,12 +719,12 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8f PushUpdateExp : Exp 정보
 				/// </summary>
-				case 20425:
+				case Message_UpdateExp:
 					{
 						HandleMessage_UpdateExp((PushUpdateExp)msg.Param);
 						break;
 					}
-                case 20458:
+                case Message_UpdateAp:
                     {
                         HandleMessage_UpdateAp((PushUpdateAp)msg.Param);
                         break;
@@ -732,7 +732,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 8b PushUpdateJobPoint : 직업포인트 정보
 				/// </summary>
-				case 20428:
+				case Message_UpdateJobPoint:
 					{
 						HandleMessage_UpdateJobPoint((PushUpdateJobPoint)msg.Param);
 						break;
@@ -740,7 +740,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage b4 PushUpdateJobLevel : 직업레벨 정보
 				/// </summary>
-				case 20429:
+				case Message_UpdateJobLevel:
 					{
 						HandleMessage_UpdateJobLevel((PushUpdateJobLevel)msg.Param);
 						break;
@@ -748,7 +748,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage b5 PushUpdateJobExp : 직업경험치 정보
 				/// </summary>
-				case 20430:
+				case Message_UpdateJobExp:
 					{
 						HandleMessage_UpdateJobExp((PushUpdateJobExp)msg.Param);
 						break;
@@ -756,7 +756,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 83 PushUpdateJob : 직업 정보, skill 정보
 				/// </summary>
-				case 20431:
+				case Message_UpdateJob:
 					{
 						HandleMessage_UpdateJob((PushUpdateJob)msg.Param);
 						break;
@@ -764,7 +764,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 95 PushUpdateJobSlot : 잡슬롯 정보
 				/// </summary>
-				case 20451:
+				case Message_UpdateJobSlot:
 					{
 						HandleMessage_UpdateJobSlot((PushUpdateJobSlot)msg.Param);
 						break;
@@ -772,7 +772,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage c2 UpdateMagicLevel : 마법 레벨 정보
 				/// </summary>
-				case 20438:
+				case Message_UpdateMagicLevel:
 					{
 						HandleMessage_UpdateMagicLevel((UpdateMagicLevel)msg.Param);
 						break;
@@ -780,27 +780,27 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage b8 PushUpdateRebornMap : 부활지점 정보
 				/// </summary>
-				case 20432:
+				case Message_UpdateRebornMap:
 					{
 						HandleMessage_UpdateRebornMap((PushUpdateRebornMap)msg.Param);
 						break;
 					}
-				case 20446:
+				case Message_UpdateMonsterLibrary:
 					{
 						HandleMessage_UpdateMonsterLibrary((PushUpdateMonsterLibrary)msg.Param);
 						break;
 					}
-				case 20447:
+				case Message_ResponseBeginnerStepFin:
 					{
 						HandleMessage_ResponseBeginnerStepFin((ResponseBeginnerStepFin)msg.Param);
 						break;
 					}
-				case 20421:
+				case Message_PushSelfEx:
 					{
 						HandleMessage_SelfEx((PushSelfEx)msg.Param);
 						break;
 					}
-				case 20422:
+				case Message_UpdateBasicPoints:
 					{
 						HandleMessage_UpdateBasicPoints((UpdateBasicPoints)msg.Param);
 						break;
@@ -808,7 +808,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 96 PushEffect : 이팩트 정보
 				/// </summary>
-				case 20442:
+				case Message_PushEffect:
 					{
 						HandleMessage_PushEffect((PushEffect)msg.Param);
 						break;
@@ -816,7 +816,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 9C ResponseTradeStart : 트레이드
 				/// </summary>
-				case 20454:
+				case Message_PRT_ResponseTradeStart:
 					{
 						HandleMessage_PRT_ResponseTradeStart((PRT_ResponseTradeStart)msg.Param);
 						break;
@@ -824,7 +824,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 9E RequestPushTradeData : 트레이드
 				/// </summary>
-				case 20455:
+				case Message_PRT_RequestPushTradeData:
 					{
 						HandleMessage_PRT_RequestPushTradeData((PRT_RequestPushTradeData)msg.Param);
 						break;
@@ -832,7 +832,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage a4 RequestTradeConfirm : 트레이드
 				/// </summary>
-				case 20456:
+				case Message_PRT_RequestTradeConfirm:
 					{
 						HandleMessage_PRT_RequestTradeConfirm((PRT_RequestTradeConfirm)msg.Param);
 						break;
@@ -840,7 +840,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 95 PushQuestEffect : 이팩트 정보
 				/// </summary>
-				case 20448:
+				case Message_PushQuestEffect:
 					{
 						HandleMessage_PushQuestEffect((PushQuestEffect)msg.Param);
 						break;
@@ -848,7 +848,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage c6 ResponseShopOpen : 상점 정보
 				/// </summary>
-				case 20434:
+				case Message_ResponseShopOpen:
 					{
 						HandleMessage_ResponseShopOpen((ResponseShopOpen)msg.Param);
 						break;
@@ -856,7 +856,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage c8 ResponseShopDealBuy : 상점 구매 결과 정보
 				/// </summary>
-				case 20435:
+				case Message_ResponseBuyShopItem:
 					{
 						HandleMessage_ResponseBuyShopItem();
 						break;
@@ -864,7 +864,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cc ResponseExchangeOpen : 교환 정보
 				/// </summary>
-				case 20436:
+				case Message_ResponseExchangeOpen:
 					{
 						HandleMessage_ResponseExchangeOpen((ResponseExchangeOpen)msg.Param);
 						break;
@@ -872,7 +872,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage ce ResponseExchange : 교환 결과 정보
 				/// </summary>
-				case 20437:
+				case Message_ResponseExchange:
 					{
 						HandleMessage_ResponseExchange();
 						break;
@@ -880,7 +880,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage ca ResponseBankOpen : 뱅크 정보
 				/// </summary>
-				case 20439:
+				case Message_ResponseBankOpen:
 					{
 						HandleMessage_ResponseBankOpen((ResponseBankOpen)msg.Param);
 						break;
@@ -888,7 +888,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 길드운영Window CParty::OnDscOpenCreateGuild 
 				/// </summary>
-				case 20443:
+				case Message_PRT_OpenCreateGuild:
 					{
 						HandleMessage_PRT_OpenCreateGuild((PRT_OpenCreateGuild)msg.Param);
 						break;
@@ -896,7 +896,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage A8 PRT_ResponseChangeMap
 				/// </summary>
-				case 20601:
+				case Message_PRT_ChangeMap:
 					{
 						HandleMessage_PRT_ChangeMap((PRT_ChangeMap)msg.Param);
 						break;
@@ -904,7 +904,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PRT_RequestTargetAction
 				/// </summary>
-				case 20602:
+				case Message_PRT_RequestTargetAction:
 					{
 						HandleMessage_PRT_RequestTargetAction((PRT_RequestTargetAction)msg.Param);
 						break;
@@ -912,7 +912,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PRT_ResponseTargetAction
 				/// </summary>
-				case 20603:
+				case Message_PRT_ResponseTargetAction:
 					{
 						HandleMessage_PRT_ResponseTargetAction((PRT_ResponseTargetAction)msg.Param);
 						break;
@@ -920,7 +920,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PARTNER_DATA
 				/// </summary>
-				case 20604:
+				case Message_PARTNER_DATA:
 					{
 						HandleMessage_PARTNER_DATA((PARTNER_DATA)msg.Param);
 						break;
@@ -928,7 +928,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PRT_GroupCommand
 				/// </summary>
-				case 20605:
+				case Message_PRT_GroupCommand:
 					{
 						HandleMessage_PRT_GroupCommand((PRT_GroupCommand)msg.Param);
 						break;
@@ -936,7 +936,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PRT_MasterCommand
 				/// </summary>
-				case 20606:
+				case Message_PRT_MasterCommand:
 					{
 						HandleMessage_PRT_MasterCommand((PRT_MasterCommand)msg.Param);
 						break;
@@ -944,7 +944,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage cd PRT_ServantCommand
 				/// </summary>
-				case 20607:
+				case Message_PRT_ServantCommand:
 					{
 						HandleMessage_PRT_ServantCommand((PRT_ServantCommand)msg.Param);
 						break;
@@ -952,7 +952,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 93 ResponseChat
 				/// </summary>
-				case 20608:
+				case Message_PRT_ResponseChat:
 					{
 						HandleMessage_PRT_ResponseChat((ResponseChat)msg.Param);
 						break;
@@ -960,7 +960,7 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 9F ResponseNote
 				/// </summary>
-				case 20609:
+				case Message_PRT_ResponseNote:
 					{
 						HandleMessage_PRT_ResponseNote((ResponseNote)msg.Param);
 						break;
@@ -968,12 +968,12 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 9F PRT_FRIENDLISTDATA
 				/// </summary>
-				case 20610:
+				case Message_PRT_FriendListData:
 					{
 						HandleMessage_PRT_FriendListData((PRT_FRIENDLISTDATA)msg.Param);
 						break;
 					}
-				case 20611:
+				case Message_PRT_FRIENDLISTDATAEXTEND:
 					{
 						HandleMessage_PRT_FRIENDLISTDATAEXTEND((PRT_FRIENDLISTDATAEXTEND)msg.Param);
 						break;
@@ -981,32 +981,32 @@ namespace Solleren.FieldTasks
 				/// <summary>
 				/// NetworkMessage 길드운영Window
 				/// </summary>
-				case 20444:
+				case Message_PRT_GuildInfo:
 					{
 						HandleMessage_PRT_GuildInfo((PRT_GuildInfo)msg.Param);
 						break;
 					}
-				case 20612:
+				case Message_PRT_AskForMallStoreStatus:
 					{
 						HandleMessage_PRT_AskForMallStoreStatus((PRT_AskForMallStoreStatus)msg.Param);
 						break;
 					}
-				case 20613:
+				case Message_PRT_ResponseVirtualMoney:
 					{
 						HandleMessage_PRT_ResponseVirtualMoney((PRT_ResponseVirtualMoney)msg.Param);
 						break;
 					}
-				case 20614:
+				case Message_PRT_RequestPushExInvite:
 					{
 						HandleMessage_PRT_RequestPushExInvite((PRT_RequestPushExInvite)msg.Param);
 						break;
 					}
-				case 20616:
+				case Message_M2C_InviteNum:
 					{
 						HandleMessage_M2C_InviteNum((M2C_InviteNum)msg.Param);
 						break;
 					}
-				case 20617:
+				case Message_M2C_ResponseInviteGift:
 					{
 						HandleMessage_M2C_ResponseInviteGift((M2C_ResponseInviteGift)msg.Param);
 						break;

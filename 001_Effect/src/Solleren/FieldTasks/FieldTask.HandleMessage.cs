@@ -6,6 +6,7 @@ using Oblefen.Defines;
 using Solleren.Network;
 using Solleren.Network.Protocols.GameClient.GameServer;
 using Solleren.NetworkTasks;
+using Solleren.BackgroundTasks;
 using Solleren.Characters;
 using Solleren.FadeTasks;
 using Effect.Function;
@@ -126,8 +127,8 @@ namespace Solleren.FieldTasks
 						GData.g_ScriptCollections.DestroyAll();
                         m_StatusObject.m_ExInviteWnd.PassMapUpdate();
                         this.m_StatusObject.m_SelfStatus.m_QuestRecommendBtn.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-						GData.SendMessage(TaskType.BackgroundTask, 20008, null);
-                        GData.SendMessage(TaskType.BackgroundTask, 20009, null);
+						GData.SendMessage(TaskType.BackgroundTask, BackgroundTask.Message_FiledDelete, null);
+                        GData.SendMessage(TaskType.BackgroundTask, BackgroundTask.Message_SkydomeDelete, null);
                         GData.gameMainObject.guiController.DismissCurrentStateGUIPanel();
 						// Cache purging is throttled. After a purge that destroyed at least one
 						// entry, no further purge runs for 300 seconds. If DestroyAllCache returns

@@ -343,11 +343,11 @@ namespace Solleren.FieldTasks
 			
 			FieldCamera.DisableSmoothLookAt();
 			
-			GData.PostMessage(TaskType.BackgroundTask,20008,null);
+			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_FiledDelete,null);
 			// The false flag tells the background task that the field has stopped answering
 			// relogin. OnForceGravity sends true.
 			GData.PostMessage(TaskType.BackgroundTask,Message_ResponseReLogin,false);
-			GData.PostMessage(TaskType.BackgroundTask,20009,null);
+			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_SkydomeDelete,null);
 			
 			GData.gameMainObject.guiController.DismissCurrentStateGUIPanel();
 			
@@ -641,8 +641,8 @@ namespace Solleren.FieldTasks
 			m_StaticList   .CleanUp();
 			m_TalkableList .CleanUp();
 			CameraEvent.Clear();
-			GData.PostMessage(TaskType.BackgroundTask,20008,null);
-			GData.PostMessage(TaskType.BackgroundTask,20009,null);
+			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_FiledDelete,null);
+			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_SkydomeDelete,null);
 		}
 	}
 }

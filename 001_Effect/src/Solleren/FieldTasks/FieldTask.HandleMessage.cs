@@ -111,7 +111,7 @@ namespace Solleren.FieldTasks
 						if (m_StageData == null)
 							return null;
 
-						GData.SendMessage(TaskType.BackgroundTask, Message_Release, (m_StageData.uPrefeb));
+						GData.SendMessage(TaskType.BackgroundTask, BackgroundTask.Message_FieldCreate, (m_StageData.uPrefeb));
 
 						break;
 					}

@@ -380,7 +380,7 @@ namespace Solleren.FieldTasks
 						// A failed connection switches to Relogin and asks the network task to
 						// reconnect.
 						lateUpdateHandler = Relogin;
-						GData.PostMessage(TaskType.NetworkTask,Message_Release,new MessageObject_ConnectServer(g_pIP,g_wPort,10));
+						GData.PostMessage(TaskType.NetworkTask,NetworkTask.MessageHandle_Reconnect,new MessageObject_ConnectServer(g_pIP,g_wPort,10));
 						break;
 					case ConnectStatus.DisConnected:
 						// PreExit clears the handler and releases this task before all tasks are

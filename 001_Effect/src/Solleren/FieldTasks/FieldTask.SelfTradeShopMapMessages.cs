@@ -645,7 +645,7 @@ namespace Solleren.FieldTasks
 			
 			g_pIP = param.pIP;
 			g_wPort = param.wPort;
-			GData.PostMessage(Solleren.Tasks.Base.TaskType.NetworkTask, FieldTask.Message_Release, new MessageObject_ConnectServer(param.pIP, param.wPort, 10.0f));
+			GData.PostMessage(Solleren.Tasks.Base.TaskType.NetworkTask, NetworkTask.MessageHandle_Reconnect, new MessageObject_ConnectServer(param.pIP, param.wPort, 10.0f));
 		}
 		
 		/// <summary>

@@ -344,9 +344,9 @@ namespace Solleren.FieldTasks
 			FieldCamera.DisableSmoothLookAt();
 			
 			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_FiledDelete,null);
-			// The false flag tells the background task that the field has stopped answering
-			// relogin. OnForceGravity sends true.
-			GData.PostMessage(TaskType.BackgroundTask,Message_ResponseReLogin,false);
+			// The false flag switches the background task's skydome off (its Enabled flag);
+			// OnForceGravity sends true to switch it on again.
+			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_SkydomeLookAt,false);
 			GData.PostMessage(TaskType.BackgroundTask,BackgroundTask.Message_SkydomeDelete,null);
 			
 			GData.gameMainObject.guiController.DismissCurrentStateGUIPanel();
@@ -456,7 +456,7 @@ namespace Solleren.FieldTasks
 				CameraRayCheck.SetLookAtTarget(contorol.NPCObjectView.transform);
 				FieldCamera.EnableSmoothLookAt();
 			}
-			GData.SendMessage(TaskType.BackgroundTask,Message_ResponseReLogin,true);
+			GData.SendMessage(TaskType.BackgroundTask,BackgroundTask.Message_SkydomeLookAt,true);
 			VirtualPadController.EnableVirtualPad(true);
 			LoopBackMessageCommand(Message_PlayBGM,new MessageObject_PlayBGM((ushort)m_StageData.uMusic,1.0f));
 			FadeTasks.LiteFade.FadeIn(0.25f,Color.black,FieldEnterFadeInComplete,null);

@@ -144,7 +144,7 @@ namespace Solleren.Title
                             // message 20002 to the network task and shows a popup whose confirm
                             // button calls SetTitleReady on the title window.
                             case C2A_RequestMallStoreStatus.ASKCMD.ACTIVE:
-                                GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                                GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                                 GameObject warningWnd = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");
                                 warningWnd.name = "WarningWnd";
                                 warningWnd.transform.parent = ((UnityEngine.Component)GData.gameMainObject.guiController.guiCamera).transform;
@@ -433,7 +433,7 @@ namespace Solleren.Title
                 case Message_Connect_Server:
                     // Connects to GData.RemoteHost on port 40000 with a 10-second value, then
                     // polls the result through ConnectIDLEUpDate.
-                    GData.PostMessage(TaskType.NetworkTask, 20000, new MessageObject_ConnectServer(GData.RemoteHost, 40000, 10.0f));
+                    GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Connect, new MessageObject_ConnectServer(GData.RemoteHost, 40000, 10.0f));
                     SetLateUpdateHandler(LateUpdateType.ConnectIDLEUpDate);
                     break;
 
@@ -444,7 +444,7 @@ namespace Solleren.Title
                         string addr = GData.PatchManager.OauthRemoteHost;
                         ushort port = GData.PatchManager.OauthRemotePort;
                         MallParameters = (MessageObject_Dummy_MallActive)msg.Param;
-                        GData.PostMessage(TaskType.NetworkTask, 20000, new MessageObject_ConnectServer(addr, port, 10.0f));
+                        GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Connect, new MessageObject_ConnectServer(addr, port, 10.0f));
                         SetLateUpdateHandler(LateUpdateType.MallActive);
                         // The window's status is set to the requested command so the window knows
                         // which shop step is in progress.
@@ -474,7 +474,7 @@ namespace Solleren.Title
                             port = Convert.ToUInt16(Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((1073u + OauthParameters.uSelectServer)).pString);
                         }
 
-                        GData.PostMessage(TaskType.NetworkTask, 20000, new MessageObject_ConnectServer(addr, port, 10.0f));
+                        GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Connect, new MessageObject_ConnectServer(addr, port, 10.0f));
                         SetLateUpdateHandler(LateUpdateType.ConnectIDLEUpDate);
                     }
                     break;
@@ -487,7 +487,7 @@ namespace Solleren.Title
                         // path uses.
                         string addr = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((1065u + GData.PatchManager.ServerList[LoginParameters.AreaID])).pString;
                         ushort port = Convert.ToUInt16(Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData((1073u + GData.PatchManager.ServerList[LoginParameters.AreaID])).pString);
-                        GData.PostMessage(TaskType.NetworkTask, 20000, new MessageObject_ConnectServer(addr, port, 10.0f));
+                        GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Connect, new MessageObject_ConnectServer(addr, port, 10.0f));
                         SetLateUpdateHandler(LateUpdateType.ConnectIDLEUpDate);
                     }
                     break;
@@ -515,7 +515,7 @@ namespace Solleren.Title
                         case 1154001250:
                             // Every shop reply first posts message 20002 to the network task
                             // before it is unpacked.
-                            GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                             A2C_ResponseMallStoreFailed mshFail = new A2C_ResponseMallStoreFailed();
                             mshFail.Unpack(stream.Data);
                             TitleWnd wndTitleFail = m_TitleWnd.GetComponent<TitleWnd>();
@@ -567,7 +567,7 @@ namespace Solleren.Title
                             break;
                         /// Oauth - buy point request successful response
                         case -1002742213:
-                            GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                             A2C_ResponseBuyVirtualPoint msh = new A2C_ResponseBuyVirtualPoint();
                             msh.Unpack(stream.Data);
                             // This stays true unless the billing flow actually started. Only then
@@ -607,7 +607,7 @@ namespace Solleren.Title
                             break;
                         /// Oauth - consumption or confirm failure reply messages
                         case 1194330061:
-                            GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                             A2C_ResponseVirtualConfirm msgFron = new A2C_ResponseVirtualConfirm();
                             msgFron.Unpack(stream.Data);
                             GData.gameMainObject.inAppPurchaseManager.m_AndroidVirtualMall.UpdateVirtualPoint(msgFron.nCurrentPoint);
@@ -643,7 +643,7 @@ namespace Solleren.Title
                             break;
                         /// Oauth - loading the mall list reply messages
                         case -508293182:
-                            GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                             A2C_ResponseMallStoreStatus msgmshtus = new A2C_ResponseMallStoreStatus();
                             msgmshtus.Unpack(stream.Data);
                             TitleWnd wndTitle = m_TitleWnd.GetComponent<TitleWnd>();
@@ -724,7 +724,7 @@ namespace Solleren.Title
                                         // oauth login does not open the shop again. The character
                                         // list is still updated afterward.
                                         GData.bTryMallStore = false;
-                                        GData.PostMessage(TaskType.NetworkTask, 20002, null);
+                                        GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
                                         wnd.CallMallStore();
                                         Oblefen.GameData._STRINGDATA_ strdAudioTitle = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._STRINGDATA_>.GetData(3302u);
                                         // BGM plays only when string entry 3302 exists and is not
@@ -822,7 +822,7 @@ namespace Solleren.Title
                                     // use by the field side.
                                     FieldTask.g_pIP = msgEntry.pIP;
                                     FieldTask.g_wPort = msgEntry.wPort;
-                                    GData.PostMessage(TaskType.NetworkTask, 20001, new MessageObject_ConnectServer(msgEntry.pIP, msgEntry.wPort, 10.0f));
+                                    GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Reconnect, new MessageObject_ConnectServer(msgEntry.pIP, msgEntry.wPort, 10.0f));
                                 }
                                 else
                                 {
@@ -845,9 +845,9 @@ namespace Solleren.Title
                                 // reach the FieldTask. PreExit comes last because it destroys the
                                 // title window.
                                 GData.gameMainObject.FieldEnter(null);
-                                GData.SendMessage(TaskType.FieldTask, 20200, msgStatus);
-                                GData.SendMessage(TaskType.FieldTask, 20107, msgStatus);
-                                GData.SendMessage(TaskType.FieldTask, 20103, msgStatus.characterInfo.id);
+                                GData.SendMessage(TaskType.FieldTask, FieldTask.Message_CreateFieldMap, msgStatus);
+                                GData.SendMessage(TaskType.FieldTask, FieldTask.Message_SelfAvatarCreate, msgStatus);
+                                GData.SendMessage(TaskType.FieldTask, FieldTask.Message_SetContorol, msgStatus.characterInfo.id);
                                 PreExit();
                             }
                             break;
@@ -959,7 +959,7 @@ namespace Solleren.Title
         /// </summary>
         public void BackToTitle()
         {
-            GData.PostMessage(TaskType.NetworkTask, 20002, null);
+            GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
 
             //Return to title animation
             SetLateUpdateHandler(LateUpdateType.Null);

@@ -207,7 +207,7 @@ namespace Oblefen.WelsazaLoginTask
 		/// </summary>
 		public void BackToTitle(){
 			lateUpdateHandler = null;
-			GData.PostMessage(TaskType.NetworkTask, 20002, null);
+			GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
 			if(m_SollerenWelsazaWnd != null){
 				m_SollerenWelsazaWnd.SetWaitToTap();
 				m_SollerenWelsazaWnd.enableInvokeMethod();
@@ -262,7 +262,7 @@ namespace Oblefen.WelsazaLoginTask
 							}
 							TitleWnd.g_uAreaID = A2C_ResponseLogin.RecordServer;
 							lateUpdateHandler = null;
-							GData.PostMessage(TaskType.NetworkTask, 20002, null);
+							GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
 
 							// Resetting to NONE makes later OauthLogin/OauthCheck messages a no-op
 							// until a new active type is set.
@@ -274,7 +274,7 @@ namespace Oblefen.WelsazaLoginTask
 							ConnectProtocol = null;
 							ConnectCheckProtocol = null;
 							lateUpdateHandler = null;
-							GData.PostMessage(TaskType.NetworkTask, 20002, null);
+							GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
 
 							A2C_ResponseOauthLogin A2C_ResponseLogin = (A2C_ResponseOauthLogin)msg.Param;
 							if(A2C_ResponseLogin.Success){
@@ -305,7 +305,7 @@ namespace Oblefen.WelsazaLoginTask
 							ConnectProtocol = null;
 							ConnectCheckProtocol = null;
 							lateUpdateHandler = null;
-							GData.PostMessage(TaskType.NetworkTask, 20002, null);
+							GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_ResetConnect, null);
 
 							A2Cr_RequestOauthCheckActive A2C_ResponseLogin = (A2Cr_RequestOauthCheckActive)msg.Param;
 							var deRequestActive = A2C_ResponseLogin.RequestActiveType.ToEnum<C2A_RequestOauthActive.ActiveType>();
@@ -399,7 +399,7 @@ namespace Oblefen.WelsazaLoginTask
 					UInt16 DefaultPort = GData.PatchManager.OauthRemotePort;
 					// Message 20000 asks the network task to connect, with a timeout value of 10.
 					GData.PostMessage(TaskType.NetworkTask 
-					                  , 20000
+					                  , NetworkTask.MessageHandle_Connect
 					                  , new MessageObject_ConnectServer(DefaultIp, DefaultPort, 10));
 					
 					lateUpdateHandler = ConnectIDLEUpDate;
@@ -414,7 +414,7 @@ namespace Oblefen.WelsazaLoginTask
 					string DefaultIp = GData.PatchManager.OauthRemoteHost;
 					UInt16 DefaultPort = GData.PatchManager.OauthRemotePort;
 					GData.PostMessage(TaskType.NetworkTask 
-					                  , 20000
+					                  , NetworkTask.MessageHandle_Connect
 					                  , new MessageObject_ConnectServer(DefaultIp, DefaultPort, 10));
 					lateUpdateHandler = ConnectIDLEUpDate;
 				}

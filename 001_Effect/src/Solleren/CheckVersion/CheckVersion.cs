@@ -77,7 +77,7 @@ namespace Solleren.CheckVersion
 						// Hands the connect off to the network task with a 10 second limit; the
 						// result is seen only by polling ConnectStatus, never through a reply
 						// here.
-						GData.PostMessage(TaskType.NetworkTask, 20004, new MessageObject_ConnectServer(hostname_CheckVersion, PortNumber, 10.0f));
+						GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_CheckConnect, new MessageObject_ConnectServer(hostname_CheckVersion, PortNumber, 10.0f));
 					}
                     break;
             }

@@ -566,7 +566,7 @@ public class GameMainObject : MonoBehaviour
             if (!do_checkversion)
             {
                 BuildConnectVersion();
-                GData.PostMessage(TaskType.CheckVersion, 900001, this);
+                GData.PostMessage(TaskType.CheckVersion, CheckVersion.Message_StartCheck, this);
                 do_checkversion = true;
             }
 

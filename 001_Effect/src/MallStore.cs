@@ -943,6 +943,6 @@ public class MallStore : MonoBehaviour
     {
         CMD_Disconnect tempCmd = new CMD_Disconnect();
         NetworkTask.PostPacket(tempCmd);
-        GData.PostMessage(TaskType.NetworkTask, 20003, null);
+        GData.PostMessage(TaskType.NetworkTask, NetworkTask.MessageHandle_Disconnect, null);
     }
 }

@@ -239,7 +239,7 @@ public class InviteCodeWnd : MonoBehaviour
 	void OnQuit()
 	{
 		NetworkTask.PostPacket(new CMD_Disconnect());
-		GData.PostMessage(TaskType.FieldTask, 20004, null);
+		GData.PostMessage(TaskType.FieldTask, FieldTask.Message_preExit, null);
 	}
 
 	// 已領取過

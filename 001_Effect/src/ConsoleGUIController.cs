@@ -158,7 +158,7 @@ public class ConsoleGUIController : MonoBehaviour
         if (visible)
         {
             // Sent every time the console is shown.
-            GData.SendMessage(TaskType.FieldTask, 30000, null);
+            GData.SendMessage(TaskType.FieldTask, Solleren.FieldTasks.FieldTask.Message_DBG_ShowToggleEditCamera, null);
         }
 
 

@@ -28,7 +28,7 @@ public class FieldMobView : MonoBehaviour {
 		{
 			// CharacterModel is used without a null check here, so a trigger after deletion has
 			// cleared it throws.
-			GData.SendMessage(TaskType.FieldTask, 20500, CharacterModel.Id);
+			GData.SendMessage(TaskType.FieldTask, Solleren.FieldTasks.FieldTask.Message_Encount, CharacterModel.Id);
 
 		}
 	}

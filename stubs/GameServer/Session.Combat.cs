@@ -78,8 +78,6 @@ namespace GameServerStandIn
 		public const uint FIRST_MONSTER_ID = 0x40000000;
 		/// <summary>How long a killed monster lies before a new one of its generator pops.</summary>
 		public const int RESPAWN_MS = 3000;
-		/// <summary>The pack item that revives in place (RebornWnd's item).</summary>
-		public const uint REBORN_ITEM = 6001;
 
 		public readonly List<Monster> m_Monsters = new List<Monster>();
 		public readonly HashSet<uint> m_SpawnedZones = new HashSet<uint>();
@@ -397,7 +395,7 @@ namespace GameServerStandIn
 			if (cType == 1)
 			{
 				List<PushItem> pushes = new List<PushItem>();
-				if (!Take(m_Character.Pack(), GameServer.REBORN_ITEM, 1, pushes)) return;
+				if (!Take(m_Character.Pack(), _ITEMDATA_.ITEMID_REBORN, 1, pushes)) return;
 				Send(new M2Cc_PushItems() { PushItems = pushes.ToArray() });
 			}
 			else

@@ -704,7 +704,7 @@ namespace GameServerStandIn
 				CooldownData = chara.Cooldowns(),
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA() { kills = chara.Kills() },
-				TotalValidSlot = 30
+				TotalValidSlot = Character.PACK_SLOTS
 			}, chara);
 		}
 		#endregion

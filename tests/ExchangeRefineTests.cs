@@ -13,7 +13,7 @@ namespace Tests
 	{
 		public ExchangeRefineTests() { PlayerLoop.Reset(); }
 
-		const uint GOLD = 256, SWORD = 10001001, POTION = 30001001, STONE = 34001001, RUBY = 33001001;
+		const uint GOLD = GData.GALDID, SWORD = 10001001, POTION = 30001001, STONE = 34001001, RUBY = 33001001;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 

@@ -16,7 +16,7 @@ namespace Tests
 	{
 		public FieldTests() { PlayerLoop.Reset(); }
 
-		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001, PHOENIX_FEATHER = 6001;
+		const uint SLIME = 1, WOLF = 3, RED_POTION = 30001001, PHOENIX_FEATHER = _ITEMDATA_.ITEMID_REBORN;
 
 		/// <summary>Into the field, once it runs (the pad is on).</summary>
 		internal static FieldTask Enter(string name, out MainStatus status)

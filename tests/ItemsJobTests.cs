@@ -14,7 +14,7 @@ namespace Tests
 		public ItemsJobTests() { PlayerLoop.Reset(); }
 
 		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
-		const uint GOLD = 256, SWORD = 10001001, CLOTHES = 40001001, POTION = 30001001, RUBY = 33001001, STONE = 34001001;
+		const uint GOLD = GData.GALDID, SWORD = 10001001, CLOTHES = 40001001, POTION = 30001001, RUBY = 33001001, STONE = 34001001;
 
 		/// <summary>Into the field with a new character; its map session on the server.</summary>
 		static Session Enter(string name)

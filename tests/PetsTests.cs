@@ -14,7 +14,7 @@ namespace Tests
 		public PetsTests() { PlayerLoop.Reset(); }
 
 		const int BAG = (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL;
-		const uint FOOD = 50002001, GOLD = 256, WHISTLE = 50001001;
+		const uint FOOD = 50002001, GOLD = GData.GALDID, WHISTLE = 50001001;
 
 		static FieldTask Field { get { return (FieldTask)GData.GetTask(TaskType.FieldTask); } }
 

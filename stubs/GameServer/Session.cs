@@ -534,10 +534,10 @@ namespace GameServerStandIn
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
-		private const ushort FRIENDRANK_NORELATION = 0;
-		private const ushort FRIENDRANK_BLACKLIST = 1;
-		private const ushort FRIENDRANK_GOODFRIEND = 2;
-		private const ushort FRIENDRANK_NOTICE_GOODFRIEND = 3;
+		private const ushort FRIENDRANK_NORELATION = (ushort)FriendGroupWnd.FRIENDRANK.NORELATION;
+		private const ushort FRIENDRANK_BLACKLIST = (ushort)FriendGroupWnd.FRIENDRANK.BLACKLIST;
+		private const ushort FRIENDRANK_GOODFRIEND = (ushort)FriendGroupWnd.FRIENDRANK.GOODFRIEND;
+		private const ushort FRIENDRANK_NOTICE_GOODFRIEND = (ushort)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND;
 
 		/// <summary>
 		/// Asks the named character in the map; one not there, or already asked, refuses at once.
@@ -633,7 +633,7 @@ namespace GameServerStandIn
 		}
 
 		// ChatControllerScript.ChatChannel values.
-		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+		private const byte CHAT_GUILD = (byte)ChatControllerScript.ChatChannel.Guild, CHAT_GROUP = (byte)ChatControllerScript.ChatChannel.Group, CHAT_SECRET = (byte)ChatControllerScript.ChatChannel.Secret, CHAT_WHOLE = (byte)ChatControllerScript.ChatChannel.Boardcast, CHAT_TELL = (byte)ChatControllerScript.ChatChannel.Tell;
 
 		/// <summary>
 		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in

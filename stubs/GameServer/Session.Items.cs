@@ -477,18 +477,18 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>The refine price in gold by the equipment's quality and the level it reaches; equipment (not weapons) pays a part.</summary>
-		private static uint RefinePrice(byte cQuality, int n, bool bEquipment)
+		private static uint RefinePrice(byte cQuality, int nRefine, bool bEquipment)
 		{
 			int nPrice = 0, nPart = 1;
 			switch (cQuality)
 			{
-				case _ITEMDATA_.ITEMQUALITY_D: nPrice = 500 + n * n * 5 + n * 30; nPart = 5; break;
-				case _ITEMDATA_.ITEMQUALITY_C: nPrice = (6000 + n * n * 75 + n * 390) / 8; nPart = 3; break;
-				case _ITEMDATA_.ITEMQUALITY_B: nPrice = (3000 + n * n * 75 + n * 210) / 2; nPart = 3; break;
-				case _ITEMDATA_.ITEMQUALITY_A: nPrice = 3000 + n * n * 150 + n * 225; nPart = 3; break;
-				case _ITEMDATA_.ITEMQUALITY_AA: nPrice = (19500 + n * n * 1300 + n * 1560) / 3; nPart = 3; break;
-				case _ITEMDATA_.ITEMQUALITY_S: nPrice = 12000 + n * n * 2400 + n * 1080; nPart = 4; break;
-				case _ITEMDATA_.ITEMQUALITY_SS: nPrice = 20000 + n * n * 10000 + n * 2000; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_D: nPrice = 500 + nRefine * nRefine * 5 + nRefine * 30; nPart = 5; break;
+				case _ITEMDATA_.ITEMQUALITY_C: nPrice = (6000 + nRefine * nRefine * 75 + nRefine * 390) / 8; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_B: nPrice = (3000 + nRefine * nRefine * 75 + nRefine * 210) / 2; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_A: nPrice = 3000 + nRefine * nRefine * 150 + nRefine * 225; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_AA: nPrice = (19500 + nRefine * nRefine * 1300 + nRefine * 1560) / 3; nPart = 3; break;
+				case _ITEMDATA_.ITEMQUALITY_S: nPrice = 12000 + nRefine * nRefine * 2400 + nRefine * 1080; nPart = 4; break;
+				case _ITEMDATA_.ITEMQUALITY_SS: nPrice = 20000 + nRefine * nRefine * 10000 + nRefine * 2000; nPart = 3; break;
 			}
 			return (uint)(bEquipment ? nPrice / nPart : nPrice);
 		}

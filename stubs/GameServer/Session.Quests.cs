@@ -55,8 +55,7 @@ namespace GameServerStandIn
 					{
 						// The quest list takes a quest that can be taken and hands in one whose goals are met.
 						uint uQuestID = Read<RequestQuestListEx>(body).uQuestID;
-						DB_QUEST_DATA quest;
-						if (m_Character.m_Quests.TryGetValue(uQuestID, out quest)) FinishQuest(uQuestID);
+						if (m_Character.m_Quests.ContainsKey(uQuestID)) FinishQuest(uQuestID);
 						else AddQuest(uQuestID);
 						return true;
 					}

@@ -57,8 +57,7 @@ namespace UnityEngine
 			get
 			{
 				if (!m_task.IsFaulted) return null;
-				Exception e = m_task.Exception.GetBaseException();
-				return e.Message;
+				return m_task.Exception.GetBaseException().Message;
 			}
 		}
 

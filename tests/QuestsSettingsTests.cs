@@ -209,7 +209,7 @@ namespace Tests
 			FieldLogin.RunUntil(() => field.m_TalkWndObject != null);
 			PlayerLoop.RunFrame();
 			TalkWnd talk = field.m_TalkWndObject.GetComponent<TalkWnd>();
-			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData((uint)cTag).pSpeech, talk.m_Msg.GetComponent<UIButton>().Text);
+			Assert.Equal(_GAMEDATA_<uint, _EVENTDATA_>.GetData(cTag).pSpeech, talk.m_Msg.GetComponent<UIButton>().Text);
 			return talk;
 		}
 

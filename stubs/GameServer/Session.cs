@@ -471,12 +471,12 @@ namespace GameServerStandIn
 						bool bShown = m_Lapsed.TrueForAll(ask => ask.Key == asker && ask.Value == m_cAskType);
 						m_Lapsed.Clear();
 						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
-						if (!bShown) cResponse = 0;
+						if (!bShown) cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
-						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
-						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
-						if (cResponse == 1 && m_Party != null) AskToGoToLeader();
-						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK) AcceptedTradeGuild(asker, m_cAskType);
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK) AcceptedParty(asker, m_cAskType);
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK && m_Party != null) AskToGoToLeader();
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
 							asker.m_Character.m_Friends[m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -548,7 +548,7 @@ namespace GameServerStandIn
 			Session target = m_Server.m_MapSessions.Find(other => other != this && other.m_Character.pName == pTargetName);
 			if (target == null || target.m_Asker != null)
 			{
-				Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName ?? string.Empty });
+				Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, pTargetName = pTargetName ?? string.Empty });
 				return;
 			}
 			target.m_Asker = this;
@@ -563,7 +563,7 @@ namespace GameServerStandIn
 						target.m_Asker = null;
 						target.m_AskLapse = null;
 						target.m_Lapsed.Add(new KeyValuePair<Session, byte>(this, cType));
-						if (m_Server.m_MapSessions.Contains(this)) Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName });
+						if (m_Server.m_MapSessions.Contains(this)) Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, pTargetName = pTargetName });
 					}
 				}
 				lapse.Dispose();

@@ -267,11 +267,11 @@ namespace GameServerStandIn
 						string pCode = Read<C2E_InputInviteCode>(body).pInvitedCode;
 						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited; the skip code (InviteCodeTitle's
 						// "000000") registers the account as one that goes without an inviter.
-						byte cReturn = 0;
+						byte cReturn = (byte)InviteCodeWnd.RETURN.WRONG_CODE;
 						if (m_Account != null && pCode == SKIP_INVITE_CODE)
 						{
 							m_Account.bInvited = true;
-							cReturn = 1;
+							cReturn = (byte)InviteCodeWnd.RETURN.INVITED;
 						}
 						foreach (Account inviter in m_Server.m_Accounts.Values)
 						{
@@ -279,7 +279,7 @@ namespace GameServerStandIn
 							{
 								m_Account.bInvited = true;
 								m_Account.m_Inviter = inviter;
-								cReturn = 1;
+								cReturn = (byte)InviteCodeWnd.RETURN.INVITED;
 							}
 						}
 						Send(new E2C_InputInviteCode() { cReturn = cReturn });

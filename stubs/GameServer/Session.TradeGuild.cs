@@ -75,7 +75,7 @@ namespace GameServerStandIn
 			switch (cActionType)
 			{
 				case 0: return (byte)ALL_DEFINE.REQUEST_TYPE.TRADE;
-				case 1: return (byte)ALL_DEFINE.REQUEST_TYPE.TEAM;
+				case (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE: return (byte)ALL_DEFINE.REQUEST_TYPE.TEAM;
 				default: return cActionType;
 			}
 		}

@@ -163,7 +163,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Nia");
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				PartyTests.InviteToParty(status, bo, 1);
+				PartyTests.InviteToParty(status, bo, (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK);
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				InstantMsgWnd line = status.m_InstantMsgWnd;

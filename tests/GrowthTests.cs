@@ -150,7 +150,7 @@ namespace Tests
 			{
 				MainStatus status = FieldLogin.StartInField("Ada");
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
-				PartyTests.InviteToParty(status, bo, 0);
+				PartyTests.InviteToParty(status, bo, (byte)Solleren.Network.Protocols.GameClient.GameServer.CMD_ResponseTargetAction.RESPONSETYPE.CANCEL);
 				FieldLogin.RunUntil(() => System.Array.Exists(status.m_InstantMsgWnd.GetComponentsInChildren<InstantMsgContainer>(true), msg => msg.m_TextMsg.Text == "Bo declined your invitation."));
 			}
 			finally

@@ -146,7 +146,7 @@ namespace Tests
 				}
 				PartyTests.TapAvatar(bo);
 				Assert.Equal((byte)ALL_DEFINE.REQUEST_TYPE.TEAM, bo.WaitFor<PRT_RequestTargetAction>(ProtocolID.PRT_RequestTargetAction).cType);
-				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK });
 				FieldLogin.RunUntil(() => status.m_GroupWnd.m_Partners != null && status.m_GroupWnd.m_Partners.ContainsKey(bo.m_Character.uID));
 
 				// the guardian's and the catch skill wait for the tap on their target: the guardian's
@@ -197,7 +197,7 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.Equal(message, gui.GetComponentInChildren<CommonWnd>());
 				FieldLogin.Touch(message.m_ButtonConfirm);
-				Assert.Equal(0, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
+				Assert.Equal((byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
 
 				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				CommonWnd invite = null;

@@ -53,7 +53,7 @@ namespace Tests
 				bo.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				CommonWnd invite = null;
 				FieldLogin.RunUntil(() => (invite = gui.GetComponentInChildren<CommonWnd>()) != null);
-				Assert.Equal(0, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
+				Assert.Equal((byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, bo.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
 
 				cy.Send(new CMD_RequestTargetAction() { cType = (byte)CMD_RequestTargetAction.ACTIONTYPE.GROUP_INVITE, target = GData.Self.Id });
 				cy.Send(new RequestChat() { type = (byte)ChatControllerScript.ChatChannel.Area, message = "join us" });
@@ -61,7 +61,7 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				Assert.Equal(invite, gui.GetComponentInChildren<CommonWnd>());
 				FieldLogin.Touch(invite.m_ButtonConfirm);
-				Assert.Equal(0, cy.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
+				Assert.Equal((byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, cy.WaitFor<PRT_ResponseTargetAction>(ProtocolID.PRT_ResponseTargetAction).cResponse);
 			}
 			finally
 			{
@@ -86,7 +86,7 @@ namespace Tests
 				TradeGuildTests.SecondPlayer bo = new TradeGuildTests.SecondPlayer("Bo");
 				uint uBo = bo.m_Character.uID;
 
-				InviteToParty(status, bo, 1);
+				InviteToParty(status, bo, (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK);
 				FieldLogin.RunUntil(() => group.m_Partners != null && group.m_Partners.ContainsKey(uBo));
 
 				PartnerWnd row = group.m_PartnerList.GetItem(0).gameObject.GetComponent<PartnerWnd>();

@@ -75,7 +75,7 @@ namespace Tests
 				invite.m_Field.Commit();
 				FieldLogin.Touch(invite.m_ButtonConfirm);
 				bo.WaitFor(ProtocolID.PRT_RequestTargetAction);
-				bo.Send(new CMD_ResponseTargetAction() { cResponse = 1 });
+				bo.Send(new CMD_ResponseTargetAction() { cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK });
 				FieldLogin.RunUntil(() => guild.m_MemberList.Count == 2);
 				Assert.Equal("2", guild.m_MemberNum.Text);
 

@@ -267,11 +267,11 @@ namespace GameServerStandIn
 						string pCode = Read<C2E_InputInviteCode>(body).pInvitedCode;
 						// InviteCodeWnd.RETURN: 0 wrong code, 1 invited; the skip code (InviteCodeTitle's
 						// "000000") registers the account as one that goes without an inviter.
-						byte cReturn = 0;
+						byte cReturn = (byte)InviteCodeWnd.RETURN.WRONG_CODE;
 						if (m_Account != null && pCode == SKIP_INVITE_CODE)
 						{
 							m_Account.bInvited = true;
-							cReturn = 1;
+							cReturn = (byte)InviteCodeWnd.RETURN.INVITED;
 						}
 						foreach (Account inviter in m_Server.m_Accounts.Values)
 						{
@@ -279,7 +279,7 @@ namespace GameServerStandIn
 							{
 								m_Account.bInvited = true;
 								m_Account.m_Inviter = inviter;
-								cReturn = 1;
+								cReturn = (byte)InviteCodeWnd.RETURN.INVITED;
 							}
 						}
 						Send(new E2C_InputInviteCode() { cReturn = cReturn });
@@ -471,12 +471,12 @@ namespace GameServerStandIn
 						bool bShown = m_Lapsed.TrueForAll(ask => ask.Key == asker && ask.Value == m_cAskType);
 						m_Lapsed.Clear();
 						if (asker == null || !m_Server.m_MapSessions.Contains(asker)) break;
-						if (!bShown) cResponse = 0;
+						if (!bShown) cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL;
 						asker.Send(new PRT_ResponseTargetAction() { cType = m_cAskType, cResponse = cResponse, pTargetName = m_Character.pName });
-						if (cResponse == 1) AcceptedTradeGuild(asker, m_cAskType);
-						if (cResponse == 1) AcceptedParty(asker, m_cAskType);
-						if (cResponse == 1 && m_Party != null) AskToGoToLeader();
-						if (cResponse == 1 && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK) AcceptedTradeGuild(asker, m_cAskType);
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK) AcceptedParty(asker, m_cAskType);
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK && m_Party != null) AskToGoToLeader();
+						if (cResponse == (byte)CMD_ResponseTargetAction.RESPONSETYPE.OK && m_cAskType == (byte)CMD_RequestTargetAction.ACTIONTYPE.FRIEND_INVITE)
 						{
 							m_Character.m_Friends[asker.m_Character.pName] = FRIENDRANK_GOODFRIEND;
 							asker.m_Character.m_Friends[m_Character.pName] = FRIENDRANK_GOODFRIEND;
@@ -534,10 +534,10 @@ namespace GameServerStandIn
 		}
 
 		// FriendGroupWnd.FRIENDRANK values.
-		private const ushort FRIENDRANK_NORELATION = 0;
-		private const ushort FRIENDRANK_BLACKLIST = 1;
-		private const ushort FRIENDRANK_GOODFRIEND = 2;
-		private const ushort FRIENDRANK_NOTICE_GOODFRIEND = 3;
+		private const ushort FRIENDRANK_NORELATION = (ushort)FriendGroupWnd.FRIENDRANK.NORELATION;
+		private const ushort FRIENDRANK_BLACKLIST = (ushort)FriendGroupWnd.FRIENDRANK.BLACKLIST;
+		private const ushort FRIENDRANK_GOODFRIEND = (ushort)FriendGroupWnd.FRIENDRANK.GOODFRIEND;
+		private const ushort FRIENDRANK_NOTICE_GOODFRIEND = (ushort)FriendGroupWnd.FRIENDRANK.NOTICE_GOODFRIEND;
 
 		/// <summary>
 		/// Asks the named character in the map; one not there, or already asked, refuses at once.
@@ -548,7 +548,7 @@ namespace GameServerStandIn
 			Session target = m_Server.m_MapSessions.Find(other => other != this && other.m_Character.pName == pTargetName);
 			if (target == null || target.m_Asker != null)
 			{
-				Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName ?? string.Empty });
+				Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, pTargetName = pTargetName ?? string.Empty });
 				return;
 			}
 			target.m_Asker = this;
@@ -563,7 +563,7 @@ namespace GameServerStandIn
 						target.m_Asker = null;
 						target.m_AskLapse = null;
 						target.m_Lapsed.Add(new KeyValuePair<Session, byte>(this, cType));
-						if (m_Server.m_MapSessions.Contains(this)) Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = 0, pTargetName = pTargetName });
+						if (m_Server.m_MapSessions.Contains(this)) Send(new PRT_ResponseTargetAction() { cType = cType, cResponse = (byte)CMD_ResponseTargetAction.RESPONSETYPE.CANCEL, pTargetName = pTargetName });
 					}
 				}
 				lapse.Dispose();
@@ -633,7 +633,7 @@ namespace GameServerStandIn
 		}
 
 		// ChatControllerScript.ChatChannel values.
-		private const byte CHAT_GUILD = 2, CHAT_GROUP = 3, CHAT_SECRET = 4, CHAT_WHOLE = 5, CHAT_TELL = 11;
+		private const byte CHAT_GUILD = (byte)ChatControllerScript.ChatChannel.Guild, CHAT_GROUP = (byte)ChatControllerScript.ChatChannel.Group, CHAT_SECRET = (byte)ChatControllerScript.ChatChannel.Secret, CHAT_WHOLE = (byte)ChatControllerScript.ChatChannel.Boardcast, CHAT_TELL = (byte)ChatControllerScript.ChatChannel.Tell;
 
 		/// <summary>
 		/// Who hears a line of that channel: the zone (area), the guild's or the party's members in
@@ -704,7 +704,7 @@ namespace GameServerStandIn
 				CooldownData = chara.Cooldowns(),
 				QuickKeyData = chara.m_QuickKey,
 				MonLibData = new DB_MONSTER_LIBRARY_DATA() { kills = chara.Kills() },
-				TotalValidSlot = 30
+				TotalValidSlot = Character.PACK_SLOTS
 			}, chara);
 		}
 		#endregion

@@ -16,7 +16,6 @@ public class System80017 : MonoBehaviour
     private Vector3 m_StartPos;
     private GameObject[] m_Rects;
     private bool  m_bPlay;
-    private Coroutine m_Coroutine;
 	
 	// Use this for initialization
 	void Start () 
@@ -38,13 +37,10 @@ public class System80017 : MonoBehaviour
             return;
         }
         
-        // A new coroutine starts only when m_bPlay is true, and the coroutine clears it at once,
-        // so only one pass runs at a time.
-        if (null != m_Coroutine)
-        {
-            StopCoroutine(m_Coroutine);
-        }
-        m_Coroutine = StartCoroutine(PlayAnimation());
+        // A new coroutine starts only when m_bPlay is true, and the pass still running is
+        // stopped first, so only one pass runs at a time.
+        StopAllCoroutines();
+        StartCoroutine(PlayAnimation());
 	}
 
     IEnumerator PlayAnimation()
@@ -164,11 +160,7 @@ public class System80017 : MonoBehaviour
     public void StopAnimation()
     {
         m_bPlay = false;
-        if (null != m_Coroutine)
-        {
-            StopCoroutine(m_Coroutine);
-            m_Coroutine = null;
-        }
+        StopAllCoroutines();
     }
 
     public bool SetIntervalLength(float fLength)

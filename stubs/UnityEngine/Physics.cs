@@ -34,11 +34,6 @@ namespace UnityEngine
 			return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
 		}
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
-		{
-			return RaycastAll(new Ray(origin, direction), maxDistance, DefaultRaycastLayers);
-		}
-
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
 		{
 			return RaycastAll(new Ray(origin, direction), maxDistance, layerMask);

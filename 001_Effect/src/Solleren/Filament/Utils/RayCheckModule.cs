@@ -90,17 +90,9 @@ namespace Solleren.Filament.Utils
 		
 			// No layer mask, so any collider below counts. Only the height of the nearest
 			// hit is used.
-			RaycastHit[] hits = Physics.RaycastAll(pos, -Vector3.up, float.PositiveInfinity);
-			if(hits.Length > 0)
+			RaycastHit hit;
+			if(Physics.Raycast(new Ray(pos, -Vector3.up), out hit))
 			{
-				RaycastHit hit = hits[0];
-				for(int i = 1; i < hits.Length; i++)
-				{
-					if(hits[i].distance < hit.distance)
-					{
-						hit = hits[i];
-					}
-				}
 				hitpositon = pos;
 				hitpositon.y = hit.point.y;
 				return true;

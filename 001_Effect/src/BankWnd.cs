@@ -417,17 +417,8 @@ public class BankWnd : MonoBehaviour
 
         foreach (DB_ITEM_DATA Data in Itemdatas)
         {
-            DB_ITEM_DATA Old_Data = null;
-
-            // An existing slot has its entry replaced with the new data.
-            if (m_ItemStorage.TryGetValue(Data.nSlot, out Old_Data))
-            {
-                m_ItemStorage[Data.nSlot] = Data;
-            }
-            else
-            {
-                m_ItemStorage.Add(Data.nSlot, Data);
-            }
+            // Adds the slot's entry, or replaces the one already there.
+            m_ItemStorage[Data.nSlot] = Data;
 
             // Gold, cash and quest entries have no grid cell; every other item goes to cell nSlot
             // - 3.

@@ -354,6 +354,7 @@ namespace Effect.Emotion
 
             for (uint i = 0; i < this.m_emotionDatas.Length; i++)
             {
+                // Null slots are skipped before their name is read.
                 if (this.m_emotionDatas[i] != null && pEmotionName.CompareTo(this.m_emotionDatas[i].m_pName) == 0)
                 {
                     // Asking for the face already shown changes nothing and does not restart the
@@ -363,25 +364,17 @@ namespace Effect.Emotion
                         return true;
                     }
 
-                    // Null slots are skipped before their name is read.
-                    if (this.m_emotionDatas[i] != null)
-                    {
-                        this.m_dwCurrentEmotion = i;
-                        this.m_Renderer.materials[this.m_nMaterialID].SetTextureOffset("_MainTex", this.m_emotionDatas[this.m_dwCurrentEmotion].m_offet);
-                        this.m_Renderer.materials[this.m_nMaterialID].SetTextureScale("_MainTex", this.m_emotionDatas[this.m_dwCurrentEmotion].m_size);
+                    this.m_dwCurrentEmotion = i;
+                    this.m_Renderer.materials[this.m_nMaterialID].SetTextureOffset("_MainTex", this.m_emotionDatas[this.m_dwCurrentEmotion].m_offet);
+                    this.m_Renderer.materials[this.m_nMaterialID].SetTextureScale("_MainTex", this.m_emotionDatas[this.m_dwCurrentEmotion].m_size);
 
-                        this.m_fDisplayTime = 0;
-                        this.m_bTimeReset = true;
+                    this.m_fDisplayTime = 0;
+                    this.m_bTimeReset = true;
 
-                        this.m_bEnable = true;
-                        if (this.m_ParentEmotionDataInfo != null)
-                        {
-                            this.m_ParentEmotionDataInfo.enabled = true;
-                        }
-                    }
-                    else
+                    this.m_bEnable = true;
+                    if (this.m_ParentEmotionDataInfo != null)
                     {
-                        this.ResetEmotion();
+                        this.m_ParentEmotionDataInfo.enabled = true;
                     }
 
                     return true;

@@ -194,7 +194,7 @@ namespace Effect.Data
 		{
 			if(m_Scripts.ContainsKey(dwOwner))
 			{
-				// Remove only fails on a missing key, and the branch body never adds to the map.
+				// Remove only fails on a missing key; an owner then left with no scripts is dropped.
 				if(!m_Scripts[dwOwner].Remove(nScriptId))
 				{
 					if(m_Scripts[dwOwner].Count < 1)

@@ -106,8 +106,8 @@ namespace Solleren.CheckVersion
 				break;
 			
 			case ConnectStatus.DisConnected:
-                // Once a FaileConnect window has been shown, CHECKWEBCONNECT stops the disconnect
-                // window from stacking a second one on top.
+                // Once a warning window has been shown, by this branch or by FaileConnect,
+                // CHECKWEBCONNECT stops the disconnect window from stacking another one on top.
                 if (connectwebStatus == status_CheckWebConnect.CHECKWEBCONNECT)
                     return;
                 warningObj = GData.dataLoadManager.LoadObjectWithCopy("CommonWnd", "Data/GUI/");

@@ -32,8 +32,8 @@ public class AssetBundleLoader : MonoBehaviour
     [SerializeField]
     private DataLoadManager                 dataLoadManager     = null;
     /// <summary>
-    /// Holds packages waiting to load. The head stays queued until its mount completes, so a
-    /// package counts as loaded only after onABStreamLoadComplete dequeues it.
+    /// Holds packages waiting to load. The head stays queued until its mount completes or its
+    /// download or mount fails, so the queue empties only once every package has been tried.
     /// </summary>
     private Queue<AssetBundleInfo>          ABStreamQueue       = new Queue<AssetBundleInfo>();
     private AssetBundleInfo currentDownload = null;
@@ -182,6 +182,14 @@ public class AssetBundleLoader : MonoBehaviour
 
         m_UpdateStateSlider.gameObject.SetActive(false);
         bDownload = false;
+
+        // The failed package leaves the queue and can be requested again; clearing currentDownload
+        // lets ABStreamLoader start the next one.
+        currentDownload.State = AssetBundleInfo.ASSTATE.STATE_NOTLOADING;
+        ABStreamQueue.Dequeue();
+        CurrentDownloadObject = null;
+        CurrentMountObject = null;
+        currentDownload = null;
     }
 
     void showDownloadProgress()
@@ -282,9 +290,8 @@ public class AssetBundleLoader : MonoBehaviour
     
     public void onABStreamLoadError(System.Exception e)
     {
-        // After an error currentDownload is cleared but the package stays at the head of the queue
-        // in STATE_LOADING. The loop never starts it again, because it only starts packages in
-        // STATE_NOTLOADING.
+        // The failed package leaves the queue in STATE_NOTLOADING, so it can be requested again,
+        // and clearing currentDownload lets ABStreamLoader start the next one.
         Destroy(CurrentMountObject);
 
         GData.debugMsg = e.Message;
@@ -297,8 +304,12 @@ public class AssetBundleLoader : MonoBehaviour
             {
                 File.Delete(filePath);
             }
+            currentDownload.State = AssetBundleInfo.ASSTATE.STATE_NOTLOADING;
+            ABStreamQueue.Dequeue();
         }
 
+        CurrentDownloadObject = null;
+        CurrentMountObject = null;
         currentDownload = null;
 
         m_UpdateStateSlider.gameObject.SetActive(false);
@@ -381,8 +392,8 @@ public class AssetBundleLoader : MonoBehaviour
 
     public bool CheckAllResourceIsLoaded()
     {
-        // True once every queued package has mounted. A package that failed and stays stuck in the
-        // queue keeps this false.
+        // True once every queued package has mounted or failed; a failed one leaves the queue
+        // unmounted.
         return ABStreamQueue.Count <= 0;
     }
 

@@ -148,10 +148,9 @@ namespace Effect.Emotion
         /// <param name="nRowCount">N row count.</param>
         /// <param name="nColCount">N col count.</param>
         /// <param name="nMaterialID">N material I.</param>
-        public void SynchronousBase(string pMeshName, int nTotalFace, int nRowCount, int nColCount, int nMaterialID)
+        public void SynchronousBase(out string pMeshName, out int nTotalFace, out int nRowCount, out int nColCount, out int nMaterialID)
         {
-            // These assignments change only the local parameter copies, so nothing reaches the
-            // caller.
+            // Hands the stored mesh name, face layout and material back to the caller.
             pMeshName = this.m_pMeshName;
             nTotalFace = this.m_nTotalFace;
             nRowCount = this.m_nRowFaceCount;
@@ -163,9 +162,9 @@ namespace Effect.Emotion
         /// Synchronous the renderer.
         /// </summary>
         /// <param name="pfaceName">P face name.</param>
-        public void SynchronousRenderer(string pfaceName)
+        public void SynchronousRenderer(out string pfaceName)
         {
-            // Assigns only the local parameter; the caller's string is unchanged.
+            // Hands the stored face name back to the caller.
             pfaceName = this.m_pFaceName;
         }
 

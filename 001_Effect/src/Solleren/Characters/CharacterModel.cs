@@ -339,15 +339,15 @@ namespace Solleren.Characters
 				
 				emotionDataInfo._emotionController = m_emotionController; // 얼굴 표정 검색을 위해서 꼭 해줍니다.
 				
-				// Pushes the component's stored mesh, face layout and material into the
-				// controller.
-				m_emotionController.SynchronousBase(emotionDataInfo._meshName
-													, emotionDataInfo._totalFace 
-													, emotionDataInfo._rowFaceCount
-													, emotionDataInfo._colFaceCount
-													, emotionDataInfo._materialID
+				// Copies the controller's mesh, face layout, material and face name into the new
+				// component, so its Start sets the controller up with the same values.
+				m_emotionController.SynchronousBase(out emotionDataInfo._meshName
+													, out emotionDataInfo._totalFace 
+													, out emotionDataInfo._rowFaceCount
+													, out emotionDataInfo._colFaceCount
+													, out emotionDataInfo._materialID
 													);			
-				m_emotionController.SynchronousRenderer(emotionDataInfo._faceName );		
+				m_emotionController.SynchronousRenderer(out emotionDataInfo._faceName );		
 				emotionDataInfo.enabled = true;
 			} else {
 				if(m_emotionController == null)

@@ -212,6 +212,11 @@ public class QuestRecommendItem : MonoBehaviour {
 			case (byte)_QUESTDATA_.QuestGoalType.ZONE_SCORE:
 				if(m_QuestData.nGoalParam[0, 1] > 0) {
 					monsterData = _MONSTERDATA_.GetDataByGroup((uint)m_QuestData.nGoalParam[0, 1]);
+
+					if(monsterData == null) {
+						monsterData = _MONSTERDATA_.GetData((uint)m_QuestData.nGoalParam[0, 1]);
+					}
+
 					NPCObjectRes = GData.dataLoadManager.LoadObject(monsterData.uPrefeb);
 
 					if(m_NPCObject != null) {

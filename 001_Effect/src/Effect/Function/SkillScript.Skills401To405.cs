@@ -51,8 +51,8 @@ namespace Effect.Function {
             // comes after that wait.
             Script_Functions.objSetAnimaSpeed(Attacker.NPCObjectView.gameObject, 0);
 
-            // Animation skip is turned off here and turned back on at the end, when the idle
-            // animation is restored. Removing either call leaves the attacker in the wrong state.
+            // The no-idle flag is set here, so an idle request keeps the attack's clip, and
+            // cleared at the end, before the idle animation is restored.
             Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, (uint)EFFECTATTRIBUTES.SP_ATTRIB_INIDLEABLE, 0);
 
             Script_Functions.objPlaySoundEffect(Attacker.NPCObjectView.gameObject, "arm005");
@@ -80,8 +80,8 @@ namespace Effect.Function {
             Script_Functions.objSetScale(Obj1, new Vector3(2.5f,2.5f,2.5f));
 
             yield return new WaitForSeconds(0.4f);
-            // Restores the animation-skip flag that was cleared at the start. This runs only if
-            // the coroutine reaches its end.
+            // Clears the no-idle flag set at the start. This runs only if the coroutine reaches
+            // its end.
             Script_Functions.objModifyAttrib(Attacker.NPCObjectView.gameObject, 0, (uint)EFFECTATTRIBUTES.SP_ATTRIB_INIDLEABLE);
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop, 0.2f);
 		}

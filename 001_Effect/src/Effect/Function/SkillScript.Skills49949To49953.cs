@@ -377,8 +377,8 @@ namespace Effect.Function
 				Script_Functions.objTranslateTo(Obj3, Camera.mainCamera.gameObject, Vector3.back * 15);
 				Script_Functions.objSetMixerFadeOut(objMehaviour, Obj3, 255, 0, 20, 20);		
 
-				// This check stands before the 0.8 second wait, so a death during that wait still
-				// reaches the idle call.
+				// A death during the 0.8 second wait below still reaches the idle call, which
+				// objSetAnimation refuses for a dead attacker.
 				if(Attacker.IsDead())
 				{
 					yield break;

@@ -589,7 +589,7 @@ namespace Effect.Function
             Script_Functions.objPlaySoundEffect( Attacker.NPCObjectView.gameObject , "swd015" , 1 , false );
 
             // Nothing has yielded since the last check, so this check repeats the earlier state.
-            // The second check that matters is after the 0.4-second wait, and there is none.
+            // After the 0.4-second wait, objSetAnimation refuses idle for a dead attacker.
             if( Attacker.IsDead() )
             {
                 yield break;

@@ -668,8 +668,8 @@ namespace Effect.Function
                 yield break; 
             }
 
-            // After 0.3 seconds the attacker returns to idle. There is no dead check after this
-            // wait, so idle is set even if the attacker died meanwhile.
+            // After 0.3 seconds the attacker returns to idle; objSetAnimation refuses a dead
+            // attacker, so a death during the wait keeps its pose.
             yield return new WaitForSeconds(0.3f);
             
             Script_Functions.objSetAnimation(Attacker, PLAY_ANIME.IDLE, WrapMode.Loop);

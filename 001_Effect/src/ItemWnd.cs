@@ -1521,7 +1521,8 @@ public class ItemWnd : MonoBehaviour
 					}
 				}
 				
-				if(nSlot >= (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL)
+				if(nSlot >= (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL
+					&& nSlot <= (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL + 124)
 				{
 					m_TotalItemButton[nSlot - (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL].SelfUpdate(null);
 				}

@@ -1451,17 +1451,12 @@ public class ItemWnd : MonoBehaviour
 					{
 						// A different item replaces the slot. The old item's full count and weight
 						// are removed first, then the new count is added below as a fresh amount.
-						// Removing and adding leaves the used-slot count one lower.
+						// The slot was used and stays used, so the used-slot count does not change.
 						_ITEMDATA_ dbOriItemdata = _GAMEDATA_<uint, _ITEMDATA_>.GetData(dbdataOriginal.uItemID);
 						g_ItemTotalCount[dbdataOriginal.uItemID] -= dbdataOriginal.uItemCount;
 						m_uNowWeight -= dbdataOriginal.uItemCount * dbOriItemdata.uWeight;
 						g_ItemPackage.Remove(dbdataOriginal.nSlot);
 						g_ItemPackage.Add(nSlot, ItemData);
-						if(nSlot >= (int)RequestItemCommand.EQUIPTYPE.EQT_TOTAL
-							&& nSlot < (int)RequestItemCommand.EQUIPTYPE.EQT_ITEM_NORMAL + m_nTotalValidPackageSlot)
-						{
-							m_nUsedValidSlot--;
-						}
 						uiModifyCount = uItemCount;
 					}
 				}

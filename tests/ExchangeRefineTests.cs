@@ -125,7 +125,8 @@ namespace Tests
 				PlayerLoop.RunFrame();
 				FieldLogin.Touch(wnd.m_BuySlider.m_BuyButton);
 
-				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2);
+				// the window's gold follows the exchange's reply, which may come a frame after the pushes
+				FieldLogin.RunUntil(() => ItemWnd.GetItemTotalCount(SWORD) == 2 && wnd.m_SelfMoney.Text != "970G");
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(POTION));
 				Assert.Equal(920u, ItemWnd.GetItemTotalCount(GOLD));
 				Assert.Equal("920G", wnd.m_SelfMoney.Text);

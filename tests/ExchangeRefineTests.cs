@@ -80,7 +80,8 @@ namespace Tests
 				FieldLogin.OpenFromMenu(status, "OpenItemWnd");
 				FieldLogin.Touch(bag.GetItemButtont(BAG).GetComponent<UIButton>());
 				FieldLogin.Touch(bag.m_ItemInfoWnd.m_UseButton);
-				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD);
+				// the stats come in their own push after the looks
+				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == SWORD && status.m_Attack != nAttack.ToString());
 				Assert.Equal(nAttack + 6, ItemsJobTests.AttackAndDefence(status).Item1);
 			}
 			finally { FieldLogin.Stop(); }

@@ -162,6 +162,7 @@ namespace Tests
 				ItemObject mainHand = wnd.m_AvatarPreviewRoom.m_EquipmentSlots[(int)EquipmentWnd.EQUIPMENTTYPE.EQUIPMENTTYPE_MAINHAND].m_Item;
 				FieldLogin.RunUntil(() => mainHand.GetItemDBData() != null && mainHand.GetItemID() == SWORD);
 				Command(CLOTHES, "Equip", (int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, true);
+				FieldLogin.RunUntil(() => status.m_Defend != nDefence.ToString());	// the stats come in their own push after the items
 				Oblefen.GameData._ATTRIBDATA_ sword = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(SWORD).Attr;
 				Oblefen.GameData._ATTRIBDATA_ clothes = Oblefen.GameData._GAMEDATA_<uint, Oblefen.GameData._ITEMDATA_>.GetData(CLOTHES).Attr;
 				Assert.Equal((nAttack + sword.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.ATTACK), nDefence + clothes.Get((uint)Oblefen.GameData._ATTRIBDATA_.Index.DEFEND)), AttackAndDefence(status));
@@ -175,6 +176,7 @@ namespace Tests
 				Assert.Equal(1u, ItemWnd.GetItemTotalCount(SWORD));
 				FieldLogin.RunUntil(() => GData.Self.equips.MainHand == 0);
 				Command(CLOTHES, "Take off", (int)RequestItemCommand.EQUIPTYPE.EQT_SUIT, false);
+				FieldLogin.RunUntil(() => status.m_Defend == nDefence.ToString());
 				Assert.Equal((nAttack, nDefence), AttackAndDefence(status));
 			}
 			finally { FieldLogin.Stop(); }
